@@ -1,0 +1,6 @@
+/// <summary>
+/// Control of the bundles kept on the device.
+/// </summary>
+public class LocalBundleControl_bw
+{
+}

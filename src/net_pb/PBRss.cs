@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace net_pb
+{
+    /// <summary>
+    /// What stands on a world tile.
+    /// </summary>
+    [ProtoContract]
+    public class PBRss
+    {
+        [ProtoMember(1)] public int state;
+        [ProtoMember(2)] public PBPoint point;
+    }
+}

@@ -1,0 +1,113 @@
+// Stand-in for the game's login and game server: listens on 127.0.0.1 and answers each request from the world.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using net_pb;
+
+namespace GameServer
+{
+    public class Server
+    {
+        public World World;
+        public int Port { get; private set; }
+
+        TcpListener listener;
+        readonly List<Connection> connections = new List<Connection>();
+        readonly Dictionary<Type, Action<Connection, object>> handlers = new Dictionary<Type, Action<Connection, object>>();
+
+        Server()
+        {
+            // One line a request message: its handler answers on the connection.
+            On<C2SCheckVersion>(Login.CheckVersion);
+            On<C2SLogin>(Login.LoginAccount);
+            On<C2SEnterServer>(Login.EnterServer);
+            On<C2SLoginAuth>(Login.LoginAuth);
+            On<C2SServerTime>(Login.ServerTime);
+            On<C2SLoginOut>(Login.LoginOut);
+        }
+
+        void On<T>(Action<Connection, T> handler)
+        {
+            handlers[typeof(T)] = delegate (Connection c, object m) { handler(c, (T)m); };
+        }
+
+        /// <summary>Starts listening on 127.0.0.1:port (0 picks a free port, see Port) with a fresh world from world.txt.</summary>
+        public static Server Start(int port)
+        {
+            Server server = new Server();
+            server.World = World.Load(Path.Combine(AppContext.BaseDirectory, "world.txt"));
+            server.listener = new TcpListener(IPAddress.Loopback, port);
+            server.listener.Start();
+            server.Port = ((IPEndPoint)server.listener.LocalEndpoint).Port;
+            Thread thread = new Thread(server.AcceptLoop);
+            thread.IsBackground = true;
+            thread.Start();
+            return server;
+        }
+
+        public void Stop()
+        {
+            listener.Stop();
+            lock (connections)
+            {
+                foreach (Connection c in connections)
+                {
+                    c.Close();
+                }
+                connections.Clear();
+            }
+        }
+
+        void AcceptLoop()
+        {
+            try
+            {
+                while (true)
+                {
+                    TcpClient client = listener.AcceptTcpClient();
+                    client.NoDelay = true;
+                    Connection connection = new Connection(this, client);
+                    lock (connections)
+                    {
+                        connections.Add(connection);
+                    }
+                    Thread thread = new Thread(connection.Run);
+                    thread.IsBackground = true;
+                    thread.Start();
+                }
+            }
+            catch (SocketException)
+            {
+                // the listener was stopped
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+        }
+
+        public void Handle(Connection connection, object message)
+        {
+            Action<Connection, object> handler;
+            if (!handlers.TryGetValue(message.GetType(), out handler))
+            {
+                Console.Error.WriteLine("gameserver: no handler for " + message.GetType().Name);
+                return;
+            }
+            lock (World)
+            {
+                handler(connection, message);
+            }
+        }
+
+        public void Remove(Connection connection)
+        {
+            lock (connections)
+            {
+                connections.Remove(connection);
+            }
+        }
+    }
+}

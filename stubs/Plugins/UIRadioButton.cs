@@ -1,0 +1,32 @@
+// Stand-in for the NGUI widget kit: UIRadioButton, a checkable button; checking one unchecks its group.
+using UnityEngine;
+
+public class UIRadioButton : MonoBehaviour
+{
+    /// <summary>The object whose radio buttons form one group; this object's parent when not set.</summary>
+    public Transform radioButtonRoot;
+    public bool isChecked;
+
+    /// <summary>Checks or unchecks this button; checking unchecks the rest of its group.</summary>
+    public void Set(bool state)
+    {
+        isChecked = state;
+        Transform root = radioButtonRoot != null ? radioButtonRoot : transform.parent;
+        if (!state || root == null)
+        {
+            return;
+        }
+        foreach (UIRadioButton other in root.GetComponentsInChildren<UIRadioButton>(true))
+        {
+            if (other != this)
+            {
+                other.isChecked = false;
+            }
+        }
+    }
+
+    void OnClick()
+    {
+        Set(true);
+    }
+}

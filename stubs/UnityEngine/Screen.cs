@@ -1,0 +1,18 @@
+// Stand-in for the Unity engine: Screen, a fixed 1280x720 screen.
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width
+        {
+            get { return 1280; }
+        }
+
+        public static int height
+        {
+            get { return 720; }
+        }
+
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+    }
+}
