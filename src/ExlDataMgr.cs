@@ -10,7 +10,14 @@ public class ExlDataMgr
     /// <summary>
     /// The tables that the data load reads before login.
     /// </summary>
-    public static string[] TableNames = { "Text", "Translation", "LoadingTips" };
+    public static string[] TableNames =
+    {
+        "Text", "Translation", "LoadingTips", "AllianceBuff", "AllianceGift", "AllianceInfo", "AllianceLimit",
+        "BermudaAward", "Building", "CVData", "CVLevel", "Direction", "EventInfo", "Hero", "HeroImage",
+        "IntegralData", "Item", "ItemGroup", "MarchIcon", "Material", "PirateData", "PirateRnd", "RankReward",
+        "RescouseInfo", "RoleBoosts", "RoleStats", "Ship", "SlotsCount", "Stats", "Troop", "VIPLimit",
+        "WantedPirate"
+    };
 
     private static Dictionary<string, ExlData> tables = new Dictionary<string, ExlData>();
 
@@ -27,6 +34,91 @@ public class ExlDataMgr
             tables[name] = data;
         }
         return data;
+    }
+
+    public static ExlData AllianceGift
+    {
+        get { return GetDataByName("AllianceGift"); }
+    }
+
+    public static ExlData BermudaAward
+    {
+        get { return GetDataByName("BermudaAward"); }
+    }
+
+    public static ExlData Building
+    {
+        get { return GetDataByName("Building"); }
+    }
+
+    public static ExlData CVData
+    {
+        get { return GetDataByName("CVData"); }
+    }
+
+    public static ExlData HeroImage
+    {
+        get { return GetDataByName("HeroImage"); }
+    }
+
+    public static ExlData IntegralData
+    {
+        get { return GetDataByName("IntegralData"); }
+    }
+
+    public static ExlData Item
+    {
+        get { return GetDataByName("Item"); }
+    }
+
+    public static ExlData ItemGroup
+    {
+        get { return GetDataByName("ItemGroup"); }
+    }
+
+    public static ExlData MarchIcon
+    {
+        get { return GetDataByName("MarchIcon"); }
+    }
+
+    public static ExlData Material
+    {
+        get { return GetDataByName("Material"); }
+    }
+
+    public static ExlData PirateData
+    {
+        get { return GetDataByName("PirateData"); }
+    }
+
+    public static ExlData RankReward
+    {
+        get { return GetDataByName("RankReward"); }
+    }
+
+    public static ExlData RescouseInfo
+    {
+        get { return GetDataByName("RescouseInfo"); }
+    }
+
+    public static ExlData RoleBoosts
+    {
+        get { return GetDataByName("RoleBoosts"); }
+    }
+
+    public static ExlData SlotsCount
+    {
+        get { return GetDataByName("SlotsCount"); }
+    }
+
+    public static ExlData Troop
+    {
+        get { return GetDataByName("Troop"); }
+    }
+
+    public static ExlData VIPLimit
+    {
+        get { return GetDataByName("VIPLimit"); }
     }
 
     public static string GetText(int id)

@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class GameAssetCache
 {
-    public static Object LoadPrefab(string path, bool fromBundle, bool cache, bool sync)
+    public static Object LoadPrefab(string path, bool fromBundle = true, bool cache = true, bool sync = true)
     {
         return Resources.Load(path);
     }
 
-    public static Texture LoadTexture(string path, bool fromBundle, bool cache, bool sync)
+    public static Texture LoadTexture(string path, bool fromBundle = true, bool cache = true, bool sync = true)
     {
         return Resources.Load<Texture>(path);
     }
@@ -21,5 +21,21 @@ public class GameAssetCache
     public static WWW Read(string asset)
     {
         return new WWW("file://" + BundleConfig.LOCAL_RESOURCE_PATH + asset);
+    }
+
+    /// <summary>
+    /// The sprite behind an item of the quality (the ItemQuality column) in tips and reward rows.
+    /// </summary>
+    public static string GetQualityTipBg(int quality)
+    {
+        return "TY-pinzhidi_" + quality;
+    }
+
+    /// <summary>
+    /// The texture that marks a pirate fleet of the given size on the world map.
+    /// </summary>
+    public static string GetPirateMarkIcon(int num)
+    {
+        return "Textures/World/PirateMark" + num;
     }
 }

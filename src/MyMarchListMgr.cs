@@ -16,6 +16,21 @@ public class MyMarchListMgr
         return FindMarch(MarchList, x, y, marchType);
     }
 
+    /// <summary>
+    /// The player's first march of the type (9 carries wounded ships home), or null.
+    /// </summary>
+    public PBMarchInfo GetBattleMarchByMarchType(int marchType)
+    {
+        foreach (PBMarchInfo march in MarchList)
+        {
+            if (march.marchType == marchType)
+            {
+                return march;
+            }
+        }
+        return null;
+    }
+
     public static PBMarchInfo FindMarch(List<PBMarchInfo> marches, int x, int y, int marchType)
     {
         foreach (PBMarchInfo march in marches)

@@ -227,6 +227,11 @@ namespace UnityEngine
             Messages.Send(this, methodName, value, true, options, false);
         }
 
+        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+        {
+            Messages.SendUpwards(this, methodName, value, options);
+        }
+
         public void BroadcastMessage(string methodName)
         {
             Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, true);

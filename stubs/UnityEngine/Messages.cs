@@ -79,6 +79,23 @@ namespace UnityEngine
             }
         }
 
+        // The object and every ancestor, as SendMessageUpwards does.
+        internal static void SendUpwards(GameObject go, string name, object value, SendMessageOptions options)
+        {
+            int received = 0;
+            if (go.activeInHierarchy)
+            {
+                for (Transform t = go.transform; t != null; t = t.parent)
+                {
+                    received += SendOne(t.gameObject, name, value, true);
+                }
+            }
+            if (received == 0 && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("SendMessage " + name + " has no receiver!");
+            }
+        }
+
         private static int SendTree(GameObject go, string name, object value, bool hasArg)
         {
             if (!go.activeInHierarchy)

@@ -1,0 +1,22 @@
+/// <summary>
+/// The carrier level table (Resources/Data/CVLevel.txt): one row a level, Exp_q the experience
+/// that a carrier of quality q needs to complete that level.
+/// </summary>
+public class ExlField_CVLevel
+{
+    /// <summary>
+    /// The experience a carrier of a quality needs at a level, as text; "0" when the table has
+    /// no such level or quality.
+    /// </summary>
+    public static string GetMaxExpToStringByLv(int quality, int level)
+    {
+        ExlData data = ExlDataMgr.GetDataByName("CVLevel");
+        ExlRow row = data == null ? null : data.GetRowById(level);
+        int column;
+        if (row == null || !data.GetFieldByName("Exp_" + quality, out column))
+        {
+            return "0";
+        }
+        return row.GetRowField(column).ToString();
+    }
+}

@@ -1,0 +1,39 @@
+/// <summary>
+/// Column numbers of the event description table (Resources/Data/EventInfo.txt) and the row
+/// lookup: one row an event kind (Object) and event type, Name the translation key of its title.
+/// </summary>
+public class ExlField_EventInfo
+{
+    public static int Name;
+
+    private static int Object;
+    private static int EventType;
+
+    static ExlField_EventInfo()
+    {
+        ExlData data = ExlDataMgr.GetDataByName("EventInfo");
+        if (data != null)
+        {
+            data.GetFieldByName("Name", out Name);
+            data.GetFieldByName("Object", out Object);
+            data.GetFieldByName("EventType", out EventType);
+        }
+    }
+
+    /// <summary>
+    /// The row of an event kind and event type, or null when the table has none.
+    /// </summary>
+    public static ExlRow GetEventInfoLine(int objectType, int eventType)
+    {
+        ExlData data = ExlDataMgr.GetDataByName("EventInfo");
+        for (int i = 0; data != null && i < data.GetRowCount(); i++)
+        {
+            ExlRow row = data.GetRowByIndex(i);
+            if ((int)row.GetRowField(Object) == objectType && (int)row.GetRowField(EventType) == eventType)
+            {
+                return row;
+            }
+        }
+        return null;
+    }
+}

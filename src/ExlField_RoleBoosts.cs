@@ -1,0 +1,26 @@
+/// <summary>
+/// Column numbers of the boost table (Resources/Data/RoleBoosts.txt): name translation key,
+/// group, value type (0 a plain number, 1 hundredths of a percent) and whether the commander
+/// screen lists it (1).
+/// </summary>
+public class ExlField_RoleBoosts
+{
+    public static int ID;
+    public static int BoostsName;
+    public static int BoostType;
+    public static int ValueType;
+    public static int If_Show;
+
+    static ExlField_RoleBoosts()
+    {
+        ExlData data = ExlDataMgr.RoleBoosts;
+        if (data != null)
+        {
+            data.GetFieldByName("ID", out ID);
+            data.GetFieldByName("BoostsName", out BoostsName);
+            data.GetFieldByName("BoostType", out BoostType);
+            data.GetFieldByName("ValueType", out ValueType);
+            data.GetFieldByName("If_Show", out If_Show);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+/// <summary>
+/// Column numbers of the statistics table (Resources/Data/Stats.txt) and the name lookup: one
+/// row a statistic id, StatsName the translation key of its name.
+/// </summary>
+public class ExlField_Stats
+{
+    public static int StatsID;
+
+    private static int StatsName;
+
+    static ExlField_Stats()
+    {
+        ExlData data = ExlDataMgr.GetDataByName("Stats");
+        if (data != null)
+        {
+            data.GetFieldByName("StatsID", out StatsID);
+            data.GetFieldByName("StatsName", out StatsName);
+        }
+    }
+
+    /// <summary>
+    /// The translated name of a statistic; an unknown id gives the id in brackets.
+    /// </summary>
+    public static string GetNameByStatsID(int statsId)
+    {
+        ExlData data = ExlDataMgr.GetDataByName("Stats");
+        ExlRow row = data == null ? null : data.GetRowById(statsId);
+        if (row == null)
+        {
+            return "[" + statsId + "]";
+        }
+        return ExlDataMgr.GetTranslation(row.GetRowField(StatsName).ToString());
+    }
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// One item in an item list: icon, name, description and how many the player holds. Its button
+/// sends FunctionName with the item id to FunctionSendMessage, or, when that is not set, up to
+/// the screen that holds the list.
+/// </summary>
+public class ItemInfo : MonoBehaviour
+{
+    public UITexture ItemIcon;
+    public UILabel ItemName;
+    public UILabel ItemDec;
+    public UILabel ItemNum;
+
+    public int ItemId;
+    /// <summary>
+    /// What the list shows the item for: 0 the shop, 1 the player's bag.
+    /// </summary>
+    public int ItemStyle;
+    public int ItemExt;
+    public int Index;
+
+    public string FunctionName = string.Empty;
+    public GameObject FunctionSendMessage;
+    public GameObject ItemUIObj;
+
+    /// <summary>
+    /// Shows the item and brings the row up.
+    /// </summary>
+    public void InitItemList(int itemId, int itemStyle, int itemExt)
+    {
+        ItemId = itemId;
+        ItemStyle = itemStyle;
+        ItemExt = itemExt;
+        if (!gameObject.activeSelf)
+        {
+            gameObject.SetActive(true);
+        }
+        ItemIcon.mainTexture = GameAssetCache.LoadTexture(ExlField_Item.GetItemRes(itemId), false, true, true);
+        ItemName.text = ExlField_Item.GetItemName(itemId, 0);
+        ExlRow row = ExlDataMgr.Item.GetRowById(itemId);
+        string desc = row == null ? string.Empty : ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString());
+        // A description of "0" means the item has none.
+        ItemDec.text = desc == "0" ? string.Empty : desc;
+        ItemNum.text = Game.ItemsMgr.ItemOwnCount(itemId).ToString();
+    }
+
+    /// <summary>
+    /// The row's button.
+    /// </summary>
+    public void ClickItemBtn()
+    {
+        if (string.IsNullOrEmpty(FunctionName))
+        {
+            return;
+        }
+        if (FunctionSendMessage != null)
+        {
+            FunctionSendMessage.SendMessage(FunctionName, ItemId, SendMessageOptions.DontRequireReceiver);
+        }
+        else
+        {
+            gameObject.SendMessageUpwards(FunctionName, ItemId, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The player's boost totals by boost id (Game.RoleBoostsBufferMgr), from buildings, research,
+/// VIP and item buffs together. Percent boosts are in hundredths of a percent (1250 is 12.5%);
+/// production (32, 38, 40) and capacity (33, 39, 41) boosts are amounts per hour.
+/// </summary>
+public class RoleBoostsBufferMgr
+{
+    public Dictionary<int, int> BoostsValues = new Dictionary<int, int>();
+
+    /// <summary>
+    /// The total of the boost; 0 when the player has none.
+    /// </summary>
+    public int BoostsBufferOnceTotalValue(int boostsId)
+    {
+        int value;
+        BoostsValues.TryGetValue(boostsId, out value);
+        return value;
+    }
+
+    /// <summary>
+    /// The total of a resource boost (production per hour or capacity).
+    /// </summary>
+    public long CommonBufferBoosts(int boostsId)
+    {
+        return BoostsBufferOnceTotalValue(boostsId);
+    }
+}

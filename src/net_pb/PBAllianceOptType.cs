@@ -1,0 +1,8 @@
+/// <summary>
+/// The operation of an alliance request (C2SAllianceOperate.opt_type). In the global namespace
+/// because the files that use it name it both with `using net_pb` and without.
+/// </summary>
+public enum PBAllianceOptType
+{
+    ALLIANCE_OPT_EXTRACT_GIFT = 16,
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace net_pb
+{
+    /// <summary>
+    /// The rankers of one statistic, best first.
+    /// </summary>
+    [ProtoContract]
+    public class S2CRankingDetail
+    {
+        [ProtoMember(1)] public List<PBRanker> ranker = new List<PBRanker>();
+    }
+}
