@@ -12,9 +12,36 @@ public class AllianceSelectIcon : MonoBehaviour
     /// </summary>
     public string IconName = string.Empty;
 
+    /// <summary>
+    /// The window that opened the picker; OK sends it AcceptIcon with the symbol picked.
+    /// </summary>
+    public GameObject Opener;
+
+    /// <summary>
+    /// What the pick is for: 0 a new alliance, 1 changing the player's alliance's symbol.
+    /// </summary>
+    public int Mode;
+
+    public void InitAIcon(GameObject opener, int mode)
+    {
+        Opener = opener;
+        Mode = mode;
+    }
+
     public void SetIconName(string iconName)
     {
         IconName = iconName;
         SelectedIcon.mainTexture = Resources.Load("Textures/AllianceIcon/" + iconName) as Texture;
+    }
+
+    /// <summary>
+    /// The OK button: hands the symbol picked to the window that opened the picker.
+    /// </summary>
+    public void ClickOK()
+    {
+        if (Opener != null && IconName != string.Empty)
+        {
+            Opener.SendMessage("AcceptIcon", IconName, SendMessageOptions.DontRequireReceiver);
+        }
     }
 }

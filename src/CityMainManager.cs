@@ -2,11 +2,18 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The city scene: the people walking in it.
+/// The city scene: the people walking in it, its camera zoom and what of it is in view.
 /// </summary>
 public class CityMainManager : MonoBehaviour
 {
     public static CityMainManager Instance;
+
+    public ScaleCameraView ScaleCameraView;
+
+    /// <summary>
+    /// Switches the city's labels and effects on while they are in view.
+    /// </summary>
+    public JudgeIfInViewCtrl _JudgeIfInViewCtrl;
 
     private static Dictionary<EWalkPeopleType, List<int>> peopleData = new Dictionary<EWalkPeopleType, List<int>>();
 

@@ -10,6 +10,7 @@ public class DesTipMgr : MonoBehaviour
     public UILabel ContentLab;
 
     private static DesTipMgr tip;
+    private static GameObject kezhiTip;
 
     /// <summary>
     /// Shows the tip at target's position moved by offset. The title shows only when showTitle
@@ -38,6 +39,30 @@ public class DesTipMgr : MonoBehaviour
         if (tip != null)
         {
             tip.gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// Shows the chart of which ship type counters which (Prefabs/CommonPrefab/DesTipKezhi) at
+    /// target's position moved by offset.
+    /// </summary>
+    public static void OpenKezhiTip(GameObject target, Vector3 offset)
+    {
+        if (kezhiTip == null)
+        {
+            GameObject root = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).gameObject;
+            kezhiTip = NGUITools.AddChild(root, (GameObject)GameAssetCache.LoadPrefab("Prefabs/CommonPrefab/DesTipKezhi", false, true, true));
+        }
+        kezhiTip.transform.position = target.transform.position;
+        kezhiTip.transform.localPosition += offset;
+        kezhiTip.SetActive(true);
+    }
+
+    public static void CloseTip_kezhi()
+    {
+        if (kezhiTip != null)
+        {
+            kezhiTip.SetActive(false);
         }
     }
 }

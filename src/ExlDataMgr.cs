@@ -12,11 +12,12 @@ public class ExlDataMgr
     /// </summary>
     public static string[] TableNames =
     {
-        "Text", "Translation", "LoadingTips", "AllianceBuff", "AllianceGift", "AllianceInfo", "AllianceLimit",
-        "BermudaAward", "Building", "CVData", "CVLevel", "Direction", "EventInfo", "Hero", "HeroImage",
-        "IntegralData", "Item", "ItemGroup", "MarchIcon", "Material", "PirateData", "PirateRnd", "RankReward",
-        "RescouseInfo", "RoleBoosts", "RoleStats", "Ship", "SlotsCount", "Stats", "Troop", "VIPLimit",
-        "WantedPirate"
+        "Text", "Translation", "LoadingTips", "AirPlane", "AirPlaneMake", "AllianceBuff",
+        "AllianceGift", "AllianceInfo", "AllianceLimit", "BermudaAward", "Building", "CVData",
+        "CVLevel", "CVSkill", "Direction", "EmpireQuest", "Event", "EventInfo", "Hero", "HeroImage",
+        "IntegralData", "Item", "ItemGroup", "MarchIcon", "Material", "PirateData", "PirateRnd",
+        "RankReward", "RescouseInfo", "Resources", "RoleBoosts", "RoleStats", "Ship", "SkillType",
+        "SlotsCount", "Stats", "Troop", "Unlock", "VIPLimit", "WantedPirate"
     };
 
     private static Dictionary<string, ExlData> tables = new Dictionary<string, ExlData>();
@@ -29,11 +30,21 @@ public class ExlDataMgr
         ExlData data;
         if (!tables.TryGetValue(name, out data))
         {
-            TextAsset asset = Resources.Load("Data/" + name) as TextAsset;
+            TextAsset asset = UnityEngine.Resources.Load("Data/" + name) as TextAsset;
             data = asset == null ? null : new ExlData(asset.text);
             tables[name] = data;
         }
         return data;
+    }
+
+    public static ExlData AirPlane
+    {
+        get { return GetDataByName("AirPlane"); }
+    }
+
+    public static ExlData AirPlaneMake
+    {
+        get { return GetDataByName("AirPlaneMake"); }
     }
 
     public static ExlData AllianceGift
@@ -54,6 +65,21 @@ public class ExlDataMgr
     public static ExlData CVData
     {
         get { return GetDataByName("CVData"); }
+    }
+
+    public static ExlData CVSkill
+    {
+        get { return GetDataByName("CVSkill"); }
+    }
+
+    public static ExlData EmpireQuest
+    {
+        get { return GetDataByName("EmpireQuest"); }
+    }
+
+    public static ExlData Event
+    {
+        get { return GetDataByName("Event"); }
     }
 
     public static ExlData HeroImage
@@ -101,9 +127,19 @@ public class ExlDataMgr
         get { return GetDataByName("RescouseInfo"); }
     }
 
+    public static ExlData Resources
+    {
+        get { return GetDataByName("Resources"); }
+    }
+
     public static ExlData RoleBoosts
     {
         get { return GetDataByName("RoleBoosts"); }
+    }
+
+    public static ExlData Ship
+    {
+        get { return GetDataByName("Ship"); }
     }
 
     public static ExlData SlotsCount
@@ -114,6 +150,11 @@ public class ExlDataMgr
     public static ExlData Troop
     {
         get { return GetDataByName("Troop"); }
+    }
+
+    public static ExlData Unlock
+    {
+        get { return GetDataByName("Unlock"); }
     }
 
     public static ExlData VIPLimit

@@ -1,7 +1,9 @@
 /// <summary>
 /// Column numbers of the carrier table (Resources/Data/CVData.txt) and the carrier lookups:
-/// the name translation key, the quality (1 white to 5 gold), head and body images, and the
-/// health at level 1 (CV_HP) with what each further level adds (CV_HP_Up).
+/// the name translation key, the quality (1 white to 5 gold), head and body images, the health
+/// and the command at level 1 (CV_HP, Command) with what each further level adds (CV_HP_Up,
+/// Command_Up), and up to three boosts of its own (SpecialBoostID_n a RoleBoosts id, -1 none,
+/// SpecialBoostVal_n its value).
 /// </summary>
 public class ExlField_CVData
 {
@@ -12,6 +14,10 @@ public class ExlField_CVData
 
     private static int CV_HP;
     private static int CV_HP_Up;
+    private static int Command;
+    private static int Command_Up;
+    private static int[] SpecialBoostID = new int[3];
+    private static int[] SpecialBoostVal = new int[3];
 
     static ExlField_CVData()
     {
@@ -24,6 +30,13 @@ public class ExlField_CVData
             data.GetFieldByName("BodyRes", out BodyRes);
             data.GetFieldByName("CV_HP", out CV_HP);
             data.GetFieldByName("CV_HP_Up", out CV_HP_Up);
+            data.GetFieldByName("Command", out Command);
+            data.GetFieldByName("Command_Up", out Command_Up);
+            for (int i = 0; i < SpecialBoostID.Length; i++)
+            {
+                data.GetFieldByName("SpecialBoostID_" + (i + 1), out SpecialBoostID[i]);
+                data.GetFieldByName("SpecialBoostVal_" + (i + 1), out SpecialBoostVal[i]);
+            }
         }
     }
 
@@ -67,5 +80,36 @@ public class ExlField_CVData
             return 0;
         }
         return (int)row.GetRowField(CV_HP) + (int)row.GetRowField(CV_HP_Up) * (level - 1);
+    }
+
+    /// <summary>
+    /// The command of a carrier at a level (how many ships it leads): Command + Command_Up *
+    /// (level - 1); 0 for an unknown id.
+    /// </summary>
+    public static int GetCommandRealValue(int id, int level)
+    {
+        ExlRow row = Row(id);
+        if (row == null)
+        {
+            return 0;
+        }
+        return (int)row.GetRowField(Command) + (int)row.GetRowField(Command_Up) * (level - 1);
+    }
+
+    /// <summary>
+    /// What a carrier's own boosts add to a boost (a RoleBoosts id); 0 when it has none of it.
+    /// </summary>
+    public static int GetAddBuffer(int id, int boostId)
+    {
+        ExlRow row = Row(id);
+        int value = 0;
+        for (int i = 0; row != null && i < SpecialBoostID.Length; i++)
+        {
+            if ((int)row.GetRowField(SpecialBoostID[i]) == boostId)
+            {
+                value += (int)row.GetRowField(SpecialBoostVal[i]);
+            }
+        }
+        return value;
     }
 }

@@ -106,6 +106,14 @@ public class ExlField_Item
     }
 
     /// <summary>
+    /// The same as GetItemRank.
+    /// </summary>
+    public static int GetRankById(int id)
+    {
+        return GetItemRank(id);
+    }
+
+    /// <summary>
     /// The ShowNum text of an item; "-1" (nothing shown) for an unknown id.
     /// </summary>
     public static string GetItemShowNum(int id)

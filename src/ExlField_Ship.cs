@@ -1,17 +1,21 @@
 /// <summary>
-/// The warship table (Resources/Data/Ship.txt): one row a warship id, the translation key of its
-/// name and its icon path.
+/// Column numbers of the warship table (Resources/Data/Ship.txt) and the warship lookups: one
+/// row a warship id, the translation key of its name (its English name), its icon path and the
+/// Unlock research that opens it.
 /// </summary>
 public class ExlField_Ship
 {
+    public static int UnlockId;
+
     private static int ShipName;
     private static int Res;
 
     static ExlField_Ship()
     {
-        ExlData data = ExlDataMgr.GetDataByName("Ship");
+        ExlData data = ExlDataMgr.Ship;
         if (data != null)
         {
+            data.GetFieldByName("UnlockId", out UnlockId);
             data.GetFieldByName("ShipName", out ShipName);
             data.GetFieldByName("Res", out Res);
         }
@@ -19,7 +23,7 @@ public class ExlField_Ship
 
     private static string Value(int id, int column)
     {
-        ExlData data = ExlDataMgr.GetDataByName("Ship");
+        ExlData data = ExlDataMgr.Ship;
         ExlRow row = data == null ? null : data.GetRowById(id);
         return row == null ? string.Empty : row.GetRowField(column).ToString();
     }
@@ -33,10 +37,11 @@ public class ExlField_Ship
     }
 
     /// <summary>
-    /// The translation key of a warship's name; empty for an unknown id.
+    /// The translated name of a warship; empty for an unknown id.
     /// </summary>
     public static string GetShipName(int id)
     {
-        return Value(id, ShipName);
+        string key = Value(id, ShipName);
+        return key.Length == 0 ? key : ExlDataMgr.GetTranslation(key);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using net_pb;
 using UnityEngine;
 
@@ -17,6 +18,35 @@ public class Game : Singleton<Game>
     public delegate void OnRoleDataUpdate();
     public delegate void OnS2CCVInfoUpdate(S2CAirCraftCarrier info);
     public delegate void S2CWoundDelegate();
+    public delegate void OnQueueTimeFinish(QueueTimeType type);
+    public delegate void OnS2CQueueTimeUpdate(PBQueueTimeInfo info);
+    public delegate void OnQueueTimeFinshInMgr(QueueTimeType type, int index, PBQueueTimeInfo info);
+    public delegate void OnS2CGetPlane();
+    public delegate void OnAirItemAdd(PBItem item);
+    public delegate void OnAirItemDelete(int itemId);
+    public delegate void OnS2CAirOnACChanged(PBPlaneInfo info);
+    public delegate void OnShipFactoryDel();
+    public delegate void OnS2CResUpdate(S2CBuildingInfo info);
+    public delegate void OnS2CMainCityDel();
+    public delegate void OnS2COneFormation(S2CWarShipFormation info);
+    public delegate void OnS2COneFormationState(PBIntKeyValue info);
+    public delegate void OnS2CGetSupportArmy();
+    public delegate void OnS2CGetAllReinforcesArmy();
+    public delegate void OnS2CGetAlertFormation();
+    public delegate void OnS2CGetPrepareFormation();
+    public delegate void OnS2CIsFristPeaceTime(int index);
+    public delegate void OnHallWarAllianceMarches(S2CAllianceMarches marches);
+    public delegate void OnMailDeleteOnce(PBLongs ids);
+    public delegate void OnS2CGetRewardRet();
+    public delegate void OnMailNew(S2CMaillInfo info);
+    public delegate void OnMailList();
+    public delegate void OnMailSend(S2CMaillInfo info);
+    public delegate void OnMailListLoadMore(S2CGroupMail group);
+    public delegate void OnS2CThroughArg(string throughArg);
+    public delegate void OnS2CchargeUpdate(PBArg3List arg);
+    public delegate void setRewardCNDSingle(PBIntKeyValue arg);
+    public delegate void setRewardCNDALL(List<PBIntKeyValue> args);
+    public delegate void OnS2CchargeUpdateAfter();
 
     public static ClientNetWork ClientNetWork = new ClientNetWork();
     public static AndroidBackBtnMgr AndroidBackBtnMgr;
@@ -34,6 +64,21 @@ public class Game : Singleton<Game>
     public static QueTimeMgr QueTimeMgr;
     public static RoleBoostsBufferMgr RoleBoostsBufferMgr;
     public static RoleBoostsMgr RoleBoostsMgr;
+    public static AcademyMgr AcademyMgr;
+    public static ActivityMgr ActivityMgr;
+    public static AirPlaneMgr AirPlaneMgr;
+    public static BarrackMgr BarrackMgr;
+    public static BufferMgr BufferMgr;
+    public static ChatMgr ChatMgr;
+    public static ClientControlMgr ClientControlMgr;
+    public static DayCountMgr DayCountMgr;
+    public static FreshmanGuideMgr FreshmanGuideMgr;
+    public static FriendMgr FriendMgr;
+    public static MiracleMgr MiracleMgr;
+    public static PayMgr PayMsg;
+    public static PopupControlMgr PopupControlMgr;
+    public static VIPMgr VIPMgr;
+    public static WarshipAcademyMgr WarshipAcademyMgr;
 
     /// <summary>
     /// The last fight that the server sent; the battle scene plays it and shows its result.
@@ -44,6 +89,11 @@ public class Game : Singleton<Game>
     /// Server time in milliseconds, moved on by the frame time between two server answers.
     /// </summary>
     private static double serverTimeMs;
+
+    /// <summary>
+    /// True while the activities wait for the server time (GetActivityServerTime_bw).
+    /// </summary>
+    private bool waitingActivityTime;
 
     #region events
     /// <summary>Raised when the login answer brings the server list.</summary>
@@ -93,6 +143,254 @@ public class Game : Singleton<Game>
     public Action OnPayRewardEvt;
     /// <summary>Raised when the monthly cards that can be bought changed.</summary>
     public Action OnS2CMonthRewardEvt;
+
+    /// <summary>Raised with a queue's type when one of the player's queues finished.</summary>
+    public OnQueueTimeFinish QueueTimeFinish;
+    /// <summary>Raised with the queue that started or changed (a speed-up moves its end).</summary>
+    public OnS2CQueueTimeUpdate QueueTimeUpdate;
+    /// <summary>Raised when a queue that a manager tracks (a building's) finished: its type, index and info.</summary>
+    public OnQueueTimeFinshInMgr QueueTimeFinshInMgr;
+    /// <summary>Raised when the planes made in the aircraft factory were collected or their making changed.</summary>
+    public OnS2CGetPlane GetPlane;
+    /// <summary>Raised with a plane, chip or material that came into the hangar.</summary>
+    public OnAirItemAdd AirItemAdd;
+    /// <summary>Raised with the item id of a plane that left the hangar.</summary>
+    public OnAirItemDelete AirItemDelete;
+    /// <summary>Raised with a plane that was put on or taken off a carrier.</summary>
+    public OnS2CAirOnACChanged AirOnACChanged;
+    /// <summary>Raised when the ships that the shipyards make changed.</summary>
+    public OnShipFactoryDel ShipFactoryEvt;
+    /// <summary>Raised with a resource building whose stored output changed.</summary>
+    public OnS2CResUpdate ResUpdateEvt;
+    /// <summary>Raised when the city's buildings changed (Game.CityMgr.MainCityInfo).</summary>
+    public OnS2CMainCityDel MainCityDataEvt;
+    /// <summary>Raised with a formation whose ships or carrier changed.</summary>
+    public OnS2COneFormation OneFormation;
+    /// <summary>Raised with a formation's new state: key the formation id, value the state.</summary>
+    public OnS2COneFormationState OneFormationState;
+    /// <summary>Raised when the fleets that the player sent to support others changed.</summary>
+    public OnS2CGetSupportArmy GetSupportArmy;
+    /// <summary>Raised when the reinforcements in the player's city changed.</summary>
+    public OnS2CGetAllReinforcesArmy GetReinforcesArmy;
+    /// <summary>Raised when the alert (defence) formation changed.</summary>
+    public OnS2CGetAlertFormation GetAlertFormation;
+    /// <summary>Raised when the formations prepared for marching changed.</summary>
+    public OnS2CGetPrepareFormation GetPrepareFormation;
+    /// <summary>Raised with the answer to C2SIsFristPeaceTime: 1 while the first peace shield holds.</summary>
+    public OnS2CIsFristPeaceTime IsFristPeaceTime;
+    /// <summary>Raised with the alliance's rallies and defences (the hall of war).</summary>
+    public OnHallWarAllianceMarches HallWarAllianceMarches;
+    /// <summary>Raised with the ids of the mails that were deleted.</summary>
+    public OnMailDeleteOnce MailDeleteOnce;
+    /// <summary>Raised when a mail's reward was claimed.</summary>
+    public OnS2CGetRewardRet MailGetRewardEvent;
+    /// <summary>Raised with a mail that arrived.</summary>
+    public OnMailNew MailNewEvent;
+    /// <summary>Raised when a mail group that was asked for arrived.</summary>
+    public OnMailList MailList;
+    /// <summary>Raised with a mail that the player sent.</summary>
+    public OnMailSend MailSend;
+    /// <summary>Raised with the older mails of a group that were asked for.</summary>
+    public OnMailListLoadMore MailListLoadMore;
+    /// <summary>Raised with the pass-through argument that a purchase must carry.</summary>
+    public OnS2CThroughArg S2CThroughArgEvent;
+    /// <summary>Raised with the charge records after a purchase.</summary>
+    public OnS2CchargeUpdate S2CchargeUpdateEvent;
+    /// <summary>Raised with one pay bundle's reward condition: key the bundle id, value its state.</summary>
+    public setRewardCNDSingle OnsetRewardCNDSingle;
+    /// <summary>Raised with every pay bundle's reward condition.</summary>
+    public setRewardCNDALL OnsetRewardCNDALL;
+
+    /// <summary>Raised with the comment that was added to the player's alliance board.</summary>
+    public Action<PBAllianceComment> ACommentAddResp;
+    /// <summary>Raised with the research id whose level went up in the academy.</summary>
+    public Action<int> AcademySkillUpdate;
+    /// <summary>Raised with the activity times' server time (unix milliseconds).</summary>
+    public Action<long> ActivityServerTimes;
+    /// <summary>Raised when the ships in the barracks changed.</summary>
+    public Action AllTroopUpdate;
+    /// <summary>Raised when the number of applicants to the player's alliance changed.</summary>
+    public Action AllianceApplianceCountUpdate;
+    public Action AllianceApplyCountRespEvent;
+    /// <summary>Raised when the applicants and invitations of the alliance arrived (AlliancesMgr.ApplicantsInvites).</summary>
+    public Action AllianceApplyListResp;
+    /// <summary>Raised with the alliance id that the player applied to.</summary>
+    public Action<long> AllianceApplySuccess;
+    public Action AllianceChangeLeaderSuccess;
+    /// <summary>Raised when the alliance's members or their ranks changed.</summary>
+    public Action AllianceChangeMember;
+    public Action AllianceChangeNameSuccess;
+    /// <summary>Raised with the members whose rank changed.</summary>
+    public Action<List<S2CAllianceRankChange>> AllianceChangeRank;
+    public Action AllianceChangeRecruitSuccess;
+    /// <summary>Raised with alliance chat lines.</summary>
+    public Action<PBChatRecord> AllianceChatUpdate;
+    /// <summary>Raised with a page of an alliance's comment board.</summary>
+    public Action<List<PBAllianceComment>> AllianceCommentResp;
+    /// <summary>Raised when the player's alliance was dismissed.</summary>
+    public Action AllianceDisMiss;
+    /// <summary>Raised with the alliances that invited the player.</summary>
+    public Action<List<PBAlliance>> AllianceGetInvitedMyApplyResp;
+    /// <summary>Raised with the alliances that the player applied to.</summary>
+    public Action<List<PBAlliance>> AllianceGetMyApplyResp;
+    /// <summary>Raised when a help request left the alliance's list.</summary>
+    public Action AllianceHelpTimeDeleteInfo;
+    /// <summary>Raised with a help request that a member made.</summary>
+    public Action<PBAllianceHelpInfo> AllianceHelpTimeNew;
+    /// <summary>Raised when the player joined or created an alliance.</summary>
+    public Action AllianceJoinOrCreate;
+    /// <summary>Raised when the player left the alliance or was removed.</summary>
+    public Action AllianceLeave;
+    /// <summary>Raised when the alliance chat was cleared (the player left the alliance).</summary>
+    public Action AllianceMessageClear;
+    /// <summary>Raised when the count of invitations that the player sent changed.</summary>
+    public Action AllianceMyInviteSendCount;
+    /// <summary>Raised with the answer of an operation by a player outside an alliance.</summary>
+    public Action<S2CAllianceOperate> AllianceNoInPlayerOpt;
+    /// <summary>Raised when a new alliance gift arrived.</summary>
+    public Action AllianceNoticeNewGift;
+    /// <summary>Raised with the answer of an alliance operation.</summary>
+    public Action<S2CAllianceOperate> AllianceOptResp;
+    /// <summary>Raised with the comment that the player posted.</summary>
+    public Action<PBAllianceComment> AlliancePostCommentSuccess;
+    /// <summary>Raised with the most reinforcements that the player's city can take.</summary>
+    public Action<S2CPlayerMaxReinforces> AllianceReinforceMax;
+    /// <summary>Raised when the invitations that the player sent arrived.</summary>
+    public Action AllianceSentListResp;
+    /// <summary>Raised when an alliance's statistics arrived (AlliancesMgr.AllianceSummaryStats).</summary>
+    public Action AllianceStatInfo;
+    /// <summary>Raised with the item id bought in the alliance store.</summary>
+    public Action<int> AllianceStoreItemBuy;
+    /// <summary>Raised with the helps to the alliance tower: key the role, value the amount.</summary>
+    public Action<List<PBIntLongKeyValue>> AllianceTowerResHelpEvent;
+    public Action AllianceTowerResOptUpdateEvent;
+    /// <summary>Raised when the alliance's rally and defence counts changed (AlliancesMgr.AllianceWarCount).</summary>
+    public Action AllianceWarCountUpdate;
+    /// <summary>Raised when the list of alliances to join arrived (AlliancesMgr.AllianceList).</summary>
+    public Action AllicesList;
+    /// <summary>Raised with the number of ships in the barracks: value the count.</summary>
+    public Action<PBInt> BarrackRealCount;
+    /// <summary>Raised with a ship type whose count in the barracks changed.</summary>
+    public Action<S2CTroopInfo> BarracksTroopUpdate;
+    /// <summary>Raised when the player's buffs changed (Game.BufferMgr).</summary>
+    public Action BuffUpdate;
+    /// <summary>Raised with the CVData id of a carrier that was added or sold.</summary>
+    public Action<int> CVAddDeleteEvent;
+    public Action CVSkilResetUpdateEvent;
+    /// <summary>Raised with a carrier's skill points: key the carrier, value the points.</summary>
+    public Action<PBIntKeyValue> CVSkillPointUpdateEvent;
+    /// <summary>Raised with a carrier, a skill and the skill's new level.</summary>
+    public Action<int, int, int> CVSkillUpdateEvent;
+    /// <summary>Raised when a screen's effect should stop.</summary>
+    public Action CancleEffect;
+    /// <summary>Raised when the player chose another language.</summary>
+    public Action ChangeLanguageEvt;
+    /// <summary>Raised with the number of unread private messages.</summary>
+    public Action<int> ChangeMessageNum;
+    public Action ChangeOnlineNum;
+    /// <summary>Raised with the number of unread chat room messages.</summary>
+    public Action<int> ChangeRoomMessageNum;
+    /// <summary>Raised with the id of a chat room that was left or closed.</summary>
+    public Action<PBLong> ChatRoomDeleteUpdate;
+    public Action<S2CChatRoomInfo> ChatRoomUpdate;
+    /// <summary>Raised with a chat line of the kingdom or private channel.</summary>
+    public Action<PBChatMessage> ChatUpdate;
+    public Action FriendBeiyaoqingUpdate;
+    public Action<S2CFriendBlock> FriendBlockAdd;
+    /// <summary>Raised with the role id taken off the block list.</summary>
+    public Action<long> FriendBlockDelete;
+    public Action<long> FriendDelete;
+    public Action<S2CFriendInfo> FriendUpdate;
+    /// <summary>Raised with the pay bundle id whose full-screen reward was taken.</summary>
+    public Action<int> FullScreenEvt;
+    public Action HeroExpUpdate;
+    /// <summary>Raised when the store's products are known.</summary>
+    public Action InitPayListEvt;
+    public Action<PBChatRecord> KingdomChatUpdate;
+    /// <summary>Raised with the main quest's progress.</summary>
+    public Action<S2CMissionInfo> MainMissionRespEvt;
+    /// <summary>Raised when the player's city moved on the world map.</summary>
+    public Action MoveInWorld;
+    /// <summary>Raised with a position that the player tracks.</summary>
+    public Action<S2CTrackLocal> OnAddTrackingPositonEvt;
+    public Action OnReloadWatchTowerEvt;
+    /// <summary>Raised with the resource type whose amount changed.</summary>
+    public Action<int> OnResourceUpdate;
+    /// <summary>Raised when GameStartDays changed.</summary>
+    public Action OnS2CGameStartDaysEvt;
+    public Action<S2CWonderInfo> OnS2CShowWonderInfoEvt;
+    public Action<S2CMarches> OnS2CWonderMarchsEvt;
+    /// <summary>Raised with a watch tower entry (a march towards the player) that came or changed.</summary>
+    public Action<S2CWatchInfo> OnUpdateWatchTowerInfoListEvt;
+    /// <summary>Raised with a watch tower entry that went away.</summary>
+    public Action<S2CWatchInfo> OnWatchTowerInfoRmEvt;
+    /// <summary>Raised with the role id of a friend who came online or went offline.</summary>
+    public Action<long> OnlineUpdate;
+    /// <summary>Raised with another alliance's details.</summary>
+    public Action<PBAlliance> OtherAllianceInfo;
+    /// <summary>Raised with another alliance's members.</summary>
+    public Action<S2CAllianceMemberList> OtherAllianceMemberInfo;
+    /// <summary>Raised with another player's attributes.</summary>
+    public Action<S2COtherAttbrInfo> OtherRoleDateInfo;
+    /// <summary>Raised with another player's hero.</summary>
+    public Action<S2CHeroInfo> OtherRoleHeroInfo;
+    /// <summary>Raised when the player's total charged gold changed.</summary>
+    public Action Pay_total_charge_gold;
+    /// <summary>Raised when pirates attack the player.</summary>
+    public Action PirateAttackEve;
+    /// <summary>Raised when the player's boosts changed (Game.RoleBoostsBufferMgr).</summary>
+    public Action RoleBoostsUpdateTo;
+    /// <summary>Raised with a carrier that was built or upgraded.</summary>
+    public Action<S2CAirCraftCarrier> S2CCVBuyAndUpEvt;
+    public Action S2CCVBuyAndUpTimeEvt;
+    /// <summary>Raised when the carrier pieces changed (Game.CVMgr.CVPieceList).</summary>
+    public Action S2CCVPieceUpdateEvent;
+    /// <summary>Raised with the CVData id of a carrier that was received.</summary>
+    public Action<int> S2CCVReveiceEvent;
+    /// <summary>Raised with a fight to show: arg1 the fight id.</summary>
+    public Action<PBArg3> S2CFightScriptID;
+    /// <summary>Raised with the CVData id of a carrier that the player got.</summary>
+    public Action<int> S2CGetCVEvent;
+    /// <summary>Raised when the alliance's gifts arrived.</summary>
+    public Action S2CGetGiftsLaterEvent;
+    /// <summary>Raised when the alliance's help requests arrived.</summary>
+    public Action S2CGetHelpsLaterEvent;
+    /// <summary>Raised when the alliance's members arrived.</summary>
+    public Action S2CGetMemebersLaterEvent;
+    /// <summary>Raised when the alliance tower's resource helps arrived.</summary>
+    public Action S2CGetTowerResLaterEvent;
+    /// <summary>Raised with a rally's point, id, count of joined fleets and type.</summary>
+    public Action<int, int, int, int, int> S2CMaxRallyCountEvt;
+    /// <summary>Raised with a purchase check: key the pay bundle, value the state.</summary>
+    public Action<PBIntKeyValue> S2CPayCheckEvent;
+    /// <summary>Raised with one of the player's marches that changed.</summary>
+    public Action<PBMarchInfo> S2CPlayerMarchChangeEvt;
+    /// <summary>Raised with a world tile whose building changed.</summary>
+    public Action<PBRss> S2CWorldLandBuildingInfoEvt;
+    /// <summary>Raised with the title id that was given.</summary>
+    public Action<int> SetTitleSuccess;
+    /// <summary>Raised to show or hide a screen's effect.</summary>
+    public Action<bool> ShowEffect;
+    /// <summary>Raised to show or hide the effects behind a window.</summary>
+    public Action<bool> ShowWindowEffect;
+    /// <summary>Raised with the number of open panels whenever the world screen's panel stack changed.</summary>
+    public Action<int> WorldMianRadioBtnStateEvt;
+    /// <summary>Raised when the guide put the dock's buttons back.</summary>
+    public Action ResetDockBtnsEvt;
+    /// <summary>Raised when the mail groups or their newest mails changed (Game.MailMgr.MailGroupList).</summary>
+    public Action MailGroupListEvt;
+    /// <summary>Raised when the counts of mails changed.</summary>
+    public Action MailCountEvt;
+    /// <summary>Raised when the purchase limits were stored after a charge update.</summary>
+    public OnS2CchargeUpdateAfter S2CchargeUpdateAfterEvent;
+    /// <summary>Raised when the hero's level went up (and when level-ups held during a guide show).</summary>
+    public Action HeroLevelUpdate;
+    /// <summary>Raised when the activities changed.</summary>
+    public Action UpdateActivity;
+    /// <summary>Raised when the VIP time changed.</summary>
+    public Action VIPTime;
+    /// <summary>Raised when the VIP points changed.</summary>
+    public Action VIPPoint;
     #endregion
 
     #region role state
@@ -107,6 +405,10 @@ public class Game : Singleton<Game>
     public bool IsCityScene;
     /// <summary>Whether tips about the player's battles show.</summary>
     public bool IsShowBattaleTip;
+    /// <summary>Whether the player is in the city or on the world map.</summary>
+    public ESceneType SceneType;
+    /// <summary>True while a reward window opened by a level-up is shown.</summary>
+    public bool IsOpenByLevelUp;
     #endregion
 
     #region login state
@@ -169,6 +471,198 @@ public class Game : Singleton<Game>
         }
     }
 
+    public static void C2CShowEffect(bool show)
+    {
+        if (Instance.ShowEffect != null)
+        {
+            Instance.ShowEffect(show);
+        }
+    }
+
+    public static void C2CShowWindowEffect(bool show)
+    {
+        if (Instance.ShowWindowEffect != null)
+        {
+            Instance.ShowWindowEffect(show);
+        }
+    }
+
+    /// <summary>
+    /// The guide put the dock's buttons back where they belong: raises ResetDockBtnsEvt.
+    /// </summary>
+    public static void C2CResetDockBtns()
+    {
+        if (Instance.ResetDockBtnsEvt != null)
+        {
+            Instance.ResetDockBtnsEvt();
+        }
+    }
+
+    /// <summary>
+    /// The world screen's panel stack changed to count open panels: raises WorldMianRadioBtnStateEvt.
+    /// </summary>
+    public static void LocalWorldMianRadioBtnState(int count)
+    {
+        if (Instance.WorldMianRadioBtnStateEvt != null)
+        {
+            Instance.WorldMianRadioBtnStateEvt(count);
+        }
+    }
+
+    /// <summary>
+    /// The alliance's comment board was opened: the comments that came since count as read.
+    /// </summary>
+    public static void LocalOpenAllianceComments()
+    {
+        if (AlliancesMgr != null)
+        {
+            AlliancesMgr.NewCommentCount = 0;
+        }
+    }
+
+    /// <summary>
+    /// The city's buildings changed on the client (a building unlocked by itself): raises MainCityDataEvt.
+    /// </summary>
+    public static void MonitorMainCityData()
+    {
+        if (Instance.MainCityDataEvt != null)
+        {
+            Instance.MainCityDataEvt();
+        }
+    }
+
+    /// <summary>
+    /// A unix time in milliseconds written with a .NET date format ("HH:mm:ss", "yy/MM/dd"), in
+    /// server time (UTC).
+    /// </summary>
+    public static string FormatTime(long unixMs, string format)
+    {
+        return DateTimeOffset.FromUnixTimeMilliseconds(unixMs).UtcDateTime.ToString(format, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>The mail groups arrived (Game.MailMgr.MailGroupList).</summary>
+    public static void S2CMailGroupList()
+    {
+        if (Instance.MailGroupListEvt != null)
+        {
+            Instance.MailGroupListEvt();
+        }
+    }
+
+    /// <summary>More mail groups arrived.</summary>
+    public static void S2CMailGroupLoadMore(S2CTypeMail groups)
+    {
+        if (Instance.MailGroupListEvt != null)
+        {
+            Instance.MailGroupListEvt();
+        }
+    }
+
+    /// <summary>A new mail made or changed its group.</summary>
+    public static void S2CMailGroupNew()
+    {
+        if (Instance.MailGroupListEvt != null)
+        {
+            Instance.MailGroupListEvt();
+        }
+    }
+
+    /// <summary>The counts of mails in the groups changed.</summary>
+    public static void S2CMailInGroupCount()
+    {
+        if (Instance.MailCountEvt != null)
+        {
+            Instance.MailCountEvt();
+        }
+    }
+
+    /// <summary>The counts of unread mails changed (MailMgr.InboxCount, ReportsCount).</summary>
+    public static void S2CMailGroupInitCount()
+    {
+        if (Instance.MailCountEvt != null)
+        {
+            Instance.MailCountEvt();
+        }
+    }
+
+    /// <summary>A group's newest mail changed.</summary>
+    public static void UpdateGroupListInfo(S2CMaillInfo info)
+    {
+        if (Instance.MailGroupListEvt != null)
+        {
+            Instance.MailGroupListEvt();
+        }
+    }
+
+    /// <summary>A mail was opened (read).</summary>
+    public static void S2CMailOpen(S2CMaillInfo info)
+    {
+        if (Instance.MailGroupListEvt != null)
+        {
+            Instance.MailGroupListEvt();
+        }
+    }
+
+    /// <summary>A mail of the group was read.</summary>
+    public static void OpenMailInGroupList(int groupId, long argId)
+    {
+        if (Instance.MailGroupListEvt != null)
+        {
+            Instance.MailGroupListEvt();
+        }
+    }
+
+    public static void S2CMailListLoadMore(S2CGroupMail group)
+    {
+        if (Instance.MailListLoadMore != null)
+        {
+            Instance.MailListLoadMore(group);
+        }
+    }
+
+    public static void S2CMailNew(S2CMaillInfo info)
+    {
+        if (Instance.MailNewEvent != null)
+        {
+            Instance.MailNewEvent(info);
+        }
+    }
+
+    public static void S2CMailSend(S2CMaillInfo info)
+    {
+        if (Instance.MailSend != null)
+        {
+            Instance.MailSend(info);
+        }
+    }
+
+    public static void S2CGetRewardSuccess()
+    {
+        if (Instance.MailGetRewardEvent != null)
+        {
+            Instance.MailGetRewardEvent();
+        }
+    }
+
+    public static void S2CMailDeleteOnce(PBLongs ids)
+    {
+        if (Instance.MailDeleteOnce != null)
+        {
+            Instance.MailDeleteOnce(ids);
+        }
+    }
+
+    /// <summary>
+    /// The purchase limits were stored after a charge update: raises S2CchargeUpdateAfterEvent.
+    /// </summary>
+    public static void S2CchargeUpdateAfterDelete()
+    {
+        if (Instance.S2CchargeUpdateAfterEvent != null)
+        {
+            Instance.S2CchargeUpdateAfterEvent();
+        }
+    }
+
     public static void MonitorS2CWound()
     {
         if (Instance.S2CWoundEvt != null)
@@ -225,6 +719,45 @@ public class Game : Singleton<Game>
         long power;
         RoleData.TryGetValue(32, out power);
         return power;
+    }
+
+    /// <summary>
+    /// Shows a tab button as selected (mode 0) or not (mode 1): a selected button's labels are
+    /// white and opaque; the others' labels are dim brown with the alpha dimAlpha (of 255).
+    /// </summary>
+    public void ChangeRadioButton(int mode, GameObject button, int dimAlpha = 120)
+    {
+        Color color = mode == 0 ? Color.white : new Color(144 / 255f, 122 / 255f, 71 / 255f, dimAlpha / 255f);
+        foreach (UILabel label in button.GetComponentsInChildren<UILabel>(true))
+        {
+            label.color = color;
+        }
+    }
+
+    /// <summary>
+    /// Shows a tab button and its label as selected (mode 0) or not (mode 1); a button that is not
+    /// selected shows grey.
+    /// </summary>
+    public void ChangeRaidoBtnState(int mode, GameObject button, UILabel label)
+    {
+        Color color = mode == 0 ? Color.white : Color.gray;
+        foreach (UISprite sprite in button.GetComponentsInChildren<UISprite>(true))
+        {
+            sprite.color = color;
+        }
+        if (label != null)
+        {
+            label.color = mode == 0 ? Color.white : new Color(144 / 255f, 122 / 255f, 71 / 255f);
+        }
+    }
+
+    /// <summary>
+    /// Asks the server for its time for the activities; the answer raises ActivityServerTimes.
+    /// </summary>
+    public void GetActivityServerTime_bw()
+    {
+        waitingActivityTime = true;
+        ClientNetWork.Send(new C2SServerTime());
     }
 
     /// <summary>
@@ -293,6 +826,21 @@ public class Game : Singleton<Game>
             QueTimeMgr = new QueTimeMgr();
             RoleBoostsBufferMgr = new RoleBoostsBufferMgr();
             RoleBoostsMgr = new RoleBoostsMgr();
+            AcademyMgr = new AcademyMgr();
+            ActivityMgr = new ActivityMgr();
+            AirPlaneMgr = new AirPlaneMgr();
+            BarrackMgr = new BarrackMgr();
+            BufferMgr = new BufferMgr();
+            ChatMgr = new ChatMgr();
+            ClientControlMgr = new ClientControlMgr();
+            DayCountMgr = new DayCountMgr();
+            FreshmanGuideMgr = new FreshmanGuideMgr();
+            FriendMgr = new FriendMgr();
+            MiracleMgr = new MiracleMgr();
+            PayMsg = new PayMgr();
+            PopupControlMgr = new PopupControlMgr();
+            VIPMgr = new VIPMgr();
+            WarshipAcademyMgr = new WarshipAcademyMgr();
         }
     }
 
@@ -311,6 +859,22 @@ public class Game : Singleton<Game>
         QueTimeMgr = null;
         RoleBoostsBufferMgr = null;
         RoleBoostsMgr = null;
+        AcademyMgr = null;
+        ActivityMgr = null;
+        AirPlaneMgr = null;
+        BarrackMgr = null;
+        BufferMgr = null;
+        BufferMgr.itemUserBuff.Clear();
+        ChatMgr = null;
+        ClientControlMgr = null;
+        DayCountMgr = null;
+        FreshmanGuideMgr = null;
+        FriendMgr = null;
+        MiracleMgr = null;
+        PayMsg = null;
+        PopupControlMgr = null;
+        VIPMgr = null;
+        WarshipAcademyMgr = null;
         S2CFightResult = null;
         ClientRoleInfo = null;
         RoleData.Clear();
@@ -357,6 +921,10 @@ public class Game : Singleton<Game>
         {
             LocalResMgr.Update();
         }
+        if (QueTimeMgr != null)
+        {
+            QueTimeMgr.Update();
+        }
     }
 
     private void Handle(object message)
@@ -383,6 +951,14 @@ public class Game : Singleton<Game>
             if (GamePing != null)
             {
                 GamePing();
+            }
+            if (waitingActivityTime)
+            {
+                waitingActivityTime = false;
+                if (ActivityServerTimes != null)
+                {
+                    ActivityServerTimes(((S2CServerTime)message).server_time);
+                }
             }
         }
         else if (message is S2CRoleInfo)
@@ -422,6 +998,524 @@ public class Game : Singleton<Game>
         else if (message is net_pb.S2CFightResult)
         {
             S2CFightResult = (net_pb.S2CFightResult)message;
+        }
+        else if (!HandleCity(message) && !HandleAlliance(message) && !HandleFleet(message))
+        {
+            HandleOther(message);
+        }
+    }
+
+    /// <summary>
+    /// The city: its buildings, queues, ships and buffs.
+    /// </summary>
+    private bool HandleCity(object message)
+    {
+        if (message is S2CMainCityInfo)
+        {
+            if (CityMgr != null)
+            {
+                CityMgr.MainCityInfo = (S2CMainCityInfo)message;
+            }
+            MonitorMainCityData();
+        }
+        else if (message is S2CBuildingInfo)
+        {
+            if (CityMgr == null)
+            {
+                return true;
+            }
+            S2CBuildingInfo info = CityMgr.UpdateBuilding((S2CBuildingInfo)message);
+            if (ResUpdateEvt != null)
+            {
+                ResUpdateEvt(info);
+            }
+            MonitorMainCityData();
+        }
+        else if (message is S2CQueueTimes)
+        {
+            if (QueTimeMgr != null)
+            {
+                foreach (PBQueueTimeInfo info in ((S2CQueueTimes)message).queues)
+                {
+                    QueTimeMgr.UpdateQueue(info);
+                }
+            }
+        }
+        else if (message is S2CQueueTimeFinish)
+        {
+            if (QueTimeMgr != null)
+            {
+                QueTimeMgr.FinishQueue(((S2CQueueTimeFinish)message).type, ((S2CQueueTimeFinish)message).index);
+            }
+        }
+        else if (message is S2CBarrackTroops)
+        {
+            if (BarrackMgr == null)
+            {
+                return true;
+            }
+            BarrackMgr.UpdateTroops(((S2CBarrackTroops)message).troops);
+            foreach (S2CTroopInfo troop in ((S2CBarrackTroops)message).troops)
+            {
+                if (BarracksTroopUpdate != null)
+                {
+                    BarracksTroopUpdate(troop);
+                }
+            }
+            if (AllTroopUpdate != null)
+            {
+                AllTroopUpdate();
+            }
+        }
+        else if (message is S2CBuffs)
+        {
+            if (BufferMgr != null)
+            {
+                BufferMgr.Init(((S2CBuffs)message).buffs);
+            }
+            if (BuffUpdate != null)
+            {
+                BuffUpdate();
+            }
+        }
+        else if (message is S2CAirCraftCarrier)
+        {
+            if (CVMgr != null)
+            {
+                CVMgr.UpdateCV((S2CAirCraftCarrier)message);
+            }
+            if (S2CCVInfoUpdateEvent != null)
+            {
+                S2CCVInfoUpdateEvent((S2CAirCraftCarrier)message);
+            }
+        }
+        else if (message is S2CNewGuide)
+        {
+            if (FreshmanGuideMgr != null)
+            {
+                FreshmanGuideMgr.Init(((S2CNewGuide)message).guides);
+            }
+        }
+        else if (message is S2CMissionInfo)
+        {
+            if (MainMissionRespEvt != null)
+            {
+                MainMissionRespEvt((S2CMissionInfo)message);
+            }
+        }
+        else if (message is S2CGameStartDays)
+        {
+            GameStartDays = ((S2CGameStartDays)message).days;
+            if (OnS2CGameStartDaysEvt != null)
+            {
+                OnS2CGameStartDaysEvt();
+            }
+        }
+        else
+        {
+            return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The player's alliance and the alliances that the screens asked about.
+    /// </summary>
+    private bool HandleAlliance(object message)
+    {
+        if (message is S2CAllianceInfo)
+        {
+            OnAllianceInfo(((S2CAllianceInfo)message).alliance);
+        }
+        else if (message is S2CAlliancePart)
+        {
+            OnAlliancePart((S2CAlliancePart)message);
+        }
+        else if (message is S2CAllianceList)
+        {
+            LittleLoading.Close();
+            if (AlliancesMgr != null)
+            {
+                AlliancesMgr.AllianceList = ((S2CAllianceList)message).alliances;
+            }
+            if (AllicesList != null)
+            {
+                AllicesList();
+            }
+        }
+        else if (message is S2CAllianceApplyList)
+        {
+            LittleLoading.Close();
+            if (AlliancesMgr != null)
+            {
+                AlliancesMgr.ApplicantsInvites = ((S2CAllianceApplyList)message).players;
+            }
+            if (AllianceApplyListResp != null)
+            {
+                AllianceApplyListResp();
+            }
+        }
+        else if (message is S2CAllianceMyApplyList)
+        {
+            LittleLoading.Close();
+            S2CAllianceMyApplyList list = (S2CAllianceMyApplyList)message;
+            if (list.type == 1 && AllianceGetMyApplyResp != null)
+            {
+                AllianceGetMyApplyResp(list.alliances);
+            }
+            else if (list.type == 2 && AllianceGetInvitedMyApplyResp != null)
+            {
+                AllianceGetInvitedMyApplyResp(list.alliances);
+            }
+        }
+        else if (message is S2CAllianceOperate)
+        {
+            LittleLoading.Close();
+            S2CAllianceOperate opt = (S2CAllianceOperate)message;
+            if (opt.no_player == 1)
+            {
+                if (AllianceNoInPlayerOpt != null)
+                {
+                    AllianceNoInPlayerOpt(opt);
+                }
+            }
+            else if (AllianceOptResp != null)
+            {
+                AllianceOptResp(opt);
+            }
+        }
+        else if (message is S2COtherAlliance)
+        {
+            LittleLoading.Close();
+            if (OtherAllianceInfo != null)
+            {
+                OtherAllianceInfo(((S2COtherAlliance)message).alliance);
+            }
+        }
+        else if (message is S2CAllianceMemberList)
+        {
+            LittleLoading.Close();
+            if (OtherAllianceMemberInfo != null)
+            {
+                OtherAllianceMemberInfo((S2CAllianceMemberList)message);
+            }
+        }
+        else if (message is S2CAllianceStat)
+        {
+            LittleLoading.Close();
+            if (AlliancesMgr != null)
+            {
+                AlliancesMgr.AllianceSummaryStats.Clear();
+                foreach (PBIntLongKeyValue stat in ((S2CAllianceStat)message).stats)
+                {
+                    AlliancesMgr.AllianceSummaryStats[stat.key] = stat.value;
+                }
+                AlliancesMgr.AllianceRanking.Clear();
+                foreach (PBIntKeyValue rank in ((S2CAllianceStat)message).rankings)
+                {
+                    AlliancesMgr.AllianceRanking[rank.key] = rank.value;
+                }
+            }
+            if (AllianceStatInfo != null)
+            {
+                AllianceStatInfo();
+            }
+        }
+        else if (message is S2CAllianceMarches)
+        {
+            if (HallWarAllianceMarches != null)
+            {
+                HallWarAllianceMarches((S2CAllianceMarches)message);
+            }
+        }
+        else
+        {
+            return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The player's alliance changed: joining raises AllianceJoinOrCreate, leaving (no alliance
+    /// any more) AllianceLeave and AllianceMessageClear.
+    /// </summary>
+    private void OnAllianceInfo(PBAlliance alliance)
+    {
+        if (AlliancesMgr == null)
+        {
+            return;
+        }
+        if (alliance != null && alliance.id == 0)
+        {
+            alliance = null;
+        }
+        bool wasIn = AlliancesMgr.AllianceState;
+        AlliancesMgr.AllianceInfo = alliance;
+        if (!wasIn && alliance != null)
+        {
+            if (AllianceJoinOrCreate != null)
+            {
+                AllianceJoinOrCreate();
+            }
+        }
+        else if (wasIn && alliance == null)
+        {
+            if (AllianceLeave != null)
+            {
+                AllianceLeave();
+            }
+            if (AllianceMessageClear != null)
+            {
+                AllianceMessageClear();
+            }
+        }
+        else if (AllianceChangeMember != null)
+        {
+            AllianceChangeMember();
+        }
+    }
+
+    /// <summary>
+    /// One part of the player's alliance arrived: it is stored, then the part's event is raised.
+    /// </summary>
+    private void OnAlliancePart(S2CAlliancePart part)
+    {
+        LittleLoading.Close();
+        if (AlliancesMgr == null || AlliancesMgr.AllianceInfo == null)
+        {
+            return;
+        }
+        PBAlliance alliance = AlliancesMgr.AllianceInfo;
+        switch (part.part)
+        {
+            case 1:
+                alliance.gifts = part.gifts;
+                if (S2CGetGiftsLaterEvent != null)
+                {
+                    S2CGetGiftsLaterEvent();
+                }
+                break;
+            case 2:
+                alliance.helps = part.helps;
+                if (S2CGetHelpsLaterEvent != null)
+                {
+                    S2CGetHelpsLaterEvent();
+                }
+                break;
+            case 3:
+                alliance.members = part.members;
+                if (S2CGetMemebersLaterEvent != null)
+                {
+                    S2CGetMemebersLaterEvent();
+                }
+                break;
+            case 4:
+                AlliancesMgr.AllianceResOptInfoList = part.tower_res;
+                if (S2CGetTowerResLaterEvent != null)
+                {
+                    S2CGetTowerResLaterEvent();
+                }
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Formations, marches and what the watch tower sees.
+    /// </summary>
+    private bool HandleFleet(object message)
+    {
+        if (message is S2CWarShipFormations)
+        {
+            if (DockMgr != null)
+            {
+                DockMgr.AlertFormationID = ((S2CWarShipFormations)message).alertFormationId;
+                DockMgr.WarShipFormation = ((S2CWarShipFormations)message).formations;
+            }
+            if (GetAlertFormation != null)
+            {
+                GetAlertFormation();
+            }
+        }
+        else if (message is S2CWarShipFormation)
+        {
+            S2CWarShipFormation formation = (S2CWarShipFormation)message;
+            if (DockMgr != null)
+            {
+                DockMgr.WarShipFormation.RemoveAll(f => f.formationId == formation.formationId);
+                DockMgr.WarShipFormation.Add(formation);
+            }
+            if (OneFormation != null)
+            {
+                OneFormation(formation);
+            }
+        }
+        else if (message is S2CIsFristPeaceTime)
+        {
+            if (IsFristPeaceTime != null)
+            {
+                IsFristPeaceTime(((S2CIsFristPeaceTime)message).index);
+            }
+        }
+        else if (message is S2CWatchInfo)
+        {
+            if (MyMarchListMgr != null)
+            {
+                MyMarchListMgr.UpdateWatchTowerInfo((S2CWatchInfo)message);
+            }
+            if (OnUpdateWatchTowerInfoListEvt != null)
+            {
+                OnUpdateWatchTowerInfoListEvt((S2CWatchInfo)message);
+            }
+        }
+        else if (message is S2CWatchInfoRemove)
+        {
+            S2CWatchInfoRemove remove = (S2CWatchInfoRemove)message;
+            S2CWatchInfo watch = MyMarchListMgr == null ? null : MyMarchListMgr.GetWatchTowerInfoByIdAndType(remove.id, remove.type);
+            if (watch == null)
+            {
+                return true;
+            }
+            MyMarchListMgr.WatchTowerInfoList.Remove(watch);
+            if (OnWatchTowerInfoRmEvt != null)
+            {
+                OnWatchTowerInfoRmEvt(watch);
+            }
+        }
+        else if (message is S2CPirate)
+        {
+            S2CPirate pirate = (S2CPirate)message;
+            if (PirateMgr != null)
+            {
+                PirateMgr.AddPirate(pirate);
+            }
+            if (pirate.type == 1 && PirateAttackEve != null)
+            {
+                PirateAttackEve();
+            }
+        }
+        else if (message is S2CTrackLocal)
+        {
+            if (OnAddTrackingPositonEvt != null)
+            {
+                OnAddTrackingPositonEvt((S2CTrackLocal)message);
+            }
+        }
+        else if (message is S2CWonderInfo)
+        {
+            if (OnS2CShowWonderInfoEvt != null)
+            {
+                OnS2CShowWonderInfoEvt((S2CWonderInfo)message);
+            }
+        }
+        else if (message is S2CMarches)
+        {
+            if (OnS2CWonderMarchsEvt != null)
+            {
+                OnS2CWonderMarchsEvt((S2CMarches)message);
+            }
+        }
+        else if (message is S2CPlayerMaxReinforces)
+        {
+            if (AllianceReinforceMax != null)
+            {
+                AllianceReinforceMax((S2CPlayerMaxReinforces)message);
+            }
+        }
+        else if (message is S2CShowFight)
+        {
+            if (S2CFightScriptID != null)
+            {
+                S2CFightScriptID(((S2CShowFight)message).fight);
+            }
+        }
+        else
+        {
+            return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Other players, friends, chat and payment.
+    /// </summary>
+    private void HandleOther(object message)
+    {
+        if (message is S2COtherAttbrInfo)
+        {
+            LittleLoading.Close();
+            if (OtherRoleDateInfo != null)
+            {
+                OtherRoleDateInfo((S2COtherAttbrInfo)message);
+            }
+        }
+        else if (message is S2CHeroInfo)
+        {
+            if (OtherRoleHeroInfo != null)
+            {
+                OtherRoleHeroInfo((S2CHeroInfo)message);
+            }
+        }
+        else if (message is S2CFriendInfo)
+        {
+            S2CFriendInfo friend = (S2CFriendInfo)message;
+            if (FriendMgr != null)
+            {
+                FriendMgr.FriendList.RemoveAll(f => f.role_id == friend.role_id);
+                FriendMgr.FriendList.Add(friend);
+            }
+            if (FriendUpdate != null)
+            {
+                FriendUpdate(friend);
+            }
+        }
+        else if (message is S2CChatMessage)
+        {
+            PBChatMessage line = ((S2CChatMessage)message).msg;
+            if (ChatMgr != null)
+            {
+                ChatMgr.AddMessage(line);
+            }
+            if (ChatUpdate != null)
+            {
+                ChatUpdate(line);
+            }
+        }
+        else if (message is S2CPayRewards)
+        {
+            if (PayMsg != null)
+            {
+                PayMsg.S2CPayRewardList((S2CPayRewards)message);
+            }
+            S2COnPayReward();
+        }
+        else if (message is S2CMonthRewards)
+        {
+            if (PayMsg != null)
+            {
+                PayMsg.InitMonthReward(((S2CMonthRewards)message).ids);
+            }
+            S2CMonthReward();
+        }
+        else if (message is S2CThroughArgs)
+        {
+            if (S2CThroughArgEvent != null)
+            {
+                S2CThroughArgEvent(((S2CThroughArgs)message).arg);
+            }
+        }
+        else if (message is S2CChargeUpdate)
+        {
+            if (S2CchargeUpdateEvent != null)
+            {
+                S2CchargeUpdateEvent(((S2CChargeUpdate)message).arg);
+            }
+        }
+        else if (message is S2CPayCheck)
+        {
+            if (S2CPayCheckEvent != null)
+            {
+                S2CPayCheckEvent(((S2CPayCheck)message).info);
+            }
         }
     }
 
@@ -530,8 +1624,9 @@ public class Game : Singleton<Game>
         {
             return;
         }
-        ItemsMgr.UpdateItems(msg.items);
-        foreach (PBItem item in msg.items)
+        List<PBItem> bagItems = AirPlaneMgr == null ? msg.items : AirPlaneMgr.UpdateItems(msg.items);
+        ItemsMgr.UpdateItems(bagItems);
+        foreach (PBItem item in bagItems)
         {
             if (ItemUpdate != null)
             {

@@ -10,6 +10,14 @@ public class GameAssetCache
         return Resources.Load(path);
     }
 
+    /// <summary>
+    /// A sound by its path under Resources.
+    /// </summary>
+    public static AudioClip LoadAudioClip(string path, bool fromBundle = true, bool cache = true, bool sync = true)
+    {
+        return Resources.Load<AudioClip>(path);
+    }
+
     public static Texture LoadTexture(string path, bool fromBundle = true, bool cache = true, bool sync = true)
     {
         return Resources.Load<Texture>(path);

@@ -37,6 +37,14 @@ public class GamePlayerConfig : Singleton<GamePlayerConfig>
     }
 
     /// <summary>
+    /// Whether the beginner guide may run (GuideState).
+    /// </summary>
+    public static int Guide
+    {
+        get { return Instance.GetInteger("Guide"); }
+    }
+
+    /// <summary>
     /// 0 for a key that is not set.
     /// </summary>
     public int GetInteger(string key)

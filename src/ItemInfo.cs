@@ -14,10 +14,18 @@ public class ItemInfo : MonoBehaviour
 
     public int ItemId;
     /// <summary>
-    /// What the list shows the item for: 0 the shop, 1 the player's bag.
+    /// What the list shows the item for: 0 the shop, 1 the player's bag, 3 the alliance store.
     /// </summary>
     public int ItemStyle;
     public int ItemExt;
+
+    /// <summary>
+    /// In the alliance store the extra value is the item's store quality.
+    /// </summary>
+    public int AllianceItemQua
+    {
+        get { return ItemExt; }
+    }
     public int Index;
 
     public string FunctionName = string.Empty;

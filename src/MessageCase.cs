@@ -1,16 +1,43 @@
 using UnityEngine;
 
 /// <summary>
-/// The message box: a text and an OK button, shown under a parent (the UI camera when none).
+/// The message box: a text with OK, or with OK and Cancel, shown under a parent (the UI camera
+/// when none). Either button closes the box first, then calls its callback with its object.
 /// </summary>
 public class MessageCase
 {
     public delegate void OnOK(object obj);
 
     /// <summary>
-    /// OK closes the box, then calls onOK with obj.
+    /// A box with the text and OK only.
     /// </summary>
-    public void ShowSingleBtn(string text, GameObject parent, OnOK onOK = null, object obj = null)
+    public void ShowSingleBtn(string text, GameObject parent = null, OnOK onOK = null, object obj = null)
+    {
+        GameObject box = Open(text, parent);
+        box.transform.Find("CancelBtn").gameObject.SetActive(false);
+        SetButton(box, "OkBtn", onOK, obj);
+    }
+
+    /// <summary>
+    /// A box with OK and Cancel. okText, when not empty, replaces the OK button's label;
+    /// cancelTextId, when not 0, is the Text table id of the Cancel button's label.
+    /// </summary>
+    public void Show(string text, GameObject parent, OnOK onOK, OnOK onCancel = null, object okObj = null, object cancelObj = null, string okText = "", int cancelTextId = 0)
+    {
+        GameObject box = Open(text, parent);
+        if (!string.IsNullOrEmpty(okText))
+        {
+            box.transform.Find("OkBtn/Label").GetComponent<UILabel>().text = okText;
+        }
+        if (cancelTextId != 0)
+        {
+            box.transform.Find("CancelBtn/Label").GetComponent<UILabel>().text = ExlDataMgr.GetText(cancelTextId);
+        }
+        SetButton(box, "OkBtn", onOK, okObj);
+        SetButton(box, "CancelBtn", onCancel, cancelObj);
+    }
+
+    private GameObject Open(string text, GameObject parent)
     {
         if (parent == null)
         {
@@ -18,12 +45,17 @@ public class MessageCase
         }
         GameObject box = NGUITools.AddChild(parent, (GameObject)GameAssetCache.LoadPrefab("Prefabs/CommonPrefab/MessageCase", false, true, true));
         box.transform.Find("Text").GetComponent<UILabel>().text = text;
-        UIEventListener.Get(box.transform.Find("OkBtn").gameObject).onClick = go =>
+        return box;
+    }
+
+    private void SetButton(GameObject box, string path, OnOK callback, object obj)
+    {
+        UIEventListener.Get(box.transform.Find(path).gameObject).onClick = go =>
         {
             Object.Destroy(box);
-            if (onOK != null)
+            if (callback != null)
             {
-                onOK(obj);
+                callback(obj);
             }
         };
     }

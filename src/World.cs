@@ -3,14 +3,26 @@ using net_pb;
 using UnityEngine;
 
 /// <summary>
-/// The world map: its land tiles, the marches seen on it and what the player picked on it.
-/// Positions come in land coordinates (the server's tile x, y; one tile is one unit) and in
-/// pixels on the map, an isometric grid whose tile (0, 0) is at pixel (0, 0): x runs to the
-/// lower right, y to the lower left.
+/// The world map: its land tiles, the marches seen on it, what the player picked on it and the
+/// view onto it. Positions come in land coordinates (the server's tile x, y), in units (the
+/// map's tile indices; one tile is one unit, the same numbers as land), in view units (what the
+/// player reads: counted from 1) and in pixels on the map, an isometric grid whose tile (0, 0)
+/// is at pixel (0, 0): x runs to the lower right, y to the lower left.
 /// </summary>
 public class World
 {
     public static World Instance = new World();
+
+    /// <summary>
+    /// Tiles along each side of the kingdom's map; the wonder stands in its middle.
+    /// </summary>
+    public const int WorldSize = 1200;
+
+    /// <summary>
+    /// Zoom of the view (the world camera's size): normal, and zoomed out for the small map.
+    /// </summary>
+    public const float DefaultScale = 1f;
+    public const float SmallScale = 2f;
 
     /// <summary>
     /// Width and height of one tile on the map, in pixels.
@@ -19,6 +31,23 @@ public class World
     public const int TileHeight = 64;
 
     public List<PBMarchInfo> CachedMarchList = new List<PBMarchInfo>();
+
+    /// <summary>
+    /// The tile the player picked last, or null.
+    /// </summary>
+    public WorldLandData data;
+
+    /// <summary>
+    /// The map pixel in the middle of the view, the view's zoom, whether the map shows, whether the
+    /// player may drag it, and the tile marked as picked by the last move.
+    /// </summary>
+    public Vector2 ViewCenter;
+    public float Scale = DefaultScale;
+    public bool Displayed;
+    public bool DragEnabled = true;
+    public WorldUnit SelectedUnit;
+
+    private Dictionary<long, WorldMarchMgr> marchMgrs = new Dictionary<long, WorldMarchMgr>();
 
     /// <summary>
     /// The loaded land tiles, by position (x * 10000 + y).
@@ -43,6 +72,217 @@ public class World
     public PBMarchInfo GetCachedMarchByIndex(int x, int y, int marchType)
     {
         return MyMarchListMgr.FindMarch(CachedMarchList, x, y, marchType);
+    }
+
+    /// <summary>
+    /// The kingdom (server) whose map this is.
+    /// </summary>
+    public int ServerId
+    {
+        get { return Singleton<Game>.Instance._ServerID; }
+    }
+
+    /// <summary>
+    /// The tile with the wonder, in units.
+    /// </summary>
+    public static WorldUnit QijiPositionUnit
+    {
+        get { return new WorldUnit(WorldSize / 2, WorldSize / 2); }
+    }
+
+    public static WorldUnit TransformLandToUnit(int x, int y)
+    {
+        return new WorldUnit(x, y);
+    }
+
+    public static WorldUnit TransformUnitToLand(int x, int y)
+    {
+        return new WorldUnit(x, y);
+    }
+
+    public static WorldUnit TransformUnitToViewUnit(int x, int y)
+    {
+        return new WorldUnit(x + 1, y + 1);
+    }
+
+    public static WorldUnit TransformViewUnitToUnit(int x, int y)
+    {
+        return new WorldUnit(x - 1, y - 1);
+    }
+
+    public static WorldUnit TransformLandToViewUnit(int x, int y)
+    {
+        WorldUnit unit = TransformLandToUnit(x, y);
+        return TransformUnitToViewUnit(unit.x, unit.y);
+    }
+
+    /// <summary>
+    /// The land tile under the pixel (x, y).
+    /// </summary>
+    public static WorldUnit TransformPixelToLand(int x, int y)
+    {
+        WorldUnit unit = TransfromPixelToUnit(x, y);
+        return TransformUnitToLand(unit.x, unit.y);
+    }
+
+    /// <summary>
+    /// The loaded tile at the unit (x, y), or null.
+    /// </summary>
+    public WorldLandData GetWorldLandData(int x, int y)
+    {
+        WorldLandData land;
+        LandDatas.TryGetValue(x * 10000 + y, out land);
+        return land;
+    }
+
+    /// <summary>
+    /// The march with the id among the player's marches and those seen on the map; null when
+    /// there is none.
+    /// </summary>
+    public WorldMarchMgr GetWorldMarchMgr(long marchId)
+    {
+        PBMarchInfo march = Game.MyMarchListMgr.MarchList.Find(m => m.marchId == marchId) ?? CachedMarchList.Find(m => m.marchId == marchId);
+        if (march == null)
+        {
+            marchMgrs.Remove(marchId);
+            return null;
+        }
+        WorldMarchMgr mgr;
+        if (!marchMgrs.TryGetValue(marchId, out mgr) || mgr.March != march)
+        {
+            mgr = new WorldMarchMgr(march);
+            marchMgrs[marchId] = mgr;
+        }
+        return mgr;
+    }
+
+    /// <summary>
+    /// Brings the map pixel (x, y) to the middle of the view. clamp keeps it on the map; select
+    /// marks the tile there as picked; showPosition writes its coordinates on the bottom bar.
+    /// smooth is kept for a view that glides; this one moves at once.
+    /// </summary>
+    public void GotoPixelPosition(float x, float y, bool smooth = true, bool clamp = true, bool select = true, bool showPosition = true)
+    {
+        WorldUnit unit = TransfromPixelToUnit(x, y);
+        if (clamp && (unit.x < 0 || unit.y < 0 || unit.x >= WorldSize || unit.y >= WorldSize))
+        {
+            unit = new WorldUnit(Mathf.Clamp(unit.x, 0, WorldSize - 1), Mathf.Clamp(unit.y, 0, WorldSize - 1));
+            WorldUnit pixel = TransformLandToPixel(unit.x, unit.y);
+            x = pixel.x;
+            y = pixel.y;
+        }
+        ViewCenter = new Vector2(x, y);
+        if (WorldInit.Instance != null && WorldInit.Instance.WorldCamera != null)
+        {
+            Transform cam = WorldInit.Instance.WorldCamera.transform;
+            cam.localPosition = new Vector3(x, y, cam.localPosition.z);
+        }
+        if (select)
+        {
+            SelectedUnit = unit;
+        }
+        if (showPosition && WorldBottomCity.Instance != null)
+        {
+            WorldUnit view = TransformUnitToViewUnit(unit.x, unit.y);
+            WorldBottomCity.Instance.SetWorldPosition(view.x, view.y);
+        }
+    }
+
+    /// <summary>
+    /// Brings the tile (x, y) in units to the middle of the view.
+    /// </summary>
+    public void GotoPositionByUnit(int x, int y, bool smooth = true, bool select = true)
+    {
+        WorldUnit land = TransformUnitToLand(x, y);
+        WorldUnit pixel = TransformLandToPixel(land.x, land.y);
+        GotoPixelPosition(pixel.x, pixel.y, smooth, true, select, true);
+    }
+
+    /// <summary>
+    /// Brings the player's city to the middle of the view.
+    /// </summary>
+    public void GotoMyPosition()
+    {
+        PBPoint point = Singleton<Game>.Instance.ClientRoleInfo.point;
+        WorldUnit unit = TransformLandToUnit(point.x, point.y);
+        GotoPositionByUnit(unit.x, unit.y);
+    }
+
+    /// <summary>
+    /// Brings the wonder to the middle of the view.
+    /// </summary>
+    public void OnGotoQiji()
+    {
+        GotoPositionByUnit(QijiPositionUnit.x, QijiPositionUnit.y);
+    }
+
+    /// <summary>
+    /// The map shows; the view starts on the player's city the first time.
+    /// </summary>
+    public void DisplayWorld()
+    {
+        if (!Displayed)
+        {
+            Displayed = true;
+            GotoMyPosition();
+        }
+    }
+
+    /// <summary>
+    /// Zooms the view out for the small map.
+    /// </summary>
+    public void ScaleSmaller()
+    {
+        SetScale(SmallScale);
+    }
+
+    /// <summary>
+    /// Puts the view back to its normal zoom.
+    /// </summary>
+    public void SetCameraSize()
+    {
+        SetScale(DefaultScale);
+    }
+
+    public void SetDragMove(bool enabled)
+    {
+        DragEnabled = enabled;
+    }
+
+    private void SetScale(float scale)
+    {
+        Scale = scale;
+        if (WorldInit.Instance != null && WorldInit.Instance.WorldCamera != null)
+        {
+            WorldInit.Instance.WorldCamera.orthographicSize = scale;
+        }
+    }
+
+    /// <summary>
+    /// The server's answer about the tile picked: it is kept on the tile, and the tile's window
+    /// opens over the map (a city's, the wonder's with its holder, or a resource tile's).
+    /// </summary>
+    public void AddWorldRseInfoObj(WorldLandData land, PBRss res, S2CWonderInfo wonder = null)
+    {
+        land.res = res;
+        GameObject parent = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).gameObject;
+        if (wonder != null)
+        {
+            OpenTileWindow(parent, "Prefabs/WorldUI/WorldLandWonderUIInfo").GetComponent<WorldLandWonderUI>().Init(wonder);
+        }
+        else if (res.type == (int)MapType.City)
+        {
+            OpenTileWindow(parent, "Prefabs/WorldUI/WorldLandCityUIInfo").GetComponent<WorldLandCityUIInfo>().InitLocal(land);
+        }
+        else
+        {
+            OpenTileWindow(parent, "Prefabs/WorldUI/WorldLandResUIInfo").GetComponent<WorldLandResUIInfo>().Init(land);
+        }
+    }
+
+    private static GameObject OpenTileWindow(GameObject parent, string path)
+    {
+        return NGUITools.AddChild(parent, (GameObject)GameAssetCache.LoadPrefab(path, false, true, true));
     }
 
     /// <summary>

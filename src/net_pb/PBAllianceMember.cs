@@ -10,5 +10,7 @@ namespace net_pb
     {
         [ProtoMember(1)] public long power;
         [ProtoMember(2)] public int rank;
+        [ProtoMember(3)] public long role_id;
+        [ProtoMember(4)] public string role_name;
     }
 }

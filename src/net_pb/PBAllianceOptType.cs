@@ -4,5 +4,7 @@
 /// </summary>
 public enum PBAllianceOptType
 {
+    ALLIANCE_OPT_INVITE = 3,
+    ALLIANCEOPT_REJECT = 5,
     ALLIANCE_OPT_EXTRACT_GIFT = 16,
 }

@@ -10,5 +10,6 @@ namespace net_pb
     {
         [ProtoMember(1)] public int item_id;
         [ProtoMember(2)] public int num;
+        [ProtoMember(3)] public PBPlaneInfo plane; // set for a plane in the hangar
     }
 }

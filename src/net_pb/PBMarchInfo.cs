@@ -16,5 +16,8 @@ namespace net_pb
         [ProtoMember(9)] public string heroName;
         [ProtoMember(10)] public string originAllianceTag;
         [ProtoMember(11)] public string icon; // a MarchIcon id, or an alliance emblem's name
+        [ProtoMember(12)] public PBPoint origin;
+        [ProtoMember(13)] public long rallyId;
+        [ProtoMember(14)] public int formationId;
     }
 }

@@ -10,5 +10,8 @@ namespace net_pb
     {
         [ProtoMember(1)] public int state;
         [ProtoMember(2)] public PBPoint point;
+        [ProtoMember(3)] public int type;
+        [ProtoMember(4)] public long roleId;
+        [ProtoMember(5)] public long userId;
     }
 }

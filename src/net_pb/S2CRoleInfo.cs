@@ -13,7 +13,13 @@ namespace net_pb
         [ProtoMember(3)] public long electric;
         [ProtoMember(4)] public long uranium;
         [ProtoMember(5)] public PBPoint point; // the city's tile
-        [ProtoMember(6)] public PBRolePlaneInfo planeInfo;
+        [ProtoMember(6)] public PBHavePlaneInfo planeInfo;
         [ProtoMember(7)] public long vip_expire_time; // unix seconds
+        [ProtoMember(8)] public long gold;
+        [ProtoMember(9)] public long loyalty;
+        [ProtoMember(10)] public int title;
+        [ProtoMember(11)] public long total_charge_gold;
+        [ProtoMember(12)] public int change_name_count;
+        [ProtoMember(13)] public int vip_level;
     }
 }

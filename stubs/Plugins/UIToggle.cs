@@ -56,8 +56,15 @@ public class UIToggle : MonoBehaviour
         }
     }
 
-    void Set(bool state)
+    /// <summary>Turns the toggle on or off (others of its group go off); before it starts, sets the state it
+    /// starts in.</summary>
+    public void Set(bool state)
     {
+        if (!mStarted)
+        {
+            startsActive = state;
+            return;
+        }
         if (mIsActive == state)
         {
             return;

@@ -10,5 +10,12 @@ namespace UnityEngine
         public void Play()
         {
         }
+
+        /// <summary>
+        /// Plays a clip once over what the source plays; nothing to hear here.
+        /// </summary>
+        public void PlayOneShot(AudioClip clip)
+        {
+        }
     }
 }

@@ -11,6 +11,13 @@ namespace UnityEngine
         {
         }
 
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+        }
+
+        public Shader shader { get; set; }
+
         public Texture mainTexture { get; set; }
 
         public void SetColor(string propertyName, Color color)

@@ -1,0 +1,7 @@
+/// <summary>
+/// Boost ids (RoleBoosts table) that the achievement screens read.
+/// </summary>
+public enum Achivement_Type
+{
+    TroopSpeedBoost = 13,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Fixed building ids (BuildingID column of the Building table).
+/// </summary>
+public enum BuildingID
+{
+    TENTAGON = 9,
+}

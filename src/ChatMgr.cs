@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using net_pb;
+
+/// <summary>
+/// The chat channels (Game.ChatMgr): the lines kept for each and the unread counts.
+/// </summary>
+public class ChatMgr
+{
+    /// <summary>
+    /// Lines kept of each channel; older ones go.
+    /// </summary>
+    public const int MaxLines = 50;
+
+    /// <summary>
+    /// The channel that the chat screen shows (PBChatMessage.type; 0 none).
+    /// </summary>
+    public int type;
+
+    public List<PBChatMessage> KingdomChatList = new List<PBChatMessage>();
+    public List<PBChatMessage> AllianceChatList = new List<PBChatMessage>();
+    public List<S2CChatRoomInfo> ChatRoomList = new List<S2CChatRoomInfo>();
+
+    /// <summary>
+    /// Unread lines of each chat room, by room id.
+    /// </summary>
+    public Dictionary<long, int> Count = new Dictionary<long, int>();
+
+    /// <summary>
+    /// Lines to forward that wait until their delay passed (ChatUI sends them).
+    /// </summary>
+    public List<ChatCacheStruct> ChatCacheList = new List<ChatCacheStruct>();
+
+    public int AllianceChatCount;
+    public int ContactChatCount;
+    public int ChatRoomChatCount;
+
+    /// <summary>
+    /// Keeps a line in its channel's list; a line of a channel that is not shown counts as unread.
+    /// </summary>
+    public void AddMessage(PBChatMessage msg)
+    {
+        List<PBChatMessage> list = msg.type == 2 ? AllianceChatList : KingdomChatList;
+        list.Add(msg);
+        if (list.Count > MaxLines)
+        {
+            list.RemoveAt(0);
+        }
+        if (msg.type == 2 && type != 2)
+        {
+            AllianceChatCount++;
+        }
+    }
+}

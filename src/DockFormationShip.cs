@@ -1,0 +1,65 @@
+using net_pb;
+using UnityEngine;
+
+/// <summary>
+/// One ship slot of a fleet formation (GridID, its place in the formation): the ship type in it
+/// and how many. A slot holds at most its share of the fleet's command, the whole command over
+/// SlotCount slots.
+/// </summary>
+public class DockFormationShip : MonoBehaviour
+{
+    public const int SlotCount = 6;
+
+    public int GridID;
+    public UITexture Icon;
+    public UILabel NumLab;
+    public UILabel NameLab;
+
+    public int FormationID;
+    public int ShipId;
+    public int ShipNum;
+    public int Capacity;
+
+    /// <summary>
+    /// True when the slot holds all the ships it can.
+    /// </summary>
+    public bool Full
+    {
+        get { return ShipId != 0 && ShipNum >= Capacity; }
+    }
+
+    public void InitFormationID(int formationId)
+    {
+        FormationID = formationId;
+    }
+
+    /// <summary>
+    /// Shows the ships the server put in the slot; null empties it. command is the fleet's whole
+    /// command.
+    /// </summary>
+    public void InitShip(S2CGridWarShip ship, int command)
+    {
+        if (ship == null)
+        {
+            InitNumAndIcon(0, 0, command);
+        }
+        else
+        {
+            InitNumAndIcon(ship.warShipId, ship.num, command);
+        }
+    }
+
+    public void InitNumAndIcon(int shipId, int num, int command)
+    {
+        ShipId = shipId;
+        ShipNum = num;
+        Capacity = command / SlotCount;
+        Icon.gameObject.SetActive(shipId != 0);
+        NameLab.text = shipId == 0 ? string.Empty : ExlField_Ship.GetShipName(shipId);
+        NumLab.text = shipId == 0 ? string.Empty : GameCoinUtil.ToQianFenHaoString(num) + "/" + GameCoinUtil.ToQianFenHaoString(Capacity);
+        if (shipId != 0)
+        {
+            Icon.mainTexture = GameAssetCache.LoadTexture(ExlField_Ship.GetShipIcon(shipId), false, true, true);
+        }
+    }
+}

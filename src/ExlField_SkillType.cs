@@ -1,0 +1,50 @@
+/// <summary>
+/// Column numbers of the research skill table (Resources/Data/SkillType.txt) and the skill
+/// lookups: one row a skill, the translation key of its name and its icon path.
+/// </summary>
+public class ExlField_SkillType
+{
+    public static int SkillID;
+
+    private static int SkillName;
+    private static int Res;
+
+    static ExlField_SkillType()
+    {
+        ExlData data = ExlDataMgr.GetDataByName("SkillType");
+        if (data != null)
+        {
+            data.GetFieldByName("SkillID", out SkillID);
+            data.GetFieldByName("SkillName", out SkillName);
+            data.GetFieldByName("Res", out Res);
+        }
+    }
+
+    private static ExlRow Row(int skillId)
+    {
+        ExlData data = ExlDataMgr.GetDataByName("SkillType");
+        return data == null ? null : data.GetRowById(skillId);
+    }
+
+    /// <summary>
+    /// The icon path of a skill; empty for an unknown id.
+    /// </summary>
+    public static string GetSkillIcon(int skillId)
+    {
+        ExlRow row = Row(skillId);
+        return row == null ? string.Empty : row.GetRowField(Res).ToString();
+    }
+
+    /// <summary>
+    /// The translated name of a skill; an unknown id gives the id in brackets.
+    /// </summary>
+    public static string GetSkillName(int skillId)
+    {
+        ExlRow row = Row(skillId);
+        if (row == null)
+        {
+            return "[" + skillId + "]";
+        }
+        return ExlDataMgr.GetTranslation(row.GetRowField(SkillName).ToString());
+    }
+}

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The freshman guide's progress (Game.FreshmanGuideMgr). A guide (Guide table) starts when what
+/// starts it (its TouchType) happens and it has not been done; its steps are GuideDetail rows. The
+/// server keeps the progress (C2SAddNewGuide).
+/// </summary>
+public class FreshmanGuideMgr
+{
+    /// <summary>
+    /// The step that each guide reached, by guide id: -1 done.
+    /// </summary>
+    public Dictionary<int, int> GuideProgress = new Dictionary<int, int>();
+
+    /// <summary>
+    /// Set once the game scene was entered, so the guides that start on entering may start.
+    /// </summary>
+    public bool EnteredGameScene;
+
+    /// <summary>
+    /// What starts the guide that follows a finished one: the chained (Fix) guides.
+    /// </summary>
+    public GuideTouchTypeEnum Nexttype = GuideTouchTypeEnum.Fix;
+
+    /// <summary>
+    /// Level-ups that came while a guide ran; they show once it ended.
+    /// </summary>
+    public int HeldLevelUps;
+
+    /// <summary>
+    /// Records that a guide reached a step (-1: done) and tells the server.
+    /// </summary>
+    public void AddGuide(int guideId, int step = 0)
+    {
+        GuideProgress[guideId] = step;
+        GameSendMsg.C2SAddNewGuide(guideId, step);
+    }
+
+    /// <summary>
+    /// A guide ended: it counts as done.
+    /// </summary>
+    public void EndGuide(int guideId)
+    {
+        AddGuide(guideId, -1);
+    }
+
+    /// <summary>
+    /// True when the guide has started (or is done).
+    /// </summary>
+    public bool ifHappendByID(int guideId)
+    {
+        return GuideProgress.ContainsKey(guideId);
+    }
+
+    /// <summary>
+    /// Takes the progress that the server kept: key the guide, value the step reached (-1 done).
+    /// </summary>
+    public void Init(List<net_pb.PBIntKeyValue> progress)
+    {
+        GuideProgress.Clear();
+        foreach (net_pb.PBIntKeyValue guide in progress)
+        {
+            GuideProgress[guide.key] = guide.value;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Boost ids of unlockable game functions (RoleBoosts table).
+/// </summary>
+public enum GameFuncEnum
+{
+    CollectRallyUnlock = 47,
+}

@@ -1,0 +1,25 @@
+using net_pb;
+using UnityEngine;
+
+/// <summary>
+/// The marketplace building's window, which also serves as the alliance's resource help page
+/// (sending resources to members): each opening shows one of the two pages.
+/// </summary>
+public class MarketplaceUI : BuildingWindow
+{
+    public GameObject MarketPage;
+    public GameObject HelpPage;
+
+    public void InitMarketplace(S2CBuildingInfo building)
+    {
+        ShowBuilding(building);
+        MarketPage.SetActive(true);
+        HelpPage.SetActive(false);
+    }
+
+    public void InitAllianceResourceHelp()
+    {
+        MarketPage.SetActive(false);
+        HelpPage.SetActive(true);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The gift building's sign: a tap opens the pay screen, where the gifts are bought.
+/// </summary>
+public class RewardUI : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Role data keys (Game.RoleData).
+/// </summary>
+public enum RoleDataType
+{
+    PeaceTimeType = 30,
+}

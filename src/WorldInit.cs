@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// The city scene's two worlds: the 2D city and the world map, each under its root, and the
+/// world map's layers (obj_f1, obj_f2) that follow the camera.
+/// </summary>
+public class WorldInit : MonoBehaviour
+{
+    public static WorldInit Instance;
+
+    public GameObject My2DCitySceneMainObj;
+    public GameObject MyWorldSceneMainObj;
+    public GameObject obj_f1;
+    public GameObject obj_f2;
+    /// <summary>
+    /// The camera that looks at the world map; World moves and zooms it.
+    /// </summary>
+    public Camera WorldCamera;
+    public WorldUpdatePosByTarget WorldUpdatePosByTarget;
+    public WorldUpdateWaterControl WorldUpdateWaterControl;
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    private void OnDestroy()
+    {
+        if (Instance == this)
+        {
+            Instance = null;
+        }
+    }
+}

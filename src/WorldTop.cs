@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The top bar of the world map: its pirate-hunt button.
+/// </summary>
+public class WorldTop : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace net_pb
+{
+    [ProtoContract]
+    public class C2SAllianceShowOtherInfo
+    {
+        [ProtoMember(1)] public long alliance_id;
+        [ProtoMember(2)] public int country_id;
+    }
+}

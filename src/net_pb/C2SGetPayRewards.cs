@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace net_pb
+{
+    [ProtoContract]
+    public class C2SGetPayRewards
+    {
+    }
+}

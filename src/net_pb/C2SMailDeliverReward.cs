@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace net_pb
+{
+    [ProtoContract]
+    public class C2SMailDeliverReward
+    {
+        [ProtoMember(1)] public long mail_id;
+    }
+}

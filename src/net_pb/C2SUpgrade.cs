@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace net_pb
+{
+    /// <summary>
+    /// Upgrades the building on a slot (opt_type 1: for time; 0: at once for gold).
+    /// </summary>
+    [ProtoContract]
+    public class C2SUpgrade
+    {
+        [ProtoMember(1)] public int land_id;
+        [ProtoMember(2)] public int opt_type;
+    }
+}

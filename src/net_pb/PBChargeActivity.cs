@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace net_pb
+{
+    [ProtoContract]
+    public class PBChargeActivity
+    {
+    }
+}
