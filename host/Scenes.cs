@@ -18,6 +18,12 @@ public static class Scenes
             NGUITools.AddChild(camera, (GameObject)Resources.Load("Prefabs/LoginPrefab/LoginMain")).name = "LoginMain";
             return true;
         }
+        if (name == GamePlayerConfig.CitySceneName)
+        {
+            // The city: its main screen under the UI camera (Global stays from the Login scene).
+            NGUITools.AddChild(camera, (GameObject)Resources.Load("Prefabs/WorldUI/WorldUIMain")).name = "WorldUIMain";
+            return true;
+        }
         if (name == "Loading")
         {
             camera.AddComponent<LoadNextScene>();

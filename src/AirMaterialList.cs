@@ -38,6 +38,19 @@ public class AirMaterialList : MonoBehaviour
     }
 
     /// <summary>
+    /// The toggle's click: picks this material and shows it in the factory window.
+    /// </summary>
+    public void RadionBtn()
+    {
+        MateraiID = Item.item_id;
+        AirPlaneUI planeUI = GetComponentInParent<AirPlaneUI>();
+        if (planeUI != null)
+        {
+            planeUI.ShowMaterial(MaterialRow, Item);
+        }
+    }
+
+    /// <summary>
     /// Plays the effect of materials just combined.
     /// </summary>
     public void ShowEffect()

@@ -1,5 +1,5 @@
 /// <summary>
-/// State of an alliance gift (PBAllianceGift.state): waiting to be opened or opened.
+/// State of an alliance gift (PBAllianceGift.state); INIT: not opened yet.
 /// </summary>
 public enum AllianceGiftState
 {

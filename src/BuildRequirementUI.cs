@@ -486,7 +486,7 @@ public class BuildRequirementUI : MonoBehaviour
                     curInfo2Num = (int)curLine.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_2);
                     curInfo3Num = (int)curLine.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_3);
 
-                    curPower = (int)curLine.GetRowField(ExlField_BuildingUpgradeCommon.Power);
+                    this.curPower = (int)curLine.GetRowField(ExlField_BuildingUpgradeCommon.Power);
                 }
 
 

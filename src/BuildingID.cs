@@ -1,5 +1,6 @@
 /// <summary>
-/// Fixed building ids (BuildingID column of the Building table).
+/// Building ids (S2CBuildingInfo.id, the place in the city) that the code names: the tentagon
+/// stands on place 9.
 /// </summary>
 public enum BuildingID
 {

@@ -13,7 +13,23 @@ public class BuildingRequirementUpUI : MonoBehaviour
     public GameObject MaxLevelTip;
 
     public S2CBuildingInfo Info;
+    public BuildingCreateOrUpgradeState State;
     public int Gold;
+
+    /// <summary>
+    /// upState is the requirement check (BuildUpState); gold the price of doing it at once.
+    /// </summary>
+    public void Init(S2CBuildingInfo info, BuildingCreateOrUpgradeState state, int upState, int gold)
+    {
+        Info = info;
+        State = state;
+        Gold = gold;
+        MaxLevelTip.SetActive(false);
+        UpgradeBtn.gameObject.SetActive(true);
+        GoldBtn.gameObject.SetActive(true);
+        GoldLab.text = GameCoinUtil.ToQianFenHaoString(gold);
+        SetActiveState(upState);
+    }
 
     /// <summary>
     /// The building is at its top level: no buttons, the note instead.

@@ -470,8 +470,7 @@ public class CityBUildingRequireItemMgr : MonoBehaviour  {
         {
             AjustQuest.Instance.HideThisFinger();
         }
-        // The view jumps to the needed building only when the city already has one. Otherwise
-        // GotoBuilding is called with no id.
+        // The view jumps to the needed building only when the city already has one.
         foreach (S2CBuildingInfo building in Game.CityMgr.MainCityInfo.building_info)
         {
             if (building.type == NeedBuidingID)
@@ -482,7 +481,7 @@ public class CityBUildingRequireItemMgr : MonoBehaviour  {
                 return;
             }
         }
-        AjustQuest.Instance.GotoBuilding();
+        AjustQuest.Instance.GotoBuilding(NeedBuidingID);
     }
 
     public void InitResoureceRequire(ResourceType type, int count)

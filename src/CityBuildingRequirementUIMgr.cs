@@ -101,7 +101,7 @@ public class CityBuildingRequirementUIMgr : MonoBehaviour{
         PBQueueTimeInfo queuetimeinfo = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING, -1);
         if (queuetimeinfo != null)
         {
-            SetItem().GetComponent<CityBUildingRequireItemMgr>().InitQueueTimeRequire(queuetimeinfo, BuildingCreateOrUpgradeState.EUpgrade);
+            SetItem().GetComponent<CityBUildingRequireItemMgr>().InitQueueTimeRequire(queuetimeinfo, (int)BuildingCreateOrUpgradeState.EUpgrade);
         }
 
         upgradeDataName = (string)exlRow_Building.GetRowField(ExlField_Building.Upgrade);
@@ -153,19 +153,19 @@ public class CityBuildingRequirementUIMgr : MonoBehaviour{
             ResourceType itemResType = ResourceType.RallyBook;
             if (needItemId1 != -1)
             {
-                SetItem().GetComponent<CityBUildingRequireItemMgr>().InitItemRequire(needItemId1, needItemNum1, itemResType, BuildingCreateOrUpgradeState.ENormal);
+                SetItem().GetComponent<CityBUildingRequireItemMgr>().InitItemRequire(needItemId1, needItemNum1, itemResType, (int)BuildingCreateOrUpgradeState.ENormal);
                 // Gold for each missing need is summed into the instant-completion cost.
                 allGold += CityBuildNeedChecker.GetNeedItemGold(needItemId1, needItemNum1);
             }
 
             if (needItemId2 != -1)
             {
-                SetItem().GetComponent<CityBUildingRequireItemMgr>().InitItemRequire(needItemId2, needItemNum2, itemResType, BuildingCreateOrUpgradeState.ENormal);
+                SetItem().GetComponent<CityBUildingRequireItemMgr>().InitItemRequire(needItemId2, needItemNum2, itemResType, (int)BuildingCreateOrUpgradeState.ENormal);
                 allGold += CityBuildNeedChecker.GetNeedItemGold(needItemId2, needItemNum2);
             }
             if (needItemId3 != -1)
             {
-                SetItem().GetComponent<CityBUildingRequireItemMgr>().InitItemRequire(needItemId3, needItemNum3, itemResType, BuildingCreateOrUpgradeState.ENormal);
+                SetItem().GetComponent<CityBUildingRequireItemMgr>().InitItemRequire(needItemId3, needItemNum3, itemResType, (int)BuildingCreateOrUpgradeState.ENormal);
                 allGold += CityBuildNeedChecker.GetNeedItemGold(needItemId3, needItemNum3);
             }
 

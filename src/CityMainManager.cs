@@ -17,6 +17,22 @@ public class CityMainManager : MonoBehaviour
 
     private static Dictionary<EWalkPeopleType, List<int>> peopleData = new Dictionary<EWalkPeopleType, List<int>>();
 
+    /// <summary>
+    /// The city's buildings by their ID, as they stand in the scene now.
+    /// </summary>
+    public Dictionary<int, CityBuildingMgr> BuildingList
+    {
+        get
+        {
+            Dictionary<int, CityBuildingMgr> list = new Dictionary<int, CityBuildingMgr>();
+            foreach (CityBuildingMgr building in GetComponentsInChildren<CityBuildingMgr>(true))
+            {
+                list[building.ID] = building;
+            }
+            return list;
+        }
+    }
+
     private void Awake()
     {
         Instance = this;

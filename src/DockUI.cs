@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using net_pb;
 using UnityEngine;
 
@@ -19,6 +20,42 @@ public class DockUI : MonoBehaviour
     public GameObject FormationPrefab;
 
     public S2CBuildingInfo Dock;
+    public List<DockFormationlist> Rows = new List<DockFormationlist>();
+
+    /// <summary>
+    /// Opens the formation page of the dock building.
+    /// </summary>
+    public void Init(S2CBuildingInfo dock)
+    {
+        Dock = dock;
+        FormationPage.SetActive(true);
+        RepairPage.SetActive(false);
+        NGUITools.ClearChildren(FormationGrid.transform);
+        Rows.Clear();
+        int index = 0;
+        foreach (S2CWarShipFormation formation in Game.DockMgr.WarShipFormation)
+        {
+            DockFormationlist row = NGUITools.AddChild(FormationGrid.gameObject, FormationPrefab).GetComponent<DockFormationlist>();
+            row.InitFormationList(formation, index, true);
+            Rows.Add(row);
+            index++;
+        }
+        FormationGrid.Reposition();
+    }
+
+    /// <summary>
+    /// Opens the window of one formation.
+    /// </summary>
+    public void OpenDetail(int formationId)
+    {
+        S2CWarShipFormation formation = Game.DockMgr.GetFormation(formationId);
+        if (formation == null)
+        {
+            return;
+        }
+        GameObject window = WorldUIMain.Instance.OpenWindows("Prefabs/Dock/DockFormationInfo", false);
+        window.GetComponent<DockFormationInfo>().InitFormationInfo(formation, formationId, false, false);
+    }
 
     /// <summary>
     /// Shows the repair page instead of the formations.

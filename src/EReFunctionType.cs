@@ -1,5 +1,6 @@
 /// <summary>
-/// Effect kinds of the ResourceAdd table: the building type whose effect is drawn.
+/// Building types as the Resources table names them (its Type column): the building whose look a
+/// row is. The values are the BuildingType ids.
 /// </summary>
 public enum EReFunctionType
 {

@@ -82,6 +82,15 @@ public class ExlData
         return GetRowByKey(id.ToString());
     }
 
+    /// <summary>
+    /// The value in a column of the row whose first column is id; null when there is no such row.
+    /// </summary>
+    public object GetField(int id, int column)
+    {
+        ExlRow row = GetRowById(id);
+        return row == null ? null : row.GetRowField(column);
+    }
+
     public ExlRow GetRowByKey(string key)
     {
         ExlRow row;

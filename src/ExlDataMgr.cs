@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -13,11 +14,19 @@ public class ExlDataMgr
     public static string[] TableNames =
     {
         "Text", "Translation", "LoadingTips", "AirPlane", "AirPlaneMake", "AllianceBuff",
-        "AllianceGift", "AllianceInfo", "AllianceLimit", "BermudaAward", "Building", "CVData",
-        "CVLevel", "CVSkill", "Direction", "EmpireQuest", "Event", "EventInfo", "Hero", "HeroImage",
-        "IntegralData", "Item", "ItemGroup", "MarchIcon", "Material", "PirateData", "PirateRnd",
-        "RankReward", "RescouseInfo", "Resources", "RoleBoosts", "RoleStats", "Ship", "SkillType",
-        "SlotsCount", "Stats", "Troop", "Unlock", "VIPLimit", "WantedPirate"
+        "AllianceGift", "AllianceGiftLv", "AllianceInfo", "AllianceLimit", "AttackType",
+        "BarracksUP", "BaseUP", "BBShipyardUP", "BermudaAward", "Buff", "BuffData", "Building",
+        "CCShipyardUP", "Chatroom", "CitySpace", "CitySpaceType", "CVData", "CVLevel", "CVSkill",
+        "DDShipyardUP", "Direction", "DockArtiUP", "DockUP", "EmpireQuest", "Event", "EventData",
+        "EventInfo", "FactoryUP", "FarmUP", "GameConfig", "Guide", "GuideDetail", "HallofWarUP",
+        "Hero", "HeroImage", "HospitalUP", "IntegralData", "Item", "ItemBox", "ItemGroup",
+        "ItemInstantCost", "LabImprovedUP", "Mail", "MarchIcon", "MarketplaceUP", "Material",
+        "NuclearReactorUP", "OilRigUP", "Pay", "PayReward", "PirateData", "PirateRnd",
+        "PlaneLevel", "PowerPlantUP", "RadarUP", "RankReward", "RescouseInfo", "Resources",
+        "RoleBoosts", "RoleStats", "Ship", "Skill", "SkillType", "SlotsCount", "Stats",
+        "StoreHouseUP", "StrategyId", "StrengthenAcademyUP", "Title", "Troop", "Unlock", "VillaUP",
+        "VIPLimit", "WallUP", "WantedByDefault", "WantedPirate", "WarshipLabUP", "WeakGuide",
+        "WorldBuilding", "WorldLand"
     };
 
     private static Dictionary<string, ExlData> tables = new Dictionary<string, ExlData>();
@@ -52,6 +61,26 @@ public class ExlDataMgr
         get { return GetDataByName("AllianceGift"); }
     }
 
+    public static ExlData AllianceLimit
+    {
+        get { return GetDataByName("AllianceLimit"); }
+    }
+
+    public static ExlData AttackType
+    {
+        get { return GetDataByName("AttackType"); }
+    }
+
+    public static ExlData BaseUP
+    {
+        get { return GetDataByName("BaseUP"); }
+    }
+
+    public static ExlData BBShipyardUP
+    {
+        get { return GetDataByName("BBShipyardUP"); }
+    }
+
     public static ExlData BermudaAward
     {
         get { return GetDataByName("BermudaAward"); }
@@ -60,6 +89,21 @@ public class ExlDataMgr
     public static ExlData Building
     {
         get { return GetDataByName("Building"); }
+    }
+
+    public static ExlData CCShipyardUP
+    {
+        get { return GetDataByName("CCShipyardUP"); }
+    }
+
+    public static ExlData CitySpace
+    {
+        get { return GetDataByName("CitySpace"); }
+    }
+
+    public static ExlData CitySpaceType
+    {
+        get { return GetDataByName("CitySpaceType"); }
     }
 
     public static ExlData CVData
@@ -72,6 +116,21 @@ public class ExlDataMgr
         get { return GetDataByName("CVSkill"); }
     }
 
+    public static ExlData DDShipyardUP
+    {
+        get { return GetDataByName("DDShipyardUP"); }
+    }
+
+    public static ExlData DockArtiUP
+    {
+        get { return GetDataByName("DockArtiUP"); }
+    }
+
+    public static ExlData DockUP
+    {
+        get { return GetDataByName("DockUP"); }
+    }
+
     public static ExlData EmpireQuest
     {
         get { return GetDataByName("EmpireQuest"); }
@@ -80,6 +139,36 @@ public class ExlDataMgr
     public static ExlData Event
     {
         get { return GetDataByName("Event"); }
+    }
+
+    public static ExlData EventData
+    {
+        get { return GetDataByName("EventData"); }
+    }
+
+    public static ExlData FactoryUP
+    {
+        get { return GetDataByName("FactoryUP"); }
+    }
+
+    public static ExlData GameConfig
+    {
+        get { return GetDataByName("GameConfig"); }
+    }
+
+    public static ExlData Guide
+    {
+        get { return GetDataByName("Guide"); }
+    }
+
+    public static ExlData GuideDetail
+    {
+        get { return GetDataByName("GuideDetail"); }
+    }
+
+    public static ExlData HallofWarUP
+    {
+        get { return GetDataByName("HallofWarUP"); }
     }
 
     public static ExlData HeroImage
@@ -97,9 +186,19 @@ public class ExlDataMgr
         get { return GetDataByName("Item"); }
     }
 
+    public static ExlData ItemBox
+    {
+        get { return GetDataByName("ItemBox"); }
+    }
+
     public static ExlData ItemGroup
     {
         get { return GetDataByName("ItemGroup"); }
+    }
+
+    public static ExlData LabImprovedUP
+    {
+        get { return GetDataByName("LabImprovedUP"); }
     }
 
     public static ExlData MarchIcon
@@ -112,9 +211,44 @@ public class ExlDataMgr
         get { return GetDataByName("Material"); }
     }
 
+    public static ExlData NuclearReactorUP
+    {
+        get { return GetDataByName("NuclearReactorUP"); }
+    }
+
+    public static ExlData OilRigUP
+    {
+        get { return GetDataByName("OilRigUP"); }
+    }
+
+    public static ExlData Pay
+    {
+        get { return GetDataByName("Pay"); }
+    }
+
+    public static ExlData PayReward
+    {
+        get { return GetDataByName("PayReward"); }
+    }
+
     public static ExlData PirateData
     {
         get { return GetDataByName("PirateData"); }
+    }
+
+    public static ExlData PlaneLevel
+    {
+        get { return GetDataByName("PlaneLevel"); }
+    }
+
+    public static ExlData PowerPlantUP
+    {
+        get { return GetDataByName("PowerPlantUP"); }
+    }
+
+    public static ExlData RadarUP
+    {
+        get { return GetDataByName("RadarUP"); }
     }
 
     public static ExlData RankReward
@@ -137,14 +271,39 @@ public class ExlDataMgr
         get { return GetDataByName("RoleBoosts"); }
     }
 
+    public static ExlData RoleStats
+    {
+        get { return GetDataByName("RoleStats"); }
+    }
+
     public static ExlData Ship
     {
         get { return GetDataByName("Ship"); }
     }
 
+    public static ExlData SkillType
+    {
+        get { return GetDataByName("SkillType"); }
+    }
+
     public static ExlData SlotsCount
     {
         get { return GetDataByName("SlotsCount"); }
+    }
+
+    public static ExlData Stats
+    {
+        get { return GetDataByName("Stats"); }
+    }
+
+    public static ExlData StoreHouseUP
+    {
+        get { return GetDataByName("StoreHouseUP"); }
+    }
+
+    public static ExlData Title
+    {
+        get { return GetDataByName("Title"); }
     }
 
     public static ExlData Troop
@@ -162,13 +321,40 @@ public class ExlDataMgr
         get { return GetDataByName("VIPLimit"); }
     }
 
+    public static ExlData WeakGuide
+    {
+        get { return GetDataByName("WeakGuide"); }
+    }
+
+    public static ExlData WorldLand
+    {
+        get { return GetDataByName("WorldLand"); }
+    }
+
+    /// <summary>
+    /// The watch tower is the radar (building 4): its levels are the rows of RadarUP.
+    /// </summary>
+    public static ExlData WatchTowerUP
+    {
+        get { return GetDataByName("RadarUP"); }
+    }
+
     public static string GetText(int id)
     {
         return Lookup("Text", id.ToString());
     }
 
+    /// <summary>
+    /// The text of a translation key. A number (a value column read through here, such as an
+    /// upgrade table's Info_1 of "1500", "0" or "-1") is no key and comes back as it is.
+    /// </summary>
     public static string GetTranslation(string key)
     {
+        double number;
+        if (double.TryParse(key, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+        {
+            return key;
+        }
         return Lookup("Translation", key);
     }
 

@@ -54,4 +54,13 @@ public class ExlField_AllianceGift
         ExlRow row = Row(giftId);
         return row == null ? 0 : (int)row.GetRowField(GiftExp);
     }
+
+    /// <summary>
+    /// The icon path of an alliance gift; empty for an unknown id.
+    /// </summary>
+    public static string GetGiftIcon(int giftId)
+    {
+        ExlRow row = Row(giftId);
+        return row == null ? string.Empty : row.GetRowField(Icon).ToString();
+    }
 }

@@ -19,4 +19,13 @@ public class ExlField_CVLevel
         }
         return row.GetRowField(column).ToString();
     }
+
+    /// <summary>
+    /// The experience a carrier of a quality needs at a level (column Exp_quality); 0 when the
+    /// table has no such level or quality.
+    /// </summary>
+    public static long GetMaxExpByLv(int quality, int level)
+    {
+        return long.Parse(GetMaxExpToStringByLv(quality, level));
+    }
 }

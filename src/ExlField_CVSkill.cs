@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Column numbers of the carrier skill table (Resources/Data/CVSkill.txt): name translation
 /// key, highest level, and the skill it hangs on (LinkSkillID, -1 none) with the level of that
@@ -20,5 +22,24 @@ public class ExlField_CVSkill
             data.GetFieldByName("LinkSkillID", out LinkSkillID);
             data.GetFieldByName("UnlockSkillLevel", out UnlockSkillLevel);
         }
+    }
+
+    /// <summary>
+    /// The carrier skills that a skill unlocks when it reaches a level: those whose LinkSkillID is
+    /// linkId and whose UnlockSkillLevel is level.
+    /// </summary>
+    public static List<int> GetSkillIdByLinkId(int linkId, int level)
+    {
+        List<int> ids = new List<int>();
+        ExlData data = ExlDataMgr.CVSkill;
+        for (int i = 0; data != null && i < data.GetRowCount(); i++)
+        {
+            ExlRow row = data.GetRowByIndex(i);
+            if ((int)row.GetRowField(LinkSkillID) == linkId && (int)row.GetRowField(UnlockSkillLevel) == level)
+            {
+                ids.Add((int)row.GetRowField(0));
+            }
+        }
+        return ids;
     }
 }

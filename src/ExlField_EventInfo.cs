@@ -36,4 +36,18 @@ public class ExlField_EventInfo
         }
         return null;
     }
+
+    /// <summary>
+    /// The translated name of an event of a kind (Object) and type; an unknown pair gives it in
+    /// brackets.
+    /// </summary>
+    public static string GetEventTypeName(int objectType, int eventType)
+    {
+        ExlRow row = GetEventInfoLine(objectType, eventType);
+        if (row == null)
+        {
+            return "[" + objectType + "," + eventType + "]";
+        }
+        return ExlDataMgr.GetTranslation(row.GetRowField(Name).ToString());
+    }
 }

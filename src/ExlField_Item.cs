@@ -5,7 +5,11 @@ using System.Globalization;
 /// Column numbers of the item table (Resources/Data/Item.txt) and the item lookups. ItemName
 /// and ItemDescription hold translation keys; a name of an item whose amount is part of it
 /// (a resource pack) holds {0} where the amount goes. ShowNum is the text shown on the icon:
-/// -1 none, a number, a text with % shown as it is, or a translation key.
+/// -1 none, a number, a text with % shown as it is, or a translation key. Cost is the gold price;
+/// IFSell 1 sold in the store from the base level SellLimite until SellTime ("-1" always);
+/// IFAllianceSell where the alliance store lists it (1 its normal list, 2 or more its special
+/// list, 0 not sold there); QuickUse 1 used from the speed-up list at once; Arg1 to Arg3 what a
+/// use gives (a speed-up's seconds, a boost item's RoleBoosts id and its count).
 /// </summary>
 public class ExlField_Item
 {
@@ -18,9 +22,22 @@ public class ExlField_Item
     public static int ShowNum;
     public static int IFSell;
     public static int CostAlliance;
+    public static int ItemType;
+    public static int Cost;
+    public static int IFAllianceSell;
+    public static int SellTime;
+    public static int SellLimite;
+    public static int Arg1;
+    public static int Arg2;
+    public static int Arg3;
 
-    private static int ItemType;
+    /// <summary>
+    /// The bag type of the fleet's items (counted by the barracks, not the item bag).
+    /// </summary>
+    public const int ShipItemType = 1;
+
     private static int Format;
+    private static int QuickUse;
     private static int Rank;
 
     /// <summary>
@@ -34,6 +51,13 @@ public class ExlField_Item
         ExlData data = ExlDataMgr.Item;
         if (data != null)
         {
+            data.GetFieldByName("Cost", out Cost);
+            data.GetFieldByName("IFAllianceSell", out IFAllianceSell);
+            data.GetFieldByName("SellTime", out SellTime);
+            data.GetFieldByName("SellLimite", out SellLimite);
+            data.GetFieldByName("Arg1", out Arg1);
+            data.GetFieldByName("Arg2", out Arg2);
+            data.GetFieldByName("Arg3", out Arg3);
             data.GetFieldByName("ItemID", out ItemID);
             data.GetFieldByName("ItemName", out ItemName);
             data.GetFieldByName("ItemDescription", out ItemDescription);
@@ -45,6 +69,7 @@ public class ExlField_Item
             data.GetFieldByName("CostAlliance", out CostAlliance);
             data.GetFieldByName("ItemType", out ItemType);
             data.GetFieldByName("Format", out Format);
+            data.GetFieldByName("QuickUse", out QuickUse);
             data.GetFieldByName("Rank", out Rank);
         }
     }
@@ -59,7 +84,7 @@ public class ExlField_Item
     /// The translated name of an item, with count (thousands separated) in place of {0}: "{0} Oil"
     /// and 5000 give "5,000 Oil", and 0 gives "0 Oil". An unknown id gives the id in brackets.
     /// </summary>
-    public static string GetItemName(int id, int count)
+    public static string GetItemName(int id, int count = 0)
     {
         ExlRow row = Row(id);
         if (row == null)
@@ -130,5 +155,40 @@ public class ExlField_Item
     {
         ExlRow row = Row(id);
         return row == null ? 0 : (int)row.GetRowField(Format);
+    }
+
+    /// <summary>
+    /// The quality of an item (1 white to 5 gold); 0 for an unknown id.
+    /// </summary>
+    public static int GetItemQua(int id)
+    {
+        ExlRow row = Row(id);
+        return row == null ? 0 : (int)row.GetRowField(ItemQuality);
+    }
+
+    /// <summary>
+    /// The background of an item's icon, which follows its quality; 0 for an unknown id.
+    /// </summary>
+    public static int GetDiTu(int id)
+    {
+        return GetItemQua(id);
+    }
+
+    /// <summary>
+    /// The gold price of one of an item; 0 for an unknown id.
+    /// </summary>
+    public static int GetItemCost(int id)
+    {
+        ExlRow row = Row(id);
+        return row == null ? 0 : (int)row.GetRowField(Cost);
+    }
+
+    /// <summary>
+    /// True for an item that is used at once from a list (QuickUse 1), such as a speed-up.
+    /// </summary>
+    public static bool GetQuickUseById(int id)
+    {
+        ExlRow row = Row(id);
+        return row != null && (int)row.GetRowField(QuickUse) == 1;
     }
 }

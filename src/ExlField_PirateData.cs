@@ -1,26 +1,38 @@
+using System.Collections.Generic;
+using net_pb;
+
 /// <summary>
 /// Column numbers of the pirate table (Resources/Data/PirateData.txt) and the pirate lookups.
 /// A pirate's id is its faction number (0 up) * 21 + its level (1 to 21); a row holds its head
-/// image, its carrier (a CVData id) and the carrier's level, and the translation key of its
-/// faction's name on the world map.
+/// image, its carrier (a CVData id) and the carrier's level, the translation keys of its
+/// faction's name on the world map (WorldName, Faction), of its own name and of the scene it is
+/// found in (SceneShow), and the ships its carrier leads (Troops).
 /// </summary>
 public class ExlField_PirateData
 {
     public static int PirateHead;
     public static int CV_ID;
     public static int CV_LV;
+    public static int SceneShow;
 
     private static int WorldName;
+    private static int Name;
+    private static int Faction;
+    private static int Troops;
 
     static ExlField_PirateData()
     {
         ExlData data = ExlDataMgr.PirateData;
         if (data != null)
         {
+            data.GetFieldByName("SceneShow", out SceneShow);
             data.GetFieldByName("PirateHead", out PirateHead);
             data.GetFieldByName("CV_ID", out CV_ID);
             data.GetFieldByName("CV_LV", out CV_LV);
             data.GetFieldByName("WorldName", out WorldName);
+            data.GetFieldByName("Name", out Name);
+            data.GetFieldByName("Faction", out Faction);
+            data.GetFieldByName("Troops", out Troops);
         }
     }
 
@@ -37,5 +49,88 @@ public class ExlField_PirateData
             return "[" + id + "]";
         }
         return ExlDataMgr.GetTranslation(row.GetRowField(WorldName).ToString());
+    }
+
+    private static ExlRow Row(int id)
+    {
+        ExlData data = ExlDataMgr.PirateData;
+        return data == null ? null : data.GetRowById(id);
+    }
+
+    /// <summary>
+    /// The translated name of a pirate; an unknown id gives the id in brackets.
+    /// </summary>
+    public static string GetPirateNameByID(int id)
+    {
+        ExlRow row = Row(id);
+        return row == null ? "[" + id + "]" : ExlDataMgr.GetTranslation(row.GetRowField(Name).ToString());
+    }
+
+    /// <summary>
+    /// The translated name of the faction a pirate belongs to; an unknown id gives the id in
+    /// brackets.
+    /// </summary>
+    public static string GetPirateFactionByID(int id)
+    {
+        ExlRow row = Row(id);
+        return row == null ? "[" + id + "]" : ExlDataMgr.GetTranslation(row.GetRowField(Faction).ToString());
+    }
+
+    /// <summary>
+    /// The head image path of a pirate; empty for an unknown id.
+    /// </summary>
+    public static string GetPirateHeadIconByID(int id)
+    {
+        ExlRow row = Row(id);
+        return row == null ? string.Empty : row.GetRowField(PirateHead).ToString();
+    }
+
+    /// <summary>
+    /// The carrier (a CVData id) a pirate leads; 0 for an unknown id.
+    /// </summary>
+    public static int GetCVIdByPirateId(int id)
+    {
+        ExlRow row = Row(id);
+        return row == null ? 0 : (int)row.GetRowField(CV_ID);
+    }
+
+    /// <summary>
+    /// The level of a pirate's carrier; 0 for an unknown id.
+    /// </summary>
+    public static int GetCVLvByPirateId(int id)
+    {
+        ExlRow row = Row(id);
+        return row == null ? 0 : (int)row.GetRowField(CV_LV);
+    }
+
+    /// <summary>
+    /// The full health of a pirate's carrier at its level; 0 for an unknown id.
+    /// </summary>
+    public static int GetCVHp(int id)
+    {
+        ExlRow row = Row(id);
+        return row == null ? 0 : ExlField_CVData.GetHpRealValue((int)row.GetRowField(CV_ID), (int)row.GetRowField(CV_LV));
+    }
+
+    /// <summary>
+    /// The ships a pirate's carrier leads, from Troops ("shipId:count" entries separated by ',',
+    /// in grid order from 1); empty for an unknown id.
+    /// </summary>
+    public static List<S2CGridWarShip> GetCVTroopList(int id)
+    {
+        List<S2CGridWarShip> ships = new List<S2CGridWarShip>();
+        ExlRow row = Row(id);
+        string troops = row == null ? string.Empty : row.GetRowField(Troops).ToString();
+        string[] entries = troops.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+        for (int i = 0; i < entries.Length; i++)
+        {
+            string[] pair = entries[i].Split(':');
+            S2CGridWarShip ship = new S2CGridWarShip();
+            ship.gridId = i + 1;
+            ship.warShipId = int.Parse(pair[0]);
+            ship.num = int.Parse(pair[1]);
+            ships.Add(ship);
+        }
+        return ships;
     }
 }

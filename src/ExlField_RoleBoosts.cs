@@ -1,7 +1,7 @@
 /// <summary>
 /// Column numbers of the boost table (Resources/Data/RoleBoosts.txt): name translation key,
 /// group, value type (0 a plain number, 1 hundredths of a percent) and whether the commander
-/// screen lists it (1).
+/// screen lists it (1); AttributeID the carrier attribute it raises.
 /// </summary>
 public class ExlField_RoleBoosts
 {
@@ -10,12 +10,14 @@ public class ExlField_RoleBoosts
     public static int BoostType;
     public static int ValueType;
     public static int If_Show;
+    public static int AttributeID;
 
     static ExlField_RoleBoosts()
     {
         ExlData data = ExlDataMgr.RoleBoosts;
         if (data != null)
         {
+            data.GetFieldByName("AttributeID", out AttributeID);
             data.GetFieldByName("ID", out ID);
             data.GetFieldByName("BoostsName", out BoostsName);
             data.GetFieldByName("BoostType", out BoostType);

@@ -1,19 +1,23 @@
 /// <summary>
 /// Column numbers of the research skill table (Resources/Data/SkillType.txt) and the skill
-/// lookups: one row a skill, the translation key of its name and its icon path.
+/// lookups: one row a skill, the translation key of its name, its icon path, its kind
+/// (SkillType, a SkillTypeEnum) and its place in the research tree (SkillPlace, "column,row").
 /// </summary>
 public class ExlField_SkillType
 {
     public static int SkillID;
-
-    private static int SkillName;
-    private static int Res;
+    public static int SkillName;
+    public static int Res;
+    public static int SkillPlace;
+    public static int SkillType;
 
     static ExlField_SkillType()
     {
         ExlData data = ExlDataMgr.GetDataByName("SkillType");
         if (data != null)
         {
+            data.GetFieldByName("SkillPlace", out SkillPlace);
+            data.GetFieldByName("SkillType", out SkillType);
             data.GetFieldByName("SkillID", out SkillID);
             data.GetFieldByName("SkillName", out SkillName);
             data.GetFieldByName("Res", out Res);

@@ -1,18 +1,22 @@
 /// <summary>
 /// Column numbers of the statistics table (Resources/Data/Stats.txt) and the name lookup: one
-/// row a statistic id, StatsName the translation key of its name.
+/// row a statistic id, StatsName the translation key of its name, If_Rank 1 for one shown on a
+/// player's ranking page and Alliance_Rank 1 for one shown on the alliance's.
 /// </summary>
 public class ExlField_Stats
 {
     public static int StatsID;
-
-    private static int StatsName;
+    public static int StatsName;
+    public static int Alliance_Rank;
+    public static int If_Rank;
 
     static ExlField_Stats()
     {
         ExlData data = ExlDataMgr.GetDataByName("Stats");
         if (data != null)
         {
+            data.GetFieldByName("Alliance_Rank", out Alliance_Rank);
+            data.GetFieldByName("If_Rank", out If_Rank);
             data.GetFieldByName("StatsID", out StatsID);
             data.GetFieldByName("StatsName", out StatsName);
         }

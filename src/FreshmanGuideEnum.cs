@@ -3,6 +3,6 @@
 /// </summary>
 public enum FreshmanGuideEnum
 {
-    GotoSeeBattle = 10,
-    DockBaseLvlUpOpen = 11,
+    GotoSeeBattle = 29,
+    DockBaseLvlUpOpen = 30,
 }

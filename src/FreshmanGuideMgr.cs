@@ -53,6 +53,60 @@ public class FreshmanGuideMgr
     }
 
     /// <summary>
+    /// Something that starts guides happened: the first guide of the table with that TouchType
+    /// that has not been done starts, unless a guide runs already.
+    /// </summary>
+    public void judge(GuideTouchTypeEnum touchType)
+    {
+        if (UIGuideMgr.Instance == null || UIGuideMgr.gettype())
+        {
+            return;
+        }
+        ExlData table = ExlDataMgr.Guide;
+        for (int i = 0; table != null && i < table.GetRowCount(); i++)
+        {
+            ExlRow row = table.GetRowByIndex(i);
+            if (row == null || (int)row.GetRowField(ExlField_Guide.TouchType) != (int)touchType)
+            {
+                continue;
+            }
+            int guideId = (int)row.GetRowField(0);
+            int step;
+            if (GuideProgress.TryGetValue(guideId, out step) && step == -1)
+            {
+                continue;
+            }
+            UIGuideMgr.Instance.GuideId = guideId;
+            UIGuideMgr.Instance.judgeType(guideId);
+            return;
+        }
+    }
+
+    /// <summary>
+    /// The battle tip showed a fight that the guide explains.
+    /// </summary>
+    public void JodgeBattle(GuideTouchTypeEnum touchType)
+    {
+        judge(touchType);
+    }
+
+    /// <summary>
+    /// A guide ended: the level-ups held back while it ran show now (raises HeroLevelUpdate once).
+    /// </summary>
+    public void pushOutLevelup()
+    {
+        if (HeldLevelUps == 0 || UIGuideMgr.gettype())
+        {
+            return;
+        }
+        HeldLevelUps = 0;
+        if (Singleton<Game>.Instance.HeroLevelUpdate != null)
+        {
+            Singleton<Game>.Instance.HeroLevelUpdate();
+        }
+    }
+
+    /// <summary>
     /// Takes the progress that the server kept: key the guide, value the step reached (-1 done).
     /// </summary>
     public void Init(List<net_pb.PBIntKeyValue> progress)

@@ -74,6 +74,7 @@ public class Game : Singleton<Game>
     public static DayCountMgr DayCountMgr;
     public static FreshmanGuideMgr FreshmanGuideMgr;
     public static FriendMgr FriendMgr;
+    public static MailMgr MailMgr;
     public static MiracleMgr MiracleMgr;
     public static PayMgr PayMsg;
     public static PopupControlMgr PopupControlMgr;
@@ -362,7 +363,8 @@ public class Game : Singleton<Game>
     /// <summary>Raised with a rally's point, id, count of joined fleets and type.</summary>
     public Action<int, int, int, int, int> S2CMaxRallyCountEvt;
     /// <summary>Raised with a purchase check: key the pay bundle, value the state.</summary>
-    public Action<PBIntKeyValue> S2CPayCheckEvent;
+    public delegate void OnS2CPayCheck(PBIntKeyValue info);
+    public OnS2CPayCheck S2CPayCheckEvent;
     /// <summary>Raised with one of the player's marches that changed.</summary>
     public Action<PBMarchInfo> S2CPlayerMarchChangeEvt;
     /// <summary>Raised with a world tile whose building changed.</summary>
@@ -538,6 +540,19 @@ public class Game : Singleton<Game>
     public static string FormatTime(long unixMs, string format)
     {
         return DateTimeOffset.FromUnixTimeMilliseconds(unixMs).UtcDateTime.ToString(format, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// Puts the mails of a group back in their shown order (MailCompare) after one was added or changed.
+    /// </summary>
+    public static void SortTable(int groupId, long argId)
+    {
+        if (MailMgr == null || !MailMgr.CheckGroupListContainKey(groupId, argId))
+        {
+            return;
+        }
+        MailGroupInfo group = MailMgr.MailGroupList[MailMgr.GetGroupKey(groupId, argId)];
+        group.GroupMail.mails.Sort(new AllianceSummaryStatsSort().MailCompare);
     }
 
     /// <summary>The mail groups arrived (Game.MailMgr.MailGroupList).</summary>
@@ -836,6 +851,7 @@ public class Game : Singleton<Game>
             DayCountMgr = new DayCountMgr();
             FreshmanGuideMgr = new FreshmanGuideMgr();
             FriendMgr = new FriendMgr();
+            MailMgr = new MailMgr();
             MiracleMgr = new MiracleMgr();
             PayMsg = new PayMgr();
             PopupControlMgr = new PopupControlMgr();
@@ -870,6 +886,7 @@ public class Game : Singleton<Game>
         DayCountMgr = null;
         FreshmanGuideMgr = null;
         FriendMgr = null;
+        MailMgr = null;
         MiracleMgr = null;
         PayMsg = null;
         PopupControlMgr = null;
@@ -999,10 +1016,75 @@ public class Game : Singleton<Game>
         {
             S2CFightResult = (net_pb.S2CFightResult)message;
         }
-        else if (!HandleCity(message) && !HandleAlliance(message) && !HandleFleet(message))
+        else if (!HandleCity(message) && !HandleAlliance(message) && !HandleMail(message) && !HandleFleet(message))
         {
             HandleOther(message);
         }
+    }
+
+    /// <summary>
+    /// Mail: Game.MailMgr keeps the groups and raises the mail events.
+    /// </summary>
+    private bool HandleMail(object message)
+    {
+        if (MailMgr == null)
+        {
+            return message is S2CTypeMail || message is S2CGroupMail || message is S2CMaillInfo || message is S2CMailNoReadNum
+                || message is S2CMailDeleted || message is S2CMailLoadMore || message is S2CMailSent || message is S2CMailReward
+                || message is C2SMailGroupsDelete;
+        }
+        if (message is S2CTypeMail)
+        {
+            MailMgr.S2CMailGroupListInit((S2CTypeMail)message);
+        }
+        else if (message is S2CGroupMail)
+        {
+            LittleLoading.Close();
+            MailMgr.S2CMailList((S2CGroupMail)message);
+            if (MailList != null)
+            {
+                MailList();
+            }
+        }
+        else if (message is S2CMaillInfo)
+        {
+            MailMgr.MailGroupNew((S2CMaillInfo)message);
+        }
+        else if (message is S2CMailNoReadNum)
+        {
+            MailMgr.MailGroupNotCountInit((S2CMailNoReadNum)message);
+        }
+        else if (message is S2CMailDeleted)
+        {
+            LittleLoading.Close();
+            MailMgr.MailDeleteUpdate(((S2CMailDeleted)message).ids);
+        }
+        else if (message is S2CMailLoadMore)
+        {
+            LittleLoading.Close();
+            MailMgr.S2CMailListLoadMore(((S2CMailLoadMore)message).group);
+        }
+        else if (message is S2CMailSent)
+        {
+            LittleLoading.Close();
+            MailMgr.S2CNewMailList(((S2CMailSent)message).mail);
+        }
+        else if (message is S2CMailReward)
+        {
+            LittleLoading.Close();
+            S2CMailReward reward = (S2CMailReward)message;
+            MailMgr.GetRewardUpdateState(reward.group, reward.arg, reward.mail_id);
+        }
+        else if (message is C2SMailGroupsDelete)
+        {
+            MailMgr.S2CMailGroupDeleteUpdate((C2SMailGroupsDelete)message);
+            S2CMailGroupList();
+        }
+        else
+        {
+            return false;
+        }
+        return true;
     }
 
     /// <summary>

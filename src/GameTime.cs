@@ -1,5 +1,6 @@
 /// <summary>
-/// Which activity time Game.ActivityMgr.GetTime gives: the running activity's end, the next one's start, or now.
+/// Which time of the server's day Game.ActivityMgr.GetTime gives: now, the running activity's
+/// hour, or the time since that hour began.
 /// </summary>
 public enum GameTime
 {

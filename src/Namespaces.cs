@@ -26,7 +26,6 @@ namespace dataconfig { }
 namespace com.quareno.googlestore { }
 namespace boomlagoon.JSON { }
 namespace Protocol { }
-namespace Lang { }
 namespace KSFramework { }
 namespace Ghost.Utils { }
 namespace ExcelLibClient { }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -10,4 +11,29 @@ public class PirateFindUI : MonoBehaviour
 
     public UIGrid ItemGrid;
     public GameObject ItemPrefab;
+
+    public List<PirateFindItem> Items = new List<PirateFindItem>();
+
+    public void InitPirateFindUI()
+    {
+        NGUITools.ClearChildren(ItemGrid.transform);
+        Items.Clear();
+        for (int i = 0; i < SlotCount; i++)
+        {
+            PirateFindItem item = NGUITools.AddChild(ItemGrid.gameObject, ItemPrefab).GetComponent<PirateFindItem>();
+            item.InitPirateFindItem(this, i);
+            Items.Add(item);
+        }
+        ItemGrid.Reposition();
+    }
+
+    /// <summary>
+    /// Opens the pirate picker for the slot's fleet, at the pirate type and level it hunts now.
+    /// </summary>
+    public void AddPirateFindEditUI(int index)
+    {
+        PirateFindItem item = Items.Find(i => i.Index == index);
+        GameObject window = WorldUIMain.Instance.OpenWindows("Prefabs/Pirate/PirateFindEditUI", false);
+        window.GetComponent<PirateFindEditUI>().InitPirateFindEditUI(index + 1, item == null ? 0 : item.num, item == null ? 0 : item.FindPirateLevel);
+    }
 }

@@ -47,6 +47,14 @@ public class QuestMgr
     }
 
     /// <summary>
+    /// The pirate search opens once the quest named by GameConfig row 109's Arg2 is finished.
+    /// </summary>
+    public bool IfUnlockFindPirateBtn()
+    {
+        return IfFinishQuestById(int.Parse(ExlField_GameConfig.GetArg2(109).ToString()));
+    }
+
+    /// <summary>
     /// The quest to recommend: of the next quest of each category, the one with the smallest Sort
     /// (EmpireQuest table); 0 when no quest is left.
     /// </summary>

@@ -7,6 +7,11 @@ using UnityEngine;
 /// </summary>
 public class QueueTimeBuildList : MonoBehaviour
 {
+    /// <summary>
+    /// Text id of the name of queue type 0; type t's name is the text after it by t.
+    /// </summary>
+    public const int QueueNameTextId = 2000310;
+
     public UILabel NameLab;
     public UILabel TimeLab;
     public UISlider TimeBar;
@@ -45,11 +50,6 @@ public class QueueTimeBuildList : MonoBehaviour
         Info = null;
         gameObject.SetActive(false);
     }
-
-    /// <summary>
-    /// Text id of the name of queue type 0; type t's name is the text after it by t.
-    /// </summary>
-    public const int QueueNameTextId = 2000310;
 
     private void Update()
     {

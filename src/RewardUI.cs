@@ -5,4 +5,8 @@ using UnityEngine;
 /// </summary>
 public class RewardUI : MonoBehaviour
 {
+    public void GetReward()
+    {
+        WorldUIMain.Instance.OpenCommonUIPanel("Prefabs/Pay/PayUIS");
+    }
 }

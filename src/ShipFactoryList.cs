@@ -12,6 +12,7 @@ public class ShipFactoryList : MonoBehaviour
     public UILabel CountLab;
     public GameObject LockMark;
 
+    public ShipFactoryUI Factory;
     public ExlRow ShipRow;
     public int warShipId;
     /// <summary>
@@ -31,6 +32,18 @@ public class ShipFactoryList : MonoBehaviour
         return Game.BarrackMgr.GetS2CTroopInfoById(shipId) != null;
     }
 
+    public void InitWarShipList(ExlRow shipRow, ShipFactoryUI factory)
+    {
+        ShipRow = shipRow;
+        Factory = factory;
+        warShipId = (int)shipRow.GetRowField(ExlField_Ship.ShipId);
+        warShipType = int.Parse(shipRow.GetRowField(ExlField_Ship.ShipType).ToString());
+        curShipUnlockId = (int)shipRow.GetRowField(ExlField_Ship.UnlockId);
+        NameLab.text = ExlField_Ship.GetShipName(warShipId);
+        Icon.mainTexture = GameAssetCache.LoadTexture(ExlField_Ship.GetShipIcon(warShipId), false, true, true);
+        InitS2CBarrackListInfo();
+    }
+
     /// <summary>
     /// Shows how many of the ship the player has now, and whether it is locked.
     /// </summary>
@@ -39,5 +52,46 @@ public class ShipFactoryList : MonoBehaviour
         S2CTroopInfo troop = Game.BarrackMgr.GetS2CTroopInfoById(warShipId);
         LockMark.SetActive(troop == null);
         CountLab.text = GameCoinUtil.ToQianFenHaoString(troop == null ? 0 : troop.count);
+    }
+
+    /// <summary>
+    /// Fills the yard's pages with this ship.
+    /// </summary>
+    public void GetInfo()
+    {
+        S2CTroopInfo troop = Game.BarrackMgr.GetS2CTroopInfoById(warShipId);
+        Factory.SetInfoShow(ShipRow, troop, troop != null, JudgeIsUnLock(NextShipId()));
+    }
+
+    /// <summary>
+    /// Colours the yard's carousel for this ship: its type when unlocked, grey when locked.
+    /// </summary>
+    public void SetBgColor()
+    {
+        Factory.SetBgColor(JudgeIsUnLock(warShipId) ? warShipType : 0);
+    }
+
+    /// <summary>
+    /// The next ship of the same type in the Ship table; 0 after the last.
+    /// </summary>
+    private int NextShipId()
+    {
+        ExlData ships = ExlDataMgr.Ship;
+        bool passed = false;
+        for (int i = 0; i < ships.GetRowCount(); i++)
+        {
+            ExlRow row = ships.GetRowByIndex(i);
+            if (int.Parse(row.GetRowField(ExlField_Ship.ShipType).ToString()) != warShipType)
+            {
+                continue;
+            }
+            int id = (int)row.GetRowField(ExlField_Ship.ShipId);
+            if (passed)
+            {
+                return id;
+            }
+            passed = id == warShipId;
+        }
+        return 0;
     }
 }

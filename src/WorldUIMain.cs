@@ -10,6 +10,9 @@ public class WorldUIMain : MonoBehaviour
     private const string worldSpriteName = "ZJM-map";
     private const string worldViewSpriteName = "show";
     private const string worldUnViewSpriteName = "full";
+    // OnSceneChange's state and clearstate for going to the world: close the panels and move on.
+    public const int L_M_WORLD = 1;
+    public const int S_M_WORLD_INNER = 1;
 
     public GameObject TopWorldUI;
     public WorldTop WorldTopUI;

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using net_pb;
 
 namespace GameServer
 {
@@ -11,10 +12,15 @@ namespace GameServer
         public List<WorldServer> servers = new List<WorldServer>();
         public List<Account> accounts = new List<Account>();
         public List<Role> roles = new List<Role>();
+        /// <summary>Each role's city by role id; role id 0 holds the city that a new role starts with.</summary>
+        public Dictionary<long, RoleCity> cities = new Dictionary<long, RoleCity>();
+        /// <summary>The kingdom chat of each server by server id, oldest line first.</summary>
+        public Dictionary<int, List<PBChatMessage>> chat = new Dictionary<int, List<PBChatMessage>>();
 
         public static World Load(string path)
         {
             World world = new World();
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             int lineNo = 0;
             foreach (string raw in File.ReadAllLines(path))
             {
@@ -46,11 +52,112 @@ namespace GameServer
                     case "role":
                         world.roles.Add(new Role { account = f[1], server_id = int.Parse(f[2]), role_id = long.Parse(f[3]), name = Rest(f, 4) });
                         break;
+                    case "city":
+                        RoleCity city = world.City(long.Parse(f[1]));
+                        city.vip_level = int.Parse(f[2]);
+                        city.gold = long.Parse(f[3]);
+                        city.oil = long.Parse(f[4]);
+                        city.electric = long.Parse(f[5]);
+                        city.uranium = long.Parse(f[6]);
+                        break;
+                    case "roledata":
+                        world.City(long.Parse(f[1])).datas.Add(new PBRoleData { type = int.Parse(f[2]), data = long.Parse(f[3]) });
+                        break;
+                    case "building":
+                        int type = int.Parse(f[3]);
+                        world.City(long.Parse(f[1])).buildings.Add(new S2CBuildingInfo
+                        {
+                            id = int.Parse(f[2]),
+                            type = type,
+                            level = int.Parse(f[4]),
+                            state = int.Parse(f[5]),
+                            is_empty = type == 0,
+                            unlock = 1,
+                            summary_time = now,
+                        });
+                        break;
+                    case "item":
+                        world.City(long.Parse(f[1])).items.Add(new PBItem { item_id = int.Parse(f[2]), num = int.Parse(f[3]) });
+                        break;
+                    case "queue":
+                        long left = long.Parse(f[4]);
+                        PBStrings args = new PBStrings();
+                        for (int i = 5; i < f.Length; i++)
+                        {
+                            args.values.Add(f[i]);
+                        }
+                        world.City(long.Parse(f[1])).queues.Add(new PBQueueTimeInfo
+                        {
+                            type = int.Parse(f[2]),
+                            index = int.Parse(f[3]),
+                            args = args,
+                            beginTime = (int)now,
+                            endTime = (int)(now + left),
+                            finalTime = now + left,
+                        });
+                        break;
+                    case "chat":
+                        world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
+                        break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }
             }
             return world;
+        }
+
+        /// <summary>The city kept for the role id, made empty when there is none yet (while reading world.txt).</summary>
+        RoleCity City(long roleId)
+        {
+            RoleCity city;
+            if (!cities.TryGetValue(roleId, out city))
+            {
+                city = new RoleCity();
+                cities[roleId] = city;
+            }
+            return city;
+        }
+
+        /// <summary>The role's city; a role without one gets its own copy of the new roles' city.</summary>
+        public RoleCity CityOf(Role role)
+        {
+            RoleCity city;
+            if (!cities.TryGetValue(role.role_id, out city))
+            {
+                RoleCity start;
+                city = cities.TryGetValue(0, out start) ? start.Copy(DateTimeOffset.UtcNow.ToUnixTimeSeconds()) : new RoleCity();
+                cities[role.role_id] = city;
+            }
+            return city;
+        }
+
+        /// <summary>The kingdom chat of the server, oldest line first.</summary>
+        public List<PBChatMessage> ChatOf(int serverId)
+        {
+            List<PBChatMessage> lines;
+            if (!chat.TryGetValue(serverId, out lines))
+            {
+                lines = new List<PBChatMessage>();
+                chat[serverId] = lines;
+            }
+            return lines;
+        }
+
+        /// <summary>A kingdom chat line that the role said on its server at the time (unix seconds).</summary>
+        public void AddChat(int serverId, long roleId, string text, long time)
+        {
+            Role role = roles.Find(r => r.role_id == roleId);
+            PBChatMessage line = new PBChatMessage
+            {
+                type = 1,
+                role_id = roleId,
+                role_name = role != null ? role.name : string.Empty,
+                aliance_tag = string.Empty,
+                avatar = string.Empty,
+                content = text,
+                time = time,
+            };
+            ChatOf(serverId).Add(line);
         }
 
         static string None(string value)

@@ -215,7 +215,18 @@ namespace UnityEngine
 
         internal static void RemoveRoot(GameObject go)
         {
-            roots.Remove(go);
+            RemoveSame(roots, go);
+        }
+
+        // Removes this very object from a list; a destroyed object equals every other destroyed one
+        // (as null does in Unity), so List.Remove could take the wrong one.
+        internal static void RemoveSame<T>(List<T> list, T item) where T : class
+        {
+            int at = list.FindIndex(x => ReferenceEquals(x, item));
+            if (at >= 0)
+            {
+                list.RemoveAt(at);
+            }
         }
 
         // ---- activation ----
@@ -391,9 +402,9 @@ namespace UnityEngine
             Transform t = go.transform;
             if ((object)t.parentInternal != null)
             {
-                t.parentInternal.children.Remove(t);
+                RemoveSame(t.parentInternal.children, t);
             }
-            roots.Remove(go);
+            RemoveSame(roots, go);
             Resources.Forget(go);
         }
 
@@ -450,7 +461,7 @@ namespace UnityEngine
                 ForgetBehaviour(mb);
             }
             c.destroyed = true;
-            c.gameObject.components.Remove(c);
+            RemoveSame(c.gameObject.components, c);
         }
 
         private static void ForgetBehaviour(MonoBehaviour mb)

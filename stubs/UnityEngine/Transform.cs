@@ -111,7 +111,7 @@ namespace UnityEngine
         {
             if ((object)parentInternal != null)
             {
-                parentInternal.children.Remove(this);
+                Engine.RemoveSame(parentInternal.children, this);
             }
             else
             {

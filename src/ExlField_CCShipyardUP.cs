@@ -1,0 +1,23 @@
+/// <summary>
+/// Column numbers of the cruiser yard's upgrade table (Resources/Data/CCShipyardUP.txt, one
+/// row a level): the level list's info values.
+/// </summary>
+public class ExlField_CCShipyardUP
+{
+    public static int Level;
+    public static int Info_1;
+    public static int Info_2;
+    public static int Info_3;
+
+    static ExlField_CCShipyardUP()
+    {
+        ExlData data = ExlDataMgr.CCShipyardUP;
+        if (data != null)
+        {
+            data.GetFieldByName("Level", out Level);
+            data.GetFieldByName("Info_1", out Info_1);
+            data.GetFieldByName("Info_2", out Info_2);
+            data.GetFieldByName("Info_3", out Info_3);
+        }
+    }
+}

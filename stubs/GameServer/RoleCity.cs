@@ -1,0 +1,52 @@
+// Stand-in for the game's login and game server: a role's city, what the client gets on entering the game.
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServer
+{
+    public class RoleCity
+    {
+        public int vip_level;
+        public long gold;
+        public long oil;
+        public long electric;
+        public long uranium;
+        public List<PBRoleData> datas = new List<PBRoleData>();          // counters by type (32 total power ...)
+        public List<S2CBuildingInfo> buildings = new List<S2CBuildingInfo>();
+        public List<PBItem> items = new List<PBItem>();
+        public List<PBQueueTimeInfo> queues = new List<PBQueueTimeInfo>(); // finalTime in unix seconds
+
+        /// <summary>
+        /// A city of its own for a new role, made from the one written for new roles; its queues start
+        /// now (unix seconds) and last as long as theirs.
+        /// </summary>
+        public RoleCity Copy(long now)
+        {
+            RoleCity city = (RoleCity)MemberwiseClone();
+            city.datas = new List<PBRoleData>();
+            foreach (PBRoleData d in datas)
+            {
+                city.datas.Add(new PBRoleData { type = d.type, data = d.data });
+            }
+            city.buildings = new List<S2CBuildingInfo>();
+            foreach (S2CBuildingInfo b in buildings)
+            {
+                city.buildings.Add(new S2CBuildingInfo { id = b.id, type = b.type, level = b.level, state = b.state, is_empty = b.is_empty, unlock = b.unlock, summary_time = b.summary_time });
+            }
+            city.items = new List<PBItem>();
+            foreach (PBItem i in items)
+            {
+                city.items.Add(new PBItem { item_id = i.item_id, num = i.num });
+            }
+            city.queues = new List<PBQueueTimeInfo>();
+            foreach (PBQueueTimeInfo q in queues)
+            {
+                PBStrings args = new PBStrings();
+                args.values.AddRange(q.args.values);
+                long length = q.finalTime - q.beginTime;
+                city.queues.Add(new PBQueueTimeInfo { type = q.type, index = q.index, args = args, beginTime = (int)now, endTime = (int)(now + length), finalTime = now + length });
+            }
+            return city;
+        }
+    }
+}
