@@ -19,6 +19,10 @@ public class ChatMgr
     public List<PBChatMessage> KingdomChatList = new List<PBChatMessage>();
     public List<PBChatMessage> AllianceChatList = new List<PBChatMessage>();
     public List<S2CChatRoomInfo> ChatRoomList = new List<S2CChatRoomInfo>();
+    /// <summary>The lines of each chat room, by the room's id, oldest first.</summary>
+    public Dictionary<long, List<PBChatMessage>> ChatList = new Dictionary<long, List<PBChatMessage>>();
+    /// <summary>By chat room id: 1 while the room's welcome line has not been shown yet, 0 after.</summary>
+    public Dictionary<long, int> FristIn = new Dictionary<long, int>();
 
     /// <summary>
     /// Unread lines of each chat room, by room id.

@@ -6,4 +6,14 @@ using UnityEngine;
 public class ChatTitle : MonoBehaviour
 {
     public UILabel TitleLab;
+
+    /// <summary>
+    /// The chat object whose channel the title belongs to.
+    /// </summary>
+    public GameObject ChatRoom;
+
+    public void InitTitle(GameObject chatRoom)
+    {
+        ChatRoom = chatRoom;
+    }
 }

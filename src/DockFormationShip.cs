@@ -49,6 +49,22 @@ public class DockFormationShip : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Shows the ShipId and ShipNum set from outside (a pirate fleet's slot: no capacity); with
+    /// showNum the count shows, else only the ship.
+    /// </summary>
+    public void InitWarShipDetail(bool showNum)
+    {
+        bool filled = ShipId > 0;
+        Icon.gameObject.SetActive(filled);
+        NameLab.text = filled ? ExlField_Ship.GetShipName(ShipId) : string.Empty;
+        NumLab.text = filled && showNum ? GameCoinUtil.ToQianFenHaoString(ShipNum) : string.Empty;
+        if (filled)
+        {
+            Icon.mainTexture = GameAssetCache.LoadTexture(ExlField_Ship.GetShipIcon(ShipId), false, true, true);
+        }
+    }
+
     public void InitNumAndIcon(int shipId, int num, int command)
     {
         ShipId = shipId;

@@ -63,6 +63,16 @@ public class DockMgr
     }
 
     /// <summary>
+    /// Whether the alert formation defends the city by itself when it is attacked.
+    /// </summary>
+    public bool AutoDefence;
+
+    public bool GetAutoDrfence()
+    {
+        return AutoDefence;
+    }
+
+    /// <summary>
     /// The formation with the id, or null.
     /// </summary>
     public S2CWarShipFormation GetFormation(int formationId)

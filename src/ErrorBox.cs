@@ -9,7 +9,7 @@ public class ErrorBox
     /// Shows text. closeLoading first takes the loading overlay away; with backToLogin, OK goes
     /// back to the login scene.
     /// </summary>
-    public static void InitErrorBox(string text, bool backToLogin, bool closeLoading)
+    public static void InitErrorBox(string text, bool backToLogin = false, bool closeLoading = false)
     {
         if (closeLoading)
         {

@@ -26,7 +26,8 @@ public class ExlDataMgr
         "RoleBoosts", "RoleStats", "Ship", "Skill", "SkillType", "SlotsCount", "Stats",
         "StoreHouseUP", "StrategyId", "StrengthenAcademyUP", "Title", "Troop", "Unlock", "VillaUP",
         "VIPLimit", "WallUP", "WantedByDefault", "WantedPirate", "WarshipLabUP", "WeakGuide",
-        "WorldBuilding", "WorldLand"
+        "WorldBuilding", "WorldLand", "Buffers", "Language", "LevelupReward", "More", "PtData",
+        "QuestArg", "QuestType", "RssData", "SlotsType", "VIPPt"
     };
 
     private static Dictionary<string, ExlData> tables = new Dictionary<string, ExlData>();
@@ -84,6 +85,11 @@ public class ExlDataMgr
     public static ExlData BermudaAward
     {
         get { return GetDataByName("BermudaAward"); }
+    }
+
+    public static ExlData Buff
+    {
+        get { return GetDataByName("Buff"); }
     }
 
     public static ExlData Building
@@ -201,6 +207,11 @@ public class ExlDataMgr
         get { return GetDataByName("LabImprovedUP"); }
     }
 
+    public static ExlData LevelupReward
+    {
+        get { return GetDataByName("LevelupReward"); }
+    }
+
     public static ExlData MarchIcon
     {
         get { return GetDataByName("MarchIcon"); }
@@ -209,6 +220,11 @@ public class ExlDataMgr
     public static ExlData Material
     {
         get { return GetDataByName("Material"); }
+    }
+
+    public static ExlData More
+    {
+        get { return GetDataByName("More"); }
     }
 
     public static ExlData NuclearReactorUP
@@ -246,6 +262,16 @@ public class ExlDataMgr
         get { return GetDataByName("PowerPlantUP"); }
     }
 
+    public static ExlData QuestArg
+    {
+        get { return GetDataByName("QuestArg"); }
+    }
+
+    public static ExlData QuestType
+    {
+        get { return GetDataByName("QuestType"); }
+    }
+
     public static ExlData RadarUP
     {
         get { return GetDataByName("RadarUP"); }
@@ -279,6 +305,11 @@ public class ExlDataMgr
     public static ExlData Ship
     {
         get { return GetDataByName("Ship"); }
+    }
+
+    public static ExlData Skill
+    {
+        get { return GetDataByName("Skill"); }
     }
 
     public static ExlData SkillType
@@ -321,9 +352,19 @@ public class ExlDataMgr
         get { return GetDataByName("VIPLimit"); }
     }
 
+    public static ExlData VIPPt
+    {
+        get { return GetDataByName("VIPPt"); }
+    }
+
     public static ExlData WeakGuide
     {
         get { return GetDataByName("WeakGuide"); }
+    }
+
+    public static ExlData WorldBuilding
+    {
+        get { return GetDataByName("WorldBuilding"); }
     }
 
     public static ExlData WorldLand

@@ -13,6 +13,8 @@ public class ExlField_AllianceLimit
     public static int show_1;
     public static int show_2;
 
+    private static int Cost;
+
     static ExlField_AllianceLimit()
     {
         ExlData data = ExlDataMgr.GetDataByName("AllianceLimit");
@@ -24,6 +26,7 @@ public class ExlField_AllianceLimit
             data.GetFieldByName("LimitsName", out LimitsName);
             data.GetFieldByName("LimitsBtnName", out LimitsBtnName);
             data.GetFieldByName("Res", out Res);
+            data.GetFieldByName("Cost", out Cost);
         }
     }
 
@@ -41,5 +44,16 @@ public class ExlField_AllianceLimit
             return -1;
         }
         return (int)row.GetRowField(column);
+    }
+
+    /// <summary>
+    /// The gold an alliance action costs (Cost: 0 free; 18 moves an alliance building); 0 for an
+    /// unknown limit.
+    /// </summary>
+    public static int GetAllianceBuildingCost(int limit)
+    {
+        ExlData data = ExlDataMgr.AllianceLimit;
+        ExlRow row = data == null ? null : data.GetRowById(limit);
+        return row == null ? 0 : (int)row.GetRowField(Cost);
     }
 }

@@ -68,4 +68,23 @@ public class ExlField_BermudaAward
         }
         return results;
     }
+
+    /// <summary>
+    /// The least power that earns wonder rewards: the lowest start of any row's PowerRange
+    /// ("min,max"); 0 when the table has no rows.
+    /// </summary>
+    public static long GetMinPower()
+    {
+        ExlData data = ExlDataMgr.BermudaAward;
+        long min = -1;
+        for (int i = 0; data != null && i < data.GetRowCount(); i++)
+        {
+            long start = long.Parse(data.GetRowByIndex(i).GetRowField(PowerRange).ToString().Split(',')[0]);
+            if (min < 0 || start < min)
+            {
+                min = start;
+            }
+        }
+        return min < 0 ? 0 : min;
+    }
 }

@@ -6,6 +6,7 @@
 public class ExlField_BuffData
 {
     private static int Obj;
+    private static int BuffID;
 
     static ExlField_BuffData()
     {
@@ -13,6 +14,7 @@ public class ExlField_BuffData
         if (data != null)
         {
             data.GetFieldByName("Obj", out Obj);
+            data.GetFieldByName("BuffID", out BuffID);
         }
     }
 
@@ -24,5 +26,15 @@ public class ExlField_BuffData
         ExlData data = ExlDataMgr.GetDataByName("BuffData");
         ExlRow row = data == null ? null : data.GetRowById(id);
         return row == null ? 0 : (int)row.GetRowField(Obj);
+    }
+
+    /// <summary>
+    /// The buff (a Buffers id) that a plane buff entry gives; 0 for an unknown id.
+    /// </summary>
+    public static int GetBuffIDById(int id)
+    {
+        ExlData data = ExlDataMgr.GetDataByName("BuffData");
+        ExlRow row = data == null ? null : data.GetRowById(id);
+        return row == null ? 0 : (int)row.GetRowField(BuffID);
     }
 }

@@ -85,6 +85,15 @@ public class ExlField_Building
     }
 
     /// <summary>
+    /// The icon image path of a building type; empty for an unknown type.
+    /// </summary>
+    public static string GetBuildingIcon(int type)
+    {
+        ExlRow row = Row(type);
+        return row == null ? string.Empty : row.GetRowField(BuildingIcon).ToString();
+    }
+
+    /// <summary>
     /// The text id of a building type's description; 0 for an unknown type.
     /// </summary>
     public static int GetBuildingDescription(int type)

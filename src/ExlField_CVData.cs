@@ -234,6 +234,15 @@ public class ExlField_CVData
     }
 
     /// <summary>
+    /// The full-body image path of a carrier; empty for an unknown id.
+    /// </summary>
+    public static string GetBodyRes(int id)
+    {
+        ExlRow row = Row(id);
+        return row == null ? string.Empty : row.GetRowField(BodyRes).ToString();
+    }
+
+    /// <summary>
     /// The banner image of a country (Textures/CountryBanner/id).
     /// </summary>
     public static Texture GetCountryBanner(int countryId)

@@ -1,6 +1,7 @@
 /// <summary>
 /// The carrier level table (Resources/Data/CVLevel.txt): one row a level, Exp_q the experience
-/// that a carrier of quality q needs to complete that level.
+/// that a carrier of quality q needs to complete that level, SkillPoint_q the skill points that a
+/// carrier of quality q has in all at that level.
 /// </summary>
 public class ExlField_CVLevel
 {
@@ -27,5 +28,21 @@ public class ExlField_CVLevel
     public static long GetMaxExpByLv(int quality, int level)
     {
         return long.Parse(GetMaxExpToStringByLv(quality, level));
+    }
+
+    /// <summary>
+    /// The skill points a carrier of a quality has in all at a level; 0 when the table has no
+    /// such level or quality.
+    /// </summary>
+    public static int GetSkillPoint(int level, int quality)
+    {
+        ExlData data = ExlDataMgr.GetDataByName("CVLevel");
+        ExlRow row = data == null ? null : data.GetRowById(level);
+        int column;
+        if (row == null || !data.GetFieldByName("SkillPoint_" + quality, out column))
+        {
+            return 0;
+        }
+        return (int)row.GetRowField(column);
     }
 }

@@ -1,10 +1,15 @@
 /// <summary>
 /// Column numbers of the event description table (Resources/Data/EventInfo.txt) and the row
-/// lookup: one row an event kind (Object) and event type, Name the translation key of its title.
+/// lookup: one row an event kind (Object) and event type, Name the translation key of its title,
+/// Description that of its description, and the text ids of how to earn points (Information) and
+/// of what the ranking gives (RankText).
 /// </summary>
 public class ExlField_EventInfo
 {
     public static int Name;
+    public static int Description;
+    public static int Information;
+    public static int RankText;
 
     private static int Object;
     private static int EventType;
@@ -15,6 +20,9 @@ public class ExlField_EventInfo
         if (data != null)
         {
             data.GetFieldByName("Name", out Name);
+            data.GetFieldByName("Description", out Description);
+            data.GetFieldByName("Information", out Information);
+            data.GetFieldByName("RankText", out RankText);
             data.GetFieldByName("Object", out Object);
             data.GetFieldByName("EventType", out EventType);
         }

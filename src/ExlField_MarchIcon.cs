@@ -6,6 +6,7 @@ public class ExlField_MarchIcon
 {
     public static int IfResource;
     public static int Res;
+    public static int IfAlliance;
 
     static ExlField_MarchIcon()
     {
@@ -14,6 +15,7 @@ public class ExlField_MarchIcon
         {
             data.GetFieldByName("IfResource", out IfResource);
             data.GetFieldByName("Res", out Res);
+            data.GetFieldByName("IfAlliance", out IfAlliance);
         }
     }
 }

@@ -6,13 +6,26 @@ using net_pb;
 /// A pirate's id is its faction number (0 up) * 21 + its level (1 to 21); a row holds its head
 /// image, its carrier (a CVData id) and the carrier's level, the translation keys of its
 /// faction's name on the world map (WorldName, Faction), of its own name and of the scene it is
-/// found in (SceneShow), and the ships its carrier leads (Troops).
+/// found in (SceneShow), and the ships its carrier leads (Troops). Its detail window reads the
+/// carrier's command (CV_Command, the ships a slot holds) and health (CV_HP), the ids in the
+/// formation grids Cell_1.. (planes in grids 1 to 3 at levels Level1 to Level3, ships in the
+/// others; -1 an empty grid).
 /// </summary>
 public class ExlField_PirateData
 {
     public static int PirateHead;
     public static int CV_ID;
     public static int CV_LV;
+    public static int CV_Command;
+    public static int CV_HP;
+    public static int Level1;
+    public static int Level2;
+    public static int Level3;
+
+    /// <summary>
+    /// The columns Cell_1, Cell_2, ... in order.
+    /// </summary>
+    public static int[] Cell;
     public static int SceneShow;
 
     private static int WorldName;
@@ -29,6 +42,18 @@ public class ExlField_PirateData
             data.GetFieldByName("PirateHead", out PirateHead);
             data.GetFieldByName("CV_ID", out CV_ID);
             data.GetFieldByName("CV_LV", out CV_LV);
+            data.GetFieldByName("CV_Command", out CV_Command);
+            data.GetFieldByName("CV_HP", out CV_HP);
+            data.GetFieldByName("Level1", out Level1);
+            data.GetFieldByName("Level2", out Level2);
+            data.GetFieldByName("Level3", out Level3);
+            List<int> cells = new List<int>();
+            int cell;
+            while (data.GetFieldByName("Cell_" + (cells.Count + 1), out cell))
+            {
+                cells.Add(cell);
+            }
+            Cell = cells.ToArray();
             data.GetFieldByName("WorldName", out WorldName);
             data.GetFieldByName("Name", out Name);
             data.GetFieldByName("Faction", out Faction);

@@ -34,4 +34,23 @@ public class ExlField_RankReward
             data.GetFieldByName("RewardArg3_3", out RewardArg3_3);
         }
     }
+
+    /// <summary>
+    /// The n-th row (counted from 1, in table order) of an event kind's rank rewards; null when
+    /// the kind has fewer rows.
+    /// </summary>
+    public static ExlRow GetActivityRankRewardLine(int objectType, int n)
+    {
+        ExlData data = ExlDataMgr.RankReward;
+        int found = 0;
+        for (int i = 0; data != null && i < data.GetRowCount(); i++)
+        {
+            ExlRow row = data.GetRowByIndex(i);
+            if ((int)row.GetRowField(Object) == objectType && ++found == n)
+            {
+                return row;
+            }
+        }
+        return null;
+    }
 }

@@ -25,4 +25,24 @@ public class ExlField_RoleBoosts
             data.GetFieldByName("If_Show", out If_Show);
         }
     }
+
+    /// <summary>
+    /// The translated name of a boost; an unknown id gives the id in brackets.
+    /// </summary>
+    public static string GetBoostsName(int id)
+    {
+        ExlData data = ExlDataMgr.RoleBoosts;
+        ExlRow row = data == null ? null : data.GetRowById(id);
+        return row == null ? "[" + id + "]" : ExlDataMgr.GetTranslation(row.GetRowField(BoostsName).ToString());
+    }
+
+    /// <summary>
+    /// The value type of a boost (its ValueType column); -1 for an unknown id.
+    /// </summary>
+    public static int GetValueType(int id)
+    {
+        ExlData data = ExlDataMgr.RoleBoosts;
+        ExlRow row = data == null ? null : data.GetRowById(id);
+        return row == null ? -1 : (int)row.GetRowField(ValueType);
+    }
 }

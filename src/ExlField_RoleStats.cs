@@ -13,6 +13,12 @@ public class ExlField_RoleStats
     public static int If_Show_1;
     public static int Show_Alliance;
 
+    /// <summary>
+    /// The ranking flag of a stat (1: the rankings list it): the If_Rank column of the Stats table,
+    /// whose rows the commander screen reads it from.
+    /// </summary>
+    public static int If_Rank;
+
     static ExlField_RoleStats()
     {
         ExlData data = ExlDataMgr.GetDataByName("RoleStats");
@@ -25,6 +31,11 @@ public class ExlField_RoleStats
             data.GetFieldByName("StatsName", out StatsName);
             data.GetFieldByName("StatsType", out StatsType);
             data.GetFieldByName("OtherType", out OtherType);
+        }
+        ExlData stats = ExlDataMgr.Stats;
+        if (stats != null)
+        {
+            stats.GetFieldByName("If_Rank", out If_Rank);
         }
     }
 }

@@ -13,7 +13,7 @@ public class ExlField_Ship
     public static int ShipType;
 
     private static int ShipName;
-    private static int Res;
+    public static int Res;
     private static int ShipRank;
     private static int Load;
 

@@ -1,9 +1,16 @@
 /// <summary>
 /// Column numbers of the building skill table (Resources/Data/Skill.txt) and its lookups: one row a
-/// skill that a building level unlocks, its name translation key and its icon.
+/// skill level (ID; the id a building level unlocks), the research skill it is a level of
+/// (SkillID, a SkillType id) and that level (Skill_Lv), its name translation key, its icon and
+/// the boost it gives (BonusID, a RoleBoosts id, by BonusNum).
 /// </summary>
 public class ExlField_Skill
 {
+    public static int SkillID;
+    public static int Skill_Lv;
+    public static int BonusID;
+    public static int BonusNum;
+
     private static int SkillName;
     private static int Icon;
 
@@ -12,6 +19,10 @@ public class ExlField_Skill
         ExlData data = ExlDataMgr.GetDataByName("Skill");
         if (data != null)
         {
+            data.GetFieldByName("SkillID", out SkillID);
+            data.GetFieldByName("Skill_Lv", out Skill_Lv);
+            data.GetFieldByName("BonusID", out BonusID);
+            data.GetFieldByName("BonusNum", out BonusNum);
             data.GetFieldByName("SkillName", out SkillName);
             data.GetFieldByName("Icon", out Icon);
         }

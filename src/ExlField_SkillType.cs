@@ -1,7 +1,8 @@
 /// <summary>
 /// Column numbers of the research skill table (Resources/Data/SkillType.txt) and the skill
 /// lookups: one row a skill, the translation key of its name, its icon path, its kind
-/// (SkillType, a SkillTypeEnum) and its place in the research tree (SkillPlace, "column,row").
+/// (SkillType, a SkillTypeEnum), its place in the research tree (SkillPlace, "column,row") and
+/// the translation key of its tip (Tips).
 /// </summary>
 public class ExlField_SkillType
 {
@@ -10,6 +11,8 @@ public class ExlField_SkillType
     public static int Res;
     public static int SkillPlace;
     public static int SkillType;
+
+    private static int Tips;
 
     static ExlField_SkillType()
     {
@@ -21,6 +24,7 @@ public class ExlField_SkillType
             data.GetFieldByName("SkillID", out SkillID);
             data.GetFieldByName("SkillName", out SkillName);
             data.GetFieldByName("Res", out Res);
+            data.GetFieldByName("Tips", out Tips);
         }
     }
 
@@ -50,5 +54,19 @@ public class ExlField_SkillType
             return "[" + skillId + "]";
         }
         return ExlDataMgr.GetTranslation(row.GetRowField(SkillName).ToString());
+    }
+
+    /// <summary>
+    /// The translated tip of a skill (what its levels give); an unknown id gives the id in
+    /// brackets.
+    /// </summary>
+    public static string GetTips(int skillId)
+    {
+        ExlRow row = Row(skillId);
+        if (row == null)
+        {
+            return "[" + skillId + "]";
+        }
+        return ExlDataMgr.GetTranslation(row.GetRowField(Tips).ToString());
     }
 }

@@ -10,6 +10,8 @@ public class ExlField_Stats
     public static int Alliance_Rank;
     public static int If_Rank;
 
+    private static int RankTitle;
+
     static ExlField_Stats()
     {
         ExlData data = ExlDataMgr.GetDataByName("Stats");
@@ -19,6 +21,7 @@ public class ExlField_Stats
             data.GetFieldByName("If_Rank", out If_Rank);
             data.GetFieldByName("StatsID", out StatsID);
             data.GetFieldByName("StatsName", out StatsName);
+            data.GetFieldByName("RankTitle", out RankTitle);
         }
     }
 
@@ -34,5 +37,19 @@ public class ExlField_Stats
             return "[" + statsId + "]";
         }
         return ExlDataMgr.GetTranslation(row.GetRowField(StatsName).ToString());
+    }
+
+    /// <summary>
+    /// The translated title of the ranking by a stat; an unknown id gives the id in brackets.
+    /// </summary>
+    public static string GetRankTitleName(int statsId)
+    {
+        ExlData data = ExlDataMgr.GetDataByName("Stats");
+        ExlRow row = data == null ? null : data.GetRowById(statsId);
+        if (row == null)
+        {
+            return "[" + statsId + "]";
+        }
+        return ExlDataMgr.GetTranslation(row.GetRowField(RankTitle).ToString());
     }
 }

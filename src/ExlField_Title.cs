@@ -1,15 +1,15 @@
 /// <summary>
 /// Column numbers of the title table (Resources/Data/Title.txt) and its lookups: one row a title a
 /// player may hold (TitleID), the translation keys of its name and of what it gives, and its
-/// badge image (Res).
+/// badge image (Res), and its place among the titles a wonder gives (Array).
 /// </summary>
 public class ExlField_Title
 {
     public static int TitleID;
     public static int Res;
-
-    private static int TitleName;
-    private static int TitleInfo;
+    public static int TitleName;
+    public static int TitleInfo;
+    public static int Array;
 
     static ExlField_Title()
     {
@@ -20,6 +20,7 @@ public class ExlField_Title
             data.GetFieldByName("Res", out Res);
             data.GetFieldByName("TitleName", out TitleName);
             data.GetFieldByName("TitleInfo", out TitleInfo);
+            data.GetFieldByName("Array", out Array);
         }
     }
 

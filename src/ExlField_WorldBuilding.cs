@@ -6,7 +6,7 @@
 /// </summary>
 public class ExlField_WorldBuilding
 {
-    private static int Type;
+    public static int WorldBuildingType;
     private static int Name;
     private static int Res;
     private static int PirateKind;
@@ -18,7 +18,7 @@ public class ExlField_WorldBuilding
         ExlData data = ExlDataMgr.GetDataByName("WorldBuilding");
         if (data != null)
         {
-            data.GetFieldByName("Type", out Type);
+            data.GetFieldByName("WorldBuildingType", out WorldBuildingType);
             data.GetFieldByName("Name", out Name);
             data.GetFieldByName("Res", out Res);
             data.GetFieldByName("PirateKind", out PirateKind);
@@ -51,7 +51,7 @@ public class ExlField_WorldBuilding
         for (int i = 0; data != null && i < data.GetRowCount(); i++)
         {
             ExlRow row = data.GetRowByIndex(i);
-            if ((int)row.GetRowField(Type) == type)
+            if ((int)row.GetRowField(WorldBuildingType) == type)
             {
                 return Translated(row, string.Empty);
             }

@@ -9,4 +9,6 @@ public class FriendMgr
     public List<S2CFriendInfo> FriendList = new List<S2CFriendInfo>();
     public List<S2CFriendApply> BeiyaoqingList = new List<S2CFriendApply>();
     public List<S2CFriendBlock> BlockList = new List<S2CFriendBlock>();
+    /// <summary>The private lines with each friend, by the friend's role id, oldest first.</summary>
+    public Dictionary<long, List<PBChatMessage>> FriendChatList = new Dictionary<long, List<PBChatMessage>>();
 }

@@ -47,6 +47,8 @@ public class Game : Singleton<Game>
     public delegate void setRewardCNDSingle(PBIntKeyValue arg);
     public delegate void setRewardCNDALL(List<PBIntKeyValue> args);
     public delegate void OnS2CchargeUpdateAfter();
+    public delegate void OnGoldUpdate();
+    public delegate void OnC2CShowWindowEffect(bool show);
 
     public static ClientNetWork ClientNetWork = new ClientNetWork();
     public static AndroidBackBtnMgr AndroidBackBtnMgr;
@@ -80,6 +82,14 @@ public class Game : Singleton<Game>
     public static PopupControlMgr PopupControlMgr;
     public static VIPMgr VIPMgr;
     public static WarshipAcademyMgr WarshipAcademyMgr;
+    public static RankingMgr RankingMgr;
+    public static FleetCardMgr FleetCardMgr;
+    public static HideOrShowMgr HideOrShowMgr;
+
+    /// <summary>True once the stronghold's level-up reward window was opened.</summary>
+    public static bool BaseUped;
+    /// <summary>True once a carrier's level-up window was opened.</summary>
+    public static bool CVUped;
 
     /// <summary>
     /// The last fight that the server sent; the battle scene plays it and shows its result.
@@ -374,7 +384,7 @@ public class Game : Singleton<Game>
     /// <summary>Raised to show or hide a screen's effect.</summary>
     public Action<bool> ShowEffect;
     /// <summary>Raised to show or hide the effects behind a window.</summary>
-    public Action<bool> ShowWindowEffect;
+    public OnC2CShowWindowEffect ShowWindowEffect;
     /// <summary>Raised with the number of open panels whenever the world screen's panel stack changed.</summary>
     public Action<int> WorldMianRadioBtnStateEvt;
     /// <summary>Raised when the guide put the dock's buttons back.</summary>
@@ -393,6 +403,54 @@ public class Game : Singleton<Game>
     public Action VIPTime;
     /// <summary>Raised when the VIP points changed.</summary>
     public Action VIPPoint;
+    /// <summary>Raised when the player's gold changed.</summary>
+    public OnGoldUpdate GoldUpdate;
+    /// <summary>Raised when the player's carrier chips changed.</summary>
+    public Action ChipUpdate;
+    /// <summary>Raised when the player's total power changed (OldTotaPower holds the power before).</summary>
+    public Action PowerUpdateEvent;
+    /// <summary>Raised when the player's VIP level changed.</summary>
+    public Action VIPLevel;
+    /// <summary>Raised with the player's new avatar.</summary>
+    public Action<string> HeadChange;
+    /// <summary>Raised with the player's new name after the stronghold was renamed.</summary>
+    public Action<string> StrongholdChangeName;
+    /// <summary>Raised when the buffs were first known, so the buff buttons can show.</summary>
+    public Action BufferInit;
+    /// <summary>Raised with whether the account is bound (S2CBindInfo.is_bind).</summary>
+    public Action<int> OnBindAccountEvent;
+    /// <summary>Raised when the stronghold's level-up reward was taken.</summary>
+    public Action LevelUpRewardSuccess;
+    /// <summary>Raised with the quest type whose progress changed.</summary>
+    public Action<int> UpdateQuestProgressEvt;
+    /// <summary>Raised with the player's points in an event (answer to C2SEventInfo).</summary>
+    public Action<S2CEventInfo> EventInfo;
+    /// <summary>Raised with the past events of an event type (answer to C2SEventRecord).</summary>
+    public Action<S2CEventRecords> EventRecord;
+    /// <summary>Raised with an event's ranking (answer to C2SEventRank).</summary>
+    public Action<S2CEventRanking> S2CEventRankHandle;
+    /// <summary>Raised with an event's targets and rewards.</summary>
+    public Action<S2CEventRewards> S2CEventRewardsHandle;
+    /// <summary>Raised with the card of a player met in chat.</summary>
+    public Action<S2CChaterInfo> chaterInfo;
+    /// <summary>Raised when earlier lines of a chat room arrived (Game.ChatMgr.ChatList).</summary>
+    public Action<S2CChatRoomRecord> ChatRoomMessageUpdate;
+    /// <summary>Raised when earlier private lines with a friend arrived (Game.FriendMgr.FriendChatList).</summary>
+    public Action<S2CFriendRecord> FriendMessageUpdate;
+    /// <summary>Raised with a player who joined a chat room.</summary>
+    public Action<PBChatMember> ChatRoomJoinNotice;
+    /// <summary>Raised with the fleet that defends a city (answer to C2SAllianceReinforceDetail).</summary>
+    public Action<S2CDefendWarshipFormation> DefendWarshipFormation;
+    /// <summary>Raised with the marches that reinforce a city through its embassy.</summary>
+    public Action<List<PBMarchInfo>> EmbassyReinforcesSuccess;
+    /// <summary>Raised when the go-all-out switch changed (Game.DockMgr.GetGoAllOut).</summary>
+    public Action GetGoAllOut;
+    /// <summary>Raised when the automatic defence switch changed (Game.DockMgr.GetAutoDrfence).</summary>
+    public Action GetAutoDefence;
+    /// <summary>Raised with a world tile whose data changed.</summary>
+    public Action<PBRss> S2CLandResChangeEvt;
+    /// <summary>Raised with the wonder's tile when its state changed.</summary>
+    public Action<PBRss> OnS2CMiracleChangeStateEvt;
     #endregion
 
     #region role state
@@ -411,6 +469,14 @@ public class Game : Singleton<Game>
     public ESceneType SceneType;
     /// <summary>True while a reward window opened by a level-up is shown.</summary>
     public bool IsOpenByLevelUp;
+    /// <summary>The player's total power before its last change.</summary>
+    public long OldTotaPower;
+    /// <summary>False while a reinforce-details answer is for the popup's own button (see WorldResInfo).</summary>
+    public bool IsAllianceShipHelp;
+    /// <summary>True when the reinforce details were asked for by a click on the ship-help button.</summary>
+    public bool IsClickShipHelpBtn;
+    /// <summary>True when the player's attributes were opened from the alliance.</summary>
+    public bool IsAllianceToAttr;
     #endregion
 
     #region login state
@@ -857,6 +923,9 @@ public class Game : Singleton<Game>
             PopupControlMgr = new PopupControlMgr();
             VIPMgr = new VIPMgr();
             WarshipAcademyMgr = new WarshipAcademyMgr();
+            RankingMgr = new RankingMgr();
+            FleetCardMgr = new FleetCardMgr();
+            HideOrShowMgr = new HideOrShowMgr();
         }
     }
 
@@ -892,6 +961,9 @@ public class Game : Singleton<Game>
         PopupControlMgr = null;
         VIPMgr = null;
         WarshipAcademyMgr = null;
+        RankingMgr = null;
+        FleetCardMgr = null;
+        HideOrShowMgr = null;
         S2CFightResult = null;
         ClientRoleInfo = null;
         RoleData.Clear();
@@ -1597,6 +1669,69 @@ public class Game : Singleton<Game>
             if (S2CPayCheckEvent != null)
             {
                 S2CPayCheckEvent(((S2CPayCheck)message).info);
+            }
+        }
+        else
+        {
+            HandleAnswer(message);
+        }
+    }
+
+    /// <summary>
+    /// Answers that a screen waits for: each raises its event.
+    /// </summary>
+    private void HandleAnswer(object message)
+    {
+        if (message is S2CBindInfo)
+        {
+            IsBind = ((S2CBindInfo)message).is_bind;
+            if (OnBindAccountEvent != null)
+            {
+                OnBindAccountEvent(IsBind);
+            }
+        }
+        else if (message is S2CEventInfo)
+        {
+            if (EventInfo != null)
+            {
+                EventInfo((S2CEventInfo)message);
+            }
+        }
+        else if (message is S2CEventRecords)
+        {
+            LittleLoading.Close();
+            if (EventRecord != null)
+            {
+                EventRecord((S2CEventRecords)message);
+            }
+        }
+        else if (message is S2CEventRanking)
+        {
+            LittleLoading.Close();
+            if (S2CEventRankHandle != null)
+            {
+                S2CEventRankHandle((S2CEventRanking)message);
+            }
+        }
+        else if (message is S2CEventRewards)
+        {
+            if (S2CEventRewardsHandle != null)
+            {
+                S2CEventRewardsHandle((S2CEventRewards)message);
+            }
+        }
+        else if (message is S2CChaterInfo)
+        {
+            if (chaterInfo != null)
+            {
+                chaterInfo((S2CChaterInfo)message);
+            }
+        }
+        else if (message is S2CDefendWarshipFormation)
+        {
+            if (DefendWarshipFormation != null)
+            {
+                DefendWarshipFormation((S2CDefendWarshipFormation)message);
             }
         }
     }

@@ -40,6 +40,14 @@ public class GameAssetCache
     }
 
     /// <summary>
+    /// The sprite behind an item of the quality (the ItemQuality column) in item slots.
+    /// </summary>
+    public static string GetQualityBgItem(int quality)
+    {
+        return "TY-pinzhikuang_" + quality;
+    }
+
+    /// <summary>
     /// The texture that marks a pirate fleet of the given size on the world map.
     /// </summary>
     public static string GetPirateMarkIcon(int num)

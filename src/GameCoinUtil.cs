@@ -59,4 +59,12 @@ public static class GameCoinUtil
         }
         return (num < 0 ? "-" : string.Empty) + text + suffix;
     }
+
+    /// <summary>
+    /// The full amount with thousands separators, as the gold window shows it.
+    /// </summary>
+    public static string CoinFormat_new(long num)
+    {
+        return num.ToQianFenHaoString();
+    }
 }

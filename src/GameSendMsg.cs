@@ -894,4 +894,226 @@ public class GameSendMsg
         msg.pay_id = payId;
         Game.ClientNetWork.Send(msg);
     }
+
+    /// <summary>
+    /// Asks for the fleet that defends the player's city with this role id; the answer raises
+    /// DefendWarshipFormation.
+    /// </summary>
+    public static void AllianceReinforceDetail(long roleId)
+    {
+        C2SAllianceReinforceDetail msg = new C2SAllianceReinforceDetail();
+        msg.role_id = roleId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Asks how many ships the player's city can still take; the answer raises AllianceReinforceMax.
+    /// </summary>
+    public static void AllianceWonderReinforceMax(long roleId, long userId)
+    {
+        C2SAllianceWonderReinforceMax msg = new C2SAllianceWonderReinforceMax();
+        msg.role_id = roleId;
+        msg.user_id = userId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// State 1 turns the automatic defence on, 0 off; the answer raises GetAutoDefence.
+    /// </summary>
+    public static void C2SAutoDefenceState(int state)
+    {
+        C2SAutoDefenceState msg = new C2SAutoDefenceState();
+        msg.state = state;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// State 1 turns sending every fleet out to defend on, 0 off; the answer raises GetGoAllOut.
+    /// </summary>
+    public static void C2SGoAllOutState(int state)
+    {
+        C2SGoAllOutState msg = new C2SGoAllOutState();
+        msg.state = state;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    public static void C2SChatRoomMember(long chatRoomId)
+    {
+        C2SChatRoomMember msg = new C2SChatRoomMember();
+        msg.chatRoomId = chatRoomId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Asks for the lines of a chat room (or a friend's private chat) before the count already
+    /// shown.
+    /// </summary>
+    public static void C2SChatRoomRecord(long id, int count)
+    {
+        C2SChatRoomRecord msg = new C2SChatRoomRecord();
+        msg.id = id;
+        msg.count = count;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Collects the reward of a finished quest: type 1 an empire quest, 2 daily, 4 alliance.
+    /// </summary>
+    public static void C2SDeliverMission(int type, int id)
+    {
+        C2SDeliverMission msg = new C2SDeliverMission();
+        msg.type = type;
+        msg.id = id;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    public static void C2SDoDailyMission(int id, int type)
+    {
+        C2SDoDailyMission msg = new C2SDoDailyMission();
+        msg.id = id;
+        msg.type = type;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Asks for the player's points in the event of this type; the answer raises EventInfo.
+    /// </summary>
+    public static void C2SEventInfo(int type)
+    {
+        C2SEventInfo msg = new C2SEventInfo();
+        msg.type = type;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Asks for an event's ranking; the answer raises S2CEventRankHandle.
+    /// </summary>
+    public static void C2SEventRank(int eventId)
+    {
+        C2SEventRank msg = new C2SEventRank();
+        msg.event_id = eventId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Asks for the past events of this type; the answer raises EventRecord.
+    /// </summary>
+    public static void C2SEventrecord(int type)
+    {
+        C2SEventRecord msg = new C2SEventRecord();
+        msg.type = type;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    public static void C2SFriendAccept(long roleId)
+    {
+        C2SFriendAccept msg = new C2SFriendAccept();
+        msg.role_id = roleId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    public static void C2SFriendReject(long roleId)
+    {
+        C2SFriendReject msg = new C2SFriendReject();
+        msg.role_id = roleId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    public static void C2SFriendRevoke(long roleId)
+    {
+        C2SFriendRevoke msg = new C2SFriendRevoke();
+        msg.role_id = roleId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    public static void C2SFriendInvite(long roleId, long userId, string name, string allianceTag, string avatar)
+    {
+        C2SFriendInvite msg = new C2SFriendInvite();
+        msg.role_id = roleId;
+        msg.user_id = userId;
+        msg.name = name;
+        msg.alliance_tag = allianceTag;
+        msg.avatar = avatar;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Asks whether the account is bound; the answer raises OnBindAccountEvent.
+    /// </summary>
+    public static void C2SGetBindInfo()
+    {
+        Game.ClientNetWork.Send(new C2SGetBindInfo());
+    }
+
+    public static void C2SMarchGoHome(int marchId)
+    {
+        C2SMarchGoHome msg = new C2SMarchGoHome();
+        msg.march_id = marchId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    public static void C2SRemakePlane(int itemId)
+    {
+        C2SRemakePlane msg = new C2SRemakePlane();
+        msg.item_id = itemId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    public static void C2SSendBreakAirItem(int itemId)
+    {
+        C2SBreakAirItem msg = new C2SBreakAirItem();
+        msg.item_id = itemId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Asks for the rankers of one statistic (Game.RankingMgr.rankDetail).
+    /// </summary>
+    public static void C2SSendRankingDetail(int typeFlag, int typeId)
+    {
+        C2SRankingDetail msg = new C2SRankingDetail();
+        msg.type_flag = typeFlag;
+        msg.type_id = typeId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Asks for the top rankers of every statistic (Game.RankingMgr).
+    /// </summary>
+    public static void C2SSendRankings()
+    {
+        Game.ClientNetWork.Send(new C2SRankings());
+    }
+
+    /// <summary>
+    /// Asks for a player's own places in the rankings (Game.RankingMgr.userRanking).
+    /// </summary>
+    public static void C2SSendUserRanking(long roleId)
+    {
+        C2SUserRanking msg = new C2SUserRanking();
+        msg.role_id = roleId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Shares a world position in the alliance chat.
+    /// </summary>
+    public static void C2SShareLand(int type, string name, int level, int x, int y)
+    {
+        C2SShareLand msg = new C2SShareLand();
+        msg.type = type;
+        msg.name = name;
+        msg.level = level;
+        msg.x = x;
+        msg.y = y;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Tells the server that the player logs out.
+    /// </summary>
+    public static void LoginOut()
+    {
+        Game.ClientNetWork.Send(new C2SLoginOut());
+    }
 }

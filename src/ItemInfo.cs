@@ -54,6 +54,22 @@ public class ItemInfo : MonoBehaviour
     }
 
     /// <summary>
+    /// Shows one item on its own (no list style) with the count the player holds.
+    /// </summary>
+    public void InitSingleItem(int itemId)
+    {
+        InitItemList(itemId, 1, 0);
+    }
+
+    /// <summary>
+    /// Shows the count again after the player's items changed.
+    /// </summary>
+    public void InitSingleNum()
+    {
+        ItemNum.text = Game.ItemsMgr.ItemOwnCount(ItemId).ToString();
+    }
+
+    /// <summary>
     /// The row's button.
     /// </summary>
     public void ClickItemBtn()

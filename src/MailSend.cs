@@ -12,7 +12,7 @@ public class MailSend : MonoBehaviour
 
     public MailSendType SendType;
 
-    public void InitMailSend(MailSendType sendType, string toName, string title)
+    public void InitMailSend(MailSendType sendType, string toName, string title = "")
     {
         SendType = sendType;
         ToInput.value = toName;

@@ -30,3 +30,7 @@ namespace KSFramework { }
 namespace Ghost.Utils { }
 namespace ExcelLibClient { }
 namespace CellLib { }
+namespace AllianceDataApi { }
+namespace Hotfix_LT.Data { }
+namespace UData { }
+namespace proto_cmd { }

@@ -37,6 +37,14 @@ public class PirateMgr
         return data;
     }
 
+    /// <summary>
+    /// The pirate fleets that attack the player (the same list as GetPirateAttackList).
+    /// </summary>
+    public List<PirateAnimationData> PVEInforList
+    {
+        get { return pirateAttacks; }
+    }
+
     public List<PirateAnimationData> GetPirateAttackList()
     {
         return pirateAttacks;

@@ -12,6 +12,21 @@ public class QueueTimeUI : MonoBehaviour
     public QueueTimeTween queueTimeTween;
 
     /// <summary>
+    /// Whether the detail panel of fleet button 1..6 is out.
+    /// </summary>
+    public bool isClick1;
+    public bool isClick2;
+    public bool isClick3;
+    public bool isClick4;
+    public bool isClick5;
+    public bool isClick6;
+
+    /// <summary>
+    /// When the free building queue ends (server time in seconds).
+    /// </summary>
+    public long freenscount;
+
+    /// <summary>
     /// Whether the free-finish button of building queue 1 / 2 shows (the last minutes of a build
     /// cost nothing); cleared when that build ends.
     /// </summary>
@@ -22,6 +37,7 @@ public class QueueTimeUI : MonoBehaviour
     {
         Instance = this;
     }
+
 
     /// <summary>
     /// What the column of a queue type shows (QueueTimeState): Idle without such a queue, Running

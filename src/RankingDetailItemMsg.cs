@@ -137,7 +137,7 @@ public class RankingDetailItemMsg : MonoBehaviour {
 		if (curPlayerRoleId != Game.Instance.ClientRoleInfo.role_id)
         {
             var win = WorldUIMain.Instance.OpenWindows("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbute");
-            win.GetComponent<RoleOtherAttrbute>().InitOtherAttrbute(curPlayerRoleId);
+            win.GetComponent<RoleOtherAttrbute>().InitOtherAttrbute(curPlayerRoleId, 0);
         }
 	}
 

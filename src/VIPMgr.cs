@@ -12,6 +12,26 @@ public class VIPMgr
             && Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time > Game.GetServerTimeSeconds() / 1000;
     }
 
+    public bool GetifActive()
+    {
+        return IsActive();
+    }
+
+    /// <summary>
+    /// Seconds of VIP time left; 0 when it does not run.
+    /// </summary>
+    public double CountDown
+    {
+        get
+        {
+            if (!IsActive())
+            {
+                return 0;
+            }
+            return Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time - Game.GetServerTimeSeconds() / 1000.0;
+        }
+    }
+
     /// <summary>
     /// A limit of the player's VIP level from the VIPLimit table (FREE_TIME: the seconds a queue
     /// may have left to finish it for free); 0 while the VIP time does not run.

@@ -63,6 +63,11 @@ public class World
     /// The marker the player clicked last, with its march or its pirate fleet (the other one null).
     /// </summary>
     public GameObject SelectedObj;
+
+    /// <summary>
+    /// The map object that holds the name plates and the pop-ups over tiles.
+    /// </summary>
+    public GameObject WorldNameParent;
     public PBMarchInfo SelectedMarch;
     public S2CPirate SelectedPirate;
 
@@ -199,6 +204,15 @@ public class World
     }
 
     /// <summary>
+    /// Brings the tile (x, y) in land coordinates to the middle of the view.
+    /// </summary>
+    public void GotoPositionByLand(int x, int y)
+    {
+        WorldUnit unit = TransformLandToUnit(x, y);
+        GotoPositionByUnit(unit.x, unit.y);
+    }
+
+    /// <summary>
     /// Brings the player's city to the middle of the view.
     /// </summary>
     public void GotoMyPosition()
@@ -303,9 +317,12 @@ public class World
         return new WorldUnit(Mathf.RoundToInt((down + right) / 2f), Mathf.RoundToInt((down - right) / 2f));
     }
 
-    public static float GetDistance(float x1, float y1, float x2, float y2)
+    /// <summary>
+    /// Straight distance between two points, in whole tiles (or pixels) cut off.
+    /// </summary>
+    public static int GetDistance(float x1, float y1, float x2, float y2)
     {
-        return new Vector3(x2 - x1, y2 - y1, 0f).magnitude;
+        return (int)new Vector3(x2 - x1, y2 - y1, 0f).magnitude;
     }
 
     /// <summary>

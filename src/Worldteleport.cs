@@ -13,6 +13,17 @@ public class Worldteleport : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// What the marker stands for: the picked tile or item that the move goes by.
+    /// </summary>
+    public object Target;
+
+    public void InitWorldteleport(object target)
+    {
+        Target = target;
+        gameObject.SetActive(true);
+    }
+
     private void OnDestroy()
     {
         if (Instance == this)

@@ -19,5 +19,8 @@ namespace net_pb
         [ProtoMember(12)] public PBPoint origin;
         [ProtoMember(13)] public long rallyId;
         [ProtoMember(14)] public int formationId;
+        [ProtoMember(15)] public float pixelX;
+        [ProtoMember(16)] public float pixelY;
+        [ProtoMember(17)] public float speed;
     }
 }

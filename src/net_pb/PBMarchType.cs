@@ -14,5 +14,13 @@ namespace net_pb
         MARCH_TYPE_LOOT_RESOURCE = 7,
         MARCH_TYPE_LOOT_MONSTER = 8,
         MARCH_TYPE_GACHA_MARCH = 10,
+        EXPLORE = 5, // the same march as MARCH_TYPE_EXPORE
+        SCOUT = 11,
+        FORTRESS = 12, // a garrison in a fortress
+        ULGRARDEFENCECENTER = 13,
+        GAMING_DEFEND = 14,
+        IMMORTAL_BOX = 15,
+        RALLY_ATTACK = 16,
+        RALLY_REDEEM = 17,
     }
 }

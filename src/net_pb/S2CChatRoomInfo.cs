@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace net_pb
@@ -11,5 +12,6 @@ namespace net_pb
         [ProtoMember(1)] public long id;
         [ProtoMember(2)] public string name;
         [ProtoMember(3)] public string welcomeMessage;
+        [ProtoMember(4)] public List<PBChatMessage> message = new List<PBChatMessage>(); // the lines kept for the room
     }
 }

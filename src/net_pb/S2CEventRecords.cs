@@ -10,5 +10,6 @@ namespace net_pb
     public class S2CEventRecords
     {
         [ProtoMember(1)] public List<S2CEventRecord> record = new List<S2CEventRecord>();
+        [ProtoMember(2)] public int activityType;
     }
 }

@@ -10,5 +10,6 @@ namespace net_pb
     public class S2CRankingDetail
     {
         [ProtoMember(1)] public List<PBRanker> ranker = new List<PBRanker>();
+        [ProtoMember(2)] public int myRanking; // the player's (or the alliance's) place; 0 unranked
     }
 }

@@ -21,5 +21,12 @@ namespace net_pb
         [ProtoMember(11)] public long total_charge_gold;
         [ProtoMember(12)] public int change_name_count;
         [ProtoMember(13)] public int vip_level;
+        [ProtoMember(14)] public string avatar;
+        [ProtoMember(15)] public string city_name;
+        [ProtoMember(16)] public int level; // the hero level
+        [ProtoMember(17)] public int serverId;
+        [ProtoMember(18)] public long chip; // carrier chips
+        [ProtoMember(19)] public int skill_point;
+        [ProtoMember(20)] public int vip_point;
     }
 }

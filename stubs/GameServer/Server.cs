@@ -27,6 +27,7 @@ namespace GameServer
             On<C2SLoginAuth>(Login.LoginAuth);
             On<C2SServerTime>(Login.ServerTime);
             On<C2SLoginOut>(Login.LoginOut);
+            On<C2SGetAlliacnePartList>(Alliance.PartList);
         }
 
         void On<T>(Action<Connection, T> handler)

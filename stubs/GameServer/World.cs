@@ -144,7 +144,7 @@ namespace GameServer
         }
 
         /// <summary>A kingdom chat line that the role said on its server at the time (unix seconds).</summary>
-        public void AddChat(int serverId, long roleId, string text, long time)
+        void AddChat(int serverId, long roleId, string text, long time)
         {
             Role role = roles.Find(r => r.role_id == roleId);
             PBChatMessage line = new PBChatMessage
