@@ -9,7 +9,11 @@ public class AlliancesMgr
     /// <summary>
     /// Null while the player is in no alliance.
     /// </summary>
-    public PBAlliance AllianceInfo;
+    /// <summary>
+    /// The player's alliance; id 0 (never null) outside an alliance, since the alliance screens
+    /// read its lists straight away.
+    /// </summary>
+    public PBAlliance AllianceInfo = new PBAlliance();
 
     /// <summary>
     /// The alliances that a search or the recommendation list found.
@@ -86,7 +90,27 @@ public class AlliancesMgr
     /// </summary>
     public bool AllianceState
     {
-        get { return AllianceInfo != null; }
+        get { return AllianceInfo.id != 0; }
+    }
+
+    /// <summary>
+    /// True when the player is in an alliance and the role is one of its members (the player
+    /// counts as a member of the own alliance).
+    /// </summary>
+    public bool isInMyAlliance(long roleId)
+    {
+        if (!AllianceState)
+        {
+            return false;
+        }
+        foreach (PBAllianceMember member in AllianceInfo.members)
+        {
+            if (member.role_id == roleId)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>
@@ -96,7 +120,7 @@ public class AlliancesMgr
     {
         get
         {
-            if (AllianceInfo == null || Singleton<Game>.Instance.ClientRoleInfo == null)
+            if (!AllianceState || Singleton<Game>.Instance.ClientRoleInfo == null)
             {
                 return 0;
             }

@@ -33,6 +33,15 @@ public class BarrackMgr
     }
 
     /// <summary>
+    /// True when the player has unlocked the ship type: the barracks list it (as the shipyard's
+    /// ShipFactoryList.JudgeIsUnLock counts it).
+    /// </summary>
+    public bool GetIfUnlock(int shipId)
+    {
+        return GetS2CTroopInfoById(shipId) != null;
+    }
+
+    /// <summary>
     /// The ships of the type that the player owns in the barracks (a requirement's count).
     /// </summary>
     public int ItemOwnCount(int shipId)
@@ -41,17 +50,15 @@ public class BarrackMgr
     }
 
     /// <summary>
-    /// Takes the new counts of the ship types in the list; a count of 0 or less removes the type.
+    /// Takes the new counts of the ship types in the list. A type stays listed at a count of 0:
+    /// being listed means unlocked (the unlock requirements and the shipyard read it so).
     /// </summary>
     public void UpdateTroops(List<S2CTroopInfo> troops)
     {
         foreach (S2CTroopInfo changed in troops)
         {
             BarrackInfo.RemoveAll(info => info.id == changed.id);
-            if (changed.count > 0)
-            {
-                BarrackInfo.Add(changed);
-            }
+            BarrackInfo.Add(changed);
         }
     }
 }

@@ -28,6 +28,23 @@ public class FreshmanGuideMgr
     public int HeldLevelUps;
 
     /// <summary>
+    /// The base's level-up whose reward window a running guide held back: the building id and
+    /// the level reached (0 and 0: none held).
+    /// </summary>
+    public int HeldStrongHoldBuildId;
+    public int HeldStrongHoldLevel;
+
+    /// <summary>
+    /// The base reached a level: while a guide runs its reward window waits (the building and
+    /// level are kept); 0, 0 once the window opened, so nothing is held any more.
+    /// </summary>
+    public void StrongHoldLevelUp(int buildId, int buildLevel)
+    {
+        HeldStrongHoldBuildId = buildId;
+        HeldStrongHoldLevel = buildLevel;
+    }
+
+    /// <summary>
     /// Records that a guide reached a step (-1: done) and tells the server.
     /// </summary>
     public void AddGuide(int guideId, int step = 0)

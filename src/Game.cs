@@ -803,13 +803,13 @@ public class Game : Singleton<Game>
     }
 
     /// <summary>
-    /// Shows a tab button as selected (mode 0) or not (mode 1): a selected button's labels are
-    /// white and opaque; the others' labels are dim brown with the alpha dimAlpha (of 255).
+    /// Shows a tab button as selected (index 0) or not (index 1): a selected button's labels are
+    /// white and opaque; the others' labels are dim brown with the alpha id (of 255).
     /// </summary>
-    public void ChangeRadioButton(int mode, GameObject button, int dimAlpha = 120)
+    public void ChangeRadioButton(int index, GameObject buttons, int id = 120)
     {
-        Color color = mode == 0 ? Color.white : new Color(144 / 255f, 122 / 255f, 71 / 255f, dimAlpha / 255f);
-        foreach (UILabel label in button.GetComponentsInChildren<UILabel>(true))
+        Color color = index == 0 ? Color.white : new Color(144 / 255f, 122 / 255f, 71 / 255f, id / 255f);
+        foreach (UILabel label in buttons.GetComponentsInChildren<UILabel>(true))
         {
             label.color = color;
         }
@@ -1250,6 +1250,10 @@ public class Game : Singleton<Game>
                 FreshmanGuideMgr.Init(((S2CNewGuide)message).guides);
             }
         }
+        else if (message is S2CDailyMissionInfo)
+        {
+            QuestMgr.UpdateDailyQuest((S2CDailyMissionInfo)message);
+        }
         else if (message is S2CMissionInfo)
         {
             if (MainMissionRespEvt != null)
@@ -1399,20 +1403,16 @@ public class Game : Singleton<Game>
         {
             return;
         }
-        if (alliance != null && alliance.id == 0)
-        {
-            alliance = null;
-        }
         bool wasIn = AlliancesMgr.AllianceState;
-        AlliancesMgr.AllianceInfo = alliance;
-        if (!wasIn && alliance != null)
+        AlliancesMgr.AllianceInfo = alliance != null ? alliance : new PBAlliance();
+        if (!wasIn && AlliancesMgr.AllianceState)
         {
             if (AllianceJoinOrCreate != null)
             {
                 AllianceJoinOrCreate();
             }
         }
-        else if (wasIn && alliance == null)
+        else if (wasIn && !AlliancesMgr.AllianceState)
         {
             if (AllianceLeave != null)
             {
@@ -1435,28 +1435,28 @@ public class Game : Singleton<Game>
     private void OnAlliancePart(S2CAlliancePart part)
     {
         LittleLoading.Close();
-        if (AlliancesMgr == null || AlliancesMgr.AllianceInfo == null)
+        if (AlliancesMgr == null || !AlliancesMgr.AllianceState)
         {
             return;
         }
         PBAlliance alliance = AlliancesMgr.AllianceInfo;
         switch (part.part)
         {
-            case 1:
+            case 2:
                 alliance.gifts = part.gifts;
                 if (S2CGetGiftsLaterEvent != null)
                 {
                     S2CGetGiftsLaterEvent();
                 }
                 break;
-            case 2:
+            case 3:
                 alliance.helps = part.helps;
                 if (S2CGetHelpsLaterEvent != null)
                 {
                     S2CGetHelpsLaterEvent();
                 }
                 break;
-            case 3:
+            case 1:
                 alliance.members = part.members;
                 if (S2CGetMemebersLaterEvent != null)
                 {

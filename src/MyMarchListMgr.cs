@@ -89,6 +89,142 @@ public class MyMarchListMgr
         return null;
     }
 
+    /// <summary>
+    /// The player's first march of the type whose target (byTarget true) or origin (false) is
+    /// the tile (x, y), or null.
+    /// </summary>
+    public PBMarchInfo GetBattleMarchByMarchType(int x, int y, int marchType, bool byTarget)
+    {
+        foreach (PBMarchInfo march in MarchList)
+        {
+            PBPoint point = byTarget ? march.target : march.origin;
+            if (march.marchType == marchType && point != null && point.x == x && point.y == y)
+            {
+                return march;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The player's march with the id, or null.
+    /// </summary>
+    public PBMarchInfo GetBattleMarchById(long marchId)
+    {
+        foreach (PBMarchInfo march in MarchList)
+        {
+            if (march.marchId == marchId)
+            {
+                return march;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The id of the player's march that is at or on its way to the tile (x, y) and not already
+    /// going home (the one a retreat calls back); -1 when there is none.
+    /// </summary>
+    public int GetBattleMarchIdByIndex(int x, int y)
+    {
+        foreach (PBMarchInfo march in MarchList)
+        {
+            if (march.target != null && march.target.x == x && march.target.y == y
+                && march.state != (int)MarchState.MARCH_STATE_RETREAT)
+            {
+                return (int)march.marchId;
+            }
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// The city may move only while none of the player's marches is out.
+    /// </summary>
+    public bool CanTeleport()
+    {
+        return MarchList.Count == 0;
+    }
+
+    /// <summary>
+    /// The player's march against pirates (march types 20, 21 and 22), whose times the boost
+    /// list shows as the pirate-attack boost; null when none is out.
+    /// </summary>
+    public PBMarchInfo GetPirateAttackMarch()
+    {
+        foreach (PBMarchInfo march in MarchList)
+        {
+            if (march.marchType == 20 || march.marchType == 21 || march.marchType == 22)
+            {
+                return march;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// True while a rally that the player started (a rally attack or rally warrior march) has not
+    /// turned home; a player may run one rally at a time.
+    /// </summary>
+    public bool HaveRally()
+    {
+        foreach (PBMarchInfo march in MarchList)
+        {
+            if ((march.marchType == (int)EWorldMarchType.RALLY_ATTACK || march.marchType == (int)EWorldMarchType.RALLY_WARRIOR)
+                && march.state != (int)MarchState.MARCH_STATE_RETREAT)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// True while one of the player's marches has the alliance's tower as its target (the tower
+    /// may not move then). False outside an alliance or while the alliance has no tower.
+    /// </summary>
+    public bool IfHaveAllianceMarch()
+    {
+        if (Game.AlliancesMgr == null || !Game.AlliancesMgr.AllianceState)
+        {
+            return false;
+        }
+        PBPoint tower = Game.AlliancesMgr.AllianceInfo.towerPoint;
+        if (tower == null)
+        {
+            return false;
+        }
+        foreach (PBMarchInfo march in MarchList)
+        {
+            if (march.target != null && march.target.x == tower.x && march.target.y == tower.y)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// True while one of the player's marches (going or coming back) has a mini wonder as its
+    /// target: a tile that the world map knows as RESTYPE_LITTLEWONDER.
+    /// </summary>
+    public bool IfHaveWonderMarch()
+    {
+        foreach (PBMarchInfo march in MarchList)
+        {
+            if (march.target == null)
+            {
+                continue;
+            }
+            WorldLandData land = World.Instance.GetWorldLandData(march.target.x, march.target.y);
+            if (land != null && land.res != null && land.res.type == (int)WorldResType.RESTYPE_LITTLEWONDER)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
     public static PBMarchInfo FindMarch(List<PBMarchInfo> marches, int x, int y, int marchType)
     {
         foreach (PBMarchInfo march in marches)

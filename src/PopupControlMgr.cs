@@ -12,23 +12,47 @@ public class PopupControlMgr
     public bool IsOpen = true;
 
     /// <summary>
-    /// The waiting windows, oldest first: each a kind (4 a pay offer) and its arguments.
+    /// True while a window that opened by itself (the base's level-up reward) is on screen.
     /// </summary>
-    public List<object[]> PopInfoList = new List<object[]>();
+    public bool NowOpen;
 
     /// <summary>
-    /// Queues a window; the same window (same kind and arguments) is queued only once.
+    /// The waiting windows by kind (4 a pay offer): each kind's arguments, oldest first. A kind
+    /// with nothing waiting has no entry, so Count is the number of kinds waiting.
+    /// </summary>
+    public Dictionary<int, List<object[]>> PopupDic = new Dictionary<int, List<object[]>>();
+
+    /// <summary>
+    /// Queues a window: info[0] its kind, the rest its arguments. The same window (same kind and
+    /// arguments) is queued only once.
     /// </summary>
     public void SetPopInfo(object[] info)
     {
-        foreach (object[] queued in PopInfoList)
+        int kind = (int)info[0];
+        List<object[]> waiting;
+        if (!PopupDic.TryGetValue(kind, out waiting))
+        {
+            waiting = new List<object[]>();
+            PopupDic[kind] = waiting;
+        }
+        foreach (object[] queued in waiting)
         {
             if (SameInfo(queued, info))
             {
                 return;
             }
         }
-        PopInfoList.Add(info);
+        waiting.Add(info);
+    }
+
+    /// <summary>
+    /// The player closed the window that opened by itself: it is no longer on screen. True when
+    /// no other window waits, so the caller may go on to the window the player asked for.
+    /// </summary>
+    public bool IsGoOn()
+    {
+        NowOpen = false;
+        return PopupDic.Count == 0;
     }
 
     private static bool SameInfo(object[] a, object[] b)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using net_pb;
 
 /// <summary>
 /// The player's quests (Game.QuestMgr).
@@ -21,15 +22,60 @@ public class QuestMgr
     public List<EmpireQuest>[] EmpireQuestUnfinished = NewCategories();
 
     /// <summary>
+    /// The empire quests that are finished and whose reward waits to be collected (state
+    /// Finished); the quest list shows them first in their category.
+    /// </summary>
+    public List<EmpireQuest> EmpireQuestFinished = new List<EmpireQuest>();
+
+    /// <summary>
     /// Ids of the quests that the player finished.
     /// </summary>
     public List<int> FinishedQuestList = new List<int>();
+
+    /// <summary>
+    /// The quest type (EmpireQuestType) of building or upgrading a building: Arg1 the building
+    /// type, Arg2 the level.
+    /// </summary>
+    public const int BuildingQuestType = 1001;
+
+    /// <summary>
+    /// The player's daily (type 2) and alliance (type 4) quests as the server sent them, one a
+    /// type and id.
+    /// </summary>
+    public static List<S2CDailyMissionInfo> DailyQuestList = new List<S2CDailyMissionInfo>();
 
     public void Clear()
     {
         EmpireQuestList.Clear();
         EmpireQuestUnfinished = NewCategories();
+        EmpireQuestFinished.Clear();
         FinishedQuestList.Clear();
+        DailyQuestList.Clear();
+    }
+
+    /// <summary>
+    /// Takes a daily or alliance quest that came or changed (same type and id replaced).
+    /// </summary>
+    public static void UpdateDailyQuest(S2CDailyMissionInfo quest)
+    {
+        DailyQuestList.RemoveAll(q => q.type == quest.type && q.id == quest.id);
+        DailyQuestList.Add(quest);
+    }
+
+    /// <summary>
+    /// True while a quest of the type (2 daily, 4 alliance) runs (state 1); only one of a type
+    /// may run at once.
+    /// </summary>
+    public static bool IsQuestDoingByType(int type)
+    {
+        foreach (S2CDailyMissionInfo quest in DailyQuestList)
+        {
+            if (quest.type == type && quest.state == 1)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     public void InitEmpireQuestList()
@@ -81,6 +127,93 @@ public class QuestMgr
             }
         }
         return best;
+    }
+
+    /// <summary>
+    /// The building quest to recommend when a build queue is idle: of the unfinished quests of
+    /// BuildingQuestType, the one with the smallest Sort (EmpireQuest table); 0 when none is left.
+    /// </summary>
+    public int GetBuildingRecommonedQuestId()
+    {
+        ExlData table = ExlDataMgr.EmpireQuest;
+        int best = 0;
+        int bestSort = int.MaxValue;
+        foreach (List<EmpireQuest> category in EmpireQuestUnfinished)
+        {
+            foreach (EmpireQuest quest in category)
+            {
+                ExlRow row = table == null ? null : table.GetRowById(quest.id);
+                if (row == null || (int)row.GetRowField(ExlField_EmpireQuest.EmpireQuestType) != BuildingQuestType)
+                {
+                    continue;
+                }
+                int sort = (int)row.GetRowField(ExlField_EmpireQuest.Sort);
+                if (sort < bestSort)
+                {
+                    bestSort = sort;
+                    best = quest.id;
+                }
+            }
+        }
+        return best;
+    }
+
+    /// <summary>
+    /// The icon of the quest's category as EmpireQuestListMgr.GetQuestIcon numbers them (the
+    /// EmpireQuestGroup plus 1: group 1 gives 2, the building icon); -1 for an unknown quest.
+    /// </summary>
+    public int GetEmpireQuestType(int questId)
+    {
+        ExlData table = ExlDataMgr.EmpireQuest;
+        ExlRow row = table == null ? null : table.GetRowById(questId);
+        if (row == null)
+        {
+            return -1;
+        }
+        return (int)row.GetRowField(ExlField_EmpireQuest.EmpireQuestGroup) + 1;
+    }
+
+    /// <summary>
+    /// Shows how far the quest (its EmpireQuestType and Arg1..Arg3) has come: "have/need" on the
+    /// label and have/need on the slider. A building quest counts the level of the highest
+    /// building of type Arg1 against Arg2; for other types the client knows no count, so it shows
+    /// 0 until the quest is finished (need: Arg2, or Arg1 when Arg2 is 0). A finished quest shows
+    /// full.
+    /// </summary>
+    public void GetQuestProgress(int type, string arg1, int arg2, int arg3, UILabel label, UISlider slider, bool finished)
+    {
+        int parsedArg1;
+        int.TryParse(arg1, out parsedArg1);
+        int have = 0;
+        int need;
+        if (type == BuildingQuestType)
+        {
+            need = arg2;
+            if (Game.CityMgr != null)
+            {
+                have = Game.CityMgr.BuildLevel((BuildingType)parsedArg1);
+            }
+        }
+        else
+        {
+            need = arg2 > 0 ? arg2 : parsedArg1;
+        }
+        if (need < 1)
+        {
+            need = 1;
+        }
+        if (finished || have > need)
+        {
+            have = need;
+        }
+        if (label != null)
+        {
+            label.text = have + "/" + need;
+        }
+        if (slider != null)
+        {
+            slider.value = (float)have / need;
+        }
     }
 
     private static List<EmpireQuest>[] NewCategories()

@@ -42,7 +42,7 @@ public class QueueTimeBattleUI : MonoBehaviour {
         if(timeBattlePrefab == null)
         {
             // The list prefab is loaded only once per component.
-            timeBattlePrefab = GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/MarchQueueTimeList");
+            timeBattlePrefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/MarchQueueTimeList");
         }
     }
 	void OnEnable() {

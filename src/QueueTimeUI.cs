@@ -12,6 +12,12 @@ public class QueueTimeUI : MonoBehaviour
     public QueueTimeTween queueTimeTween;
 
     /// <summary>
+    /// The fleet column: its open state and its buttons with their detail panels.
+    /// </summary>
+    public QueueTimeBattleTween queueTimeBattle;
+    public QueueTimeBattleUI queueTimeBattleUi;
+
+    /// <summary>
     /// Whether the detail panel of fleet button 1..6 is out.
     /// </summary>
     public bool isClick1;
@@ -38,6 +44,14 @@ public class QueueTimeUI : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// Puts the detail panels of both columns back.
+    /// </summary>
+    public void AllClose()
+    {
+        CityTimeBT.AllResetPostion();
+        queueTimeBattleUi.AllResetPostion();
+    }
 
     /// <summary>
     /// What the column of a queue type shows (QueueTimeState): Idle without such a queue, Running

@@ -29,7 +29,7 @@ public class TrafficItem : MonoBehaviour
 
     private static string MemberName(long roleId)
     {
-        if (Game.AlliancesMgr.AllianceInfo != null)
+        if (Game.AlliancesMgr.AllianceState)
         {
             foreach (PBAllianceMember member in Game.AlliancesMgr.AllianceInfo.members)
             {

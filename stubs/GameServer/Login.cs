@@ -21,11 +21,12 @@ namespace GameServer
             Account account = null;
             if (msg.type == 1)
             {
-                account = world.FindAccountByDevice(msg.devicecode);
-                if (account == null && !string.IsNullOrEmpty(msg.devicecode))
+                // The device code comes in the account field (typed, or the sign-in SDK's device id).
+                account = world.FindAccountByDevice(msg.account);
+                if (account == null && !string.IsNullOrEmpty(msg.account))
                 {
                     // A device seen for the first time logs in as a guest with a role on the recommended server.
-                    account = world.NewGuest(msg.devicecode);
+                    account = world.NewGuest(msg.account);
                     Role role = world.NewRole(account, world.RecommendedServer().id);
                     account.last_server_id = role.server_id;
                 }
