@@ -6,7 +6,7 @@ namespace GameServer
 {
     public static class Login
     {
-        const int ErrorLogin = 2;       // Text id: wrong account or password
+        const int ErrorLogin = 6;       // Text id: wrong account or password
         const int ErrorServer = 3;      // Text id: unknown server
         const int ErrorRole = 4;        // Text id: unknown account or role
 
