@@ -16,6 +16,12 @@ public class UICamera : MonoBehaviour
         {
             return false;
         }
+        // A touch reaches only an object whose collider is on.
+        Collider collider = go.GetComponent<Collider>();
+        if (collider != null && !collider.enabled)
+        {
+            return false;
+        }
         UIImageButton imageButton = go.GetComponent<UIImageButton>();
         if (imageButton != null && !imageButton.isEnabled)
         {

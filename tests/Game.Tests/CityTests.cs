@@ -3,7 +3,8 @@ using Xunit;
 
 /// <summary>
 /// Job 4: after entering the game the city screen shows the player's resources, gold and power
-/// from the server, the bottom bar and the chat tips.
+/// from the server, the bottom bar and the chat tips; the "more" menu opens and the main button
+/// closes it.
 /// </summary>
 [Collection("engine")]
 public class CityTests : IDisposable
@@ -39,5 +40,13 @@ public class CityTests : IDisposable
         string screen = player.Screen();
         Assert.Contains("[Kingdom]Admiral Hart: Welcome to the Pacific, commanders.", screen);
         Assert.Contains("Mail", screen);
+
+        const string bar = "UIRoot/Camera/WorldUIMain/BottomUI/BottomCityPanel/";
+        Assert.True(player.Click(bar + "More"));
+        player.Wait(1);
+        Assert.Contains("\"Commander\"", player.Screen());
+        Assert.True(player.Click(bar + "MainBtn"));
+        player.Wait(1);
+        Assert.DoesNotContain("\"Commander\"", player.Screen());
     }
 }
