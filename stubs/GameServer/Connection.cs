@@ -10,6 +10,7 @@ namespace GameServer
     {
         public Server server;
         public Account account; // set by a login or a login auth on this connection
+        public Role role;       // the role in the game on this connection, set by a login auth
 
         TcpClient client;
         NetworkStream stream;

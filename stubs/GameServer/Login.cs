@@ -93,6 +93,7 @@ namespace GameServer
                 return;
             }
             c.account = account;
+            c.role = role;
             c.Send(new S2CEnterGame { result = 0, role_id = role.role_id, role_name = role.name, server_id = role.server_id, server_time = Now() });
             City.Enter(c, role);
         }

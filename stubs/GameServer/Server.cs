@@ -28,6 +28,9 @@ namespace GameServer
             On<C2SServerTime>(Login.ServerTime);
             On<C2SLoginOut>(Login.LoginOut);
             On<C2SGetAlliacnePartList>(Alliance.PartList);
+            On<C2SAllianceList>(Alliance.List);
+            On<C2SAllianceCancel>(Alliance.Search);
+            On<C2SAllianceGetMyApplyList>(Alliance.MyApplyList);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -16,6 +16,8 @@ namespace GameServer
         public Dictionary<long, RoleCity> cities = new Dictionary<long, RoleCity>();
         /// <summary>The kingdom chat of each server by server id, oldest line first.</summary>
         public Dictionary<int, List<PBChatMessage>> chat = new Dictionary<int, List<PBChatMessage>>();
+        /// <summary>The alliances of every server (PBAlliance.country_id is the server id), in world.txt order.</summary>
+        public List<PBAlliance> alliances = new List<PBAlliance>();
 
         public static World Load(string path)
         {
@@ -96,6 +98,25 @@ namespace GameServer
                             finalTime = now + left,
                         });
                         break;
+                    case "alliance":
+                        long leader = long.Parse(f[5]);
+                        Role leaderRole = world.roles.Find(r => r.role_id == leader);
+                        world.alliances.Add(new PBAlliance
+                        {
+                            id = long.Parse(f[1]),
+                            country_id = int.Parse(f[2]),
+                            tag = f[3],
+                            symbol = f[4],
+                            role_id = leader,
+                            role_name = leaderRole != null ? leaderRole.name : string.Empty,
+                            members_num = int.Parse(f[6]),
+                            power = long.Parse(f[7]),
+                            kills = long.Parse(f[8]),
+                            gift_level = int.Parse(f[9]),
+                            recruit_state = int.Parse(f[10]),
+                            name = Rest(f, 11),
+                        });
+                        break;
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
                         break;
@@ -158,6 +179,12 @@ namespace GameServer
                 time = time,
             };
             ChatOf(serverId).Add(line);
+        }
+
+        /// <summary>The alliances of the server, in world.txt order.</summary>
+        public List<PBAlliance> AlliancesOf(int serverId)
+        {
+            return alliances.FindAll(a => a.country_id == serverId);
         }
 
         static string None(string value)
