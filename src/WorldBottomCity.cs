@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The bottom bar of the main screen: the recommended quest (shown in the city only), the map
 /// coordinates (shown on the world map only), and on the alliance button the count of alliance
-/// invitations waiting for a player who has no alliance.
+/// invitations waiting for a player who has no alliance. A tab turns its collider off when it
+/// opens its panel; once no panel is open the tabs take clicks again.
 /// </summary>
 public class WorldBottomCity : MonoBehaviour
 {
@@ -18,6 +19,32 @@ public class WorldBottomCity : MonoBehaviour
     private void Awake()
     {
         Instance = this;
+    }
+
+    private void OnEnable()
+    {
+        Singleton<Game>.Instance.WorldMianRadioBtnStateEvt += OnPanelCount;
+    }
+
+    private void OnDisable()
+    {
+        Singleton<Game>.Instance.WorldMianRadioBtnStateEvt -= OnPanelCount;
+    }
+
+    private void OnPanelCount(int count)
+    {
+        if (count > 0)
+        {
+            return;
+        }
+        foreach (TabBarController tab in GetComponentsInChildren<TabBarController>(true))
+        {
+            tab.GetComponent<BoxCollider>().enabled = true;
+        }
+        foreach (AllianceUI tab in GetComponentsInChildren<AllianceUI>(true))
+        {
+            tab.GetComponent<BoxCollider>().enabled = true;
+        }
     }
 
     private void OnDestroy()
