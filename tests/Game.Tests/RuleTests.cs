@@ -37,8 +37,7 @@ public class RuleTests
     [Fact]
     public void AWrongPasswordIsRefusedAndTheAccountPanelStays()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Guid.NewGuid()));
-        Player player = Player.Start(true);
+        Player player = Session.Start();
         try
         {
             const string login = "UIRoot/Camera/LoginMain/LoginUI/";

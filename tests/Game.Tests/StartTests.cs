@@ -14,8 +14,7 @@ public class StartTests : IDisposable
 
     public StartTests()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Guid.NewGuid()));
-        player = Player.Start(true);
+        player = Session.Start();
     }
 
     public void Dispose()

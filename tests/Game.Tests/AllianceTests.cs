@@ -1,0 +1,41 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 10, finding an alliance: the Alliance tab of a player with no alliance lists the server's
+/// alliances; a search filters them and a too-short name is refused.
+/// </summary>
+[Collection("engine")]
+public class AllianceTests : IDisposable
+{
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    [Fact]
+    public void TheJoinWindowListsAndSearchesTheServersAlliances()
+    {
+        const string page = Session.Center + "AllianceJoinUI(Clone)/JoinPage/";
+        Assert.True(player.Click(Session.Bar + "Alliance"));
+        player.Wait(1);
+        string list = player.Screen();
+        Assert.Contains("(PAV)Pacific Vanguard", list);
+        Assert.Contains("(RFS)Reef Sentinels", list);
+        Assert.DoesNotContain("Ice Wardens", list);
+
+        Assert.True(player.Type(page + "Search", "reef"));
+        Assert.True(player.Click(page + "SearchBtn"));
+        player.Wait(1);
+        string found = player.Screen();
+        Assert.Contains("(RFS)Reef Sentinels", found);
+        Assert.DoesNotContain("(PAV)Pacific Vanguard", found);
+
+        Assert.True(player.Type(page + "Search", "zz"));
+        Assert.True(player.Click(page + "SearchBtn"));
+        player.Wait(1);
+        Assert.Contains("Enter an alliance name.", player.Screen());
+    }
+}

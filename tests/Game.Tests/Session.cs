@@ -1,0 +1,30 @@
+using System;
+
+/// <summary>
+/// Starts the program with the server stand-in in a fresh data folder, and logs in as the world
+/// file's device account dev-001 up to the city screen, by the clicks a player makes.
+/// </summary>
+public static class Session
+{
+    public const string Bar = "UIRoot/Camera/WorldUIMain/BottomUI/BottomCityPanel/";
+    public const string Center = "UIRoot/Camera/WorldUIMain/AnchorCenterCity/";
+
+    public static Player Start()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Guid.NewGuid()));
+        return Player.Start(true);
+    }
+
+    public static Player EnterCity()
+    {
+        const string login = "UIRoot/Camera/LoginMain/LoginUI/";
+        Player player = Start();
+        player.Wait(4);
+        player.Type(login + "LoginDeviceTestUI/DeviceCode", "dev-001");
+        player.Click(login + "LoginDeviceTestUI/EnterGameBtn");
+        player.Wait(1);
+        player.Click(login + "EnterGameByInputBtn");
+        player.Wait(2);
+        return player;
+    }
+}
