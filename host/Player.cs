@@ -99,57 +99,74 @@ public class Player
         return true;
     }
 
-    /// <summary>The first active object along the names of <paramref name="path"/> ("UIRoot/Camera/..."), or null.</summary>
+    /// <summary>
+    /// The active object along the names of <paramref name="path"/> ("UIRoot/Camera/..."), or null. A
+    /// name may end in [k] for the k-th (from 1) of active siblings that share it, as Screen prints.
+    /// </summary>
     public GameObject Find(string path)
     {
         string[] names = path.Split('/');
+        List<GameObject> level = new List<GameObject>(Engine.Roots());
         GameObject found = null;
-        foreach (GameObject root in Engine.Roots())
+        foreach (string part in names)
         {
-            if (root.activeInHierarchy && root.name == names[0])
+            string name = part;
+            int nth = 1;
+            int open = part.LastIndexOf('[');
+            if (open > 0 && part.EndsWith("]") && int.TryParse(part.Substring(open + 1, part.Length - open - 2), out nth))
             {
-                found = root;
-                break;
+                name = part.Substring(0, open);
             }
-        }
-        for (int n = 1; n < names.Length && found != null; n++)
-        {
-            Transform parent = found.transform;
             found = null;
-            for (int i = 0; i < parent.childCount; i++)
+            foreach (GameObject go in level)
             {
-                GameObject child = parent.GetChild(i).gameObject;
-                if (child.activeInHierarchy && child.name == names[n])
+                if (go.activeInHierarchy && go.name == name && --nth == 0)
                 {
-                    found = child;
+                    found = go;
                     break;
                 }
             }
+            if (found == null)
+            {
+                return null;
+            }
+            level = Children(found);
         }
         return found;
+    }
+
+    static List<GameObject> Children(GameObject go)
+    {
+        List<GameObject> children = new List<GameObject>();
+        for (int i = 0; i < go.transform.childCount; i++)
+        {
+            children.Add(go.transform.GetChild(i).gameObject);
+        }
+        return children;
     }
 
     /// <summary>Every active object, indented two spaces a level, with what a person sees on it.</summary>
     public string Screen()
     {
         StringBuilder text = new StringBuilder();
-        foreach (GameObject root in Engine.Roots())
-        {
-            Print(text, root, 0);
-        }
+        PrintLevel(text, Engine.Roots(), 0);
         return text.ToString();
     }
 
-    void Print(StringBuilder text, GameObject go, int depth)
+    void Print(StringBuilder text, GameObject go, int depth, string name)
     {
-        if (!go.activeInHierarchy)
+        text.Append(' ', depth * 2).Append(name).Append(Describe(go)).Append('\n');
+        PrintLevel(text, Children(go), depth + 1);
+    }
+
+    /// <summary>Prints the active objects of one level; a name that several share gets [k].</summary>
+    void PrintLevel(StringBuilder text, List<GameObject> level, int depth)
+    {
+        level = level.FindAll(go => go.activeInHierarchy);
+        foreach (GameObject go in level)
         {
-            return;
-        }
-        text.Append(' ', depth * 2).Append(go.name).Append(Describe(go)).Append('\n');
-        for (int i = 0; i < go.transform.childCount; i++)
-        {
-            Print(text, go.transform.GetChild(i).gameObject, depth + 1);
+            List<GameObject> same = level.FindAll(other => other.name == go.name);
+            Print(text, go, depth, same.Count > 1 ? go.name + "[" + (same.IndexOf(go) + 1) + "]" : go.name);
         }
     }
 

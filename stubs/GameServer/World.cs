@@ -18,6 +18,10 @@ namespace GameServer
         public Dictionary<int, List<PBChatMessage>> chat = new Dictionary<int, List<PBChatMessage>>();
         /// <summary>The alliances of every server (PBAlliance.country_id is the server id), in world.txt order.</summary>
         public List<PBAlliance> alliances = new List<PBAlliance>();
+        /// <summary>Each role's amount of each statistic (a Stats table id) by role id: what the player rankings sort by.</summary>
+        public Dictionary<long, Dictionary<int, long>> roleStats = new Dictionary<long, Dictionary<int, long>>();
+        /// <summary>Each alliance's amount of each statistic by alliance id: what the alliance rankings sort by.</summary>
+        public Dictionary<long, Dictionary<int, long>> allianceStats = new Dictionary<long, Dictionary<int, long>>();
 
         public static World Load(string path)
         {
@@ -116,6 +120,16 @@ namespace GameServer
                             recruit_state = int.Parse(f[10]),
                             name = Rest(f, 11),
                         });
+                        break;
+                    case "rolestat":
+                    case "alliancestat":
+                        Dictionary<long, Dictionary<int, long>> stats = f[0] == "rolestat" ? world.roleStats : world.allianceStats;
+                        long owner = long.Parse(f[1]);
+                        if (!stats.ContainsKey(owner))
+                        {
+                            stats[owner] = new Dictionary<int, long>();
+                        }
+                        stats[owner][int.Parse(f[2])] = long.Parse(f[3]);
                         break;
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);

@@ -15,10 +15,13 @@ public static class Session
         return Player.Start(true);
     }
 
-    public static Player EnterCity()
+    /// <summary>
+    /// Logs in to the city; keepData starts again in the data folder of the run before.
+    /// </summary>
+    public static Player EnterCity(bool keepData = false)
     {
         const string login = "UIRoot/Camera/LoginMain/LoginUI/";
-        Player player = Start();
+        Player player = keepData ? Player.Start(true) : Start();
         player.Wait(4);
         player.Type(login + "LoginDeviceTestUI/DeviceCode", "dev-001");
         player.Click(login + "LoginDeviceTestUI/EnterGameBtn");

@@ -1,0 +1,150 @@
+// Stand-in for the game's login and game server: the player and alliance rankings of a server, computed from the world.
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServer
+{
+    public static class Ranking
+    {
+        /// <summary>The most rankers a ranking lists (the client pages through 100).</summary>
+        const int MaxRankers = 100;
+
+        /// <summary>
+        /// The rankers of one statistic on the server, best first (type flag 1 the roles, 2 the
+        /// alliances); only those that have an amount of it. Equal amounts keep the lower id first.
+        /// </summary>
+        public static List<PBRanker> Rankers(World world, int serverId, int typeFlag, int statId)
+        {
+            List<PBRanker> list = new List<PBRanker>();
+            if (typeFlag == 1)
+            {
+                foreach (Role role in world.roles)
+                {
+                    long value;
+                    if (role.server_id == serverId && TryStat(world.roleStats, role.role_id, statId, out value))
+                    {
+                        PBAlliance alliance = AllianceOf(world, role);
+                        list.Add(new PBRanker
+                        {
+                            role_id = role.role_id,
+                            role_name = role.name,
+                            avatar = string.Empty,
+                            aliance_tag = alliance != null ? alliance.tag : string.Empty,
+                            aliance_name = alliance != null ? alliance.name : string.Empty,
+                            allianceId = alliance != null ? alliance.id : 0,
+                            aliance_icon = alliance != null ? alliance.symbol : string.Empty,
+                            value = value,
+                        });
+                    }
+                }
+                list.Sort(delegate (PBRanker x, PBRanker y) { return x.value != y.value ? y.value.CompareTo(x.value) : x.role_id.CompareTo(y.role_id); });
+            }
+            else if (typeFlag == 2)
+            {
+                foreach (PBAlliance alliance in world.AlliancesOf(serverId))
+                {
+                    long value;
+                    if (TryStat(world.allianceStats, alliance.id, statId, out value))
+                    {
+                        list.Add(new PBRanker
+                        {
+                            allianceId = alliance.id,
+                            aliance_tag = alliance.tag,
+                            aliance_name = alliance.name,
+                            aliance_icon = alliance.symbol,
+                            role_id = alliance.role_id,
+                            role_name = alliance.role_name,
+                            value = value,
+                        });
+                    }
+                }
+                list.Sort(delegate (PBRanker x, PBRanker y) { return x.value != y.value ? y.value.CompareTo(x.value) : x.allianceId.CompareTo(y.allianceId); });
+            }
+            if (list.Count > MaxRankers)
+            {
+                list.RemoveRange(MaxRankers, list.Count - MaxRankers);
+            }
+            return list;
+        }
+
+        /// <summary>The first of each statistic that someone of the kind (1 roles, 2 alliances) on the server has, by statistic id.</summary>
+        public static List<S2CRanking> Tops(World world, int serverId, int typeFlag)
+        {
+            SortedSet<int> statIds = new SortedSet<int>();
+            Dictionary<long, Dictionary<int, long>> stats = typeFlag == 1 ? world.roleStats : world.allianceStats;
+            foreach (Dictionary<int, long> owned in stats.Values)
+            {
+                statIds.UnionWith(owned.Keys);
+            }
+            List<S2CRanking> tops = new List<S2CRanking>();
+            foreach (int statId in statIds)
+            {
+                List<PBRanker> rankers = Rankers(world, serverId, typeFlag, statId);
+                if (rankers.Count > 0)
+                {
+                    tops.Add(new S2CRanking { dataType = statId, ranker = rankers[0] });
+                }
+            }
+            return tops;
+        }
+
+        /// <summary>
+        /// One ranking for the role: its rankers and the place of the role (type flag 1) or of the
+        /// role's alliance (2) in it, 0 when not in it.
+        /// </summary>
+        public static S2CRankingDetail Detail(World world, Role role, int typeFlag, int statId)
+        {
+            S2CRankingDetail detail = new S2CRankingDetail();
+            if (role == null)
+            {
+                return detail;
+            }
+            detail.ranker.AddRange(Rankers(world, role.server_id, typeFlag, statId));
+            PBAlliance alliance = AllianceOf(world, role);
+            for (int i = 0; i < detail.ranker.Count; i++)
+            {
+                PBRanker r = detail.ranker[i];
+                if ((typeFlag == 1 && r.role_id == role.role_id) || (typeFlag == 2 && alliance != null && r.allianceId == alliance.id))
+                {
+                    detail.myRanking = i + 1;
+                    break;
+                }
+            }
+            return detail;
+        }
+
+        /// <summary>The role's place in each player ranking that it is in, by statistic id.</summary>
+        public static List<PBIntKeyValue> Places(World world, Role role)
+        {
+            List<PBIntKeyValue> places = new List<PBIntKeyValue>();
+            Dictionary<int, long> owned;
+            if (role == null || !world.roleStats.TryGetValue(role.role_id, out owned))
+            {
+                return places;
+            }
+            foreach (int statId in new SortedSet<int>(owned.Keys))
+            {
+                List<PBRanker> rankers = Rankers(world, role.server_id, 1, statId);
+                int place = rankers.FindIndex(r => r.role_id == role.role_id);
+                if (place >= 0)
+                {
+                    places.Add(new PBIntKeyValue { key = statId, value = place + 1 });
+                }
+            }
+            return places;
+        }
+
+        /// <summary>The alliance that the role is in: the one it leads (the world names no other members).</summary>
+        static PBAlliance AllianceOf(World world, Role role)
+        {
+            return world.alliances.Find(a => a.role_id == role.role_id && a.country_id == role.server_id);
+        }
+
+        static bool TryStat(Dictionary<long, Dictionary<int, long>> stats, long owner, int statId, out long value)
+        {
+            Dictionary<int, long> owned;
+            value = 0;
+            return stats.TryGetValue(owner, out owned) && owned.TryGetValue(statId, out value);
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using Xunit;
+
+/// <summary>
+/// Job 30, settings: the music switch of the More menu's Music panel turns the music off, and
+/// the choice is still there after the program starts again.
+/// </summary>
+[Collection("engine")]
+public class SettingsTests
+{
+    const string Panel = Session.Center + "MusicVolumeControlPanel(Clone)/";
+    const string Music = Session.Center + "MoreUI(Clone)/Scroll/Table/row11/FunctionItem(Clone)[2]";
+
+    static string OpenMusicPanel(Player player)
+    {
+        player.Click(Session.Bar + "More");
+        player.Wait(1);
+        Assert.True(player.Click(Music));
+        player.Wait(1);
+        return player.Find(Panel + "BgSwitch/Track").GetComponent<UISprite>().spriteName;
+    }
+
+    [Fact]
+    public void TurningTheMusicOffLastsAcrossARestart()
+    {
+        Player player = Session.EnterCity();
+        string on = OpenMusicPanel(player);
+        Assert.True(player.Click(Panel + "BgSwitch"));
+        string off = player.Find(Panel + "BgSwitch/Track").GetComponent<UISprite>().spriteName;
+        Assert.NotEqual(on, off);
+        player.Stop();
+
+        player = Session.EnterCity(keepData: true);
+        Assert.Equal(off, OpenMusicPanel(player));
+        Assert.Equal(on, player.Find(Panel + "SoundSwitch/Track").GetComponent<UISprite>().spriteName);
+        player.Stop();
+    }
+}
