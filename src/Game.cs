@@ -1713,6 +1713,20 @@ public class Game : Singleton<Game>
                 S2CEventRankHandle((S2CEventRanking)message);
             }
         }
+        else if (message is S2CRankings)
+        {
+            // The alliance list goes in first: InitUserRank raises OnS2CRankingEvt.
+            RankingMgr.InitAllianceRank(((S2CRankings)message).alliance_rankings);
+            RankingMgr.InitUserRank(((S2CRankings)message).user_rankings);
+        }
+        else if (message is S2CRankingDetail)
+        {
+            RankingMgr.InitRankingDetail((S2CRankingDetail)message);
+        }
+        else if (message is S2CUserRanking)
+        {
+            RankingMgr.InitUserRanking(((S2CUserRanking)message).rankings);
+        }
         else if (message is S2CEventRewards)
         {
             if (S2CEventRewardsHandle != null)

@@ -189,5 +189,8 @@ namespace net_pb
         S2CDailyMissionInfo = 181,
         S2CDefendWarshipFormation = 182,
         S2CEventRecords = 183,
+        S2CRankings = 184,
+        S2CRankingDetail = 185,
+        S2CUserRanking = 186,
     }
 }

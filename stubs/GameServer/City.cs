@@ -20,6 +20,7 @@ namespace GameServer
                 uranium = city.uranium,
                 gold = city.gold,
                 vip_level = city.vip_level,
+                city_name = role.name,
                 planeInfo = new PBHavePlaneInfo(),
             });
             S2CRoleData data = new S2CRoleData();

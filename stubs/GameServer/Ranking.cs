@@ -134,6 +134,33 @@ namespace GameServer
             return places;
         }
 
+        /// <summary>The rankings window: the first of each player and each alliance ranking of the role's server.</summary>
+        public static void Rankings(Connection c, C2SRankings msg)
+        {
+            S2CRankings answer = new S2CRankings();
+            if (c.role != null)
+            {
+                answer.user_rankings.AddRange(Tops(c.World, c.role.server_id, 1));
+                answer.alliance_rankings.AddRange(Tops(c.World, c.role.server_id, 2));
+            }
+            c.Send(answer);
+        }
+
+        /// <summary>One ranking (type flag 1 players, 2 alliances) with the role's own place.</summary>
+        public static void RankingDetail(Connection c, C2SRankingDetail msg)
+        {
+            c.Send(Detail(c.World, c.role, msg.type_flag, msg.type_id));
+        }
+
+        /// <summary>The places of the asked role (one of the world, or the connection's own) in the player rankings.</summary>
+        public static void UserRanking(Connection c, C2SUserRanking msg)
+        {
+            Role role = c.World.roles.Find(r => r.role_id == msg.role_id);
+            S2CUserRanking answer = new S2CUserRanking();
+            answer.rankings.AddRange(Places(c.World, role != null ? role : c.role));
+            c.Send(answer);
+        }
+
         /// <summary>The alliance that the role is in: the one it leads (the world names no other members).</summary>
         static PBAlliance AllianceOf(World world, Role role)
         {

@@ -31,6 +31,9 @@ namespace GameServer
             On<C2SAllianceList>(Alliance.List);
             On<C2SAllianceCancel>(Alliance.Search);
             On<C2SAllianceGetMyApplyList>(Alliance.MyApplyList);
+            On<C2SRankings>(Ranking.Rankings);
+            On<C2SRankingDetail>(Ranking.RankingDetail);
+            On<C2SUserRanking>(Ranking.UserRanking);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -1,0 +1,35 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 23, rankings: the More menu's Rankings list the first commander of each statistic from
+/// the server's world, and one entry's detail ranks the players with the player's own place.
+/// </summary>
+[Collection("engine")]
+public class RankingTests : IDisposable
+{
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    [Fact]
+    public void TheRankingListAndOneDetail()
+    {
+        const string table = Session.Center + "RankingPanel(Clone)/WorldRank/Scroll/Content/Table/";
+        player.Click(Session.Bar + "More");
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MoreUI(Clone)/Scroll/Table/row10/FunctionItem(Clone)[2]"));
+        player.Wait(1);
+        string list = player.Screen();
+        Assert.Contains("\"(PAV)Commodore Vance\"", list);
+        Assert.Contains("\"Admiral Hart\"", list);
+        Assert.True(player.Click(table + "Item0"));
+        player.Wait(1);
+        string detail = player.Screen();
+        Assert.Contains("\"My rank: 4\"", detail);
+        Assert.Contains("\"Captain Reed\"", detail);
+    }
+}
