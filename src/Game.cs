@@ -873,6 +873,22 @@ public class Game : Singleton<Game>
             }
         };
         FunPlus_SDK.OnLoginSuccess = userId => GameSendMsg.DeviceCodeGameLogin(1, userId);
+        FunPlus_SDK.OnLogout = LogoutToLogin;
+        FunPlus_SDK.OnUserCenter = () => WorldUIMain.Instance.OpenWindows("Prefabs/Pay/AccountUI", false);
+    }
+
+    /// <summary>
+    /// The sign-in SDK logged the player out: the game leaves the server and goes back to the login
+    /// screen, as a switch of a bound account does.
+    /// </summary>
+    private void LogoutToLogin()
+    {
+        _EnterGamed = false;
+        ClearLocalData_bw();
+        GC.Collect();
+        InitGame_bw();
+        GameSendMsg.LoginOut();
+        Application.LoadLevel("Login");
     }
 
     public void InitBaseData()

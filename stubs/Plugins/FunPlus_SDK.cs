@@ -10,6 +10,8 @@ public class FunPlus_SDK : MonoBehaviour
     /// <summary>Raised with the user id when a login succeeds.</summary>
     public static Action<string> OnLoginSuccess;
     public static Action OnLogout;
+    /// <summary>Raised when the game opens the SDK's user center; the game's own account window stands in for it.</summary>
+    public static Action OnUserCenter;
 
     int mLoginFrame = -1;
 
@@ -47,7 +49,10 @@ public class FunPlus_SDK : MonoBehaviour
 
     public void openFunplusUserCenterPanel()
     {
-        Debug.Log("FunPlus_SDK: no user center service exists here.");
+        if (OnUserCenter != null)
+        {
+            OnUserCenter();
+        }
     }
 
     public void bindGoogle()
