@@ -1,0 +1,65 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 16, account: the More menu's Account tile opens the account window, which asks the server
+/// whether the account is bound; Bind opens the bind window; Switch account logs out through the
+/// sign-in SDK and goes back to the login screen.
+/// </summary>
+[Collection("engine")]
+public class AccountTests : IDisposable
+{
+    public const string Window = Session.Center + "AccountUI(Clone)/";
+
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    /// <summary>Clicks the More menu's tile named Account, wherever the More table puts it.</summary>
+    public static void OpenAccount(Player player)
+    {
+        player.Click(Session.Bar + "More");
+        player.Wait(1);
+        foreach (UILabel desc in player.Find(Session.Center + "MoreUI(Clone)/Scroll/Table").GetComponentsInChildren<UILabel>())
+        {
+            if (desc.text == "Account")
+            {
+                Assert.True(UICamera.Click(desc.transform.parent.gameObject));
+            }
+        }
+        player.Frame();
+    }
+
+    [Fact]
+    public void TheAccountWindowShowsTheBindStateAndOpensTheBindWindow()
+    {
+        OpenAccount(player);
+        Assert.NotNull(player.Find("UIRoot/Camera/LittleLoading(Clone)/Spinner"));
+        player.Wait(1);
+        Assert.Null(player.Find("UIRoot/Camera/LittleLoading(Clone)/Spinner"));
+        // The device account dev-001 is not bound: Bind is enabled.
+        Assert.Contains("BindBtn btn_blue [button]", player.Screen());
+        Assert.True(player.Click(Window + "BindBtn"));
+        player.Wait(1);
+        string screen = player.Screen();
+        Assert.Contains("\"Google+\"", screen);
+        Assert.Contains("\"Facebook\"", screen);
+    }
+
+    [Fact]
+    public void SwitchAccountLogsOutToTheLoginScreen()
+    {
+        OpenAccount(player);
+        player.Wait(1);
+        Assert.True(player.Click(Window + "SwitchBtn"));
+        player.Wait(4);
+        Assert.Equal("Login", player.ScenesAsked[player.ScenesAsked.Count - 1]);
+        Assert.False(Singleton<Game>.Instance._EnterGamed);
+        Assert.NotNull(player.Find("UIRoot/Camera/LoginMain/LoginUI/LoginDeviceTestUI/EnterGameBtn"));
+        Assert.Null(player.Find("UIRoot/Camera/WorldUIMain"));
+    }
+}
