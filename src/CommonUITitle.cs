@@ -28,6 +28,10 @@ public class CommonUITitle : MonoBehaviour
     {
         CB = this;
     }
+    void Start()
+    {
+        UIEventListener.Get(ClostBtn).onClick = go => WorldUIMain.Instance.CloseLastUIPanel();
+    }
     /// <summary>
     /// The title is refreshed before subscribing, so a re-enabled panel shows the current level
     /// right away.

@@ -9,6 +9,10 @@ public class CommonUITitleSmall: MonoBehaviour
     public GameObject CloseBtn;
     [HideInInspector]
     public int StrategyId = 0;
+    void Start()
+    {
+        UIEventListener.Get(CloseBtn).onClick = go => WorldUIMain.Instance.CloseLastUIPanel();
+    }
     public void Init(string name, int strategyid = 0, bool isShowHelp = false)
     {
         if (TitleLab != null)
