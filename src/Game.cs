@@ -1748,6 +1748,12 @@ public class Game : Singleton<Game>
                 DefendWarshipFormation((S2CDefendWarshipFormation)message);
             }
         }
+        else if (message is S2CError)
+        {
+            // A refused request: the notice tells why (not enough gold ...).
+            LittleLoading.Close();
+            Singleton<MessageTotalMgr>.Instance.PushMessage(((S2CError)message).text_id);
+        }
     }
 
     /// <summary>
@@ -1823,6 +1829,7 @@ public class Game : Singleton<Game>
     /// </summary>
     private void OnRoleInfo(S2CRoleInfo msg)
     {
+        S2CRoleInfo old = ClientRoleInfo;
         ClientRoleInfo = msg;
         // The amounts sent already hold what was produced locally, so the local estimate restarts.
         if (LocalResMgr != null)
@@ -1830,6 +1837,34 @@ public class Game : Singleton<Game>
             LocalResMgr.OnStoneUpdate();
             LocalResMgr.OnWoodUpdate();
             LocalResMgr.OnSilverUpdate();
+        }
+        // A change of an amount raises its event with the amount before kept in LocalResMgr, so the
+        // bar shows the gain.
+        if (old != null && LocalResMgr != null)
+        {
+            LocalResMgr.OldGoldNum = old.gold;
+            LocalResMgr.OldOilNum = old.oil;
+            LocalResMgr.OldElectricNum = old.electric;
+            LocalResMgr.OldUraniumNum = old.uranium;
+            if (old.gold != msg.gold && GoldUpdate != null)
+            {
+                GoldUpdate();
+            }
+            if (OnResourceUpdate != null)
+            {
+                if (old.oil != msg.oil)
+                {
+                    OnResourceUpdate((int)ResourceType.EStone);
+                }
+                if (old.electric != msg.electric)
+                {
+                    OnResourceUpdate((int)ResourceType.EWood);
+                }
+                if (old.uranium != msg.uranium)
+                {
+                    OnResourceUpdate((int)ResourceType.ESilver);
+                }
+            }
         }
     }
 

@@ -45,7 +45,9 @@ public class ItemInfo : MonoBehaviour
             gameObject.SetActive(true);
         }
         ItemIcon.mainTexture = GameAssetCache.LoadTexture(ExlField_Item.GetItemRes(itemId), false, true, true);
-        ItemName.text = ExlField_Item.GetItemName(itemId, 0);
+        // A resource item's count is its amount, which its name shows ("5,000 Oil"); other names
+        // have no amount in them.
+        ItemName.text = ExlField_Item.GetItemName(itemId, ExlField_Item.GetItemTypeState(itemId) ? Game.ItemsMgr.ItemOwnCount(itemId) : 0);
         ExlRow row = ExlDataMgr.Item.GetRowById(itemId);
         string desc = row == null ? string.Empty : ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString());
         // A description of "0" means the item has none.
@@ -78,6 +80,11 @@ public class ItemInfo : MonoBehaviour
         {
             return;
         }
+        // The item acted on: its effect shows over this row's icon when the server answers.
+        Game.ItemsMgr.UpdataItem = new UpdataItem();
+        Game.ItemsMgr.UpdataItem.ItemID = ItemId;
+        Game.ItemsMgr.UpdataItem.ItemParent = gameObject;
+        Game.ItemsMgr.UpdataItem.ItemPos = ItemIcon.gameObject;
         if (FunctionSendMessage != null)
         {
             FunctionSendMessage.SendMessage(FunctionName, ItemId, SendMessageOptions.DontRequireReceiver);

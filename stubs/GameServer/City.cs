@@ -7,22 +7,12 @@ namespace GameServer
     {
         /// <summary>
         /// Sent right after S2CEnterGame: the role's amounts, its counters, the city's buildings, the
-        /// running queues, the items, then the server's kingdom chat.
+        /// running queues, the items, the boosts, then the server's kingdom chat.
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
             RoleCity city = c.World.CityOf(role);
-            c.Send(new S2CRoleInfo
-            {
-                role_id = role.role_id,
-                oil = city.oil,
-                electric = city.electric,
-                uranium = city.uranium,
-                gold = city.gold,
-                vip_level = city.vip_level,
-                city_name = role.name,
-                planeInfo = new PBHavePlaneInfo(),
-            });
+            c.Send(RoleInfo(c.World, role));
             S2CRoleData data = new S2CRoleData();
             data.datas.AddRange(city.datas);
             c.Send(data);
@@ -35,10 +25,32 @@ namespace GameServer
             S2CItemUpdate items = new S2CItemUpdate();
             items.items.AddRange(city.items);
             c.Send(items);
+            c.Send(Items.Boosts(city));
             foreach (PBChatMessage line in c.World.ChatOf(role.server_id))
             {
                 c.Send(new S2CChatMessage { msg = line });
             }
+        }
+
+        /// <summary>The role's amounts, its city's tile and its hero, as the client keeps them; sent again whenever they change.</summary>
+        public static S2CRoleInfo RoleInfo(World world, Role role)
+        {
+            RoleCity city = world.CityOf(role);
+            return new S2CRoleInfo
+            {
+                role_id = role.role_id,
+                oil = city.oil,
+                electric = city.electric,
+                uranium = city.uranium,
+                gold = city.gold,
+                vip_level = city.vip_level,
+                city_name = role.name,
+                planeInfo = new PBHavePlaneInfo(),
+                point = new PBPoint { x = city.point.x, y = city.point.y },
+                level = city.hero_level,
+                avatar = city.avatar,
+                serverId = role.server_id,
+            };
         }
     }
 }

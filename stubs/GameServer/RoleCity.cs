@@ -15,6 +15,11 @@ namespace GameServer
         public List<S2CBuildingInfo> buildings = new List<S2CBuildingInfo>();
         public List<PBItem> items = new List<PBItem>();
         public List<PBQueueTimeInfo> queues = new List<PBQueueTimeInfo>(); // finalTime in unix seconds
+        public PBPoint point = new PBPoint();                               // the city's tile on the world map
+        public List<PBBoostsLimitCount> buffs = new List<PBBoostsLimitCount>(); // boosts turned on, times in unix seconds
+        public int hero_level = 1;
+        public long hero_exp;
+        public string avatar = string.Empty;                                // the hero's head (HeroImage HeadRes)
 
         /// <summary>
         /// A city of its own for a new role, made from the one written for new roles; its queues start
@@ -38,6 +43,8 @@ namespace GameServer
             {
                 city.items.Add(new PBItem { item_id = i.item_id, num = i.num });
             }
+            city.point = new PBPoint { x = point.x, y = point.y };
+            city.buffs = new List<PBBoostsLimitCount>();
             city.queues = new List<PBQueueTimeInfo>();
             foreach (PBQueueTimeInfo q in queues)
             {

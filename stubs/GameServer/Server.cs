@@ -34,6 +34,11 @@ namespace GameServer
             On<C2SRankings>(Ranking.Rankings);
             On<C2SRankingDetail>(Ranking.RankingDetail);
             On<C2SUserRanking>(Ranking.UserRanking);
+            On<C2SItemUse>(Items.Use);
+            On<C2SItemBuy>(Items.Buy);
+            On<C2SItemBuyAndUse>(Items.BuyAndUse);
+            On<C2SGetOtherRoleBoosts>(Profiles.OtherRoleBoosts);
+            On<C2SGetOtherRoleHeroInfo>(Profiles.OtherRoleHero);
         }
 
         void On<T>(Action<Connection, T> handler)

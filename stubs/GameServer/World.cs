@@ -134,6 +134,25 @@ namespace GameServer
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
                         break;
+                    case "point":
+                        RoleCity at = world.City(long.Parse(f[1]));
+                        at.point = new PBPoint { x = int.Parse(f[2]), y = int.Parse(f[3]) };
+                        break;
+                    case "hero":
+                        RoleCity heroCity = world.City(long.Parse(f[1]));
+                        heroCity.hero_level = int.Parse(f[2]);
+                        heroCity.hero_exp = long.Parse(f[3]);
+                        heroCity.avatar = f[4];
+                        break;
+                    case "buff":
+                        world.City(long.Parse(f[1])).buffs.Add(new PBBoostsLimitCount
+                        {
+                            id = int.Parse(f[2]),
+                            count = int.Parse(f[3]),
+                            begin_time = (int)now,
+                            end_time = (int)(now + long.Parse(f[4])),
+                        });
+                        break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }
