@@ -2,7 +2,8 @@ using Xunit;
 
 /// <summary>
 /// Job 30, settings: the music switch of the More menu's Music panel turns the music off, and
-/// the choice is still there after the program starts again.
+/// the choice is still there after the program starts again; the confirm switch turns the
+/// asking before gold is spent off and on, each time as the server answers.
 /// </summary>
 [Collection("engine")]
 public class SettingsTests
@@ -32,6 +33,27 @@ public class SettingsTests
         player = Session.EnterCity(keepData: true);
         Assert.Equal(off, OpenMusicPanel(player));
         Assert.Equal(on, player.Find(Panel + "SoundSwitch/Track").GetComponent<UISprite>().spriteName);
+        player.Stop();
+    }
+
+    [Fact]
+    public void TheConfirmSwitchTurnsAskingOffAndOnAsTheServerAnswers()
+    {
+        const string confirm = Session.Center + "ReconfirmControlPanel(Clone)/Switch";
+        Player player = Session.EnterCity();
+        player.Click(Session.Bar + "More");
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MoreUI(Clone)/Scroll/Table/row11/FunctionItem(Clone)[4]"));
+        player.Wait(1);
+        Assert.Equal("On", player.Find(confirm + "/State").GetComponent<UILabel>().text);
+
+        Assert.True(player.Click(confirm));
+        player.Wait(1);
+        Assert.Equal("Off", player.Find(confirm + "/State").GetComponent<UILabel>().text);
+
+        Assert.True(player.Click(confirm));
+        player.Wait(1);
+        Assert.Equal("On", player.Find(confirm + "/State").GetComponent<UILabel>().text);
         player.Stop();
     }
 }
