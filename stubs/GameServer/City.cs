@@ -20,6 +20,8 @@ namespace GameServer
                 uranium = city.uranium,
                 gold = city.gold,
                 vip_level = city.vip_level,
+                vip_point = city.vip_point,
+                vip_expire_time = city.vip_expire_time,
                 city_name = role.name,
                 planeInfo = new PBHavePlaneInfo(),
             });

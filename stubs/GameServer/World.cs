@@ -134,6 +134,11 @@ namespace GameServer
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
                         break;
+                    case "vip":
+                        RoleCity vipCity = world.City(long.Parse(f[1]));
+                        vipCity.vip_point = int.Parse(f[2]);
+                        vipCity.vip_expire_time = now + long.Parse(f[3]);
+                        break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }

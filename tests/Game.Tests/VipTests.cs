@@ -1,0 +1,52 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 15, VIP: the top bar's VIP badge opens the VIP window with the player's tier, points and
+/// VIP time from the server, and the privileges of the centred tier; the arrows show the detail of
+/// the next tier and stop at the lowest one.
+/// </summary>
+[Collection("engine")]
+public class VipTests : IDisposable
+{
+    const string Window = Session.Center + "VIPUI(Clone)/";
+    const string Detail = Window + "Detail/Panel1/Scroll/Grid/";
+
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    string Text(string path)
+    {
+        return player.Find(path).GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void TheVipWindowShowsTierPointsAndTheDetailOfATier()
+    {
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Top/TopCityUI/VIP"));
+        player.Wait(2);
+        string screen = player.Screen();
+        Assert.Contains("Level \"VIP 1\"", screen);
+        Assert.Contains("Total \"320 points\"", screen);
+        Assert.Contains("Streak \"Logged in 3 days in a row\"", screen);
+        Assert.Contains("Label \"VIP active\"", screen);
+        Assert.Equal("5m 0s", Text(Detail + "Line01/Value"));
+        Assert.Equal("Build speed", Text(Detail + "Line05/Name"));
+
+        Assert.True(player.Click(Window + "Right"));
+        player.Wait(2);
+        Assert.Equal("10m 0s", Text(Detail + "Line01/Value"));
+        Assert.Equal("Research speed", Text(Detail + "Line06/Name"));
+
+        // Below the lowest tier there is none: the second click leaves tier 1's detail.
+        Assert.True(player.Click(Window + "Left"));
+        player.Wait(2);
+        Assert.True(player.Click(Window + "Left"));
+        player.Wait(2);
+        Assert.Equal("5m 0s", Text(Detail + "Line01/Value"));
+    }
+}
