@@ -40,6 +40,7 @@ namespace GameServer
             On<C2SItemBuyAndUse>(Items.BuyAndUse);
             On<C2SGetOtherRoleBoosts>(Profiles.OtherRoleBoosts);
             On<C2SGetOtherRoleHeroInfo>(Profiles.OtherRoleHero);
+            On<C2SPushNotification>(Settings.PushNotification);
         }
 
         void On<T>(Action<Connection, T> handler)

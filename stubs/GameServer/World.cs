@@ -153,6 +153,11 @@ namespace GameServer
                             end_time = (int)(now + long.Parse(f[4])),
                         });
                         break;
+                    case "vip":
+                        RoleCity vipCity = world.City(long.Parse(f[1]));
+                        vipCity.vip_point = int.Parse(f[2]);
+                        vipCity.vip_expire_time = now + long.Parse(f[3]);
+                        break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }
