@@ -39,10 +39,40 @@ public class ChatMgr
     public int ChatRoomChatCount;
 
     /// <summary>
-    /// Keeps a line in its channel's list; a line of a channel that is not shown counts as unread.
+    /// Keeps a line in its channel's list (a room's line with its room, a private line in
+    /// FriendMgr.FriendChatList under the other player); a line of a channel that is not shown
+    /// counts as unread.
     /// </summary>
     public void AddMessage(PBChatMessage msg)
     {
+        if (msg.type == 3)
+        {
+            S2CChatRoomInfo room = ChatRoomList.Find(r => r.id == msg.chatRoomId);
+            if (room != null)
+            {
+                room.message.Add(msg);
+                if (type != 3)
+                {
+                    Count[room.id] = (Count.ContainsKey(room.id) ? Count[room.id] : 0) + 1;
+                    ChatRoomChatCount++;
+                }
+            }
+            return;
+        }
+        if (msg.type == 4)
+        {
+            long other = msg.role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id ? msg.chatToRole : msg.role_id;
+            if (!Game.FriendMgr.FriendChatList.ContainsKey(other))
+            {
+                Game.FriendMgr.FriendChatList[other] = new List<PBChatMessage>();
+            }
+            Game.FriendMgr.FriendChatList[other].Add(msg);
+            if (type != 4 && other == msg.role_id)
+            {
+                ContactChatCount++;
+            }
+            return;
+        }
         List<PBChatMessage> list = msg.type == 2 ? AllianceChatList : KingdomChatList;
         list.Add(msg);
         if (list.Count > MaxLines)

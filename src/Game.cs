@@ -1103,7 +1103,7 @@ public class Game : Singleton<Game>
         {
             return message is S2CTypeMail || message is S2CGroupMail || message is S2CMaillInfo || message is S2CMailNoReadNum
                 || message is S2CMailDeleted || message is S2CMailLoadMore || message is S2CMailSent || message is S2CMailReward
-                || message is C2SMailGroupsDelete;
+                || message is C2SMailGroupsDelete || message is S2CMailOpened || message is S2CMailGroupNum;
         }
         if (message is S2CTypeMail)
         {
@@ -1151,6 +1151,16 @@ public class Game : Singleton<Game>
         {
             MailMgr.S2CMailGroupDeleteUpdate((C2SMailGroupsDelete)message);
             S2CMailGroupList();
+        }
+        else if (message is S2CMailOpened)
+        {
+            MailMgr.S2CMailOpenStateUpdate(((S2CMailOpened)message).mail);
+        }
+        else if (message is S2CMailGroupNum)
+        {
+            S2CMailNoReadNum counts = new S2CMailNoReadNum();
+            counts.entry = ((S2CMailGroupNum)message).entry;
+            MailMgr.MailGroupCountInit(counts);
         }
         else
         {
@@ -1746,6 +1756,41 @@ public class Game : Singleton<Game>
             if (DefendWarshipFormation != null)
             {
                 DefendWarshipFormation((S2CDefendWarshipFormation)message);
+            }
+        }
+        else if (message is S2CFriendBlock)
+        {
+            LittleLoading.Close();
+            S2CFriendBlock block = (S2CFriendBlock)message;
+            FriendMgr.BlockList.RemoveAll(b => b.roleId == block.roleId);
+            FriendMgr.BlockList.Add(block);
+            if (FriendBlockAdd != null)
+            {
+                FriendBlockAdd(block);
+            }
+        }
+        else if (message is S2CFriendUnblock)
+        {
+            long unblocked = ((S2CFriendUnblock)message).role_id;
+            FriendMgr.BlockList.RemoveAll(b => b.roleId == unblocked);
+            if (FriendBlockDelete != null)
+            {
+                FriendBlockDelete(unblocked);
+            }
+        }
+        else if (message is S2CChatRoomInfo)
+        {
+            S2CChatRoomInfo room = (S2CChatRoomInfo)message;
+            ChatMgr.ChatRoomList.RemoveAll(r => r.id == room.id);
+            ChatMgr.ChatRoomList.Add(room);
+            if (!ChatMgr.Count.ContainsKey(room.id))
+            {
+                ChatMgr.Count[room.id] = 0;
+            }
+            ChatMgr.FristIn[room.id] = 1;
+            if (ChatRoomUpdate != null)
+            {
+                ChatRoomUpdate(room);
             }
         }
     }

@@ -373,9 +373,10 @@ public class GameSendMsg
     }
 
     /// <summary>
-    /// Sends a chat line to a channel (type), a player or a chat room (-1 none).
+    /// Sends a chat line to a channel (type), a chat room or a player (-1 none): ChatRoomChat passes
+    /// a room's id third and a friend's role id fourth.
     /// </summary>
-    public static void C2SChatSend(int type, string content, long toRoleId, long chatRoomId)
+    public static void C2SChatSend(int type, string content, long chatRoomId, long toRoleId)
     {
         C2SChatSend msg = new C2SChatSend();
         msg.type = type;
@@ -832,6 +833,16 @@ public class GameSendMsg
     public static void MailDeliverReward(long mailId)
     {
         C2SMailDeliverReward msg = new C2SMailDeliverReward();
+        msg.mail_id = mailId;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Reads a mail; the answer marks it read (MailMgr.S2CMailOpenStateUpdate).
+    /// </summary>
+    public static void MailRead(long mailId)
+    {
+        C2SMailRead msg = new C2SMailRead();
         msg.mail_id = mailId;
         Game.ClientNetWork.Send(msg);
     }

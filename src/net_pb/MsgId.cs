@@ -192,5 +192,11 @@ namespace net_pb
         S2CRankings = 184,
         S2CRankingDetail = 185,
         S2CUserRanking = 186,
+        S2CFriendBlock = 1600,
+        S2CFriendUnblock = 1601,
+        S2CChatRoomInfo = 1602,
+        C2SMailRead = 1603,
+        S2CMailOpened = 1604,
+        S2CMailGroupNum = 1605,
     }
 }

@@ -9,7 +9,7 @@ namespace net_pb
     [ProtoContract]
     public class PBChatMessage
     {
-        [ProtoMember(1)] public int type; // channel: 1 kingdom, 2 alliance, 3 private, 4 chat room
+        [ProtoMember(1)] public int type; // channel: 1 kingdom, 2 alliance, 3 chat room, 4 private (ChatRoomChat, ChatUI)
         [ProtoMember(2)] public long role_id;
         [ProtoMember(3)] public long userId;
         [ProtoMember(4)] public string role_name;

@@ -7,7 +7,8 @@ namespace GameServer
     {
         /// <summary>
         /// Sent right after S2CEnterGame: the role's amounts, its counters, the city's buildings, the
-        /// running queues, the items, then the server's kingdom chat.
+        /// running queues, the items, the server's kingdom chat (less the lines of players the role
+        /// blocked), then its friends, block list, chat rooms and mail.
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
@@ -22,6 +23,7 @@ namespace GameServer
                 vip_level = city.vip_level,
                 city_name = role.name,
                 planeInfo = new PBHavePlaneInfo(),
+                change_name_count = c.World.nameChanges.ContainsKey(role.role_id) ? c.World.nameChanges[role.role_id] : 0,
             });
             S2CRoleData data = new S2CRoleData();
             data.datas.AddRange(city.datas);
@@ -37,8 +39,13 @@ namespace GameServer
             c.Send(items);
             foreach (PBChatMessage line in c.World.ChatOf(role.server_id))
             {
-                c.Send(new S2CChatMessage { msg = line });
+                if (!Chat.Hidden(c.World, role.role_id, line.role_id))
+                {
+                    c.Send(new S2CChatMessage { msg = line });
+                }
             }
+            Chat.Enter(c, role);
+            Mail.Enter(c, role);
         }
     }
 }

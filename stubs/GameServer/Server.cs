@@ -34,6 +34,15 @@ namespace GameServer
             On<C2SRankings>(Ranking.Rankings);
             On<C2SRankingDetail>(Ranking.RankingDetail);
             On<C2SUserRanking>(Ranking.UserRanking);
+            On<C2SChatSend>(Chat.Send);
+            On<C2SFriendBlock>(Chat.Block);
+            On<C2SFriendUnblock>(Chat.Unblock);
+            On<C2SMailGroupOpen>(Mail.GroupOpen);
+            On<C2SMailRead>(Mail.Read);
+            On<C2SMailDeliverReward>(Mail.DeliverReward);
+            On<C2SMailDeleteOnce>(Mail.Delete);
+            On<C2SMailSend>(Mail.Send);
+            On<C2SMailOpenAll>(Mail.OpenAll);
         }
 
         void On<T>(Action<Connection, T> handler)
@@ -106,6 +115,15 @@ namespace GameServer
             lock (World)
             {
                 handler(connection, message);
+            }
+        }
+
+        /// <summary>The connections open now (a copy).</summary>
+        public List<Connection> Connections()
+        {
+            lock (connections)
+            {
+                return new List<Connection>(connections);
             }
         }
 

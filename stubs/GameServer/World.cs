@@ -22,6 +22,21 @@ namespace GameServer
         public Dictionary<long, Dictionary<int, long>> roleStats = new Dictionary<long, Dictionary<int, long>>();
         /// <summary>Each alliance's amount of each statistic by alliance id: what the alliance rankings sort by.</summary>
         public Dictionary<long, Dictionary<int, long>> allianceStats = new Dictionary<long, Dictionary<int, long>>();
+        /// <summary>How many times each role changed its name, by role id (a role that never did cannot chat yet).</summary>
+        public Dictionary<long, int> nameChanges = new Dictionary<long, int>();
+        /// <summary>The players that each role blocked, by role id: their chat lines do not reach it.</summary>
+        public Dictionary<long, List<long>> blocks = new Dictionary<long, List<long>>();
+        /// <summary>The friends of each role, by role id.</summary>
+        public Dictionary<long, List<long>> friends = new Dictionary<long, List<long>>();
+        /// <summary>The chat rooms (their lines oldest first) and the role ids of each room's members.</summary>
+        public List<S2CChatRoomInfo> chatRooms = new List<S2CChatRoomInfo>();
+        public Dictionary<long, List<long>> chatRoomMembers = new Dictionary<long, List<long>>();
+        /// <summary>The private lines between two roles, by the lower and the higher role id, oldest first.</summary>
+        public Dictionary<string, List<PBChatMessage>> privateChat = new Dictionary<string, List<PBChatMessage>>();
+        /// <summary>Each role's mail box by role id.</summary>
+        public Dictionary<long, List<S2CMaillInfo>> mailboxes = new Dictionary<long, List<S2CMaillInfo>>();
+        /// <summary>The id the next mail gets.</summary>
+        public long nextMailId = 1;
 
         public static World Load(string path)
         {
@@ -133,6 +148,36 @@ namespace GameServer
                         break;
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
+                        break;
+                    case "namechanges":
+                        world.nameChanges[long.Parse(f[1])] = int.Parse(f[2]);
+                        break;
+                    case "block":
+                    case "friend":
+                        Dictionary<long, List<long>> lists = f[0] == "block" ? world.blocks : world.friends;
+                        long listOwner = long.Parse(f[1]);
+                        if (!lists.ContainsKey(listOwner))
+                        {
+                            lists[listOwner] = new List<long>();
+                        }
+                        lists[listOwner].Add(long.Parse(f[2]));
+                        break;
+                    case "chatroom":
+                        long roomId = long.Parse(f[1]);
+                        world.chatRooms.Add(new S2CChatRoomInfo { id = roomId, name = Rest(f, 3), welcomeMessage = string.Empty });
+                        world.chatRoomMembers[roomId] = new List<long>(Array.ConvertAll(f[2].Split(','), long.Parse));
+                        break;
+                    case "chatroomwelcome":
+                        world.chatRooms.Find(r => r.id == long.Parse(f[1])).welcomeMessage = Rest(f, 2);
+                        break;
+                    case "chatroomline":
+                        S2CChatRoomInfo lineRoom = world.chatRooms.Find(r => r.id == long.Parse(f[1]));
+                        PBChatMessage roomLine = Chat.Line(world, 3, long.Parse(f[2]), Rest(f, 3), now);
+                        roomLine.chatRoomId = lineRoom.id;
+                        lineRoom.message.Add(roomLine);
+                        break;
+                    case "mail":
+                        Mail.Load(world, f, now);
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");

@@ -1,0 +1,194 @@
+// Stand-in for the game's login and game server: chat in the kingdom, in chat rooms and between two players, friends and the block list.
+using System;
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServer
+{
+    public static class Chat
+    {
+        /// <summary>
+        /// Sent when the role enters the game, after its city: its friends (online when connected now;
+        /// the role itself is on its own list, online), the players it blocked, and the chat rooms it is in.
+        /// </summary>
+        public static void Enter(Connection c, Role role)
+        {
+            World world = c.World;
+            c.Send(new S2CFriendInfo { role_id = role.role_id, name = role.name, power = Power(world, role), online = true });
+            foreach (long id in ListOf(world.friends, role.role_id))
+            {
+                Role friend = world.roles.Find(r => r.role_id == id);
+                if (friend != null)
+                {
+                    c.Send(new S2CFriendInfo { role_id = id, name = friend.name, power = Power(world, friend), online = Online(c.server, id).Count > 0 });
+                }
+            }
+            foreach (long id in ListOf(world.blocks, role.role_id))
+            {
+                Role blocked = world.roles.Find(r => r.role_id == id);
+                if (blocked != null)
+                {
+                    c.Send(BlockOf(world, blocked));
+                }
+            }
+            foreach (S2CChatRoomInfo room in world.chatRooms)
+            {
+                if (ListOf(world.chatRoomMembers, room.id).Contains(role.role_id))
+                {
+                    S2CChatRoomInfo seen = new S2CChatRoomInfo { id = room.id, name = room.name, welcomeMessage = room.welcomeMessage };
+                    seen.message.AddRange(room.message.FindAll(l => !Hidden(world, role.role_id, l.role_id)));
+                    c.Send(seen);
+                }
+            }
+        }
+
+        /// <summary>True when the viewer blocked the speaker: the speaker's lines do not reach the viewer.</summary>
+        public static bool Hidden(World world, long viewer, long speaker)
+        {
+            return ListOf(world.blocks, viewer).Contains(speaker);
+        }
+
+        /// <summary>A line that the role says now (unix seconds) on a channel (1 kingdom, 2 alliance, 3 room, 4 private).</summary>
+        public static PBChatMessage Line(World world, int type, long roleId, string text, long time)
+        {
+            Role role = world.roles.Find(r => r.role_id == roleId);
+            RoleCity city;
+            int vip = world.cities.TryGetValue(roleId, out city) ? city.vip_level : 0;
+            return new PBChatMessage
+            {
+                type = type,
+                role_id = roleId,
+                role_name = role != null ? role.name : string.Empty,
+                aliance_tag = string.Empty,
+                avatar = string.Empty,
+                content = text,
+                time = time,
+                vipActive = vip > 0,
+                vip_level = vip,
+            };
+        }
+
+        /// <summary>
+        /// A line said by the player: an empty one is refused, and a role that never changed its name
+        /// cannot chat. A kingdom line goes to everyone on the role's server, a room line to the room's
+        /// members, a private line to both players; never to one who blocked the speaker. The player is
+        /// in no alliance, so an alliance line goes nowhere.
+        /// </summary>
+        public static void Send(Connection c, C2SChatSend msg)
+        {
+            World world = c.World;
+            string text = msg.content == null ? string.Empty : msg.content.Trim();
+            int changes;
+            if (c.role == null || text.Length == 0 || !world.nameChanges.TryGetValue(c.role.role_id, out changes) || changes == 0)
+            {
+                return;
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            PBChatMessage line = Line(world, msg.type, c.role.role_id, text, now);
+            List<long> to = new List<long>();
+            if (msg.type == 1)
+            {
+                world.ChatOf(c.role.server_id).Add(line);
+                foreach (Role r in world.roles)
+                {
+                    if (r.server_id == c.role.server_id)
+                    {
+                        to.Add(r.role_id);
+                    }
+                }
+            }
+            else if (msg.type == 3)
+            {
+                S2CChatRoomInfo room = world.chatRooms.Find(r => r.id == msg.chat_room_id);
+                if (room == null || !ListOf(world.chatRoomMembers, room.id).Contains(c.role.role_id))
+                {
+                    return;
+                }
+                line.chatRoomId = room.id;
+                room.message.Add(line);
+                to.AddRange(world.chatRoomMembers[room.id]);
+            }
+            else if (msg.type == 4)
+            {
+                Role target = world.roles.Find(r => r.role_id == msg.to_role_id && r.server_id == c.role.server_id);
+                if (target == null || target.role_id == c.role.role_id)
+                {
+                    return;
+                }
+                line.chatToRole = target.role_id;
+                string key = Math.Min(c.role.role_id, target.role_id) + "-" + Math.Max(c.role.role_id, target.role_id);
+                if (!world.privateChat.ContainsKey(key))
+                {
+                    world.privateChat[key] = new List<PBChatMessage>();
+                }
+                world.privateChat[key].Add(line);
+                to.Add(c.role.role_id);
+                to.Add(target.role_id);
+            }
+            else
+            {
+                return;
+            }
+            foreach (long id in to)
+            {
+                if (!Hidden(world, id, c.role.role_id))
+                {
+                    foreach (Connection other in Online(c.server, id))
+                    {
+                        other.Send(new S2CChatMessage { msg = line });
+                    }
+                }
+            }
+        }
+
+        /// <summary>Puts a player of the world on the role's block list (not the role itself, not twice).</summary>
+        public static void Block(Connection c, C2SFriendBlock msg)
+        {
+            World world = c.World;
+            Role blocked = world.roles.Find(r => r.role_id == msg.role_id);
+            if (c.role == null || blocked == null || blocked.role_id == c.role.role_id || Hidden(world, c.role.role_id, blocked.role_id))
+            {
+                return;
+            }
+            if (!world.blocks.ContainsKey(c.role.role_id))
+            {
+                world.blocks[c.role.role_id] = new List<long>();
+            }
+            world.blocks[c.role.role_id].Add(blocked.role_id);
+            c.Send(BlockOf(world, blocked));
+        }
+
+        /// <summary>Takes a player off the role's block list; a player not on it changes nothing.</summary>
+        public static void Unblock(Connection c, C2SFriendUnblock msg)
+        {
+            if (c.role != null && ListOf(c.World.blocks, c.role.role_id).Remove(msg.role_id))
+            {
+                c.Send(new S2CFriendUnblock { role_id = msg.role_id });
+            }
+        }
+
+        static S2CFriendBlock BlockOf(World world, Role blocked)
+        {
+            return new S2CFriendBlock { roleId = blocked.role_id, name = blocked.name, allianceTag = string.Empty, avatar = string.Empty, power = (int)Power(world, blocked) };
+        }
+
+        /// <summary>The role's total power (its counter 32).</summary>
+        static long Power(World world, Role role)
+        {
+            PBRoleData power = world.CityOf(role).datas.Find(d => d.type == 32);
+            return power != null ? power.data : 0;
+        }
+
+        /// <summary>The connections on which the role is in the game now.</summary>
+        static List<Connection> Online(Server server, long roleId)
+        {
+            return server.Connections().FindAll(c => c.role != null && c.role.role_id == roleId);
+        }
+
+        static List<long> ListOf(Dictionary<long, List<long>> lists, long owner)
+        {
+            List<long> list;
+            return lists.TryGetValue(owner, out list) ? list : new List<long>();
+        }
+    }
+}
