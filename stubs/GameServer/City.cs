@@ -7,7 +7,8 @@ namespace GameServer
     {
         /// <summary>
         /// Sent right after S2CEnterGame: the role's amounts, its counters, the city's buildings, the
-        /// running queues, the items, the boosts, then the server's kingdom chat.
+        /// running queues, the items, the boosts, the server's kingdom chat (less the lines of players the
+        /// role blocked), then its friends, block list, chat rooms and mail.
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
@@ -28,8 +29,13 @@ namespace GameServer
             c.Send(Items.Boosts(city));
             foreach (PBChatMessage line in c.World.ChatOf(role.server_id))
             {
-                c.Send(new S2CChatMessage { msg = line });
+                if (!Chat.Hidden(c.World, role.role_id, line.role_id))
+                {
+                    c.Send(new S2CChatMessage { msg = line });
+                }
             }
+            Chat.Enter(c, role);
+            Mail.Enter(c, role);
         }
 
         /// <summary>The role's amounts, its city's tile and its hero, as the client keeps them; sent again whenever they change.</summary>
@@ -52,6 +58,7 @@ namespace GameServer
                 level = city.hero_level,
                 avatar = city.avatar,
                 serverId = role.server_id,
+                change_name_count = world.nameChanges.ContainsKey(role.role_id) ? world.nameChanges[role.role_id] : 0,
             };
         }
     }
