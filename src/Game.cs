@@ -1727,6 +1727,15 @@ public class Game : Singleton<Game>
         {
             RankingMgr.InitUserRanking(((S2CUserRanking)message).rankings);
         }
+        else if (message is S2CEmpireQuests)
+        {
+            // The quests now; the S2CMissionInfo that follows tells the screens what changed.
+            LittleLoading.Close();
+            if (QuestMgr != null)
+            {
+                QuestMgr.InitEmpireQuests(((S2CEmpireQuests)message).quests);
+            }
+        }
         else if (message is S2CEventRewards)
         {
             if (S2CEventRewardsHandle != null)

@@ -87,6 +87,57 @@ public class QuestMgr
         }
     }
 
+    /// <summary>
+    /// Takes the empire quests as the server sent them (key the quest id, value 0 to do, 1
+    /// finished with its reward waiting, 2 collected): each category (EmpireQuestGroup 1-5) gets
+    /// its quests to do in Sort order, the finished ones wait in EmpireQuestFinished and the
+    /// collected ones go to FinishedQuestList.
+    /// </summary>
+    public void InitEmpireQuests(List<PBIntKeyValue> quests)
+    {
+        EmpireQuestUnfinished = NewCategories();
+        EmpireQuestFinished.Clear();
+        FinishedQuestList.Clear();
+        ExlData table = ExlDataMgr.EmpireQuest;
+        List<ExlRow> rows = new List<ExlRow>();
+        Dictionary<int, int> states = new Dictionary<int, int>();
+        foreach (PBIntKeyValue quest in quests)
+        {
+            ExlRow row = table == null ? null : table.GetRowById(quest.key);
+            if (row == null)
+            {
+                continue;
+            }
+            states[quest.key] = quest.value;
+            rows.Add(row);
+        }
+        rows.Sort((a, b) => ((int)a.GetRowField(ExlField_EmpireQuest.Sort)).CompareTo((int)b.GetRowField(ExlField_EmpireQuest.Sort)));
+        foreach (ExlRow row in rows)
+        {
+            EmpireQuest quest = new EmpireQuest();
+            quest.id = (int)row.GetRowField(ExlField_EmpireQuest.EmpireQuestID);
+            int state = states[quest.id];
+            if (state == 2)
+            {
+                FinishedQuestList.Add(quest.id);
+            }
+            else if (state == 1)
+            {
+                quest.state = EmpireQuestState.Finished;
+                EmpireQuestFinished.Add(quest);
+            }
+            else
+            {
+                int group = (int)row.GetRowField(ExlField_EmpireQuest.EmpireQuestGroup) - 1;
+                if (group >= 0 && group < CategoryCount)
+                {
+                    quest.state = EmpireQuestState.Common;
+                    EmpireQuestUnfinished[group].Add(quest);
+                }
+            }
+        }
+    }
+
     public bool IfFinishQuestById(int questId)
     {
         return FinishedQuestList.Contains(questId);

@@ -22,6 +22,10 @@ namespace GameServer
         public Dictionary<long, Dictionary<int, long>> roleStats = new Dictionary<long, Dictionary<int, long>>();
         /// <summary>Each alliance's amount of each statistic by alliance id: what the alliance rankings sort by.</summary>
         public Dictionary<long, Dictionary<int, long>> allianceStats = new Dictionary<long, Dictionary<int, long>>();
+        /// <summary>The empire quests by id, in world.txt order: what finishes each and what collecting it gives.</summary>
+        public List<QuestDef> quests = new List<QuestDef>();
+        /// <summary>Each role's quest states (1 finished, 2 collected; a quest not named is to do) by role id; role 0 for new roles.</summary>
+        public Dictionary<long, Dictionary<int, int>> questStates = new Dictionary<long, Dictionary<int, int>>();
 
         public static World Load(string path)
         {
@@ -130,6 +134,30 @@ namespace GameServer
                             stats[owner] = new Dictionary<int, long>();
                         }
                         stats[owner][int.Parse(f[2])] = long.Parse(f[3]);
+                        break;
+                    case "quest":
+                        world.quests.Add(new QuestDef
+                        {
+                            id = int.Parse(f[1]),
+                            group = int.Parse(f[2]),
+                            type = int.Parse(f[3]),
+                            arg1 = int.Parse(f[4]),
+                            arg2 = int.Parse(f[5]),
+                            gold = long.Parse(f[6]),
+                            electric = long.Parse(f[7]),
+                            oil = long.Parse(f[8]),
+                            uranium = long.Parse(f[9]),
+                            item = int.Parse(f[10]),
+                            num = int.Parse(f[11]),
+                        });
+                        break;
+                    case "rolequest":
+                        long questRole = long.Parse(f[1]);
+                        if (!world.questStates.ContainsKey(questRole))
+                        {
+                            world.questStates[questRole] = new Dictionary<int, int>();
+                        }
+                        world.questStates[questRole][int.Parse(f[2])] = int.Parse(f[3]);
                         break;
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
