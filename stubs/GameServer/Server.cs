@@ -50,6 +50,7 @@ namespace GameServer
             On<C2SMailDeleteOnce>(Mail.Delete);
             On<C2SMailSend>(Mail.Send);
             On<C2SMailOpenAll>(Mail.OpenAll);
+            On<C2SDeliverMission>(Quest.Deliver);
         }
 
         void On<T>(Action<Connection, T> handler)
