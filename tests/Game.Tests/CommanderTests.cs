@@ -3,7 +3,8 @@ using Xunit;
 
 /// <summary>
 /// Job 9, the commander: the More menu's Commander window shows the player's name, power and
-/// kills from the server, and its tabs switch between the statistics and the boosts.
+/// kills from the server, and its tabs switch between the statistics and the boosts; a ranking's
+/// row opens another player's profile and hero.
 /// </summary>
 [Collection("engine")]
 public class CommanderTests : IDisposable
@@ -32,5 +33,28 @@ public class CommanderTests : IDisposable
         string boosts = player.Screen();
         Assert.Contains("\"Build speed\"", boosts);
         Assert.DoesNotContain("\"Battles won\"", boosts);
+    }
+
+    [Fact]
+    public void ARankingRowOpensAnotherPlayersProfileAndHero()
+    {
+        const string profile = Session.Center + "RoleOtherAttrbute(Clone)/";
+        player.Click(Session.Bar + "More");
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MoreUI(Clone)/Scroll/Table/row10/FunctionItem(Clone)[2]"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "RankingPanel(Clone)/WorldRank/Scroll/Content/Table/Item0"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "RankingItemMsgPanel(Clone)/Scroll/Table/Item0/Icon"));
+        player.Wait(1);
+        Assert.Equal("Commodore Vance", player.Find(profile + "Info/Name").GetComponent<UILabel>().text);
+        Assert.Equal("(PAV)Pacific Vanguard", player.Find(profile + "Info/Alliance").GetComponent<UILabel>().text);
+        Assert.Equal("152,300", player.Find(profile + "Info/Power").GetComponent<UILabel>().text);
+        Assert.Equal("76%", player.Find(profile + "Stats/Table/Stats103/Num").GetComponent<UILabel>().text);
+        Assert.Equal("1", player.Find(profile + "Stats/Table/Stats201/Num").GetComponent<UILabel>().text);
+        Assert.True(player.Click(profile + "Buttons/HeroBtn"));
+        player.Wait(1);
+        Assert.Equal("4", player.Find(Session.Center + "RoleOtherHero(Clone)/Level").GetComponent<UILabel>().text);
+        Assert.Equal("2,500/8,000", player.Find(Session.Center + "RoleOtherHero(Clone)/ExpBar/Label").GetComponent<UILabel>().text);
     }
 }

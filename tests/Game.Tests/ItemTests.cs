@@ -2,7 +2,9 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 7, the bag: the Items tab lists the player's items from the server by tab.
+/// Job 7, the bag: the Items tab lists the player's items from the server by tab; an item used
+/// gives what it holds and leaves the bag, an item bought costs its gold, and a purchase beyond the
+/// player's gold is refused.
 /// </summary>
 [Collection("engine")]
 public class ItemTests : IDisposable
@@ -29,5 +31,43 @@ public class ItemTests : IDisposable
         string speedUps = player.Screen();
         Assert.Contains("5-Minute Speed-Up", speedUps);
         Assert.DoesNotContain("Icon Gold", speedUps);
+    }
+
+    const string Bag = Session.Center + "ItemUI(Clone)/";
+    const string Top = "UIRoot/Camera/WorldUIMain/Top/TopCityUI/";
+
+    [Fact]
+    public void UsingAResourceItemAddsItsAmountToTheCity()
+    {
+        Assert.True(player.Click(Session.Bar + "Items"));
+        player.Wait(1);
+        Assert.Contains("\"5,000 Oil\"", player.Screen());
+        Assert.Equal("64.5K", player.Find(Top + "Oil/Value").GetComponent<UILabel>().text);
+        Assert.True(player.Click(Bag + "Scroll/Table/Item004/Item1"));
+        player.Wait(0.5f);
+        Assert.Contains("\"+1\"", player.Screen());
+        player.Wait(2);
+        Assert.Equal("69.5K", player.Find(Top + "Oil/Value").GetComponent<UILabel>().text);
+        Assert.DoesNotContain("5,000 Oil", player.Screen());
+    }
+
+    [Fact]
+    public void BuyingTakesTheGoldAndAPurchaseBeyondItIsRefused()
+    {
+        Assert.True(player.Click(Session.Bar + "Items"));
+        player.Wait(1);
+        Assert.True(player.Click(Bag + "Switch/StoreBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Bag + "Tabs/Tab4"));
+        player.Wait(1);
+        Assert.True(player.Click(Bag + "Scroll/Table/Item031/Item1"));
+        player.Wait(1);
+        Assert.Equal("320", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);
+        Assert.Equal("1", player.Find(Bag + "Scroll/Table/Item031/Item1/Num").GetComponent<UILabel>().text);
+        Assert.True(player.Click(Bag + "Scroll/Table/Item031/Item1"));
+        player.Wait(0.5f);
+        Assert.Contains("\"Not enough gold.\"", player.Screen());
+        Assert.Equal("320", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);
+        Assert.Equal("1", player.Find(Bag + "Scroll/Table/Item031/Item1/Num").GetComponent<UILabel>().text);
     }
 }

@@ -1,0 +1,40 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 8, boosts: the boost button on the city's top bar opens the boosts window with the time left
+/// of each boost that is on; a boost row's item, used through the count picker, turns its boost on.
+/// </summary>
+[Collection("engine")]
+public class BoostTests : IDisposable
+{
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    [Fact]
+    public void ABoostItemTurnsItsBoostOn()
+    {
+        const string rows = Session.Center + "BufferUI(Clone)/Scroll/Table/";
+        const string items = Session.Center + "ItemCommon(Clone)/Scroll/Table/";
+        const string picker = Session.Center + "ItemUseMoreUI(Clone)/";
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Buff"));
+        player.Wait(1);
+        Assert.Equal("Time left:1h 29m", player.Find(rows + "Item101(Clone)/Bar/Label").GetComponent<UILabel>().text);
+        Assert.Null(player.Find(rows + "Item100(Clone)/Bar"));
+        Assert.True(player.Click(rows + "Item100(Clone)"));
+        player.Wait(1);
+        Assert.Equal("2", player.Find(items + "ItemList30001/Num").GetComponent<UILabel>().text);
+        Assert.True(player.Click(items + "ItemList30001"));
+        player.Wait(1);
+        Assert.True(player.Click(picker + "Add"));
+        Assert.Equal("2", player.Find(picker + "Count").GetComponent<UILabel>().text);
+        Assert.True(player.Click(picker + "Submit"));
+        player.Wait(1);
+        Assert.Equal("Time left:23h 59m", player.Find(rows + "Item100(Clone)/Bar/Label").GetComponent<UILabel>().text);
+        Assert.Equal("1", player.Find(items + "ItemList30001/Num").GetComponent<UILabel>().text);
+    }
+}
