@@ -21,7 +21,7 @@ namespace UnityEngine
             return Load(path, typeof(T)) as T;
         }
 
-        // Prefabs/** is a view file (a prefab template); other text is a TextAsset. An image or a sound (by the asked
+        // Prefabs/** and Cartoon/** (the animation prefabs) are view files (prefab templates); other text is a TextAsset. An image or a sound (by the asked
         // type, or by the path's first folder) is a blank placeholder. Otherwise a missing file gives null.
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -54,7 +54,7 @@ namespace UnityEngine
                 {
                     return null;
                 }
-                if (path.StartsWith("Prefabs/", StringComparison.OrdinalIgnoreCase) || type == typeof(GameObject))
+                if (path.StartsWith("Prefabs/", StringComparison.OrdinalIgnoreCase) || path.StartsWith("Cartoon/", StringComparison.OrdinalIgnoreCase) || type == typeof(GameObject))
                 {
                     found = ViewFile.Parse(File.ReadAllText(file), path);
                 }
