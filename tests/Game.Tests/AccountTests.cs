@@ -19,25 +19,10 @@ public class AccountTests : IDisposable
         player.Stop();
     }
 
-    /// <summary>Clicks the More menu's tile named Account, wherever the More table puts it.</summary>
-    public static void OpenAccount(Player player)
-    {
-        player.Click(Session.Bar + "More");
-        player.Wait(1);
-        foreach (UILabel desc in player.Find(Session.Center + "MoreUI(Clone)/Scroll/Table").GetComponentsInChildren<UILabel>())
-        {
-            if (desc.text == "Account")
-            {
-                Assert.True(UICamera.Click(desc.transform.parent.gameObject));
-            }
-        }
-        player.Frame();
-    }
-
     [Fact]
     public void TheAccountWindowShowsTheBindStateAndOpensTheBindWindow()
     {
-        OpenAccount(player);
+        Session.OpenMore(player, "Account");
         Assert.NotNull(player.Find("UIRoot/Camera/LittleLoading(Clone)/Spinner"));
         player.Wait(1);
         Assert.Null(player.Find("UIRoot/Camera/LittleLoading(Clone)/Spinner"));
@@ -53,7 +38,7 @@ public class AccountTests : IDisposable
     [Fact]
     public void SwitchAccountLogsOutToTheLoginScreen()
     {
-        OpenAccount(player);
+        Session.OpenMore(player, "Account");
         player.Wait(1);
         Assert.True(player.Click(Window + "SwitchBtn"));
         player.Wait(4);

@@ -20,9 +20,7 @@ public class CommanderTests : IDisposable
     public void TheCommanderWindowShowsTheRoleAndSwitchesTabs()
     {
         const string window = Session.Center + "RoleAttrbute(Clone)/";
-        player.Click(Session.Bar + "More");
-        player.Wait(1);
-        Assert.True(player.Click(Session.Center + "MoreUI(Clone)/Scroll/Table/row10/FunctionItem(Clone)[1]"));
+        Session.OpenMore(player, "Commander");
         player.Wait(1);
         Assert.Equal("Captain Reed", player.Find(window + "Info/Name").GetComponent<UILabel>().text);
         Assert.Equal("23,840", player.Find(window + "Info/Power").GetComponent<UILabel>().text);
@@ -39,9 +37,7 @@ public class CommanderTests : IDisposable
     public void ARankingRowOpensAnotherPlayersProfileAndHero()
     {
         const string profile = Session.Center + "RoleOtherAttrbute(Clone)/";
-        player.Click(Session.Bar + "More");
-        player.Wait(1);
-        Assert.True(player.Click(Session.Center + "MoreUI(Clone)/Scroll/Table/row10/FunctionItem(Clone)[2]"));
+        Session.OpenMore(player, "Rankings");
         player.Wait(1);
         Assert.True(player.Click(Session.Center + "RankingPanel(Clone)/WorldRank/Scroll/Content/Table/Item0"));
         player.Wait(1);

@@ -15,7 +15,7 @@ public class LoginTests
     public void SignInOfADeviceAccountGoesThroughTheWarningToTheForms()
     {
         Player player = Session.EnterCity();
-        AccountTests.OpenAccount(player);
+        Session.OpenMore(player, "Account");
         player.Wait(1);
         Assert.NotNull(player.Find(SignIn + "CreatAccountBtn"));
         Assert.Contains("\"Sign in\"", player.Screen());
@@ -47,7 +47,7 @@ public class LoginTests
         player.Wait(1);
         player.Click(login + "EnterGameByInputBtn");
         player.Wait(2);
-        AccountTests.OpenAccount(player);
+        Session.OpenMore(player, "Account");
         player.Wait(1);
         string screen = player.Screen();
         Assert.Contains("BindBtn btn_blue [disabled]", screen);

@@ -19,9 +19,7 @@ public class RankingTests : IDisposable
     public void TheRankingListAndOneDetail()
     {
         const string table = Session.Center + "RankingPanel(Clone)/WorldRank/Scroll/Content/Table/";
-        player.Click(Session.Bar + "More");
-        player.Wait(1);
-        Assert.True(player.Click(Session.Center + "MoreUI(Clone)/Scroll/Table/row10/FunctionItem(Clone)[2]"));
+        Session.OpenMore(player, "Rankings");
         player.Wait(1);
         string list = player.Screen();
         Assert.Contains("\"(PAV)Commodore Vance\"", list);

@@ -1,4 +1,5 @@
 using System;
+using Xunit;
 
 /// <summary>
 /// Starts the program with the server stand-in in a fresh data folder, and logs in as the world
@@ -29,5 +30,22 @@ public static class Session
         player.Click(login + "EnterGameByInputBtn");
         player.Wait(2);
         return player;
+    }
+
+    /// <summary>Opens the More menu and clicks its tile with that label, wherever the More table puts it.</summary>
+    public static void OpenMore(Player player, string tile)
+    {
+        player.Click(Bar + "More");
+        player.Wait(1);
+        bool found = false;
+        foreach (UILabel desc in player.Find(Center + "MoreUI(Clone)/Scroll/Table").GetComponentsInChildren<UILabel>())
+        {
+            if (desc.text == tile)
+            {
+                found = UICamera.Click(desc.transform.parent.gameObject);
+            }
+        }
+        Assert.True(found, tile);
+        player.Frame();
     }
 }

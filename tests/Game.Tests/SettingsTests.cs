@@ -9,13 +9,10 @@ using Xunit;
 public class SettingsTests
 {
     const string Panel = Session.Center + "MusicVolumeControlPanel(Clone)/";
-    const string Music = Session.Center + "MoreUI(Clone)/Scroll/Table/row11/FunctionItem(Clone)[2]";
 
     static string OpenMusicPanel(Player player)
     {
-        player.Click(Session.Bar + "More");
-        player.Wait(1);
-        Assert.True(player.Click(Music));
+        Session.OpenMore(player, "Music");
         player.Wait(1);
         return player.Find(Panel + "BgSwitch/Track").GetComponent<UISprite>().spriteName;
     }
@@ -41,9 +38,7 @@ public class SettingsTests
     {
         const string confirm = Session.Center + "ReconfirmControlPanel(Clone)/Switch";
         Player player = Session.EnterCity();
-        player.Click(Session.Bar + "More");
-        player.Wait(1);
-        Assert.True(player.Click(Session.Center + "MoreUI(Clone)/Scroll/Table/row11/FunctionItem(Clone)[4]"));
+        Session.OpenMore(player, "Confirm spending");
         player.Wait(1);
         Assert.Equal("On", player.Find(confirm + "/State").GetComponent<UILabel>().text);
 
