@@ -312,7 +312,7 @@ public class Game : Singleton<Game>
     public Action<long> FriendBlockDelete;
     public Action<long> FriendDelete;
     public Action<S2CFriendInfo> FriendUpdate;
-    /// <summary>Raised with the pay bundle id whose full-screen reward was taken.</summary>
+    /// <summary>Raised with the pay id of the offer that the full-screen offer button shows (-1 none).</summary>
     public Action<int> FullScreenEvt;
     public Action HeroExpUpdate;
     /// <summary>Raised when the store's products are known.</summary>
@@ -1669,6 +1669,13 @@ public class Game : Singleton<Game>
             if (S2CPayCheckEvent != null)
             {
                 S2CPayCheckEvent(((S2CPayCheck)message).info);
+            }
+        }
+        else if (message is S2CFullScreen)
+        {
+            if (FullScreenEvt != null)
+            {
+                FullScreenEvt(((S2CFullScreen)message).pay_id);
             }
         }
         else

@@ -486,7 +486,7 @@ public class GameSendMsg
     }
 
     /// <summary>
-    /// Takes the reward of the full-screen offer.
+    /// Asks which offer the full-screen offer button shows; the answer raises FullScreenEvt.
     /// </summary>
     public static void C2SFullScreenGet()
     {

@@ -192,5 +192,6 @@ namespace net_pb
         S2CRankings = 184,
         S2CRankingDetail = 185,
         S2CUserRanking = 186,
+        S2CFullScreen = 1400,
     }
 }

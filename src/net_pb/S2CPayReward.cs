@@ -13,11 +13,11 @@ namespace net_pb
         [ProtoMember(3)] public int payGroup;
         [ProtoMember(4)] public string goodsId; // the store product
         [ProtoMember(5)] public string pay; // the price in dollars
-        [ProtoMember(6)] public string payShould; // the price before the discount, in millionths of the price
+        [ProtoMember(6)] public string payShould; // the price before the discount, as a multiple of the price
         [ProtoMember(7)] public int getgold;
         [ProtoMember(8)] public string heading; // a Translation key
         [ProtoMember(9)] public string res;
-        [ProtoMember(10)] public string reward; // the rewards, "type,id,count;..."
+        [ProtoMember(10)] public string reward; // the reward items, "item_id:count,item_id:count"
         [ProtoMember(11)] public int rewardBonus;
         [ProtoMember(12)] public int rewardCnd; // what starts the offer: 0 always, 1 power, 2 a building level, 3 a title
         [ProtoMember(13)] public long rewardCndnum;

@@ -35,6 +35,10 @@ namespace GameServer
             On<C2SRankingDetail>(Ranking.RankingDetail);
             On<C2SUserRanking>(Ranking.UserRanking);
             On<C2SPushNotification>(Settings.PushNotification);
+            On<C2SGetPayRewards>(Shop.GetPayRewards);
+            On<C2SFullScreenGet>(Shop.FullScreenGet);
+            On<C2SPayCheck>(Shop.PayCheck);
+            On<C2SThroughArgs>(Shop.ThroughArgs);
         }
 
         void On<T>(Action<Connection, T> handler)

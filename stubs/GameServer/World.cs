@@ -22,6 +22,14 @@ namespace GameServer
         public Dictionary<long, Dictionary<int, long>> roleStats = new Dictionary<long, Dictionary<int, long>>();
         /// <summary>Each alliance's amount of each statistic by alliance id: what the alliance rankings sort by.</summary>
         public Dictionary<long, Dictionary<int, long>> allianceStats = new Dictionary<long, Dictionary<int, long>>();
+        /// <summary>The pay offers of each server by server id, in world.txt order.</summary>
+        public Dictionary<int, List<S2CPayReward>> payRewards = new Dictionary<int, List<S2CPayReward>>();
+        /// <summary>The daily purchase limit of each gold pack by pay id (0 none).</summary>
+        public Dictionary<int, int> packLimits = new Dictionary<int, int>();
+        /// <summary>Each role's purchases by role id: arg1 the pay id, arg2 the times bought, arg3 today's.</summary>
+        public Dictionary<long, List<PBArg3>> charges = new Dictionary<long, List<PBArg3>>();
+        /// <summary>The pass-through arguments handed out for purchases; none of them was ever paid.</summary>
+        public List<string> orders = new List<string>();
 
         public static World Load(string path)
         {
@@ -133,6 +141,49 @@ namespace GameServer
                         break;
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
+                        break;
+                    case "payreward":
+                        int payServer = int.Parse(f[1]);
+                        if (!world.payRewards.ContainsKey(payServer))
+                        {
+                            world.payRewards[payServer] = new List<S2CPayReward>();
+                        }
+                        world.payRewards[payServer].Add(new S2CPayReward
+                        {
+                            id = int.Parse(f[2]),
+                            specialGoods = int.Parse(f[3]),
+                            payGroup = int.Parse(f[4]),
+                            goodsId = f[5],
+                            pay = f[6],
+                            payShould = f[7],
+                            getgold = int.Parse(f[8]),
+                            heading = f[9],
+                            res = f[10],
+                            reward = f[11],
+                            rewardBonus = int.Parse(f[12]),
+                            rewardCnd = int.Parse(f[13]),
+                            rewardCndnum = long.Parse(f[14]),
+                            rewardHour = int.Parse(f[15]),
+                            rewardLimit = int.Parse(f[16]),
+                            rewardOrder = int.Parse(f[17]),
+                            rewardSpecial = int.Parse(f[18]),
+                            rewardStatus = f[19],
+                            rewardText = f[20],
+                            startingTime = f[21],
+                            rewardTs = f[22],
+                            carrierR = None(f[23]),
+                        });
+                        break;
+                    case "pack":
+                        world.packLimits[int.Parse(f[1])] = int.Parse(f[2]);
+                        break;
+                    case "charge":
+                        long buyer = long.Parse(f[1]);
+                        if (!world.charges.ContainsKey(buyer))
+                        {
+                            world.charges[buyer] = new List<PBArg3>();
+                        }
+                        world.charges[buyer].Add(new PBArg3 { arg1 = int.Parse(f[2]), arg2 = int.Parse(f[3]), arg3 = int.Parse(f[4]) });
                         break;
                     case "vip":
                         RoleCity vipCity = world.City(long.Parse(f[1]));

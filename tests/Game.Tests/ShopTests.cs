@@ -1,0 +1,69 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 14, shop: the top bar's gold opens the store with the gold packs of the Pay table, and a
+/// purchase goes to the server and on to billing, which stays unpaid: no gold is added. The
+/// city's full-screen offer button shows the server's offer, whose purchase stays unpaid too.
+/// </summary>
+[Collection("engine")]
+public class ShopTests : IDisposable
+{
+    const string Unpaid = "\"Purchases are not available here: nothing was charged.\"";
+    const string Packs = Session.Center + "PayUIS(Clone)/PayList/Table/";
+
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    [Fact]
+    public void TheStoreListsGoldPacksAndAPurchaseStaysUnpaid()
+    {
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Gold"));
+        player.Wait(2);
+        string store = player.Screen();
+        Assert.Contains("Gold \"500 G\"", store);
+        Assert.Contains("Gold \"1,100 G\"", store);
+        Assert.Contains("Limit \"Limited: once a day\"", store);
+
+        Assert.True(player.Click(Packs + "Pay0002/BuyBtn"));
+        player.Wait(1);
+        string after = player.Screen();
+        Assert.Contains(Unpaid, after);
+        Assert.Contains("Value \"820\"", after);
+    }
+
+    [Fact]
+    public void ThePackBoughtUpToItsDailyLimitIsRefused()
+    {
+        player.Click("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Gold");
+        player.Wait(2);
+        Assert.True(player.Click(Packs + "Pay1000/BuyBtn"));
+        player.Wait(1);
+        string screen = player.Screen();
+        Assert.Contains("\"You have already bought this pack.\"", screen);
+        Assert.DoesNotContain(Unpaid, screen);
+    }
+
+    [Fact]
+    public void TheFullScreenOfferShowsTheServersOfferAndItsPurchaseStaysUnpaid()
+    {
+        const string offer = Session.Center + "PayPopupPayUIFullScreen(Clone)/";
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/PayColumn/FullScreenOffer/Btn"));
+        player.Wait(1);
+        string screen = player.Screen();
+        Assert.Contains("Title \"Battle fleet pack\"", screen);
+        Assert.Contains("Name \"5-Minute Speed-Up\"", screen);
+        Assert.Contains("Price \"US$9.99\"", screen);
+        Assert.StartsWith("Ends in ", player.Find(offer + "Time").GetComponent<UILabel>().text);
+
+        Assert.True(player.Click(offer + "PayBtn"));
+        player.Wait(1);
+        screen = player.Screen();
+        Assert.Contains(Unpaid, screen);
+        Assert.Contains("Value \"820\"", screen);
+    }
+}
