@@ -43,7 +43,7 @@ public class SettingsTests
         Player player = Session.EnterCity();
         player.Click(Session.Bar + "More");
         player.Wait(1);
-        Assert.True(player.Click(Session.Center + "MoreUI(Clone)/Scroll/Table/row11/FunctionItem(Clone)[4]"));
+        Assert.True(player.Click(Session.Center + "MoreUI(Clone)/Scroll/Table/row12/FunctionItem(Clone)[1]"));
         player.Wait(1);
         Assert.Equal("On", player.Find(confirm + "/State").GetComponent<UILabel>().text);
 
