@@ -192,6 +192,7 @@ namespace net_pb
         S2CRankings = 184,
         S2CRankingDetail = 185,
         S2CUserRanking = 186,
+        S2CFullScreen = 1400,
         S2CError = 1300,
         S2CFriendBlock = 1600,
         S2CFriendUnblock = 1601,

@@ -41,6 +41,10 @@ namespace GameServer
             On<C2SGetOtherRoleBoosts>(Profiles.OtherRoleBoosts);
             On<C2SGetOtherRoleHeroInfo>(Profiles.OtherRoleHero);
             On<C2SPushNotification>(Settings.PushNotification);
+            On<C2SGetPayRewards>(Shop.GetPayRewards);
+            On<C2SFullScreenGet>(Shop.FullScreenGet);
+            On<C2SPayCheck>(Shop.PayCheck);
+            On<C2SThroughArgs>(Shop.ThroughArgs);
             On<C2SChatSend>(Chat.Send);
             On<C2SFriendBlock>(Chat.Block);
             On<C2SFriendUnblock>(Chat.Unblock);
