@@ -1330,6 +1330,10 @@ public class Game : Singleton<Game>
         {
             LittleLoading.Close();
             S2CAllianceOperate opt = (S2CAllianceOperate)message;
+            if (opt.opt_type == (int)PBAllianceOptType.ALLIANCE_OPT_DISMISS && AllianceDisMiss != null)
+            {
+                AllianceDisMiss();
+            }
             if (opt.no_player == 1)
             {
                 if (AllianceNoInPlayerOpt != null)
@@ -1386,6 +1390,77 @@ public class Game : Singleton<Game>
                 HallWarAllianceMarches((S2CAllianceMarches)message);
             }
         }
+        else if (message is S2CAllianceJoin)
+        {
+            S2CAllianceJoin join = (S2CAllianceJoin)message;
+            if (!Failed(join.result) && join.applied == 1 && AllianceApplySuccess != null)
+            {
+                AllianceApplySuccess(join.alliance_id);
+            }
+        }
+        else if (message is S2CAllianceCommentList)
+        {
+            LittleLoading.Close();
+            S2CAllianceCommentList board = (S2CAllianceCommentList)message;
+            if (AlliancesMgr != null && board.alliance_id == AlliancesMgr.AllianceInfo.id)
+            {
+                AlliancesMgr.AllianceInfo.total_comment_count = board.total;
+            }
+            if (AllianceCommentResp != null)
+            {
+                AllianceCommentResp(board.comments);
+            }
+        }
+        else if (message is S2CAlliancePostComment)
+        {
+            S2CAlliancePostComment post = (S2CAlliancePostComment)message;
+            if (!Failed(post.result))
+            {
+                if (AlliancePostCommentSuccess != null)
+                {
+                    AlliancePostCommentSuccess(post.comment);
+                }
+                if (ACommentAddResp != null)
+                {
+                    ACommentAddResp(post.comment);
+                }
+            }
+        }
+        else if (message is S2CAllianceBuyItem)
+        {
+            S2CAllianceBuyItem buy = (S2CAllianceBuyItem)message;
+            if (!Failed(buy.result))
+            {
+                if (ClientRoleInfo != null)
+                {
+                    ClientRoleInfo.loyalty = buy.loyalty;
+                }
+                if (AllianceStoreItemBuy != null)
+                {
+                    AllianceStoreItemBuy(buy.item_id);
+                }
+            }
+        }
+        else if (message is S2CAllianceHelpTime)
+        {
+            S2CAllianceHelpTime help = (S2CAllianceHelpTime)message;
+            if (ClientRoleInfo != null)
+            {
+                ClientRoleInfo.loyalty = help.loyalty;
+            }
+            if (DayCountMgr != null)
+            {
+                DayCountMgr.DayCount[1] = help.day_loyalty;
+            }
+            if (AlliancesMgr != null && AlliancesMgr.AllianceState)
+            {
+                AlliancesMgr.AllianceInfo.helps = help.helps;
+            }
+            if (AllianceHelpTimeDeleteInfo != null)
+            {
+                AllianceHelpTimeDeleteInfo();
+            }
+        }
         else
         {
             return false;
@@ -1404,7 +1479,12 @@ public class Game : Singleton<Game>
             return;
         }
         bool wasIn = AlliancesMgr.AllianceState;
+        PBAlliance before = AlliancesMgr.AllianceInfo;
         AlliancesMgr.AllianceInfo = alliance != null ? alliance : new PBAlliance();
+        if (wasIn && AlliancesMgr.AllianceState)
+        {
+            OnAllianceChanged(before, AlliancesMgr.AllianceInfo);
+        }
         if (!wasIn && AlliancesMgr.AllianceState)
         {
             if (AllianceJoinOrCreate != null)
@@ -1426,6 +1506,40 @@ public class Game : Singleton<Game>
         else if (AllianceChangeMember != null)
         {
             AllianceChangeMember();
+        }
+    }
+
+    /// <summary>
+    /// The player's alliance came again: raises AllianceChangeRank with the members whose rank
+    /// changed, AllianceChangeLeaderSuccess for a new leader, AllianceChangeRecruitSuccess when
+    /// recruiting opened or closed, AllianceApplianceCountUpdate when the applicants changed.
+    /// </summary>
+    private void OnAllianceChanged(PBAlliance before, PBAlliance now)
+    {
+        List<S2CAllianceRankChange> changes = new List<S2CAllianceRankChange>();
+        foreach (PBAllianceMember member in now.members)
+        {
+            PBAllianceMember old = before.members.Find(m => m.role_id == member.role_id);
+            if (old != null && old.rank != member.rank)
+            {
+                changes.Add(new S2CAllianceRankChange { role_id = member.role_id, rank = member.rank });
+            }
+        }
+        if (changes.Count > 0 && AllianceChangeRank != null)
+        {
+            AllianceChangeRank(changes);
+        }
+        if (before.role_id != now.role_id && AllianceChangeLeaderSuccess != null)
+        {
+            AllianceChangeLeaderSuccess();
+        }
+        if (before.recruit_state != now.recruit_state && AllianceChangeRecruitSuccess != null)
+        {
+            AllianceChangeRecruitSuccess();
+        }
+        if (before.apply_list_count != now.apply_list_count && AllianceApplianceCountUpdate != null)
+        {
+            AllianceApplianceCountUpdate();
         }
     }
 

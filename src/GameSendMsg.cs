@@ -289,6 +289,17 @@ public class GameSendMsg
     }
 
     /// <summary>
+    /// Asks for a page of an alliance's board (1 the newest); the answer raises AllianceCommentResp.
+    /// </summary>
+    public static void AllianceGetCommentList(long allianceId, int page)
+    {
+        C2SAllianceGetCommentList msg = new C2SAllianceGetCommentList();
+        msg.alliance_id = allianceId;
+        msg.page = page;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
     /// Asks for another alliance's details; the answer raises OtherAllianceInfo.
     /// </summary>
     public static void AllianceShowOtherInfo(long allianceId, int countryId)

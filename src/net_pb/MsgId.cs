@@ -192,5 +192,11 @@ namespace net_pb
         S2CRankings = 184,
         S2CRankingDetail = 185,
         S2CUserRanking = 186,
+        C2SAllianceGetCommentList = 1500,
+        S2CAllianceCommentList = 1501,
+        S2CAlliancePostComment = 1502,
+        S2CAllianceJoin = 1503,
+        S2CAllianceBuyItem = 1504,
+        S2CAllianceHelpTime = 1505,
     }
 }

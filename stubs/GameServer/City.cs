@@ -22,6 +22,7 @@ namespace GameServer
                 vip_level = city.vip_level,
                 city_name = role.name,
                 planeInfo = new PBHavePlaneInfo(),
+                loyalty = c.World.allianceState.LoyaltyOf(role.role_id),
             });
             S2CRoleData data = new S2CRoleData();
             data.datas.AddRange(city.datas);

@@ -34,6 +34,17 @@ namespace GameServer
             On<C2SRankings>(Ranking.Rankings);
             On<C2SRankingDetail>(Ranking.RankingDetail);
             On<C2SUserRanking>(Ranking.UserRanking);
+            On<C2SAllianceGetInvitedMyApplyList>(Alliance.InvitedMyApplyList);
+            On<C2SAllianceJoin>(Alliance.Join);
+            On<C2SAllianceShowOtherInfo>(Alliance.ShowOtherInfo);
+            On<C2SAllianceOtherMemberInfo>(Alliance.OtherMemberInfo);
+            On<C2SAllianceGetApplyList>(Alliance.ApplyList);
+            On<C2SAllianceOperate>(Alliance.Operate);
+            On<C2SAllianceGetCommentList>(Alliance.CommentList);
+            On<C2SAlliancePostComment>(Alliance.PostComment);
+            On<C2SAllianceBuyItem>(Alliance.BuyItem);
+            On<C2SAllianceHelpTime>(Alliance.HelpTime);
+            On<C2SAllianceStatInfo>(Alliance.StatInfo);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -22,6 +22,8 @@ namespace GameServer
         public Dictionary<long, Dictionary<int, long>> roleStats = new Dictionary<long, Dictionary<int, long>>();
         /// <summary>Each alliance's amount of each statistic by alliance id: what the alliance rankings sort by.</summary>
         public Dictionary<long, Dictionary<int, long>> allianceStats = new Dictionary<long, Dictionary<int, long>>();
+        /// <summary>The alliances' members' applications, boards, gifts, helps, tower requests and alliance points.</summary>
+        public AllianceState allianceState = new AllianceState();
 
         public static World Load(string path)
         {
@@ -133,6 +135,18 @@ namespace GameServer
                         break;
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
+                        break;
+                    case "allymember":
+                    case "allyapply":
+                    case "allycomment":
+                    case "allygift":
+                    case "allyhelp":
+                    case "allytower":
+                    case "allytowerres":
+                    case "allyintro":
+                    case "allystore":
+                    case "loyalty":
+                        world.allianceState.Load(world, f, now);
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");

@@ -38,4 +38,30 @@ public class AllianceTests : IDisposable
         player.Wait(1);
         Assert.Contains("Enter an alliance name.", player.Screen());
     }
+
+    const string Join = Session.Center + "AllianceJoinUI(Clone)/JoinPage/Scroll/Table/";
+    const string Main = Session.Center + "AllianceMainUI(Clone)/";
+
+    /// <summary>The player joins the open alliance from the join list and sees its main screen.</summary>
+    void JoinPacificVanguard()
+    {
+        Assert.True(player.Click(Session.Bar + "Alliance"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "AllianceJoinTipUI(Clone)/JoinBtn"));
+        Assert.True(player.Click(Join + "AllianceJoinList(Clone)[1]/JoinBtn"));
+        player.Wait(2);
+    }
+
+    [Fact]
+    public void JoiningAnOpenAllianceOpensItsMainScreen()
+    {
+        JoinPacificVanguard();
+        string main = player.Screen();
+        Assert.Contains("AllianceMainUI(Clone)", main);
+        Assert.Contains("\"(PAV)Pacific Vanguard\"", main);
+        Assert.Contains("\"Commodore Vance\"", main);
+        Assert.Contains("Value \"5\"", main);
+        Assert.Contains("\"The Pacific's first line: we sail together and help every build.\"", main);
+        Assert.DoesNotContain("AllianceJoinUI(Clone)", main);
+    }
 }
