@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The member list of an alliance: the leader, the member count, and one row a member (from
-/// RowTemplate, a row with Name, Rank and Power labels), strongest first.
+/// RowTemplate, a row with Name, Rank and Power labels), highest rank first.
 /// </summary>
 public class AllianceMember : MonoBehaviour
 {
@@ -28,7 +28,9 @@ public class AllianceMember : MonoBehaviour
         IsOwnAlliance = isOwnAlliance;
         LeaderId = leaderId;
         Members = new List<PBAllianceMember>(members);
-        Members.Sort((a, b) => b.power.CompareTo(a.power));
+        // Highest rank first (the leader), strongest first within a rank.
+        AllianceSummaryStatsSort sort = new AllianceSummaryStatsSort();
+        Members.Sort((a, b) => sort.RankCompare(a, b) != 0 ? sort.RankCompare(a, b) : -sort.PowerCompare(a, b));
         if (leaderName == string.Empty)
         {
             // Without a leader given, the member of the highest rank leads.

@@ -64,4 +64,31 @@ public class AllianceTests : IDisposable
         Assert.Contains("\"The Pacific's first line: we sail together and help every build.\"", main);
         Assert.DoesNotContain("AllianceJoinUI(Clone)", main);
     }
+
+    [Fact]
+    public void AMemberLeavesFromTheManageScreenAndIsOutsideAnyAllianceAgain()
+    {
+        JoinPacificVanguard();
+        Assert.True(player.Click(Main + "Buttons/ManageBtn"));
+        player.Wait(1);
+        string manage = player.Screen();
+        Assert.Contains("\"View Permissions\"", manage);
+        Assert.DoesNotContain("\"Disband\"", manage);
+        Assert.True(player.Click(Session.Center + "AllianceLimit(Clone)/Scroll/Table/row10/AllianceLimitList(Clone)[2]"));
+        player.Wait(1);
+        Assert.Contains("\"Do you want to leave the alliance?\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "AllianceLeaveOrDismissB(Clone)/LeaveBtn"));
+        player.Wait(1);
+        Assert.Contains("\"Do you really want to leave the alliance?\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "AllianceLeaveOrDismissS(Clone)/OkBtn"));
+        player.Wait(2);
+        Assert.DoesNotContain("AllianceLimit(Clone)", player.Screen());
+
+        Assert.True(player.Click(Session.Bar + "Alliance"));
+        player.Wait(1);
+        string again = player.Screen();
+        Assert.Contains("AllianceJoinUI(Clone)", again);
+        Assert.Contains("\"(PAV)Pacific Vanguard\"", again);
+        Assert.DoesNotContain("AllianceMainUI(Clone)", again);
+    }
 }
