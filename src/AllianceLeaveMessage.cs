@@ -57,6 +57,7 @@ public class AllianceLeaveMessage : MonoBehaviour
 		index = 1;
 		AllianceId = allianceId;
 		LittleLoading.Open(10f);
+		GameSendMsg.AllianceGetCommentList(allianceId, index);
 	}
 	
 	private void PostCommentUpdate(net_pb.PBAllianceComment comment)
