@@ -24,4 +24,22 @@ public class AllianceManageInvitesList : MonoBehaviour
         PowerLab.text = GameCoinUtil.ToQianFenHaoString(player.power);
         TimeLab.text = Game.FormatTime(player.apply_time * 1000, "yyyy-MM-dd HH:mm");
     }
+
+    /// <summary>
+    /// Takes the applicant into the alliance.
+    /// </summary>
+    void ClickAccept()
+    {
+        LittleLoading.Open(10);
+        GameSendMsg.C2SAllianceOperate((int)PBAllianceOptType.ALLIANCEOPT_ACCEPT, Player.role_id, string.Empty, string.Empty, null, Player.role_name, null);
+    }
+
+    /// <summary>
+    /// Refuses the applicant.
+    /// </summary>
+    void ClickRefuse()
+    {
+        LittleLoading.Open(10);
+        GameSendMsg.C2SAllianceOperate((int)PBAllianceOptType.ALLIANCEOPT_REJECT, Player.role_id, string.Empty, string.Empty, null, Player.role_name, null);
+    }
 }

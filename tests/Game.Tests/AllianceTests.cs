@@ -92,3 +92,105 @@ public class AllianceTests : IDisposable
         Assert.DoesNotContain("AllianceMainUI(Clone)", again);
     }
 }
+
+/// <summary>
+/// Job 10 as the leader of Harbor Watch (world file device code dev-002), alone in the alliance with
+/// two applicants: answering applicants, promoting, and disbanding.
+/// </summary>
+[Collection("engine")]
+public class AllianceLeaderTests : IDisposable
+{
+    const string Main = Session.Center + "AllianceMainUI(Clone)/";
+    const string Manage = Session.Center + "AllianceLimit(Clone)/Scroll/Table/";
+    Player player;
+
+    public AllianceLeaderTests()
+    {
+        const string login = "UIRoot/Camera/LoginMain/LoginUI/";
+        player = Session.Start();
+        player.Wait(4);
+        player.Type(login + "LoginDeviceTestUI/DeviceCode", "dev-002");
+        player.Click(login + "LoginDeviceTestUI/EnterGameBtn");
+        player.Wait(1);
+        player.Click(login + "EnterGameByInputBtn");
+        player.Wait(2);
+        player.Click(Session.Bar + "Alliance");
+        player.Wait(1);
+    }
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    void Disband()
+    {
+        Assert.True(player.Click(Main + "Buttons/ManageBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Manage + "row12/AllianceLimitList(Clone)[4]"));
+        player.Wait(1);
+    }
+
+    [Fact]
+    public void TheLeaderAcceptsAndRefusesApplicantsPromotesAndCannotDisbandWithMembers()
+    {
+        const string rows = Session.Center + "AllianceManageApplicants(Clone)/Scroll/Table/";
+        Assert.Contains("\"(HBW)Harbor Watch\"", player.Screen());
+        Assert.True(player.Click(Main + "Buttons/ApplicantsBtn"));
+        player.Wait(1);
+        string applicants = player.Screen();
+        Assert.Contains("\"Cadet Lin Wei\"", applicants);
+        Assert.Contains("\"Midshipman Okafor\"", applicants);
+        Assert.True(player.Click(rows + "AllianceManageApplicantList(Clone)[1]/AcceptBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(rows + "AllianceManageApplicantList(Clone)[1]/RefuseBtn"));
+        player.Wait(1);
+        applicants = player.Screen();
+        Assert.DoesNotContain("\"Cadet Lin Wei\"", applicants);
+        Assert.DoesNotContain("\"Midshipman Okafor\"", applicants);
+
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Bar + "Alliance"));
+        player.Wait(1);
+        Assert.Contains("Value \"2\"", player.Screen());
+        Assert.True(player.Click(Main + "Buttons/ManageBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Manage + "row10/AllianceLimitList(Clone)[4]"));
+        player.Wait(1);
+        Assert.Contains("Rank \"1\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "AllianceManageMember(Clone)/Scroll/Grid/Row(Clone)"));
+        player.Wait(1);
+        string promoted = player.Screen();
+        Assert.Contains("\"Cadet Lin Wei\"", promoted);
+        Assert.Contains("Rank \"2\"", promoted);
+
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Bar + "Alliance"));
+        player.Wait(1);
+        Disband();
+        string refused = player.Screen();
+        Assert.Contains("Other members are still in the alliance", refused);
+        Assert.DoesNotContain("AllianceLeaveOrDismissB(Clone)", refused);
+    }
+
+    [Fact]
+    public void TheLeaderAloneDisbandsTheAllianceAfterTwoConfirmations()
+    {
+        Disband();
+        Assert.True(player.Click(Session.Center + "AllianceLeaveOrDismissB(Clone)/LeaveBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "AllianceLeaveOrDismissS(Clone)/OkBtn"));
+        player.Wait(1);
+        Assert.Contains("\"Disbanding cannot be undone. Tap OK once more to disband the alliance.\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "AllianceLeaveOrDismissS(Clone)/OkBtn"));
+        player.Wait(2);
+        Assert.True(player.Click(Session.Bar + "Alliance"));
+        player.Wait(1);
+        string list = player.Screen();
+        Assert.Contains("AllianceJoinUI(Clone)", list);
+        Assert.Contains("\"(PAV)Pacific Vanguard\"", list);
+        Assert.DoesNotContain("Harbor Watch", list);
+    }
+}
