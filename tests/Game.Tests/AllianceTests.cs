@@ -91,6 +91,83 @@ public class AllianceTests : IDisposable
         Assert.Contains("\"(PAV)Pacific Vanguard\"", again);
         Assert.DoesNotContain("AllianceMainUI(Clone)", again);
     }
+
+    [Fact]
+    public void TheBoardTakesAPostButNotAnEmptyOneAndTheStoreRefusesTooFewPoints()
+    {
+        const string input = Session.Center + "AllianceLeaveMessageInput(Clone)/";
+        JoinPacificVanguard();
+        Assert.True(player.Click(Main + "Buttons/CommentsBtn"));
+        player.Wait(1);
+        Assert.Contains("\"Reef patrol at 20:00, bring your fastest destroyers.\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "AllianceLeaveMessage(Clone)/WriteBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(input + "SendBtn"));
+        player.Wait(1);
+        Assert.Contains("AllianceLeaveMessageInput(Clone)", player.Screen());
+        Assert.True(player.Type(input + "Input", "Glad to sail with you all."));
+        Assert.True(player.Click(input + "SendBtn"));
+        player.Wait(2);
+        string board = player.Screen();
+        Assert.DoesNotContain("AllianceLeaveMessageInput(Clone)", board);
+        Assert.Contains("Name \"Captain Reed\"", board);
+        Assert.Contains("\"Glad to sail with you all.\"", board);
+
+        const string store = Session.Center + "AllianceStore(Clone)/";
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Bar + "Alliance"));
+        player.Wait(1);
+        Assert.True(player.Click(Main + "Buttons/StoreBtn"));
+        player.Wait(1);
+        Assert.Contains("\"Loyalty: 120\"", player.Screen());
+        Assert.True(player.Click(store + "Scroll/Table/item201/Item1"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "AllianceStoreBuyItem(Clone)/BuyBtn"));
+        player.Wait(2);
+        Assert.Contains("\"Loyalty: 70\"", player.Screen());
+        Assert.True(player.Click(store + "Scroll/Table/item104/Item1"));
+        player.Wait(1);
+        Assert.Contains("Cost \"800\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "AllianceStoreBuyItem(Clone)/BuyBtn"));
+        player.Wait(1);
+        string refused = player.Screen();
+        Assert.Contains("\"Not enough alliance points.\"", refused);
+        Assert.Contains("\"Loyalty: 70\"", refused);
+    }
+
+    [Fact]
+    public void AGiftOpensIntoTheBagAndAHelpPaysAlliancePoints()
+    {
+        const string gifts = Session.Center + "AllianceGifts(Clone)/Scroll/Table/";
+        JoinPacificVanguard();
+        Assert.True(player.Click(Main + "Buttons/GiftsBtn"));
+        player.Wait(1);
+        string box = player.Screen();
+        Assert.Contains("\"Vance bought a pack. Every member receives: Common Gift.\"", box);
+        Assert.Contains("\"Rare Gift\"", box);
+        Assert.Contains("\"Expired\"", box);
+        Assert.True(player.Click(gifts + "AllianceGiftsList(Clone)[1]/OpenBtn"));
+        player.Wait(2);
+        Assert.Contains("\"Opened\"", player.Screen());
+
+        const string help = Session.Center + "AllianceTimeHelp(Clone)/";
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Bar + "Alliance"));
+        player.Wait(1);
+        Assert.True(player.Click(Main + "Buttons/HelpBtn"));
+        player.Wait(1);
+        string requests = player.Screen();
+        Assert.Contains("\"(PAV)Lt. Mara Quinn\"", requests);
+        Assert.Contains("\"(PAV)Ensign Tobias Hale\"", requests);
+        Assert.Contains("\"0/1,200\"", requests);
+        Assert.True(player.Click(help + "Scroll/Table/bAllianceHelp1000651/HelpBtn"));
+        player.Wait(2);
+        string helped = player.Screen();
+        Assert.Contains("\"10/1,200\"", helped);
+        Assert.DoesNotContain("\"(PAV)Lt. Mara Quinn\"", helped);
+    }
 }
 
 /// <summary>
