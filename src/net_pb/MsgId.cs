@@ -201,5 +201,11 @@ namespace net_pb
         S2CMailOpened = 1604,
         S2CMailGroupNum = 1605,
         S2CEmpireQuests = 1700,
+        C2SAllianceGetCommentList = 1500,
+        S2CAllianceCommentList = 1501,
+        S2CAlliancePostComment = 1502,
+        S2CAllianceJoin = 1503,
+        S2CAllianceBuyItem = 1504,
+        S2CAllianceHelpTime = 1505,
     }
 }

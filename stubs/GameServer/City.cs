@@ -59,6 +59,7 @@ namespace GameServer
                 level = city.hero_level,
                 avatar = city.avatar,
                 serverId = role.server_id,
+                loyalty = world.allianceState.LoyaltyOf(role.role_id),
                 change_name_count = world.nameChanges.ContainsKey(role.role_id) ? world.nameChanges[role.role_id] : 0,
             };
         }

@@ -49,6 +49,8 @@ namespace GameServer
         public Dictionary<long, List<PBArg3>> charges = new Dictionary<long, List<PBArg3>>();
         /// <summary>The pass-through arguments handed out for purchases; none of them was ever paid.</summary>
         public List<string> orders = new List<string>();
+        /// <summary>The alliances' members' applications, boards, gifts, helps, tower requests and alliance points.</summary>
+        public AllianceState allianceState = new AllianceState();
 
         public static World Load(string path)
         {
@@ -281,6 +283,18 @@ namespace GameServer
                         break;
                     case "mail":
                         Mail.Load(world, f, now);
+                        break;
+                    case "allymember":
+                    case "allyapply":
+                    case "allycomment":
+                    case "allygift":
+                    case "allyhelp":
+                    case "allytower":
+                    case "allytowerres":
+                    case "allyintro":
+                    case "allystore":
+                    case "loyalty":
+                        world.allianceState.Load(world, f, now);
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
