@@ -717,11 +717,15 @@ public class Game : Singleton<Game>
         }
     }
 
+    /// <summary>
+    /// MailMgr marked a mail's reward taken (the windows call it from MailGetRewardEvent, so that
+    /// event is raised by the server's answer, not here): the mail lists show it.
+    /// </summary>
     public static void S2CGetRewardSuccess()
     {
-        if (Instance.MailGetRewardEvent != null)
+        if (Instance.MailGroupListEvt != null)
         {
-            Instance.MailGetRewardEvent();
+            Instance.MailGroupListEvt();
         }
     }
 
@@ -1144,8 +1148,11 @@ public class Game : Singleton<Game>
         else if (message is S2CMailReward)
         {
             LittleLoading.Close();
-            S2CMailReward reward = (S2CMailReward)message;
-            MailMgr.GetRewardUpdateState(reward.group, reward.arg, reward.mail_id);
+            // The open mail window takes the reward into MailMgr (GetRewardUpdateState).
+            if (MailGetRewardEvent != null)
+            {
+                MailGetRewardEvent();
+            }
         }
         else if (message is C2SMailGroupsDelete)
         {

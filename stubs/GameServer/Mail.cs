@@ -89,7 +89,7 @@ namespace GameServer
                 roleId = role != null ? role.role_id : 0,
                 name = role != null ? role.name : string.Empty,
                 allanceTag = string.Empty,
-                airCraftId = 1,
+                airCraftId = 1001,
                 level = 1,
                 pirateId = 0,
                 point = new PBPoint { x = role != null ? (int)(role.role_id % 1000) * 7 : 0, y = role != null ? (int)(role.role_id % 1000) * 5 : 0 },
