@@ -312,6 +312,7 @@ namespace GameServer
             BoxOf(world, target.role_id).Add(received);
             BoxOf(world, c.role.role_id).Add(kept);
             c.Send(new S2CMailSent { mail = kept });
+            SendCounts(c, new List<long[]>());
             foreach (Connection other in c.server.Connections())
             {
                 if (other.role != null && other.role.role_id == target.role_id)
