@@ -1,0 +1,114 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 11, chat: the chat window from the city's chat tips line with the kingdom's lines (less a
+/// blocked player's), a line sent comes back from the server; rooms, private chat, the blocked
+/// players window; and the rules: an empty line is refused, no alliance shows the join tip, a
+/// commander who never chose a name gets the change-name tip.
+/// </summary>
+[Collection("engine")]
+public class ChatTests : IDisposable
+{
+    const string Chat = Session.Center + "ChatRoom(Clone)/";
+    const string Tips = "UIRoot/Camera/WorldUIMain/BottomUI/Chat/";
+    Player player;
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    [Fact]
+    public void TheKingdomChatShowsTheLinesAndASentLineComesBack()
+    {
+        player = Session.EnterCity();
+        Assert.True(player.Click(Tips + "Tips/Pages/Kingdom"));
+        player.Wait(1);
+        string lines = player.Screen();
+        Assert.Contains("\"Welcome to the Pacific, commanders.\"", lines);
+        Assert.DoesNotContain("Reef Sentinels recruiting", lines);
+        Assert.True(player.Type(Chat + "Input", "Hello from the reef"));
+        Assert.True(player.Click(Chat + "SendBtn"));
+        player.Wait(1);
+        string sent = player.Screen();
+        Assert.Contains("\"Hello from the reef\"", sent);
+        Assert.Contains("\"[Kingdom]Captain Reed: Hello from the reef\"", sent);
+    }
+
+    [Fact]
+    public void ARoomAndAFriendTakeLinesAndAnUnblockedPlayerLeavesTheList()
+    {
+        player = Session.EnterCity();
+        player.Click(Tips + "Tips/Pages/Kingdom");
+        player.Wait(1);
+        Assert.True(player.Click(Chat + "Tabs/Rooms"));
+        player.Wait(1);
+        Assert.True(player.Click(Chat + "Rooms/Scroll/Table/ChatRoomName(Clone)"));
+        player.Wait(1);
+        player.Type(Session.Center + "ChatRoomChat(Clone)/Input", "Escort ready");
+        player.Click(Session.Center + "ChatRoomChat(Clone)/SendBtn");
+        player.Wait(1);
+        string room = player.Screen();
+        Assert.Contains("\"Reef Patrol\"", room);
+        Assert.Contains("\"Patrol leaves at dawn.\"", room);
+        Assert.Contains("\"Escort ready\"", room);
+
+        player.Click(Tips + "Contact");
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "ChatManage(Clone)/Scroll/Grid/RowTemplate(Clone)[1]"));
+        player.Wait(1);
+        player.Type(Session.Center + "ChatRoomChat(Clone)/Input", "Ahoy admiral");
+        player.Click(Session.Center + "ChatRoomChat(Clone)/SendBtn");
+        player.Wait(1);
+        string friend = player.Screen();
+        Assert.Contains("\"Admiral Hart\"", friend);
+        Assert.Contains("\"Ahoy admiral\"", friend);
+
+        const string blocks = Session.Center + "ChatBlockManage(Clone)/";
+        player.Click(Session.Bar + "MainBtn");
+        player.Wait(1);
+        player.Click(Session.Bar + "More");
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MoreUI(Clone)/Scroll/Table/row11/FunctionItem(Clone)[1]"));
+        player.Wait(1);
+        Assert.Contains("\"Captain Ibarra\"", player.Screen());
+        Assert.True(player.Click(blocks + "Scroll/Table/ChatBlockList(Clone)/UnblockBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
+        player.Wait(1);
+        string unblocked = player.Screen();
+        Assert.DoesNotContain("Captain Ibarra", unblocked);
+        Assert.Contains("\"You have blocked no one.\"", unblocked);
+    }
+
+    [Fact]
+    public void AnEmptyLineNoAllianceAndANameNotChosenAreRefused()
+    {
+        player = Session.EnterCity();
+        player.Click(Tips + "Tips/Pages/Kingdom");
+        player.Wait(1);
+        Assert.False(player.Click(Chat + "SendBtn"));
+        Assert.True(player.Click(Chat + "Tabs/Alliance"));
+        player.Wait(1);
+        Assert.Contains("AllianceJoinTipUI(Clone)", player.Screen());
+        player.Stop();
+
+        const string login = "UIRoot/Camera/LoginMain/LoginUI/";
+        player = Session.Start();
+        player.Wait(4);
+        player.Type(login + "LoginDeviceTestUI/DeviceCode", "dev-new");
+        player.Click(login + "LoginDeviceTestUI/EnterGameBtn");
+        player.Wait(1);
+        player.Click(login + "EnterGameByInputBtn");
+        player.Wait(2);
+        player.Click(Tips + "Tips/Pages/Kingdom");
+        player.Wait(1);
+        player.Type(Chat + "Input", "Hi all");
+        Assert.True(player.Click(Chat + "SendBtn"));
+        player.Wait(1);
+        string tip = player.Screen();
+        Assert.Contains("\"Choose your commander's name before you chat.\"", tip);
+        Assert.DoesNotContain("Message \"Hi all\"", tip);
+    }
+}

@@ -1,0 +1,101 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 12, mail: the inbox lists the server's mail groups with their counts; a system mail's reward
+/// is collected once (the bag gains it) and the mail is deleted; a battle report and a wonder mail
+/// open; the conversation with a player is read and a mail sent to him arrives; and the rules: an
+/// uncollected reward's mail is not deleted, an empty mail is not sent.
+/// </summary>
+[Collection("engine")]
+public class MailTests : IDisposable
+{
+    const string Inbox = Session.Center + "MailGroupUI(Clone)/";
+    const string Groups = Inbox + "Scroll/Grid/RowTemplate(Clone)";
+    const string Mails = Inbox + "Mails/Grid/MailTemplate(Clone)";
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    [Fact]
+    public void ASystemMailsRewardIsCollectedOnceAndTheMailDeleted()
+    {
+        const string mail = Session.Center + "MailPlayerInboxGet(Clone)/";
+        player.Click(Session.Bar + "Mail");
+        player.Wait(1);
+        Assert.True(player.Click(Groups + "[1]"));
+        player.Wait(1);
+        Assert.True(player.Click(Mails + "[1]"));
+        player.Wait(1);
+        Assert.Contains("\"Supplies from headquarters are waiting for you.\"", player.Screen());
+        player.Click(mail + "DeleteBtn");
+        player.Wait(0.5f);
+        Assert.Contains("\"Collect the reward before deleting this mail.\"", player.Screen());
+        Assert.True(player.Click(mail + "GetBtn"));
+        player.Wait(1);
+        Assert.Contains("GetBtn btn_yellow [disabled] [button]", player.Screen());
+        Assert.False(player.Click(mail + "GetBtn"));
+        player.Click(mail + "DeleteBtn");
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
+        player.Wait(1);
+        string inbox = player.Screen();
+        Assert.Contains("Title \"Server maintenance\"\n                Count \"1\"", inbox);
+        Assert.DoesNotContain("\"Supply crate\"", inbox);
+        player.Click(Session.Bar + "MainBtn");
+        player.Wait(1);
+        player.Click(Session.Bar + "Items");
+        player.Wait(1);
+        Assert.Contains("Name \"0 Gold\"\n                  Dec \"Adds the gold to your account.\"\n                  Num \"5\"", player.Screen());
+    }
+
+    [Fact]
+    public void ABattleReportAndAWonderMailOpen()
+    {
+        player.Click(Session.Bar + "Mail");
+        player.Wait(1);
+        player.Click(Groups + "[2]");
+        player.Wait(1);
+        Assert.Contains("NoRead \"1\"", player.Screen());
+        Assert.True(player.Click(Mails + "[1]"));
+        player.Wait(1);
+        string report = player.Screen();
+        Assert.Contains("SubTitle \"VS. Admiral Hart\"", report);
+        Assert.Contains("Oil \"+1,200\"", report);
+        Assert.Contains("Total \"15\"\n                    Lost \"-9\"", report);
+        player.Click(Session.Bar + "MainBtn");
+        player.Wait(1);
+        player.Click(Session.Bar + "Mail");
+        player.Wait(1);
+        Assert.Contains("Title \"Battle at the reef\"\n                Count \"2\"\n                NoRead \"0\"", player.Screen());
+        player.Click(Groups + "[3]");
+        player.Wait(1);
+        player.Click(Mails + "[2]");
+        player.Wait(1);
+        Assert.Contains("\"Sea Fortress [u]X:120 Y:80[/u]\"", player.Screen());
+    }
+
+    [Fact]
+    public void AConversationIsReadAndAMailSentArrives()
+    {
+        const string talk = Session.Center + "MailPlayerInboxPlayer(Clone)/";
+        player.Click(Session.Bar + "Mail");
+        player.Wait(1);
+        Assert.True(player.Click(Groups + "[4]"));
+        player.Wait(1);
+        Assert.Contains("\"Meet me at the reef at dawn.\"", player.Screen());
+        player.Click(talk + "SendBtn");
+        player.Wait(0.5f);
+        Assert.Contains("\"Write something before sending the mail.\"", player.Screen());
+        player.Type(talk + "Input", "On my way.");
+        player.Click(talk + "SendBtn");
+        player.Wait(1);
+        Assert.Contains("\"On my way.\"", player.Screen());
+        player.Click(talk + "CloseBtn");
+        player.Wait(1);
+        Assert.Contains("Title \"Admiral Hart\"\n                Count \"2\"\n                NoRead \"0\"", player.Screen());
+    }
+}
