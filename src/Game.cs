@@ -1785,6 +1785,25 @@ public class Game : Singleton<Game>
                 FriendBlockDelete(unblocked);
             }
         }
+        else if (message is S2CFriendApply)
+        {
+            S2CFriendApply apply = (S2CFriendApply)message;
+            FriendMgr.BeiyaoqingList.RemoveAll(a => a.invite_id == apply.invite_id);
+            FriendMgr.BeiyaoqingList.Add(apply);
+            if (FriendBeiyaoqingUpdate != null)
+            {
+                FriendBeiyaoqingUpdate();
+            }
+        }
+        else if (message is S2CFriendApplyClosed)
+        {
+            long closed = ((S2CFriendApplyClosed)message).invite_id;
+            FriendMgr.BeiyaoqingList.RemoveAll(a => a.invite_id == closed);
+            if (FriendBeiyaoqingUpdate != null)
+            {
+                FriendBeiyaoqingUpdate();
+            }
+        }
         else if (message is S2CChatRoomInfo)
         {
             S2CChatRoomInfo room = (S2CChatRoomInfo)message;

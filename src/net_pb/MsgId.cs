@@ -198,5 +198,7 @@ namespace net_pb
         C2SMailRead = 1603,
         S2CMailOpened = 1604,
         S2CMailGroupNum = 1605,
+        S2CFriendApply = 1606,
+        S2CFriendApplyClosed = 1607,
     }
 }

@@ -9,7 +9,8 @@ namespace GameServer
     {
         /// <summary>
         /// Sent when the role enters the game, after its city: its friends (online when connected now;
-        /// the role itself is on its own list, online), the players it blocked, and the chat rooms it is in.
+        /// the role itself is on its own list, online), the players it blocked, the friend invitations
+        /// waiting for its answer, and the chat rooms it is in.
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
@@ -29,6 +30,14 @@ namespace GameServer
                 if (blocked != null)
                 {
                     c.Send(BlockOf(world, blocked));
+                }
+            }
+            foreach (long[] invite in world.invites)
+            {
+                Role from = world.roles.Find(r => r.role_id == invite[1]);
+                if (invite[2] == role.role_id && from != null)
+                {
+                    c.Send(new S2CFriendApply { invite_id = invite[0], user_id = 0, name = from.name, avatar = string.Empty, alliance_Tag = string.Empty });
                 }
             }
             foreach (S2CChatRoomInfo room in world.chatRooms)
@@ -165,6 +174,48 @@ namespace GameServer
             {
                 c.Send(new S2CFriendUnblock { role_id = msg.role_id });
             }
+        }
+
+        /// <summary>A friend invitation to the role accepted: both players become friends.</summary>
+        public static void Accept(Connection c, C2SFriendAccept msg)
+        {
+            long[] invite = CloseInvite(c, msg.role_id);
+            if (invite == null)
+            {
+                return;
+            }
+            World world = c.World;
+            foreach (long[] pair in new long[][] { new long[] { invite[1], invite[2] }, new long[] { invite[2], invite[1] } })
+            {
+                if (!world.friends.ContainsKey(pair[0]))
+                {
+                    world.friends[pair[0]] = new List<long>();
+                }
+                if (!world.friends[pair[0]].Contains(pair[1]))
+                {
+                    world.friends[pair[0]].Add(pair[1]);
+                }
+            }
+            Role friend = world.roles.Find(r => r.role_id == invite[1]);
+            c.Send(new S2CFriendInfo { role_id = friend.role_id, name = friend.name, power = Power(world, friend), online = Online(c.server, friend.role_id).Count > 0 });
+        }
+
+        /// <summary>A friend invitation to the role refused: it goes.</summary>
+        public static void Reject(Connection c, C2SFriendReject msg)
+        {
+            CloseInvite(c, msg.role_id);
+        }
+
+        /// <summary>Takes the invitation (by its id, sent to the role) from the world and tells the client; null when there is none.</summary>
+        static long[] CloseInvite(Connection c, long inviteId)
+        {
+            long[] invite = c.role == null ? null : c.World.invites.Find(i => i[0] == inviteId && i[2] == c.role.role_id && c.World.roles.Exists(r => r.role_id == i[1]));
+            if (invite != null)
+            {
+                c.World.invites.Remove(invite);
+                c.Send(new S2CFriendApplyClosed { invite_id = inviteId });
+            }
+            return invite;
         }
 
         static S2CFriendBlock BlockOf(World world, Role blocked)

@@ -43,6 +43,8 @@ namespace GameServer
             On<C2SMailDeleteOnce>(Mail.Delete);
             On<C2SMailSend>(Mail.Send);
             On<C2SMailOpenAll>(Mail.OpenAll);
+            On<C2SFriendAccept>(Chat.Accept);
+            On<C2SFriendReject>(Chat.Reject);
         }
 
         void On<T>(Action<Connection, T> handler)

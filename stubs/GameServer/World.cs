@@ -33,6 +33,8 @@ namespace GameServer
         public Dictionary<long, List<long>> chatRoomMembers = new Dictionary<long, List<long>>();
         /// <summary>The private lines between two roles, by the lower and the higher role id, oldest first.</summary>
         public Dictionary<string, List<PBChatMessage>> privateChat = new Dictionary<string, List<PBChatMessage>>();
+        /// <summary>The friend invitations waiting for an answer: invite_id, the inviting role and the invited one.</summary>
+        public List<long[]> invites = new List<long[]>();
         /// <summary>Each role's mail box by role id.</summary>
         public Dictionary<long, List<S2CMaillInfo>> mailboxes = new Dictionary<long, List<S2CMaillInfo>>();
         /// <summary>The id the next mail gets.</summary>
@@ -175,6 +177,9 @@ namespace GameServer
                         PBChatMessage roomLine = Chat.Line(world, 3, long.Parse(f[2]), Rest(f, 3), now);
                         roomLine.chatRoomId = lineRoom.id;
                         lineRoom.message.Add(roomLine);
+                        break;
+                    case "invite":
+                        world.invites.Add(new long[] { long.Parse(f[1]), long.Parse(f[2]), long.Parse(f[3]) });
                         break;
                     case "mail":
                         Mail.Load(world, f, now);

@@ -3,8 +3,8 @@ using Xunit;
 
 /// <summary>
 /// Job 11, chat: the chat window from the city's chat tips line with the kingdom's lines (less a
-/// blocked player's), a line sent comes back from the server; rooms, private chat, the blocked
-/// players window; and the rules: an empty line is refused, no alliance shows the join tip, a
+/// blocked player's), a line sent comes back from the server; rooms, a friend invitation accepted,
+/// private chat, the blocked players window; and the rules: an empty line is refused, no alliance shows the join tip, a
 /// commander who never chose a name gets the change-name tip.
 /// </summary>
 [Collection("engine")]
@@ -54,9 +54,16 @@ public class ChatTests : IDisposable
         Assert.Contains("\"Patrol leaves at dawn.\"", room);
         Assert.Contains("\"Escort ready\"", room);
 
+        const string contacts = Session.Center + "ChatManage(Clone)/";
         player.Click(Tips + "Contact");
         player.Wait(1);
-        Assert.True(player.Click(Session.Center + "ChatManage(Clone)/Scroll/Grid/RowTemplate(Clone)[1]"));
+        Assert.Contains("Count \"2\"", player.Screen());
+        Assert.True(player.Click(contacts + "Invites/Grid/ChatYaoqing(Clone)[2]/Accept"));
+        player.Wait(1);
+        string accepted = player.Screen();
+        Assert.Contains("Name \"Harbor Master\"\n                Power", accepted);
+        Assert.Contains("Count \"1\"", accepted);
+        Assert.True(player.Click(contacts + "Scroll/Grid/RowTemplate(Clone)[1]"));
         player.Wait(1);
         player.Type(Session.Center + "ChatRoomChat(Clone)/Input", "Ahoy admiral");
         player.Click(Session.Center + "ChatRoomChat(Clone)/SendBtn");
