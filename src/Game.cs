@@ -717,11 +717,15 @@ public class Game : Singleton<Game>
         }
     }
 
+    /// <summary>
+    /// MailMgr marked a mail's reward taken (the windows call it from MailGetRewardEvent, so that
+    /// event is raised by the server's answer, not here): the mail lists show it.
+    /// </summary>
     public static void S2CGetRewardSuccess()
     {
-        if (Instance.MailGetRewardEvent != null)
+        if (Instance.MailGroupListEvt != null)
         {
-            Instance.MailGetRewardEvent();
+            Instance.MailGroupListEvt();
         }
     }
 
@@ -1160,8 +1164,11 @@ public class Game : Singleton<Game>
         else if (message is S2CMailReward)
         {
             LittleLoading.Close();
-            S2CMailReward reward = (S2CMailReward)message;
-            MailMgr.GetRewardUpdateState(reward.group, reward.arg, reward.mail_id);
+            // The open mail window takes the reward into MailMgr (GetRewardUpdateState).
+            if (MailGetRewardEvent != null)
+            {
+                MailGetRewardEvent();
+            }
         }
         else if (message is C2SMailGroupsDelete)
         {
@@ -1928,6 +1935,25 @@ public class Game : Singleton<Game>
             if (FriendBlockDelete != null)
             {
                 FriendBlockDelete(unblocked);
+            }
+        }
+        else if (message is S2CFriendApply)
+        {
+            S2CFriendApply apply = (S2CFriendApply)message;
+            FriendMgr.BeiyaoqingList.RemoveAll(a => a.invite_id == apply.invite_id);
+            FriendMgr.BeiyaoqingList.Add(apply);
+            if (FriendBeiyaoqingUpdate != null)
+            {
+                FriendBeiyaoqingUpdate();
+            }
+        }
+        else if (message is S2CFriendApplyClosed)
+        {
+            long closed = ((S2CFriendApplyClosed)message).invite_id;
+            FriendMgr.BeiyaoqingList.RemoveAll(a => a.invite_id == closed);
+            if (FriendBeiyaoqingUpdate != null)
+            {
+                FriendBeiyaoqingUpdate();
             }
         }
         else if (message is S2CChatRoomInfo)

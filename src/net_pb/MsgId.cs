@@ -207,5 +207,7 @@ namespace net_pb
         S2CAllianceJoin = 1503,
         S2CAllianceBuyItem = 1504,
         S2CAllianceHelpTime = 1505,
+        S2CFriendApply = 1606,
+        S2CFriendApplyClosed = 1607,
     }
 }

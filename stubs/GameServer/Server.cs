@@ -66,6 +66,8 @@ namespace GameServer
             On<C2SAllianceBuyItem>(Alliance.BuyItem);
             On<C2SAllianceHelpTime>(Alliance.HelpTime);
             On<C2SAllianceStatInfo>(Alliance.StatInfo);
+            On<C2SFriendAccept>(Chat.Accept);
+            On<C2SFriendReject>(Chat.Reject);
         }
 
         void On<T>(Action<Connection, T> handler)
