@@ -2,19 +2,16 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The events screen: one row an event kind (the first Event table row of each object type 1 to
-/// 3; type 3 is the alliance's), from RowTemplate (Name and State labels): its name and whether
-/// it runs in the current activity hour (StartHour included, OverHour not).
+/// The events screen: one ActivityItem card an event kind (Event table Object 1 to 3; 3 is the
+/// alliance's), made from ItemTemplate. A kind shows the event of the current activity hour
+/// (StartHour included, OverHour not), counting down to its end; when none of its events runs,
+/// the one that starts next, counting down to its start. A card whose countdown ran out asks for
+/// refresh.
 /// </summary>
 public class ActivityUI : MonoBehaviour
 {
-    public const int RunningTextId = 2699;
-    public const int WaitingTextId = 2698;
-
     public UIGrid EventGrid;
-    public GameObject RowTemplate;
-
-    public List<ExlRow> Events = new List<ExlRow>();
+    public GameObject ItemTemplate;
 
     public void InitEvent()
     {
@@ -22,30 +19,61 @@ public class ActivityUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Builds the rows again (an event's countdown ran out).
+    /// Builds the cards again (an event's countdown ran out).
     /// </summary>
     public void refresh()
     {
-        Events.Clear();
         NGUITools.ClearChildren(EventGrid.transform);
         int hour = Game.ActivityMgr.GetTime(GameTime.CurActivityTime);
-        HashSet<int> shown = new HashSet<int>();
-        for (int i = 0; i < ExlDataMgr.Event.GetRowCount(); i++)
+        for (int objectType = 1; objectType <= 3; objectType++)
         {
-            ExlRow line = ExlDataMgr.Event.GetRowByIndex(i);
-            int objectType = (int)line.GetRowField(ExlField_Event.Object);
-            if (objectType > 3 || !shown.Add(objectType))
+            ExlRow running = null;
+            ExlRow next = null;
+            int nextStart = 0;
+            for (int i = 0; i < ExlDataMgr.Event.GetRowCount(); i++)
             {
-                continue;
+                ExlRow line = ExlDataMgr.Event.GetRowByIndex(i);
+                if ((int)line.GetRowField(ExlField_Event.Object) != objectType)
+                {
+                    continue;
+                }
+                int start = (int)line.GetRowField(ExlField_Event.StartHour);
+                if (hour >= start && hour < (int)line.GetRowField(ExlField_Event.OverHour))
+                {
+                    running = line;
+                    break;
+                }
+                // Hours until it starts: later today, or tomorrow.
+                int wait = start > hour ? start - hour : start + 24 - hour;
+                if (next == null || wait < nextStart)
+                {
+                    next = line;
+                    nextStart = wait;
+                }
             }
-            Events.Add(line);
-            int eventType = (int)line.GetRowField(ExlField_Event.EventType);
-            bool running = hour >= (int)line.GetRowField(ExlField_Event.StartHour) && hour < (int)line.GetRowField(ExlField_Event.OverHour);
-            GameObject row = NGUITools.AddChild(EventGrid.gameObject, RowTemplate);
-            row.SetActive(true);
-            ExlRow info = ExlField_EventInfo.GetEventInfoLine(objectType, eventType);
-            row.transform.Find("Name").GetComponent<UILabel>().text = info == null ? string.Empty : ExlDataMgr.GetTranslation(info.GetRowField(ExlField_EventInfo.Name).ToString());
-            row.transform.Find("State").GetComponent<UILabel>().text = ExlDataMgr.GetText(running ? RunningTextId : WaitingTextId);
+            GameObject card = NGUITools.AddChild(EventGrid.gameObject, ItemTemplate);
+            card.name = "Item" + objectType;
+            card.SetActive(true);
+            ActivityItem item = card.GetComponent<ActivityItem>();
+            item.Parent = gameObject;
+            if (running != null)
+            {
+                item.InitActivityItem(running, objectType, true, (int)running.GetRowField(ExlField_Event.OverHour) * 3600, (int)running.GetRowField(ExlField_Event.EventType));
+            }
+            else if (next != null)
+            {
+                // The start in seconds of the day; past midnight it counts on from 86400.
+                int start = (int)next.GetRowField(ExlField_Event.StartHour) * 3600;
+                if (start <= Game.ActivityMgr.GetTime(GameTime.CurTime))
+                {
+                    start += 86400;
+                }
+                item.InitActivityItem(next, objectType, false, start, (int)next.GetRowField(ExlField_Event.EventType));
+            }
+            else
+            {
+                item.SetDisable();
+            }
         }
         EventGrid.Reposition();
     }

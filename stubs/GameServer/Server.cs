@@ -35,6 +35,9 @@ namespace GameServer
             On<C2SRankingDetail>(Ranking.RankingDetail);
             On<C2SUserRanking>(Ranking.UserRanking);
             On<C2SDeliverMission>(Quest.Deliver);
+            On<C2SEventInfo>(Event.Info);
+            On<C2SEventRank>(Event.Rank);
+            On<C2SEventRecord>(Event.Records);
         }
 
         void On<T>(Action<Connection, T> handler)

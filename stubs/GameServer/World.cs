@@ -26,6 +26,14 @@ namespace GameServer
         public List<QuestDef> quests = new List<QuestDef>();
         /// <summary>Each role's quest states (1 finished, 2 collected; a quest not named is to do) by role id; role 0 for new roles.</summary>
         public Dictionary<long, Dictionary<int, int>> questStates = new Dictionary<long, Dictionary<int, int>>();
+        /// <summary>The events of every server, in world.txt order.</summary>
+        public List<WorldEvent> events = new List<WorldEvent>();
+        /// <summary>Points in the running event of each kind: by kind, then by role id (alliance id for kind 3).</summary>
+        public Dictionary<int, Dictionary<long, long>> eventPoints = new Dictionary<int, Dictionary<long, long>>();
+        /// <summary>The targets of each kind's event, lowest first.</summary>
+        public Dictionary<int, List<PBEventTarget>> eventTargets = new Dictionary<int, List<PBEventTarget>>();
+        /// <summary>The past events, newest first.</summary>
+        public List<WorldEventRecord> eventRecords = new List<WorldEventRecord>();
 
         public static World Load(string path)
         {
@@ -158,6 +166,38 @@ namespace GameServer
                             world.questStates[questRole] = new Dictionary<int, int>();
                         }
                         world.questStates[questRole][int.Parse(f[2])] = int.Parse(f[3]);
+                        break;
+                    case "event":
+                        world.events.Add(new WorldEvent { id = int.Parse(f[1]), kind = int.Parse(f[2]), eventType = int.Parse(f[3]), startHour = int.Parse(f[4]), overHour = int.Parse(f[5]) });
+                        break;
+                    case "eventpoint":
+                        int pointKind = int.Parse(f[1]);
+                        if (!world.eventPoints.ContainsKey(pointKind))
+                        {
+                            world.eventPoints[pointKind] = new Dictionary<long, long>();
+                        }
+                        world.eventPoints[pointKind][long.Parse(f[2])] = long.Parse(f[3]);
+                        break;
+                    case "eventtarget":
+                        int targetKind = int.Parse(f[1]);
+                        if (!world.eventTargets.ContainsKey(targetKind))
+                        {
+                            world.eventTargets[targetKind] = new List<PBEventTarget>();
+                        }
+                        world.eventTargets[targetKind].Add(new PBEventTarget
+                        {
+                            target_point = long.Parse(f[2]),
+                            target_reward = new PBReward { type = int.Parse(f[3]), arg1 = long.Parse(f[4]), arg2 = int.Parse(f[5]) },
+                        });
+                        break;
+                    case "eventrecord":
+                        WorldEventRecord record = new WorldEventRecord { kind = int.Parse(f[1]), eventType = int.Parse(f[2]), time = f[3] };
+                        for (int i = 4; i < f.Length; i++)
+                        {
+                            string[] place = f[i].Split(':');
+                            record.ranking.Add(new KeyValuePair<long, long>(long.Parse(place[0]), long.Parse(place[1])));
+                        }
+                        world.eventRecords.Add(record);
                         break;
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);

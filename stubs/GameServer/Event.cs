@@ -1,0 +1,126 @@
+// Stand-in for the game's login and game server: the events window's points, targets, ranking and history.
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServer
+{
+    public static class Event
+    {
+        const int AllianceKind = 3;
+
+        /// <summary>The role's points in the event of the kind, its alliance's points in the alliance event, then the kind's targets.</summary>
+        public static void Info(Connection c, C2SEventInfo msg)
+        {
+            if (c.role == null)
+            {
+                return;
+            }
+            World world = c.World;
+            PBAlliance alliance = AllianceOf(world, c.role);
+            c.Send(new S2CEventInfo
+            {
+                user_point = Points(world, msg.type, c.role.role_id),
+                alliance_point = alliance != null ? Points(world, AllianceKind, alliance.id) : 0,
+            });
+            S2CEventRewards rewards = new S2CEventRewards();
+            List<PBEventTarget> targets;
+            if (world.eventTargets.TryGetValue(msg.type, out targets))
+            {
+                rewards.rewards.AddRange(targets);
+            }
+            c.Send(rewards);
+        }
+
+        /// <summary>The ranking of the event's kind on the role's server: everyone with points, most first.</summary>
+        public static void Rank(Connection c, C2SEventRank msg)
+        {
+            S2CEventRanking answer = new S2CEventRanking();
+            WorldEvent ev = c.World.events.Find(e => e.id == msg.event_id);
+            if (c.role != null && ev != null)
+            {
+                Dictionary<long, long> points;
+                if (c.World.eventPoints.TryGetValue(ev.kind, out points))
+                {
+                    foreach (KeyValuePair<long, long> p in points)
+                    {
+                        PBRanker ranker = Ranker(c.World, c.role.server_id, ev.kind, p.Key, p.Value);
+                        if (ranker != null)
+                        {
+                            answer.ranking.Add(ranker);
+                        }
+                    }
+                }
+                answer.ranking.Sort(delegate (PBRanker x, PBRanker y) { return y.value.CompareTo(x.value); });
+            }
+            c.Send(answer);
+        }
+
+        /// <summary>The past events of the kind with their final rankings (those of the role's server), newest first.</summary>
+        public static void Records(Connection c, C2SEventRecord msg)
+        {
+            S2CEventRecords answer = new S2CEventRecords { activityType = msg.type };
+            foreach (WorldEventRecord record in c.World.eventRecords)
+            {
+                if (record.kind != msg.type || c.role == null)
+                {
+                    continue;
+                }
+                S2CEventRecord past = new S2CEventRecord { activity_type = record.kind, event_type = record.eventType, event_time = record.time };
+                foreach (KeyValuePair<long, long> place in record.ranking)
+                {
+                    PBRanker ranker = Ranker(c.World, c.role.server_id, record.kind, place.Key, place.Value);
+                    if (ranker != null)
+                    {
+                        past.ranking.Add(ranker);
+                    }
+                }
+                answer.record.Add(past);
+            }
+            c.Send(answer);
+        }
+
+        static long Points(World world, int kind, long owner)
+        {
+            Dictionary<long, long> points;
+            long value;
+            return world.eventPoints.TryGetValue(kind, out points) && points.TryGetValue(owner, out value) ? value : 0;
+        }
+
+        /// <summary>A ranking row of a role (an alliance for the alliance kind) of the server; null for one of another server.</summary>
+        static PBRanker Ranker(World world, int serverId, int kind, long owner, long value)
+        {
+            if (kind == AllianceKind)
+            {
+                PBAlliance alliance = world.alliances.Find(a => a.id == owner && a.country_id == serverId);
+                if (alliance == null)
+                {
+                    return null;
+                }
+                return new PBRanker { allianceId = alliance.id, aliance_tag = alliance.tag, aliance_name = alliance.name, aliance_icon = alliance.symbol, role_id = alliance.role_id, role_name = alliance.role_name, value = value };
+            }
+            Role role = world.roles.Find(r => r.role_id == owner && r.server_id == serverId);
+            if (role == null)
+            {
+                return null;
+            }
+            PBAlliance own = AllianceOf(world, role);
+            return new PBRanker
+            {
+                role_id = role.role_id,
+                role_name = role.name,
+                avatar = string.Empty,
+                aliance_tag = own != null ? own.tag : string.Empty,
+                aliance_name = own != null ? own.name : string.Empty,
+                allianceId = own != null ? own.id : 0,
+                aliance_icon = own != null ? own.symbol : string.Empty,
+                value = value,
+            };
+        }
+
+        /// <summary>The alliance that the role is in: the one it leads (the world names no other members).</summary>
+        static PBAlliance AllianceOf(World world, Role role)
+        {
+            return world.alliances.Find(a => a.role_id == role.role_id && a.country_id == role.server_id);
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 13, events: the events window lists one card an event kind with its countdown; the
+/// kingdom event's detail shows the player's points and targets from the server, its ranking,
+/// the past events and every place's rewards. The city places no buildings yet, so each test
+/// starts where a touch on the event building lands: the building's ActivityEnter.EnterEvent.
+/// </summary>
+[Collection("engine")]
+public class EventTests : IDisposable
+{
+    const string Events = Session.Center + "ActivityUI(Clone)/Scroll/Grid/";
+    const string Detail = Session.Center + "ActivityDetail(Clone)/";
+
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    /// <summary>The event building as CityBuildingMgr makes it in the city, touched.</summary>
+    void OpenEvents()
+    {
+        GameObject city = player.Find("UIRoot/Camera/WorldUIMain/CityScene");
+        GameObject building = NGUITools.AddChild(city, (GameObject)Resources.Load("Prefabs/CityPrefab/CityActivityPrefab"));
+        player.Wait(1);
+        building.GetComponent<ActivityEnter>().EnterEvent();
+        player.Wait(1);
+    }
+
+    [Fact]
+    public void TheEventListADetailItsRankingHistoryAndRewards()
+    {
+        OpenEvents();
+        string list = player.Screen();
+        Assert.Contains("TypeName \"Alliance Pirate Hunt\"", list);
+        Assert.Contains("TypeName \"Kingdom Power Race\"", list);
+        Assert.Contains("CountDownTitle \"Ends in\"", list);
+        Assert.True(player.Click(Events + "Item1"));
+        player.Wait(1);
+        string detail = player.Screen();
+        Assert.Contains("MyPoint \"3,400\"", detail);
+        Assert.Contains("Target3 \"6,000\"", detail);
+        Assert.Contains("Prize2 \"Production Boost *1\"", detail);
+        Assert.True(player.Click(Detail + "Tabs/RankBtn"));
+        player.Wait(1);
+        string ranking = player.Screen();
+        Assert.Contains("Name \"(PAV)Commodore Vance\"", ranking);
+        Assert.Contains("Name \"Captain Reed\"", ranking);
+        Assert.Contains("MyRank \"My rank::3\"", ranking);
+        Assert.True(player.Click(Detail + "Tabs/EventBtn"));
+        Assert.True(player.Click(Detail + "EventDetail/History"));
+        player.Wait(1);
+        string history = player.Screen();
+        Assert.Contains("TypeName \"Harvest Contest\"", history);
+        Assert.Contains("Time \"2026-12-11\"", history);
+        Assert.True(player.Click(Detail + "EventDetail/AllPrizes"));
+        player.Wait(1);
+        Assert.Contains("Name \"Truce Shield *1\"", player.Screen());
+    }
+
+    [Fact]
+    public void AnEventNotOpenToThePlayerAndTheAllianceEventWithoutAnAlliance()
+    {
+        OpenEvents();
+        // The personal event needs a few days of the server and some power: its detail says it is not open.
+        Assert.True(player.Click(Events + "Item2"));
+        player.Wait(1);
+        Assert.Contains("None \"This event has not started yet.\"", player.Screen());
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/BottomUI/BottomCityPanel/MainBtn"));
+        player.Wait(1);
+        OpenEvents();
+        // The player is in no alliance: the alliance event offers to join one instead of its detail.
+        Assert.True(player.Click(Events + "Item3"));
+        player.Wait(1);
+        string screen = player.Screen();
+        Assert.Contains("AllianceJoinTipUI(Clone)", screen);
+        Assert.DoesNotContain("ActivityDetail(Clone)", screen);
+    }
+}
