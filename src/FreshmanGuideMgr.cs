@@ -45,9 +45,10 @@ public class FreshmanGuideMgr
     }
 
     /// <summary>
-    /// Records that a guide reached a step (-1: done) and tells the server.
+    /// Records that a guide reached a step and tells the server; without a step the guide is done
+    /// (-1), as the guide's screens call it when a guide ends.
     /// </summary>
-    public void AddGuide(int guideId, int step = 0)
+    public void AddGuide(int guideId, int step = -1)
     {
         GuideProgress[guideId] = step;
         GameSendMsg.C2SAddNewGuide(guideId, step);

@@ -39,6 +39,7 @@ namespace GameServer
             {
                 c.Send(new S2CChatMessage { msg = line });
             }
+            Guide.Enter(c, role);
             Quest.Enter(c, role);
         }
     }

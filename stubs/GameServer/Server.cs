@@ -38,6 +38,7 @@ namespace GameServer
             On<C2SEventInfo>(Event.Info);
             On<C2SEventRank>(Event.Rank);
             On<C2SEventRecord>(Event.Records);
+            On<C2SAddNewGuide>(Guide.AddNewGuide);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -34,6 +34,8 @@ namespace GameServer
         public Dictionary<int, List<PBEventTarget>> eventTargets = new Dictionary<int, List<PBEventTarget>>();
         /// <summary>The past events, newest first.</summary>
         public List<WorldEventRecord> eventRecords = new List<WorldEventRecord>();
+        /// <summary>The step that each guide reached (-1 done), by role id; a new role has none.</summary>
+        public Dictionary<long, Dictionary<int, int>> guides = new Dictionary<long, Dictionary<int, int>>();
 
         public static World Load(string path)
         {
@@ -198,6 +200,14 @@ namespace GameServer
                             record.ranking.Add(new KeyValuePair<long, long>(long.Parse(place[0]), long.Parse(place[1])));
                         }
                         world.eventRecords.Add(record);
+                        break;
+                    case "guide":
+                        long guideRole = long.Parse(f[1]);
+                        if (!world.guides.ContainsKey(guideRole))
+                        {
+                            world.guides[guideRole] = new Dictionary<int, int>();
+                        }
+                        world.guides[guideRole][int.Parse(f[2])] = int.Parse(f[3]);
                         break;
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);

@@ -1,0 +1,86 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 22, the freshman guide: a new account (a device code the server has not seen) runs the
+/// guide's steps in the city (the officer's typed text, a finger with a tip, ship tips, war tips)
+/// to the end; the server keeps each guide's step, so a finished guide does not come back.
+/// </summary>
+[Collection("engine")]
+public class GuideTests : IDisposable
+{
+    const string Login = "UIRoot/Camera/LoginMain/LoginUI/";
+    const string Center = Session.Center;
+
+    Player player = Session.Start();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    static void LogIn(Player player, string deviceCode)
+    {
+        player.Wait(4);
+        player.Type(Login + "LoginDeviceTestUI/DeviceCode", deviceCode);
+        player.Click(Login + "LoginDeviceTestUI/EnterGameBtn");
+        player.Wait(1);
+        player.Click(Login + "EnterGameByInputBtn");
+        player.Wait(3);
+    }
+
+    [Fact]
+    public void ANewAccountRunsTheGuideToItsEnd()
+    {
+        LogIn(player, "guide-device-1");
+        Assert.Contains("Des \"Welcome aboard, Commander. The Pacific fleet is yours now.\"", player.Screen());
+        Assert.True(player.Click(Center + "GuideFreshman(Clone)"));
+        player.Wait(1);
+        Assert.Contains("Des \"Pirates roam these waters: we must grow strong fast.\"", player.Screen());
+        Assert.True(player.Click(Center + "GuideFreshman(Clone)"));
+        player.Wait(2);
+        string finger = player.Screen();
+        Assert.Contains("GuideFinger(Clone)", finger);
+        Assert.Contains("Des \"Your next quest waits here: tap it.\"", finger);
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/BottomUI/QuestView/APanel/Quest"));
+        player.Wait(2);
+        Assert.Contains("Des \"Warships are the heart of your fleet.\"", player.Screen());
+        Assert.True(player.Click(Center + "GuideShipTips(Clone)"));
+        player.Wait(1);
+        Assert.True(player.Click(Center + "GuideShipTips(Clone)"));
+        player.Wait(2);
+        Assert.True(player.Click(Center + "GuideWarTips(Clone)"));
+        player.Wait(2);
+        string war = player.Screen();
+        Assert.Contains("AC Carrier1", war);
+        Assert.Contains("Des \"Your radar shows who comes near your base.\"", war);
+        Assert.True(player.Click(Center + "GuideWarTips(Clone)/Text"));
+        player.Wait(1);
+        Assert.True(player.Click(Center + "GuideWarTips(Clone)/Text"));
+        player.Wait(2);
+        string end = player.Screen();
+        Assert.DoesNotContain("GuideWarTips(Clone)", end);
+        Assert.DoesNotContain("Box [button]", end);
+        Assert.False(UIGuideMgr.gettype());
+    }
+
+    [Fact]
+    public void AFinishedGuideDoesNotStartAgain()
+    {
+        // The world's player finished the guide: entering the city starts none.
+        LogIn(player, "dev-001");
+        Assert.DoesNotContain("GuideFreshman(Clone)", player.Screen());
+        Assert.Equal(-1, Game.FreshmanGuideMgr.GuideProgress[6]);
+        // A guide stopped halfway starts again from its first step; the server kept the step reached.
+        Player again = Player.Start(false);
+        LogIn(again, "guide-device-2");
+        Assert.True(again.Click(Center + "GuideFreshman(Clone)"));
+        again.Wait(1);
+        Assert.True(again.Click(Center + "GuideFreshman(Clone)"));
+        again.Wait(2);
+        Player third = Player.Start(false);
+        LogIn(third, "guide-device-2");
+        Assert.Contains("Des \"Welcome aboard, Commander. The Pacific fleet is yours now.\"", third.Screen());
+        Assert.Equal(601, Game.FreshmanGuideMgr.GuideProgress[6]);
+    }
+}
