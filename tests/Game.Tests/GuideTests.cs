@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 22, the freshman guide: a new account (a device code the server has not seen) runs the
 /// guide's steps in the city (the officer's typed text, a finger with a tip, ship tips, war tips)
-/// to the end; the server keeps each guide's step, so a finished guide does not come back.
+/// to the end; the server keeps each guide's step, so a finished guide does not come back. A
+/// window's title shows the strategy help of the window.
 /// </summary>
 [Collection("engine")]
 public class GuideTests : IDisposable
@@ -82,5 +83,19 @@ public class GuideTests : IDisposable
         LogIn(third, "guide-device-2");
         Assert.Contains("Des \"Welcome aboard, Commander. The Pacific fleet is yours now.\"", third.Screen());
         Assert.Equal(601, Game.FreshmanGuideMgr.GuideProgress[6]);
+    }
+
+    [Fact]
+    public void TheStrategyHelpOpensFromAWindowTitle()
+    {
+        LogIn(player, "dev-001");
+        Assert.True(player.Click(Session.Bar + "More"));
+        player.Wait(1);
+        Assert.True(player.Click(Center + "MoreUI(Clone)/Scroll/Table/row10/FunctionItem(Clone)[1]"));
+        player.Wait(1);
+        Assert.True(player.Click(Center + "RoleAttrbute(Clone)/CommonUITitleSmall(Clone)/Help"));
+        player.Wait(1);
+        Assert.Contains("StrategyPanel(Clone)", player.Screen());
+        Assert.Equal(6, player.Find(Center + "StrategyPanel(Clone)").GetComponent<StrategyUI>().HelpId);
     }
 }
