@@ -1,16 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Plain text header. The strategy id is the help page that the help button opens.
+/// Plain text header. The strategy id is stored but does not change what is shown.
 /// </summary>
 public class CommonUITitleSmall: MonoBehaviour
 {
     public UILabel TitleLab;
     public GameObject CloseBtn;
-    /// <summary>
-    /// The help button (HelpStrategy), shown when the window asks for it.
-    /// </summary>
-    public GameObject HelpBtn;
     [HideInInspector]
     public int StrategyId = 0;
     public void Init(string name, int strategyid = 0, bool isShowHelp = false)
@@ -20,10 +16,6 @@ public class CommonUITitleSmall: MonoBehaviour
             TitleLab.text = name;
         }
         StrategyId = strategyid;
-        if (HelpBtn != null)
-        {
-            HelpBtn.SetActive(isShowHelp);
-        }
     }
     public void InitChangeColor(string name)
     {
