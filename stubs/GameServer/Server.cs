@@ -68,6 +68,10 @@ namespace GameServer
             On<C2SAllianceStatInfo>(Alliance.StatInfo);
             On<C2SFriendAccept>(Chat.Accept);
             On<C2SFriendReject>(Chat.Reject);
+            On<C2SEventInfo>(Event.Info);
+            On<C2SEventRank>(Event.Rank);
+            On<C2SEventRecord>(Event.Records);
+            On<C2SAddNewGuide>(Guide.AddNewGuide);
         }
 
         void On<T>(Action<Connection, T> handler)
