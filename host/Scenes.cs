@@ -14,7 +14,11 @@ public static class Scenes
         if (name == "Login")
         {
             // Objects placed in a scene keep the prefab's name (the game finds "LoginMain" by name).
-            Object.Instantiate(Resources.Load("Prefabs/Global")).name = "Global";
+            // Global is made once, at the start: it outlives every later load (DontDestroyOnLoad).
+            if (GameObject.Find("Global") == null)
+            {
+                Object.Instantiate(Resources.Load("Prefabs/Global")).name = "Global";
+            }
             NGUITools.AddChild(camera, (GameObject)Resources.Load("Prefabs/LoginPrefab/LoginMain")).name = "LoginMain";
             return true;
         }

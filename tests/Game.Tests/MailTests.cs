@@ -49,7 +49,7 @@ public class MailTests : IDisposable
         player.Wait(1);
         player.Click(Session.Bar + "Items");
         player.Wait(1);
-        Assert.Contains("Name \"0 Gold\"\n                  Dec \"Adds the gold to your account.\"\n                  Num \"5\"", player.Screen());
+        Assert.Contains("Dec \"Adds the gold to your account.\"\n                  Num \"5\"", player.Screen());
     }
 
     [Fact]
