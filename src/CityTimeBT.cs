@@ -21,6 +21,28 @@ public class CityTimeBT : MonoBehaviour
     }
 
     /// <summary>
+    /// A click on a group's button (its UIButtonMessage passes the button): that group's panel
+    /// opens and the others close; a click on the button of the open panel closes it.
+    /// </summary>
+    public void ClickBtn(GameObject btn)
+    {
+        for (int i = 0; i < cityTimeBtn.Length; i++)
+        {
+            if (cityTimeBtn[i].gameObject == btn)
+            {
+                bool open = !Panels[i].activeSelf;
+                QueueTimeUI.Instance.AllClose();
+                Panels[i].SetActive(open);
+                QueuePanelClose close = Panels[i].GetComponentInChildren<QueuePanelClose>();
+                if (close != null)
+                {
+                    close.Set(i, cityTimeBtn[i]);
+                }
+            }
+        }
+    }
+
+    /// <summary>
     /// Puts every button back where it started.
     /// </summary>
     public void AllResetBtPostion()

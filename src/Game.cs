@@ -1823,6 +1823,7 @@ public class Game : Singleton<Game>
     /// </summary>
     private void OnRoleInfo(S2CRoleInfo msg)
     {
+        long oldGold = ClientRoleInfo != null ? ClientRoleInfo.gold : msg.gold;
         ClientRoleInfo = msg;
         // The amounts sent already hold what was produced locally, so the local estimate restarts.
         if (LocalResMgr != null)
@@ -1830,6 +1831,18 @@ public class Game : Singleton<Game>
             LocalResMgr.OnStoneUpdate();
             LocalResMgr.OnWoodUpdate();
             LocalResMgr.OnSilverUpdate();
+        }
+        // A change of gold (spent or gained): GoldUpdate, with the amount before in OldGoldNum.
+        if (msg.gold != oldGold)
+        {
+            if (LocalResMgr != null)
+            {
+                LocalResMgr.OldGoldNum = oldGold;
+            }
+            if (GoldUpdate != null)
+            {
+                GoldUpdate();
+            }
         }
     }
 

@@ -3,32 +3,68 @@ using UnityEngine;
 
 /// <summary>
 /// One row of the city queue panel: one queue slot (TypeInfo, the queue type the slot takes),
-/// idle or with its running queue.
+/// idle or with its running queue. While a queue runs its speed-up button opens the speed-up
+/// window for that queue.
 /// </summary>
 public class QueueTimeCity : MonoBehaviour
 {
     public int TypeInfo;
     public UILabel NameLab;
     public QueueTimeCommon commQueue;
+    public GameObject SpeedBtn;
+
+    private PBQueueTimeInfo info;
 
     /// <summary>
-    /// Shows the slot idle. A building slot (type 1) names the building it is for.
+    /// Shows the slot idle, named by its queue type (a building slot, type 1, also takes the number
+    /// of its builder, which does not show).
     /// </summary>
     public void SetNormalStrct(int type, int buildingType)
     {
-        NameLab.text = type == 1 ? BuildingName(buildingType) : string.Empty;
+        info = null;
+        NameLab.text = ExlDataMgr.GetText(QueueTimeBuildList.QueueNameTextId + type);
         commQueue.SetIdle();
+        SpeedBtn.SetActive(false);
     }
 
     /// <summary>
-    /// Shows the queue running in the slot; without a queue the row keeps what it shows.
+    /// Shows the queue running in the slot; without a queue the row keeps what it shows. A building
+    /// queue is named by the building it works on (its second argument) and the level it reaches
+    /// (its third).
     /// </summary>
     public void SetInfoStrct(PBQueueTimeInfo info, int index)
     {
         if (info != null)
         {
+            this.info = info;
+            if (info.type == (int)QueueTimeType.QUEUE_BUILDING && info.args != null && info.args.values.Count > 2)
+            {
+                NameLab.text = BuildingName(int.Parse(info.args.values[1])) + " " + ExlDataMgr.GetText(2147) + info.args.values[2];
+            }
+            else
+            {
+                NameLab.text = ExlDataMgr.GetText(QueueTimeBuildList.QueueNameTextId + info.type);
+            }
             commQueue.SetQueue(info);
+            SpeedBtn.SetActive(true);
         }
+    }
+
+    /// <summary>
+    /// The speed-up button: the speed-up window for the row's queue.
+    /// </summary>
+    public void ClickSpeedUp()
+    {
+        if (info == null)
+        {
+            return;
+        }
+        GameObject go = WorldUIMain.Instance.OpenUIWindow("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
+        if (go == null)
+        {
+            return;
+        }
+        go.GetComponent<QueueTimeSpeedUp>().InitQueueSpeedUp(info.type, info.index, info.index);
     }
 
     private static string BuildingName(int buildingType)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using net_pb;
 using UnityEngine;
 
@@ -39,9 +40,82 @@ public class QueueTimeUI : MonoBehaviour
     public bool freeBtone;
     public bool freeBttwo;
 
+    private bool started;
+
     void Awake()
     {
         Instance = this;
+    }
+
+    void OnEnable()
+    {
+        Singleton<Game>.Instance.QueueTimeUpdate += QueueTimeUpdate;
+        Singleton<Game>.Instance.QueueTimeFinish += QueueTimeFinish;
+        if (started)
+        {
+            RefreshCity();
+        }
+    }
+
+    void OnDisable()
+    {
+        Singleton<Game>.Instance.QueueTimeUpdate -= QueueTimeUpdate;
+        Singleton<Game>.Instance.QueueTimeFinish -= QueueTimeFinish;
+    }
+
+    /// <summary>
+    /// The first fill waits for Start: the column's rows are made in CityTimeInfoControl's Awake.
+    /// </summary>
+    void Start()
+    {
+        started = true;
+        RefreshCity();
+    }
+
+    private void QueueTimeUpdate(PBQueueTimeInfo info)
+    {
+        RefreshCity();
+    }
+
+    private void QueueTimeFinish(QueueTimeType type)
+    {
+        RefreshCity();
+    }
+
+    /// <summary>
+    /// Hands each group of the city column (SlotsCount: 1 build, 2 making, 3 research, 4 tasks)
+    /// the player's running queues of the types its slots take.
+    /// </summary>
+    private void RefreshCity()
+    {
+        CityTimeInfoControl control = CityTimeBT.GetComponent<CityTimeInfoControl>();
+        control.BuildInfos(Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_BUILDING));
+        control.RepairOrMakingsInfo(GroupQueues(2));
+        List<PBQueueTimeInfo> research = GroupQueues(3);
+        control.ResearchsInfo(research.Count > 0 ? research[0] : null);
+        control.TaskInfo(GroupQueues(4));
+    }
+
+    private static List<PBQueueTimeInfo> GroupQueues(int group)
+    {
+        List<string> types = new List<string>();
+        for (int i = 0; i < ExlDataMgr.SlotsCount.GetRowCount(); i++)
+        {
+            ExlRow row = ExlDataMgr.SlotsCount.GetRowByIndex(i);
+            if ((int)row.GetRowField(ExlField_SlotsCount.GroupID) == group)
+            {
+                types.AddRange(row.GetRowField(ExlField_SlotsCount.SlotsNum).ToString().Split(';'));
+            }
+        }
+        List<PBQueueTimeInfo> list = new List<PBQueueTimeInfo>();
+        foreach (PBQueueTimeInfo info in Game.QueTimeMgr.QueueTimeList)
+        {
+            if (types.Contains(info.type.ToString()))
+            {
+                list.Add(info);
+            }
+        }
+        return list;
     }
 
     /// <summary>

@@ -34,6 +34,7 @@ namespace GameServer
             On<C2SRankings>(Ranking.Rankings);
             On<C2SRankingDetail>(Ranking.RankingDetail);
             On<C2SUserRanking>(Ranking.UserRanking);
+            On<C2SQueueTimeSpeedUp>(Queue.SpeedUp);
         }
 
         void On<T>(Action<Connection, T> handler)

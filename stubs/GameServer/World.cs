@@ -22,6 +22,8 @@ namespace GameServer
         public Dictionary<long, Dictionary<int, long>> roleStats = new Dictionary<long, Dictionary<int, long>>();
         /// <summary>Each alliance's amount of each statistic by alliance id: what the alliance rankings sort by.</summary>
         public Dictionary<long, Dictionary<int, long>> allianceStats = new Dictionary<long, Dictionary<int, long>>();
+        /// <summary>The speed-up items by item id: the seconds one takes off a queue and its price in gold.</summary>
+        public Dictionary<int, long[]> speedItems = new Dictionary<int, long[]>();
 
         public static World Load(string path)
         {
@@ -133,6 +135,9 @@ namespace GameServer
                         break;
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
+                        break;
+                    case "speeditem":
+                        world.speedItems[int.Parse(f[1])] = new long[] { long.Parse(f[2]), long.Parse(f[3]) };
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");

@@ -1,0 +1,99 @@
+// Stand-in for the game's login and game server: speeding a running queue up with speed-up items, bought with gold when the player holds too few.
+using System;
+using net_pb;
+
+namespace GameServer
+{
+    public static class Queue
+    {
+        /// <summary>
+        /// C2SQueueTimeSpeedUp type 1: num speed-up items on the queue. Those the player holds are
+        /// used first; the rest are bought at the item's price in gold. Without gold enough for them,
+        /// or for an unknown queue or item, nothing changes and nothing is sent. The queue's end moves
+        /// back by the items' seconds; a queue whose end has come finishes.
+        /// </summary>
+        public static void SpeedUp(Connection c, C2SQueueTimeSpeedUp msg)
+        {
+            if (c.role == null || msg.type != 1)
+            {
+                return;
+            }
+            RoleCity city = c.World.CityOf(c.role);
+            PBQueueTimeInfo queue = city.queues.Find(q => q.type == msg.queue_type && q.index == msg.index);
+            long[] item;
+            if (queue == null || !c.World.speedItems.TryGetValue(msg.item_id, out item))
+            {
+                return;
+            }
+            int num = Math.Max(1, msg.num);
+            PBItem held = city.items.Find(i => i.item_id == msg.item_id);
+            int used = held == null ? 0 : Math.Min(held.num, num);
+            long cost = (num - used) * item[1];
+            if (cost > city.gold)
+            {
+                return;
+            }
+            city.gold -= cost;
+            if (used > 0)
+            {
+                held.num -= used;
+                S2CItemUpdate items = new S2CItemUpdate();
+                items.items.Add(new PBItem { item_id = held.item_id, num = held.num });
+                c.Send(items);
+            }
+            if (cost > 0)
+            {
+                c.Send(RoleInfo(c.role, city));
+            }
+            queue.finalTime -= item[0] * num;
+            queue.endTime = (int)queue.finalTime;
+            if (queue.finalTime <= DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+            {
+                Finish(c, city, queue);
+            }
+            else
+            {
+                S2CQueueTimes queues = new S2CQueueTimes();
+                queues.queues.Add(queue);
+                c.Send(queues);
+            }
+        }
+
+        /// <summary>
+        /// The queue leaves the city; a building queue (type 1, args: slot, building type, level
+        /// reached) leaves its building idle at the level reached.
+        /// </summary>
+        static void Finish(Connection c, RoleCity city, PBQueueTimeInfo queue)
+        {
+            city.queues.Remove(queue);
+            if (queue.type == 1 && queue.args != null && queue.args.values.Count > 2)
+            {
+                int slot = int.Parse(queue.args.values[0]);
+                S2CBuildingInfo building = city.buildings.Find(b => b.id == slot);
+                if (building != null)
+                {
+                    building.level = int.Parse(queue.args.values[2]);
+                    building.state = 0;
+                    c.Send(building);
+                }
+            }
+            c.Send(new S2CQueueTimeFinish { type = queue.type, index = queue.index });
+        }
+
+        /// <summary>The role's amounts as sent on entering the game.</summary>
+        static S2CRoleInfo RoleInfo(Role role, RoleCity city)
+        {
+            return new S2CRoleInfo
+            {
+                role_id = role.role_id,
+                oil = city.oil,
+                electric = city.electric,
+                uranium = city.uranium,
+                gold = city.gold,
+                vip_level = city.vip_level,
+                city_name = role.name,
+                planeInfo = new PBHavePlaneInfo(),
+            };
+        }
+    }
+}
