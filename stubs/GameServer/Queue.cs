@@ -8,9 +8,10 @@ namespace GameServer
     {
         /// <summary>
         /// C2SQueueTimeSpeedUp type 1: num speed-up items on the queue. Those the player holds are
-        /// used first; the rest are bought at the item's price in gold. Without gold enough for them,
-        /// or for an unknown queue or item, nothing changes and nothing is sent. The queue's end moves
-        /// back by the items' seconds; a queue whose end has come finishes.
+        /// used first; the rest are bought at the item's price in gold (the item table's Cost).
+        /// Without gold enough for them nothing changes and the refusal goes back; an unknown queue or
+        /// item changes nothing. The queue's end moves back by the items' seconds (Arg1); a queue whose
+        /// end has come finishes.
         /// </summary>
         public static void SpeedUp(Connection c, C2SQueueTimeSpeedUp msg)
         {
@@ -20,17 +21,18 @@ namespace GameServer
             }
             RoleCity city = c.World.CityOf(c.role);
             PBQueueTimeInfo queue = city.queues.Find(q => q.type == msg.queue_type && q.index == msg.index);
-            long[] item;
-            if (queue == null || !c.World.speedItems.TryGetValue(msg.item_id, out item))
+            ItemTable item = ItemTable.Find(msg.item_id);
+            if (queue == null || item == null)
             {
                 return;
             }
             int num = Math.Max(1, msg.num);
             PBItem held = city.items.Find(i => i.item_id == msg.item_id);
             int used = held == null ? 0 : Math.Min(held.num, num);
-            long cost = (num - used) * item[1];
+            long cost = (long)(num - used) * item.cost;
             if (cost > city.gold)
             {
+                c.Send(new S2CError { text_id = Items.GoldNotEnough });
                 return;
             }
             city.gold -= cost;
@@ -43,9 +45,9 @@ namespace GameServer
             }
             if (cost > 0)
             {
-                c.Send(RoleInfo(c.role, city));
+                c.Send(City.RoleInfo(c.World, c.role));
             }
-            queue.finalTime -= item[0] * num;
+            queue.finalTime -= (long)item.arg1 * num;
             queue.endTime = (int)queue.finalTime;
             if (queue.finalTime <= DateTimeOffset.UtcNow.ToUnixTimeSeconds())
             {
@@ -61,7 +63,7 @@ namespace GameServer
 
         /// <summary>
         /// The queue leaves the city; a building queue (type 1, args: slot, building type, level
-        /// reached) leaves its building idle at the level reached.
+        /// reached) leaves its building at the level reached, in its normal state (1).
         /// </summary>
         static void Finish(Connection c, RoleCity city, PBQueueTimeInfo queue)
         {
@@ -73,27 +75,11 @@ namespace GameServer
                 if (building != null)
                 {
                     building.level = int.Parse(queue.args.values[2]);
-                    building.state = 0;
+                    building.state = 1;
                     c.Send(building);
                 }
             }
             c.Send(new S2CQueueTimeFinish { type = queue.type, index = queue.index });
-        }
-
-        /// <summary>The role's amounts as sent on entering the game.</summary>
-        static S2CRoleInfo RoleInfo(Role role, RoleCity city)
-        {
-            return new S2CRoleInfo
-            {
-                role_id = role.role_id,
-                oil = city.oil,
-                electric = city.electric,
-                uranium = city.uranium,
-                gold = city.gold,
-                vip_level = city.vip_level,
-                city_name = role.name,
-                planeInfo = new PBHavePlaneInfo(),
-            };
         }
     }
 }
