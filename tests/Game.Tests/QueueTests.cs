@@ -1,0 +1,78 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 6: the city's queue column shows the running queues with their timers; a queue is sped up
+/// with a speed-up item the player holds, or with one bought with gold (refused when the gold is
+/// short); a queue whose time is used up finishes; the panel closes.
+/// </summary>
+[Collection("engine")]
+public class QueueTests : IDisposable
+{
+    const string City = "UIRoot/Camera/WorldUIMain/Queuetime/City/";
+    const string SpeedUp = Session.Center + "QueueTimeSpeedUp(Clone)/";
+
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    string Text(string path)
+    {
+        return player.Find(path).GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void AnItemFinishesTheResearchQueueAndThePanelCloses()
+    {
+        Assert.Equal("1/2", Text(City + "Build/Num"));
+        Assert.Equal("1/1", Text(City + "Research/Num"));
+        Assert.True(player.Click(City + "Research"));
+        player.Wait(1);
+        string row = City + "ResearchPanel/Table/A0000/";
+        string before = Text(row + "Time");
+        Assert.StartsWith("00:03:", before);
+        player.Wait(2);
+        Assert.NotEqual(before, Text(row + "Time"));
+
+        Assert.True(player.Click(row + "SpeedBtn"));
+        player.Wait(1);
+        Assert.Equal("2", Text(SpeedUp + "Scroll/Table/ItemList20001/Num"));
+        Assert.True(player.Click(SpeedUp + "Scroll/Table/ItemList20001"));
+        player.Wait(1);
+        Assert.Null(player.Find(SpeedUp.TrimEnd('/')));
+        Assert.Equal("0/1", Text(City + "Research/Num"));
+        Assert.Equal("", Text(row + "Time"));
+
+        Assert.True(player.Click(City + "ResearchPanel/Back"));
+        player.Wait(1);
+        Assert.DoesNotContain("ResearchPanel", player.Screen());
+    }
+
+    [Fact]
+    public void GoldBuysTheItemOnlyWhenThereIsEnough()
+    {
+        const string gold = "UIRoot/Camera/WorldUIMain/Top/TopCityUI/Gold/Value";
+        Assert.True(player.Click(City + "Build"));
+        player.Wait(1);
+        Assert.Equal("Power Plant Lv.3", Text(City + "BuildPanel/Table/A0000/Name"));
+        Assert.True(player.Click(City + "BuildPanel/Table/A0000/SpeedBtn"));
+        player.Wait(1);
+
+        // The 24-hour item costs 1,200 gold; the player has 820.
+        Assert.True(player.Click(SpeedUp + "Scroll/Table/ItemList20003"));
+        player.Wait(1);
+        Assert.Contains("Not enough gold.", player.Screen());
+        Assert.Equal("820", Text(gold));
+        Assert.Equal("1/2", Text(City + "Build/Num"));
+
+        // The 1-hour item costs 50 and covers the 30 minutes left.
+        Assert.True(player.Click(SpeedUp + "Scroll/Table/ItemList20002"));
+        player.Wait(1);
+        Assert.Equal("770", Text(gold));
+        Assert.Equal("0/2", Text(City + "Build/Num"));
+        Assert.Null(player.Find(SpeedUp.TrimEnd('/')));
+    }
+}
