@@ -12,12 +12,14 @@ public class QueueTimeCity : MonoBehaviour
     public UILabel NameLab;
     public QueueTimeCommon commQueue;
     public GameObject SpeedBtn;
+    public CityFreeTime freeTime;
 
     private PBQueueTimeInfo info;
 
     /// <summary>
-    /// Shows the slot idle, named by its queue type (a building slot, type 1, also takes the number
-    /// of its builder, which does not show).
+    /// Shows the slot idle, named by its queue type, with its idle prompt (CityFreeTime): a building
+    /// slot (type 1) takes the number of its builder, whose prompt is 21 for the first, 22 for the
+    /// second; another slot's prompt is its type.
     /// </summary>
     public void SetNormalStrct(int type, int buildingType)
     {
@@ -25,6 +27,8 @@ public class QueueTimeCity : MonoBehaviour
         NameLab.text = ExlDataMgr.GetText(QueueTimeBuildList.QueueNameTextId + type);
         commQueue.SetIdle();
         SpeedBtn.SetActive(false);
+        freeTime.gameObject.SetActive(true);
+        freeTime.FreeInit(type == 1 ? 20 + buildingType : type);
     }
 
     /// <summary>
@@ -47,6 +51,7 @@ public class QueueTimeCity : MonoBehaviour
             }
             commQueue.SetQueue(info);
             SpeedBtn.SetActive(true);
+            freeTime.gameObject.SetActive(false);
         }
     }
 
