@@ -36,6 +36,7 @@ namespace GameServer
             }
             Chat.Enter(c, role);
             Mail.Enter(c, role);
+            Queue.Formations(c, role);
         }
 
         /// <summary>The role's amounts, its city's tile and its hero, as the client keeps them; sent again whenever they change.</summary>

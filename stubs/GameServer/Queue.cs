@@ -61,6 +61,15 @@ namespace GameServer
             }
         }
 
+        /// <summary>Sent on entering the game: each of the role's fleets with its state (FormationState).</summary>
+        public static void Formations(Connection c, Role role)
+        {
+            foreach (S2CWarShipFormation formation in c.World.CityOf(role).formations)
+            {
+                c.Send(formation);
+            }
+        }
+
         /// <summary>
         /// The queue leaves the city; a building queue (type 1, args: slot, building type, level
         /// reached) leaves its building at the level reached, in its normal state (1).

@@ -17,6 +17,7 @@ namespace GameServer
         public List<S2CBuildingInfo> buildings = new List<S2CBuildingInfo>();
         public List<PBItem> items = new List<PBItem>();
         public List<PBQueueTimeInfo> queues = new List<PBQueueTimeInfo>(); // finalTime in unix seconds
+        public List<S2CWarShipFormation> formations = new List<S2CWarShipFormation>(); // the fleets, by formation id
         public PBPoint point = new PBPoint();                               // the city's tile on the world map
         public List<PBBoostsLimitCount> buffs = new List<PBBoostsLimitCount>(); // boosts turned on, times in unix seconds
         public int hero_level = 1;

@@ -149,6 +149,9 @@ namespace GameServer
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
                         break;
+                    case "formation":
+                        world.City(long.Parse(f[1])).formations.Add(new S2CWarShipFormation { formationId = int.Parse(f[2]), state = int.Parse(f[3]) });
+                        break;
                     case "point":
                         RoleCity at = world.City(long.Parse(f[1]));
                         at.point = new PBPoint { x = int.Parse(f[2]), y = int.Parse(f[3]) };
