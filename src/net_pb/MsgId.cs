@@ -199,5 +199,6 @@ namespace net_pb
         C2SMailRead = 1603,
         S2CMailOpened = 1604,
         S2CMailGroupNum = 1605,
+        S2CEmpireQuests = 1700,
     }
 }

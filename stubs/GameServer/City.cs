@@ -36,6 +36,7 @@ namespace GameServer
             }
             Chat.Enter(c, role);
             Mail.Enter(c, role);
+            Quest.Enter(c, role);
             Queue.Formations(c, role);
         }
 
