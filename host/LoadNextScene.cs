@@ -1,12 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// The "Loading" scene's script: on its first frame it loads the scene that LoadingMgr names.
+/// The "Loading" scene's script: loads the scene that LoadingMgr names once the role's data from
+/// the server is in (the city reads it as it starts).
 /// </summary>
 public class LoadNextScene : MonoBehaviour
 {
     void Update()
     {
-        Application.LoadLevel(Singleton<LoadingMgr>.Instance.NextScene);
+        if (Singleton<Game>.Instance.ClientRoleInfo != null)
+        {
+            Application.LoadLevel(Singleton<LoadingMgr>.Instance.NextScene);
+        }
     }
 }

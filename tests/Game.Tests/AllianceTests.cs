@@ -126,7 +126,7 @@ public class AllianceTests : IDisposable
         Assert.True(player.Click(Session.Center + "AllianceStoreBuyItem(Clone)/BuyBtn"));
         player.Wait(2);
         Assert.Contains("\"Loyalty: 70\"", player.Screen());
-        Assert.True(player.Click(store + "Scroll/Table/item104/Item1"));
+        Assert.True(player.Click(store + "Scroll/Table/item105/Item1"));
         player.Wait(1);
         Assert.Contains("Cost \"800\"", player.Screen());
         Assert.True(player.Click(Session.Center + "AllianceStoreBuyItem(Clone)/BuyBtn"));

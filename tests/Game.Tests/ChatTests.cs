@@ -63,7 +63,7 @@ public class ChatTests : IDisposable
         string accepted = player.Screen();
         Assert.Contains("Name \"Harbor Master\"\n                Power", accepted);
         Assert.Contains("Count \"1\"", accepted);
-        Assert.True(player.Click(contacts + "Scroll/Grid/RowTemplate(Clone)[1]"));
+        Assert.True(player.Click(contacts + "Scroll/Grid/RowTemplate(Clone)[2]"));
         player.Wait(1);
         player.Type(Session.Center + "ChatRoomChat(Clone)/Input", "Ahoy admiral");
         player.Click(Session.Center + "ChatRoomChat(Clone)/SendBtn");
