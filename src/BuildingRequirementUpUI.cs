@@ -43,12 +43,68 @@ public class BuildingRequirementUpUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Upgrading is possible when every need is met; paying gold covers missing resources, items
-    /// and a busy queue, but not a missing building.
+    /// Upgrading for time is possible when every need is met and a builder is free (NeedQueue:
+    /// the upgrade takes the queue); paying gold covers missing resources, items and a busy
+    /// queue, but not a missing building.
     /// </summary>
     public void SetActiveState(int upState)
     {
-        UpgradeBtn.isEnabled = upState == (int)BuildUpState.ResourceCanUpgrade;
+        UpgradeBtn.isEnabled = upState == (int)BuildUpState.NeedQueue;
         GoldBtn.isEnabled = upState != (int)BuildUpState.NeedBuilding;
+    }
+
+    /// <summary>
+    /// The upgrade (build) button: the build or upgrade for time (opt_type 0).
+    /// </summary>
+    public void OnUpgradeClick()
+    {
+        Send(0);
+    }
+
+    /// <summary>
+    /// The gold button: done at once for the price shown (opt_type 1). Not enough gold pushes
+    /// message -10100; with role flag 209 set the player confirms the price first.
+    /// </summary>
+    public void OnGoldClick()
+    {
+        if (Gold > Singleton<Game>.Instance.ClientRoleInfo.gold)
+        {
+            Singleton<MessageTotalMgr>.Instance.PushMessage(-10100);
+            return;
+        }
+        if (Singleton<Game>.Instance.RoleData[209] != 0)
+        {
+            MessageCase msgcase = new MessageCase();
+            msgcase.Show(string.Format(ExlDataMgr.GetText(222), GameCoinUtil.ToQianFenHaoString(Gold)), WorldUIMain.Instance.CenterCityUI, OnGoldConfirmed, null, null, null);
+        }
+        else
+        {
+            OnGoldConfirmed(null);
+        }
+    }
+
+    void OnGoldConfirmed(object obj)
+    {
+        Send(1);
+    }
+
+    void Send(int optType)
+    {
+        LittleLoading.Open(20f);
+        if (State == BuildingCreateOrUpgradeState.ENormal)
+        {
+            C2SBuild build = new C2SBuild();
+            build.build_id = Info.type;
+            build.land_id = Info.id;
+            build.opt_type = optType;
+            GameSendMsg.SendC2SBuild(build);
+        }
+        else
+        {
+            C2SUpgrade upgrade = new C2SUpgrade();
+            upgrade.land_id = Info.id;
+            upgrade.opt_type = optType;
+            GameSendMsg.SendC2SUpgrade(upgrade);
+        }
     }
 }

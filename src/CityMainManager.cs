@@ -36,6 +36,41 @@ public class CityMainManager : MonoBehaviour
     private void Awake()
     {
         Instance = this;
+        Singleton<Game>.Instance.MainCityDataEvt += InitBuildings;
+    }
+
+    private void OnDestroy()
+    {
+        Singleton<Game>.Instance.MainCityDataEvt -= InitBuildings;
+    }
+
+    /// <summary>
+    /// The city's slots as the server sent them, each on the building object of its ID (the city
+    /// may come before the scene does).
+    /// </summary>
+    private void Start()
+    {
+        InitBuildings();
+    }
+
+    /// <summary>
+    /// Puts each slot of Game.CityMgr on the CityBuildingMgr of the same ID.
+    /// </summary>
+    private void InitBuildings()
+    {
+        if (Game.CityMgr == null)
+        {
+            return;
+        }
+        Dictionary<int, CityBuildingMgr> buildings = BuildingList;
+        foreach (net_pb.S2CBuildingInfo info in Game.CityMgr.MainCityInfo.building_info)
+        {
+            CityBuildingMgr building;
+            if (buildings.TryGetValue(info.id, out building))
+            {
+                building.Init(info);
+            }
+        }
     }
 
     /// <summary>

@@ -1174,6 +1174,8 @@ public class Game : Singleton<Game>
         }
         else if (message is S2CBuildingInfo)
         {
+            // The answer to a build, upgrade or demolish request that a loading overlay waits for.
+            LittleLoading.Close();
             if (CityMgr == null)
             {
                 return true;
@@ -1823,7 +1825,37 @@ public class Game : Singleton<Game>
     /// </summary>
     private void OnRoleInfo(S2CRoleInfo msg)
     {
+        S2CRoleInfo old = ClientRoleInfo;
         ClientRoleInfo = msg;
+        // A change of an amount that the city had already: the amounts before are kept for the
+        // counting effects, then GoldUpdate and OnResourceUpdate (stone is oil, wood electric,
+        // silver uranium) are raised.
+        if (old != null && LocalResMgr != null)
+        {
+            LocalResMgr.OldGoldNum = old.gold;
+            LocalResMgr.OldOilNum = old.oil;
+            LocalResMgr.OldElectricNum = old.electric;
+            LocalResMgr.OldUraniumNum = old.uranium;
+            if (old.gold != msg.gold && GoldUpdate != null)
+            {
+                GoldUpdate();
+            }
+            if (OnResourceUpdate != null)
+            {
+                if (old.oil != msg.oil)
+                {
+                    OnResourceUpdate((int)ResourceType.EStone);
+                }
+                if (old.electric != msg.electric)
+                {
+                    OnResourceUpdate((int)ResourceType.EWood);
+                }
+                if (old.uranium != msg.uranium)
+                {
+                    OnResourceUpdate((int)ResourceType.ESilver);
+                }
+            }
+        }
         // The amounts sent already hold what was produced locally, so the local estimate restarts.
         if (LocalResMgr != null)
         {

@@ -3,7 +3,7 @@ using ProtoBuf;
 namespace net_pb
 {
     /// <summary>
-    /// Builds a building of the type on a slot (opt_type 1: for time; 0: at once for gold).
+    /// Builds a building of the type on a slot (opt_type 0: for time; 1: at once for gold).
     /// </summary>
     [ProtoContract]
     public class C2SBuild

@@ -3,7 +3,7 @@ using ProtoBuf;
 namespace net_pb
 {
     /// <summary>
-    /// Upgrades the building on a slot (opt_type 1: for time; 0: at once for gold).
+    /// Upgrades the building on a slot (opt_type 0: for time; 1: at once for gold).
     /// </summary>
     [ProtoContract]
     public class C2SUpgrade

@@ -39,6 +39,7 @@ namespace GameServer
             {
                 c.Send(new S2CChatMessage { msg = line });
             }
+            Building.Enter(c, role);
         }
     }
 }

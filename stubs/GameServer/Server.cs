@@ -34,6 +34,9 @@ namespace GameServer
             On<C2SRankings>(Ranking.Rankings);
             On<C2SRankingDetail>(Ranking.RankingDetail);
             On<C2SUserRanking>(Ranking.UserRanking);
+            On<C2SBuild>(Building.Build);
+            On<C2SUpgrade>(Building.Upgrade);
+            On<C2SDestroy>(Building.Destroy);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -1,0 +1,410 @@
+// Stand-in for the game's login and game server: the city's buildings: build, upgrade, demolish, and the end of a building queue.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using net_pb;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A build or an upgrade reads the building's upgrade table (Building.Upgrade, the row of the
+    /// level it reaches): the buildings and item it needs, NeedNum_1/2/3 electric, oil and uranium,
+    /// OriginalTime seconds and Power. For time (opt_type 0) everything must be there and the
+    /// builder free: the costs are taken and a building queue starts; it ends at its time (or when
+    /// a speed-up moves its end to now), and then the lot takes its new level. At once for gold
+    /// (opt_type 1) only the needed buildings must stand: what is owned is taken, the rest and the
+    /// time are paid in gold (the ItemInstantCost rates, an item at its Cost). A request that is
+    /// refused is answered with the lot as it stands.
+    /// </summary>
+    public static class Building
+    {
+        public const int QueueType = 1;     // the building queue (QueueTimeType.QUEUE_BUILDING)
+        const int Normal = 1;               // S2CBuildingInfo.state
+        const int BeingBuilt = 2;
+        const int BeingUpgraded = 3;
+        const int BeingPulledDown = 4;
+        const int DemolishItem = 33;        // pulls a building down at once
+        const int PowerData = 32;           // the role's total power (roledata)
+
+        static readonly Dictionary<World, Timer> tickers = new Dictionary<World, Timer>();
+        static readonly Dictionary<World, Dictionary<long, Connection>> online = new Dictionary<World, Dictionary<long, Connection>>();
+
+        /// <summary>
+        /// The role entered the game on the connection: its building queues end on time from now on.
+        /// </summary>
+        public static void Enter(Connection c, Role role)
+        {
+            Online(c);
+        }
+
+        public static void Build(Connection c, C2SBuild msg)
+        {
+            Online(c);
+            RoleCity city = c.World.CityOf(c.role);
+            S2CBuildingInfo lot = city.buildings.Find(b => b.id == msg.land_id);
+            Dictionary<string, string> building = Tables.Row("Building", msg.build_id);
+            if (lot == null || !lot.is_empty || lot.unlock == 0 || building == null
+                || city.buildings.FindAll(b => b.type == msg.build_id).Count >= Tables.Int(building, "BuildingNum"))
+            {
+                Answer(c, lot);
+                return;
+            }
+            Start(c, city, lot, msg.build_id, building, msg.opt_type);
+        }
+
+        public static void Upgrade(Connection c, C2SUpgrade msg)
+        {
+            Online(c);
+            RoleCity city = c.World.CityOf(c.role);
+            S2CBuildingInfo lot = city.buildings.Find(b => b.id == msg.land_id);
+            if (lot == null || lot.is_empty || lot.state != Normal
+                || lot.level >= Tables.Int(Tables.Row("GameConfig", 11), "Arg1"))
+            {
+                Answer(c, lot);
+                return;
+            }
+            Start(c, city, lot, lot.type, Tables.Row("Building", lot.type), msg.opt_type);
+        }
+
+        /// <summary>
+        /// opt_type 0 pulls the building down at once with the item (33); opt_type 1 for the time of
+        /// its level, in the building queue. The lot is free afterwards.
+        /// </summary>
+        public static void Destroy(Connection c, C2SDestroy msg)
+        {
+            Online(c);
+            RoleCity city = c.World.CityOf(c.role);
+            S2CBuildingInfo lot = city.buildings.Find(b => b.id == msg.land_id);
+            if (lot == null || lot.is_empty || lot.state != Normal)
+            {
+                Answer(c, lot);
+                return;
+            }
+            if (msg.opt_type == 0)
+            {
+                PBItem item = city.items.Find(i => i.item_id == DemolishItem);
+                if (item == null || item.num <= 0)
+                {
+                    Answer(c, lot);
+                    return;
+                }
+                item.num--;
+                S2CItemUpdate items = new S2CItemUpdate();
+                items.items.Add(item);
+                c.Send(items);
+                S2CRoleData power = AddPower(city, -Power(lot.type, lot.level));
+                Free(lot);
+                c.Send(lot);
+                c.Send(power);
+                return;
+            }
+            if (!BuilderFree(city))
+            {
+                Answer(c, lot);
+                return;
+            }
+            int seconds = Tables.Int(UpgradeRow(lot.type, lot.level), "OriginalTime");
+            lot.state = BeingPulledDown;
+            c.Send(lot);
+            c.Send(StartQueue(city, lot, 0, seconds));
+        }
+
+        /// <summary>
+        /// Ends the building queue: the lot takes the level it was built or upgraded to, or is free
+        /// after being pulled down; the role hears of it when it is in the game.
+        /// </summary>
+        public static void Finish(World world, long roleId, RoleCity city, PBQueueTimeInfo queue)
+        {
+            city.queues.Remove(queue);
+            S2CBuildingInfo lot = city.buildings.Find(b => b.id.ToString() == queue.args.values[0]);
+            S2CRoleData power = null;
+            if (lot != null)
+            {
+                if (lot.state == BeingBuilt)
+                {
+                    power = AddPower(city, Power(lot.type, lot.level));
+                }
+                else if (lot.state == BeingUpgraded)
+                {
+                    int level = int.Parse(queue.args.values[2]);
+                    power = AddPower(city, Power(lot.type, level) - Power(lot.type, lot.level));
+                    lot.level = level;
+                }
+                else if (lot.state == BeingPulledDown)
+                {
+                    power = AddPower(city, -Power(lot.type, lot.level));
+                    Free(lot);
+                }
+                lot.state = Normal;
+            }
+            Connection c = OnlineConnection(world, roleId);
+            if (c == null)
+            {
+                return;
+            }
+            c.Send(new S2CQueueTimeFinish { type = queue.type, index = queue.index });
+            if (lot != null)
+            {
+                c.Send(lot);
+            }
+            if (power != null)
+            {
+                c.Send(power);
+            }
+        }
+
+        static void Start(Connection c, RoleCity city, S2CBuildingInfo lot, int type, Dictionary<string, string> building, int optType)
+        {
+            Dictionary<string, string> next = Tables.Row(building["Upgrade"], lot.level + 1);
+            if (next == null
+                || !HasBuilding(city, Tables.Int(next, "NeedBuilding"), Tables.Int(next, "NeedBuildingLv"))
+                || !HasBuilding(city, Tables.Int(next, "NeedBuilding_2"), Tables.Int(next, "NeedBuildingLv_2")))
+            {
+                Answer(c, lot);
+                return;
+            }
+            long electric = Tables.Int(next, "NeedNum_1");
+            long oil = Tables.Int(next, "NeedNum_2");
+            long uranium = Tables.Int(next, "NeedNum_3");
+            int itemId = Tables.Int(next, "NeedItem");
+            int itemNum = itemId == -1 ? 0 : Tables.Int(next, "NeedItemNum");
+            int seconds = Tables.Int(next, "OriginalTime");
+            PBItem item = city.items.Find(i => i.item_id == itemId);
+            int itemOwned = item == null ? 0 : item.num;
+            if (optType == 0)
+            {
+                if (city.electric < electric || city.oil < oil || city.uranium < uranium || itemOwned < itemNum || !BuilderFree(city))
+                {
+                    Answer(c, lot);
+                    return;
+                }
+            }
+            else
+            {
+                int gold = TimeGold(seconds)
+                    + ResourceGold(1, uranium - city.uranium) + ResourceGold(2, oil - city.oil) + ResourceGold(3, electric - city.electric)
+                    + Math.Max(0, itemNum - itemOwned) * Tables.Int(Tables.Row("Item", itemId), "Cost");
+                if (gold > city.gold)
+                {
+                    Answer(c, lot);
+                    return;
+                }
+                city.gold -= gold;
+            }
+            city.electric -= Math.Min(electric, city.electric);
+            city.oil -= Math.Min(oil, city.oil);
+            city.uranium -= Math.Min(uranium, city.uranium);
+            c.Send(RoleInfo(c.role, city));
+            if (itemNum > 0 && item != null)
+            {
+                item.num -= Math.Min(itemNum, item.num);
+                S2CItemUpdate items = new S2CItemUpdate();
+                items.items.Add(item);
+                c.Send(items);
+            }
+            int level = lot.level + 1;
+            lot.type = type;
+            lot.is_empty = false;
+            if (optType == 0)
+            {
+                // A new building stands at level 1 while it is built; an upgrade reaches its level at the end.
+                if (lot.level == 0)
+                {
+                    lot.level = 1;
+                    lot.state = BeingBuilt;
+                }
+                else
+                {
+                    lot.state = BeingUpgraded;
+                }
+                c.Send(lot);
+                c.Send(StartQueue(city, lot, level, seconds));
+                return;
+            }
+            S2CRoleData power = AddPower(city, Power(type, level) - Power(type, lot.level));
+            lot.level = level;
+            lot.state = Normal;
+            c.Send(lot);
+            c.Send(power);
+        }
+
+        /// <summary>
+        /// A building queue for the lot, args: lot, building type, level reached, gate (1: the first builder).
+        /// </summary>
+        static S2CQueueTimes StartQueue(RoleCity city, S2CBuildingInfo lot, int level, int seconds)
+        {
+            int index = 1;
+            while (city.queues.Exists(q => q.type == QueueType && q.index == index))
+            {
+                index++;
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            PBStrings args = new PBStrings();
+            args.values.Add(lot.id.ToString());
+            args.values.Add(lot.type.ToString());
+            args.values.Add(level.ToString());
+            args.values.Add("1");
+            PBQueueTimeInfo queue = new PBQueueTimeInfo { type = QueueType, index = index, args = args, beginTime = (int)now, endTime = (int)(now + seconds), finalTime = now + seconds };
+            city.queues.Add(queue);
+            S2CQueueTimes queues = new S2CQueueTimes();
+            queues.queues.Add(queue);
+            return queues;
+        }
+
+        /// <summary>
+        /// The first builder is free while no building queue of gate 1 runs (the second builder is
+        /// opened by an item, which this world does not hold).
+        /// </summary>
+        static bool BuilderFree(RoleCity city)
+        {
+            return !city.queues.Exists(q => q.type == QueueType && q.args.values.Count > 3 && q.args.values[3] == "1");
+        }
+
+        static bool HasBuilding(RoleCity city, int type, int level)
+        {
+            return type == -1 || city.buildings.Exists(b => b.type == type && b.level >= level);
+        }
+
+        static Dictionary<string, string> UpgradeRow(int type, int level)
+        {
+            Dictionary<string, string> building = Tables.Row("Building", type);
+            return building == null ? null : Tables.Row(building["Upgrade"], level);
+        }
+
+        static int Power(int type, int level)
+        {
+            return level <= 0 ? 0 : Tables.Int(UpgradeRow(type, level), "Power");
+        }
+
+        static S2CRoleData AddPower(RoleCity city, int add)
+        {
+            PBRoleData power = city.datas.Find(d => d.type == PowerData);
+            if (power == null)
+            {
+                power = new PBRoleData { type = PowerData };
+                city.datas.Add(power);
+            }
+            power.data += add;
+            S2CRoleData data = new S2CRoleData();
+            data.datas.Add(power);
+            return data;
+        }
+
+        static void Free(S2CBuildingInfo lot)
+        {
+            lot.type = 0;
+            lot.level = 0;
+            lot.is_empty = true;
+            lot.state = Normal;
+        }
+
+        /// <summary>
+        /// The gold for the queue's time: 1, and the seconds at the ItemInstantCost time rate (no
+        /// VIP free time runs in this world).
+        /// </summary>
+        static int TimeGold(int seconds)
+        {
+            return ResourceGold(0, seconds) + 1;
+        }
+
+        /// <summary>
+        /// The gold for an amount at the ItemInstantCost rate of the cost type (0 time, 1 uranium,
+        /// 2 oil, 3 electric), rounded up; 0 for nothing.
+        /// </summary>
+        static int ResourceGold(int costType, long amount)
+        {
+            if (amount <= 0)
+            {
+                return 0;
+            }
+            foreach (Dictionary<string, string> row in Tables.Load("ItemInstantCost"))
+            {
+                int upTo = Tables.Int(row, "UpTo");
+                if (Tables.Int(row, "CostType") == costType && (upTo == -1 || amount <= upTo))
+                {
+                    return (int)Math.Ceiling(amount * Tables.Double(row, "Rate"));
+                }
+            }
+            return 0;
+        }
+
+        static S2CRoleInfo RoleInfo(Role role, RoleCity city)
+        {
+            return new S2CRoleInfo
+            {
+                role_id = role.role_id,
+                oil = city.oil,
+                electric = city.electric,
+                uranium = city.uranium,
+                gold = city.gold,
+                vip_level = city.vip_level,
+                city_name = role.name,
+                planeInfo = new PBHavePlaneInfo(),
+            };
+        }
+
+        static void Answer(Connection c, S2CBuildingInfo lot)
+        {
+            if (lot != null)
+            {
+                c.Send(lot);
+            }
+        }
+
+        /// <summary>
+        /// Keeps the connection as the role's, and counts the world's building queues down every
+        /// half second (under the world's lock, as requests are handled).
+        /// </summary>
+        static void Online(Connection c)
+        {
+            lock (tickers)
+            {
+                Dictionary<long, Connection> roles;
+                if (!online.TryGetValue(c.World, out roles))
+                {
+                    roles = new Dictionary<long, Connection>();
+                    online[c.World] = roles;
+                }
+                roles[c.role.role_id] = c;
+                if (!tickers.ContainsKey(c.World))
+                {
+                    tickers[c.World] = new Timer(Tick, c.World, 500, 500);
+                }
+            }
+        }
+
+        static Connection OnlineConnection(World world, long roleId)
+        {
+            lock (tickers)
+            {
+                Dictionary<long, Connection> roles;
+                Connection c;
+                if (online.TryGetValue(world, out roles) && roles.TryGetValue(roleId, out c) && c.role != null && c.role.role_id == roleId)
+                {
+                    return c;
+                }
+                return null;
+            }
+        }
+
+        static void Tick(object state)
+        {
+            World world = (World)state;
+            lock (world)
+            {
+                long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                foreach (KeyValuePair<long, RoleCity> city in world.cities)
+                {
+                    if (city.Key == 0)
+                    {
+                        continue;
+                    }
+                    foreach (PBQueueTimeInfo queue in city.Value.queues.FindAll(q => q.type == QueueType && q.finalTime <= now))
+                    {
+                        Finish(world, city.Key, city.Value, queue);
+                    }
+                }
+            }
+        }
+    }
+}
