@@ -186,6 +186,7 @@ public class CityBuildingRequirementUIMgr : MonoBehaviour{
             
             // Queue time is also part of the gold cost.
             allGold += CityBuildNeedChecker.GetNeedQueueTimeGold(info);
+            BuildingUI.Init(info, state, CityBuildNeedChecker.CheckBuildState(line, upgradeDataName), allGold);
             SetName(Reward);
             // Each building type reads its reward column from its own upgrade table layout.
             if (info.type== (int)FixedCityBuildingType.EAcademy)

@@ -3,16 +3,22 @@ using UnityEngine;
 
 /// <summary>
 /// The window of a resource building: what the player's buildings of its kind make an hour and
-/// can hold (the production and capacity boosts of the resource).
+/// can hold (the production and capacity boosts of the resource). Like the other building
+/// windows it adds the building title (upgrade, demolish) and the upgrade page under UpgradePanel.
 /// </summary>
 public class ResourceBuildingMgr : BuildingWindow
 {
     public UILabel ProduceLab;
     public UILabel CapacityLab;
+    public GameObject UpgradePanel;
 
     public void Init(S2CBuildingInfo building)
     {
         ShowBuilding(building);
+        GameObject title = GameAssetCache.LoadPrefab("Prefabs/CommonPrefab/CommonUITitle") as GameObject;
+        NGUITools.AddChild(gameObject, title).GetComponent<CommonUITitle>().Init(building);
+        GameObject upgrade = GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingUpItemList") as GameObject;
+        NGUITools.AddChild(UpgradePanel, upgrade).GetComponent<BuildingUpItemList>().Init(building, BuildingCreateOrUpgradeState.EUpgrade);
         int produceBoost = 0;
         switch ((BuildingType)building.type)
         {
