@@ -873,6 +873,22 @@ public class Game : Singleton<Game>
             }
         };
         FunPlus_SDK.OnLoginSuccess = userId => GameSendMsg.DeviceCodeGameLogin(1, userId);
+        FunPlus_SDK.OnLogout = LogoutToLogin;
+        FunPlus_SDK.OnUserCenter = () => WorldUIMain.Instance.OpenWindows("Prefabs/Pay/AccountUI", false);
+    }
+
+    /// <summary>
+    /// The sign-in SDK logged the player out: the game leaves the server and goes back to the login
+    /// screen, as a switch of a bound account does.
+    /// </summary>
+    private void LogoutToLogin()
+    {
+        _EnterGamed = false;
+        ClearLocalData_bw();
+        GC.Collect();
+        InitGame_bw();
+        GameSendMsg.LoginOut();
+        Application.LoadLevel("Login");
     }
 
     public void InitBaseData()
@@ -1103,7 +1119,7 @@ public class Game : Singleton<Game>
         {
             return message is S2CTypeMail || message is S2CGroupMail || message is S2CMaillInfo || message is S2CMailNoReadNum
                 || message is S2CMailDeleted || message is S2CMailLoadMore || message is S2CMailSent || message is S2CMailReward
-                || message is C2SMailGroupsDelete;
+                || message is C2SMailGroupsDelete || message is S2CMailOpened || message is S2CMailGroupNum;
         }
         if (message is S2CTypeMail)
         {
@@ -1151,6 +1167,16 @@ public class Game : Singleton<Game>
         {
             MailMgr.S2CMailGroupDeleteUpdate((C2SMailGroupsDelete)message);
             S2CMailGroupList();
+        }
+        else if (message is S2CMailOpened)
+        {
+            MailMgr.S2CMailOpenStateUpdate(((S2CMailOpened)message).mail);
+        }
+        else if (message is S2CMailGroupNum)
+        {
+            S2CMailNoReadNum counts = new S2CMailNoReadNum();
+            counts.entry = ((S2CMailGroupNum)message).entry;
+            MailMgr.MailGroupCountInit(counts);
         }
         else
         {
@@ -1729,6 +1755,15 @@ public class Game : Singleton<Game>
         {
             RankingMgr.InitUserRanking(((S2CUserRanking)message).rankings);
         }
+        else if (message is S2CEmpireQuests)
+        {
+            // The quests now; the S2CMissionInfo that follows tells the screens what changed.
+            LittleLoading.Close();
+            if (QuestMgr != null)
+            {
+                QuestMgr.InitEmpireQuests(((S2CEmpireQuests)message).quests);
+            }
+        }
         else if (message is S2CEventRewards)
         {
             if (S2CEventRewardsHandle != null)
@@ -1748,6 +1783,47 @@ public class Game : Singleton<Game>
             if (DefendWarshipFormation != null)
             {
                 DefendWarshipFormation((S2CDefendWarshipFormation)message);
+            }
+        }
+        else if (message is S2CError)
+        {
+            // A refused request: the notice tells why (not enough gold ...).
+            LittleLoading.Close();
+            Singleton<MessageTotalMgr>.Instance.PushMessage(((S2CError)message).text_id);
+        }
+        else if (message is S2CFriendBlock)
+        {
+            LittleLoading.Close();
+            S2CFriendBlock block = (S2CFriendBlock)message;
+            FriendMgr.BlockList.RemoveAll(b => b.roleId == block.roleId);
+            FriendMgr.BlockList.Add(block);
+            if (FriendBlockAdd != null)
+            {
+                FriendBlockAdd(block);
+            }
+        }
+        else if (message is S2CFriendUnblock)
+        {
+            long unblocked = ((S2CFriendUnblock)message).role_id;
+            FriendMgr.BlockList.RemoveAll(b => b.roleId == unblocked);
+            if (FriendBlockDelete != null)
+            {
+                FriendBlockDelete(unblocked);
+            }
+        }
+        else if (message is S2CChatRoomInfo)
+        {
+            S2CChatRoomInfo room = (S2CChatRoomInfo)message;
+            ChatMgr.ChatRoomList.RemoveAll(r => r.id == room.id);
+            ChatMgr.ChatRoomList.Add(room);
+            if (!ChatMgr.Count.ContainsKey(room.id))
+            {
+                ChatMgr.Count[room.id] = 0;
+            }
+            ChatMgr.FristIn[room.id] = 1;
+            if (ChatRoomUpdate != null)
+            {
+                ChatRoomUpdate(room);
             }
         }
     }
@@ -1827,9 +1903,15 @@ public class Game : Singleton<Game>
     {
         S2CRoleInfo old = ClientRoleInfo;
         ClientRoleInfo = msg;
-        // A change of an amount that the city had already: the amounts before are kept for the
-        // counting effects, then GoldUpdate and OnResourceUpdate (stone is oil, wood electric,
-        // silver uranium) are raised.
+        // The amounts sent already hold what was produced locally, so the local estimate restarts.
+        if (LocalResMgr != null)
+        {
+            LocalResMgr.OnStoneUpdate();
+            LocalResMgr.OnWoodUpdate();
+            LocalResMgr.OnSilverUpdate();
+        }
+        // A change of an amount raises its event with the amount before kept in LocalResMgr, so the
+        // bar shows the gain.
         if (old != null && LocalResMgr != null)
         {
             LocalResMgr.OldGoldNum = old.gold;
@@ -1855,13 +1937,6 @@ public class Game : Singleton<Game>
                     OnResourceUpdate((int)ResourceType.ESilver);
                 }
             }
-        }
-        // The amounts sent already hold what was produced locally, so the local estimate restarts.
-        if (LocalResMgr != null)
-        {
-            LocalResMgr.OnStoneUpdate();
-            LocalResMgr.OnWoodUpdate();
-            LocalResMgr.OnSilverUpdate();
         }
     }
 

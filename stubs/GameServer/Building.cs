@@ -194,7 +194,7 @@ namespace GameServer
             city.electric -= Math.Min(electric, city.electric);
             city.oil -= Math.Min(oil, city.oil);
             city.uranium -= Math.Min(uranium, city.uranium);
-            c.Send(RoleInfo(c.role, city));
+            c.Send(City.RoleInfo(c.World, c.role));
             if (itemNum > 0 && item != null)
             {
                 item.num -= Math.Min(itemNum, item.num);
@@ -326,21 +326,6 @@ namespace GameServer
                 }
             }
             return 0;
-        }
-
-        static S2CRoleInfo RoleInfo(Role role, RoleCity city)
-        {
-            return new S2CRoleInfo
-            {
-                role_id = role.role_id,
-                oil = city.oil,
-                electric = city.electric,
-                uranium = city.uranium,
-                gold = city.gold,
-                vip_level = city.vip_level,
-                city_name = role.name,
-                planeInfo = new PBHavePlaneInfo(),
-            };
         }
 
         static void Answer(Connection c, S2CBuildingInfo lot)

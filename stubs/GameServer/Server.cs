@@ -34,6 +34,23 @@ namespace GameServer
             On<C2SRankings>(Ranking.Rankings);
             On<C2SRankingDetail>(Ranking.RankingDetail);
             On<C2SUserRanking>(Ranking.UserRanking);
+            On<C2SGetBindInfo>(Binding.BindInfo);
+            On<C2SItemUse>(Items.Use);
+            On<C2SItemBuy>(Items.Buy);
+            On<C2SItemBuyAndUse>(Items.BuyAndUse);
+            On<C2SGetOtherRoleBoosts>(Profiles.OtherRoleBoosts);
+            On<C2SGetOtherRoleHeroInfo>(Profiles.OtherRoleHero);
+            On<C2SPushNotification>(Settings.PushNotification);
+            On<C2SChatSend>(Chat.Send);
+            On<C2SFriendBlock>(Chat.Block);
+            On<C2SFriendUnblock>(Chat.Unblock);
+            On<C2SMailGroupOpen>(Mail.GroupOpen);
+            On<C2SMailRead>(Mail.Read);
+            On<C2SMailDeliverReward>(Mail.DeliverReward);
+            On<C2SMailDeleteOnce>(Mail.Delete);
+            On<C2SMailSend>(Mail.Send);
+            On<C2SMailOpenAll>(Mail.OpenAll);
+            On<C2SDeliverMission>(Quest.Deliver);
             On<C2SBuild>(Building.Build);
             On<C2SUpgrade>(Building.Upgrade);
             On<C2SDestroy>(Building.Destroy);
@@ -109,6 +126,15 @@ namespace GameServer
             lock (World)
             {
                 handler(connection, message);
+            }
+        }
+
+        /// <summary>The connections open now (a copy).</summary>
+        public List<Connection> Connections()
+        {
+            lock (connections)
+            {
+                return new List<Connection>(connections);
             }
         }
 
