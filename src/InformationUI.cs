@@ -31,6 +31,14 @@ public class InformationUI : MonoBehaviour
     private List<GameObject> rows = new List<GameObject>();
     private bool repositionPending;
 
+    /// <summary>
+    /// The close button: the window closes.
+    /// </summary>
+    public void CloseWindow()
+    {
+        WorldUIMain.Instance.CloseUIWindow();
+    }
+
     public void SetInfoHeading(string heading)
     {
         HeadingLab.text = heading;

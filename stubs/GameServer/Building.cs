@@ -13,8 +13,8 @@ namespace GameServer
     /// builder free: the costs are taken and a building queue starts; it ends at its time (or when
     /// a speed-up moves its end to now), and then the lot takes its new level. At once for gold
     /// (opt_type 1) only the needed buildings must stand: what is owned is taken, the rest and the
-    /// time are paid in gold (the ItemInstantCost rates, an item at its Cost). A request that is
-    /// refused is answered with the lot as it stands.
+    /// time (beyond the VIP free time) are paid in gold (the ItemInstantCost rates, an item at its
+    /// Cost). A request that is refused is answered with the lot as it stands.
     /// </summary>
     public static class Building
     {
@@ -181,7 +181,7 @@ namespace GameServer
             }
             else
             {
-                int gold = TimeGold(seconds)
+                int gold = TimeGold(city, seconds)
                     + ResourceGold(1, uranium - city.uranium) + ResourceGold(2, oil - city.oil) + ResourceGold(3, electric - city.electric)
                     + Math.Max(0, itemNum - itemOwned) * Tables.Int(Tables.Row("Item", itemId), "Cost");
                 if (gold > city.gold)
@@ -299,12 +299,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The gold for the queue's time: 1, and the seconds at the ItemInstantCost time rate (no
-        /// VIP free time runs in this world).
+        /// The gold for the queue's time: 1, and the seconds beyond the VIP free time (VIPLimit
+        /// FreeTime of the city's VIP level, while its VIP time runs) at the ItemInstantCost time rate.
         /// </summary>
-        static int TimeGold(int seconds)
+        static int TimeGold(RoleCity city, int seconds)
         {
-            return ResourceGold(0, seconds) + 1;
+            int free = 0;
+            if (city.vip_expire_time > DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+            {
+                free = Tables.Int(Tables.Row("VIPLimit", city.vip_level), "FreeTime");
+            }
+            return seconds <= free ? 1 : ResourceGold(0, seconds - free) + 1;
         }
 
         /// <summary>

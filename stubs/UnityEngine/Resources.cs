@@ -10,6 +10,8 @@ namespace UnityEngine
         private static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         private static readonly string[] imageFolders = { "Textures", "Texture", "Icon", "Atlas" };
         private static readonly string[] soundFolders = { "Musics", "Sounds", "Audio" };
+        // Effect art (particles, frame animations): a blank prefab that the code may add and show.
+        private static readonly string[] effectFolders = { "WSParticleEffect", "Cartoon" };
 
         public static Object Load(string path)
         {
@@ -22,7 +24,8 @@ namespace UnityEngine
         }
 
         // Prefabs/** is a view file (a prefab template); other text is a TextAsset. An image or a sound (by the asked
-        // type, or by the path's first folder) is a blank placeholder. Otherwise a missing file gives null.
+        // type, or by the path's first folder) is a blank placeholder, and so is effect art (a blank prefab). Otherwise a
+        // missing file gives null.
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path))
@@ -46,6 +49,10 @@ namespace UnityEngine
             else if (kind == "sound")
             {
                 found = new AudioClip();
+            }
+            else if (kind == "effect")
+            {
+                found = new GameObject(shortName, true);
             }
             else
             {
@@ -125,6 +132,13 @@ namespace UnityEngine
                 if (string.Equals(first, f, StringComparison.OrdinalIgnoreCase))
                 {
                     return "sound";
+                }
+            }
+            foreach (string f in effectFolders)
+            {
+                if (string.Equals(first, f, StringComparison.OrdinalIgnoreCase))
+                {
+                    return "effect";
                 }
             }
             return null;

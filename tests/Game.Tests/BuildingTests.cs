@@ -1,0 +1,148 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 5, buildings: the city's lots show the server's buildings; a free lot lists what it can
+/// take and builds one; a building's window upgrades it (for time, with its timer in the city and
+/// the new level at the end), shows its levels' information and pulls it down; refused upgrades
+/// and builds show the scripts' own reasons.
+/// </summary>
+[Collection("engine")]
+public class BuildingTests : IDisposable
+{
+    const string City = "UIRoot/Camera/WorldUIMain/CityScene/";
+    const string Power = "UIRoot/Camera/WorldUIMain/Top/TopCityUI/Power/Value";
+
+    Player player;
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    /// <summary>
+    /// Logs in with the world file's device account dev-h3 (Shipwright Cole, a free builder). The
+    /// game's session managers are static and outlive an earlier test's session in this process,
+    /// so they are cleared first, as the game does when it starts again (a queue left from another
+    /// role would hold the builder).
+    /// </summary>
+    static Player EnterShipwrightCity()
+    {
+        const string login = "UIRoot/Camera/LoginMain/LoginUI/";
+        Singleton<Game>.Instance.ClearLocalData_bw();
+        Player player = Session.Start();
+        player.Wait(4);
+        player.Type(login + "LoginDeviceTestUI/DeviceCode", "dev-h3");
+        player.Click(login + "LoginDeviceTestUI/EnterGameBtn");
+        player.Wait(1);
+        player.Click(login + "EnterGameByInputBtn");
+        player.Wait(2);
+        return player;
+    }
+
+    string Label(string path)
+    {
+        return player.Find(path).GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void AFreeLotListsItsBuildingsAndBuildsOneForGold()
+    {
+        player = Session.EnterCity();
+        Assert.Equal("Lv.5", Label(City + "Land1/CityBuildingText(Clone)/Level"));
+        Assert.True(player.Click(City + "Land7/CityOutCityPrefab(Clone)"));
+        player.Wait(1);
+        string list = player.Screen();
+        Assert.Contains("\"Storehouse\"", list);
+        Assert.Contains("\"Aircraft Factory\"", list);
+
+        const string window = Session.Center + "BuildingRequirementUI (Clone)/";
+        Assert.True(player.Click(Session.Center + "BuildingListUI(Clone)/Scroll/Grid/BuildingItem1"));
+        player.Wait(1);
+        Assert.Equal("Research Lab", Label(window + "Name"));
+        Assert.Contains("\"Build queue\"", player.Screen());
+        Assert.False(player.Click(window + "Bottom/Build"));
+        Assert.Equal("1", Label(window + "Bottom/Gold/Value"));
+        Assert.True(player.Click(window + "Bottom/Gold"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
+        player.Wait(2);
+        Assert.Equal("Lv.1", Label(City + "Land7/CityBuildingText(Clone)/Level"));
+        Assert.Equal("24,140", Label(Power));
+    }
+
+    [Fact]
+    public void AnUpgradeForTimeCountsDownInTheCityAndRaisesTheLevelAtTheEnd()
+    {
+        player = EnterShipwrightCity();
+        const string window = Session.Center + "Building_12(Clone)/";
+        const string page = window + "UpgradePanel/BuildingUpItemList(Clone)/";
+        Assert.True(player.Click(City + "Land4/CityBuildingPrefab(Clone)"));
+        player.Wait(1);
+        Assert.Equal("Power Plant Lv.1", Label(window + "CommonUITitle(Clone)/Title"));
+        Assert.Contains("\"20,000/3,200\"", player.Screen());
+        Assert.True(player.Click(page + "Bottom/Upgrade"));
+        player.Wait(1);
+        Assert.Equal("Building", Label(page + "QueueTimeBottomUI(Clone)/Name"));
+
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(1);
+        Assert.Contains("s", Label(City + "Land4/ComBuildingTimeList(Clone)/Time"));
+        Assert.Equal("Lv.1", Label(City + "Land4/CityBuildingText(Clone)/Level"));
+        player.Wait(6);
+        Assert.Equal("Lv.2", Label(City + "Land4/CityBuildingText(Clone)/Level"));
+        Assert.Null(player.Find(City + "Land4/ComBuildingTimeList(Clone)"));
+        Assert.Equal("5,600", Label(Power));
+    }
+
+    [Fact]
+    public void ABuildingShowsItsLevelsAndIsPulledDownWithTheItem()
+    {
+        player = EnterShipwrightCity();
+        const string window = Session.Center + "Building_11(Clone)/";
+        Assert.True(player.Click(City + "Land3/CityOutCityPrefab(Clone)"));
+        player.Wait(1);
+        Assert.True(player.Click(window + "UpgradePanel/BuildingUpItemList(Clone)/UnMax/Info"));
+        player.Wait(1);
+        Assert.Equal("Levels of the oil rig", Label(Session.Center + "InfoUI(Clone)/Note"));
+        Assert.Equal("1200", Label(Session.Center + "InfoUI(Clone)/Scroll/Objs/InfoItem4/Label2"));
+        Assert.True(player.Click(Session.Center + "InfoUI(Clone)/Close"));
+        player.Wait(1);
+
+        Assert.True(player.Click(window + "CommonUITitle(Clone)/Remove"));
+        player.Wait(1);
+        Assert.Equal("Owned:1", Label(Session.Center + "BuildingDeconstructUI(Clone)/Item/Owned"));
+        Assert.True(player.Click(Session.Center + "BuildingDeconstructUI(Clone)/Item/Use"));
+        player.Wait(2);
+        Assert.Equal("Free plot", Label(City + "Land3/CityBuildingText(Clone)/Level"));
+        Assert.Equal("2,000", Label(Power));
+    }
+
+    [Fact]
+    public void RefusedUpgradesAndBuildsShowWhy()
+    {
+        player = EnterShipwrightCity();
+        // Needs not met: the base's level, the item and the uranium; neither button takes a click.
+        const string page = Session.Center + "Building_11(Clone)/UpgradePanel/BuildingUpItemList(Clone)/";
+        Assert.True(player.Click(City + "Land3/CityOutCityPrefab(Clone)"));
+        player.Wait(1);
+        string needs = player.Screen();
+        Assert.Contains("\"Carrier Base Lv.5\"", needs);
+        Assert.Contains("\"5-Minute Speed-Up 0/1\"", needs);
+        Assert.Contains("\"3,000/5,000\"", needs);
+        Assert.False(player.Click(page + "Bottom/Upgrade"));
+        Assert.False(player.Click(page + "Bottom/Gold"));
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(1);
+
+        // A build at once for more gold than the player has.
+        Assert.True(player.Click(City + "Land7/CityOutCityPrefab(Clone)"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "BuildingListUI(Clone)/Scroll/Grid/BuildingItem0"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "BuildingRequirementUI (Clone)/Bottom/Gold"));
+        player.Wait(0.5f);
+        Assert.Contains("\"Not enough gold.\"", player.Screen());
+        Assert.Equal(string.Empty, Label(City + "Land7/CityBuildingText(Clone)/Level"));
+    }
+}
