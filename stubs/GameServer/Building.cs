@@ -30,11 +30,19 @@ namespace GameServer
         static readonly Dictionary<World, Dictionary<long, Connection>> online = new Dictionary<World, Dictionary<long, Connection>>();
 
         /// <summary>
-        /// The role entered the game on the connection: its building queues end on time from now on.
+        /// The role entered the game on the connection: its building queues end on time from now on,
+        /// and it hears of the wounded ships in its hospital.
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
             Online(c);
+            RoleCity city = c.World.CityOf(role);
+            if (city.wounded.Count > 0)
+            {
+                S2CTroop wounded = new S2CTroop();
+                wounded.troops.AddRange(city.wounded);
+                c.Send(wounded);
+            }
         }
 
         public static void Build(Connection c, C2SBuild msg)

@@ -17,6 +17,7 @@ namespace GameServer
         public List<S2CBuildingInfo> buildings = new List<S2CBuildingInfo>();
         public List<PBItem> items = new List<PBItem>();
         public List<PBQueueTimeInfo> queues = new List<PBQueueTimeInfo>(); // finalTime in unix seconds
+        public List<S2CTroopInfo> wounded = new List<S2CTroopInfo>();      // wounded ships in the hospital by troop type
         public PBPoint point = new PBPoint();                               // the city's tile on the world map
         public List<PBBoostsLimitCount> buffs = new List<PBBoostsLimitCount>(); // boosts turned on, times in unix seconds
         public int hero_level = 1;
@@ -47,6 +48,7 @@ namespace GameServer
             }
             city.point = new PBPoint { x = point.x, y = point.y };
             city.buffs = new List<PBBoostsLimitCount>();
+            city.wounded = new List<S2CTroopInfo>();
             city.queues = new List<PBQueueTimeInfo>();
             foreach (PBQueueTimeInfo q in queues)
             {

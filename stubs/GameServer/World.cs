@@ -231,6 +231,9 @@ namespace GameServer
                     case "mail":
                         Mail.Load(world, f, now);
                         break;
+                    case "wounded":
+                        world.City(long.Parse(f[1])).wounded.Add(new S2CTroopInfo { id = int.Parse(f[2]), count = int.Parse(f[3]) });
+                        break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }

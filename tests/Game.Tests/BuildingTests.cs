@@ -4,8 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 5, buildings: the city's lots show the server's buildings; a free lot lists what it can
 /// take and builds one; a building's window upgrades it (for time, with its timer in the city and
-/// the new level at the end), shows its levels' information and pulls it down; refused upgrades
-/// and builds show the scripts' own reasons.
+/// the new level at the end), shows its levels' information and pulls it down; the dock shows the
+/// hospital's wounded; refused upgrades and builds show the scripts' own reasons.
 /// </summary>
 [Collection("engine")]
 public class BuildingTests : IDisposable
@@ -49,8 +49,8 @@ public class BuildingTests : IDisposable
     public void AFreeLotListsItsBuildingsAndBuildsOneForGold()
     {
         player = Session.EnterCity();
-        Assert.Equal("Lv.5", Label(City + "Land1/CityBuildingText(Clone)/Level"));
-        Assert.True(player.Click(City + "Land7/CityOutCityPrefab(Clone)"));
+        Assert.Equal("Lv.5", Label(City + "Building1/CityBuildingText(Clone)/Level"));
+        Assert.True(player.Click(City + "Building7/CityOutCityPrefab(Clone)"));
         player.Wait(1);
         string list = player.Screen();
         Assert.Contains("\"Storehouse\"", list);
@@ -67,8 +67,14 @@ public class BuildingTests : IDisposable
         player.Wait(1);
         Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
         player.Wait(2);
-        Assert.Equal("Lv.1", Label(City + "Land7/CityBuildingText(Clone)/Level"));
+        Assert.Equal("Lv.1", Label(City + "Building7/CityBuildingText(Clone)/Level"));
         Assert.Equal("24,140", Label(Power));
+
+        // The hospital holds 130 wounded ships: the dock's repair button opens its repair page.
+        Assert.Equal("DL-weixiu_01", player.Find(City + "Building2/CityBuildingText(Clone)/State/Icon").GetComponent<UISprite>().spriteName);
+        Assert.True(player.Click(City + "Building2/CityBuildingText(Clone)/State"));
+        player.Wait(1);
+        Assert.NotNull(player.Find(Session.Center + "DockUI(Clone)/Repair"));
     }
 
     [Fact]
@@ -77,7 +83,7 @@ public class BuildingTests : IDisposable
         player = EnterShipwrightCity();
         const string window = Session.Center + "Building_12(Clone)/";
         const string page = window + "UpgradePanel/BuildingUpItemList(Clone)/";
-        Assert.True(player.Click(City + "Land4/CityBuildingPrefab(Clone)"));
+        Assert.True(player.Click(City + "Building4/CityBuildingPrefab(Clone)"));
         player.Wait(1);
         Assert.Equal("Power Plant Lv.1", Label(window + "CommonUITitle(Clone)/Title"));
         Assert.Contains("\"20,000/3,200\"", player.Screen());
@@ -87,11 +93,11 @@ public class BuildingTests : IDisposable
 
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(1);
-        Assert.Contains("s", Label(City + "Land4/ComBuildingTimeList(Clone)/Time"));
-        Assert.Equal("Lv.1", Label(City + "Land4/CityBuildingText(Clone)/Level"));
+        Assert.Contains("s", Label(City + "Building4/ComBuildingTimeList(Clone)/Time"));
+        Assert.Equal("Lv.1", Label(City + "Building4/CityBuildingText(Clone)/Level"));
         player.Wait(6);
-        Assert.Equal("Lv.2", Label(City + "Land4/CityBuildingText(Clone)/Level"));
-        Assert.Null(player.Find(City + "Land4/ComBuildingTimeList(Clone)"));
+        Assert.Equal("Lv.2", Label(City + "Building4/CityBuildingText(Clone)/Level"));
+        Assert.Null(player.Find(City + "Building4/ComBuildingTimeList(Clone)"));
         Assert.Equal("5,600", Label(Power));
     }
 
@@ -100,7 +106,7 @@ public class BuildingTests : IDisposable
     {
         player = EnterShipwrightCity();
         const string window = Session.Center + "Building_11(Clone)/";
-        Assert.True(player.Click(City + "Land3/CityOutCityPrefab(Clone)"));
+        Assert.True(player.Click(City + "Building3/CityOutCityPrefab(Clone)"));
         player.Wait(1);
         Assert.True(player.Click(window + "UpgradePanel/BuildingUpItemList(Clone)/UnMax/Info"));
         player.Wait(1);
@@ -114,7 +120,7 @@ public class BuildingTests : IDisposable
         Assert.Equal("Owned:1", Label(Session.Center + "BuildingDeconstructUI(Clone)/Item/Owned"));
         Assert.True(player.Click(Session.Center + "BuildingDeconstructUI(Clone)/Item/Use"));
         player.Wait(2);
-        Assert.Equal("Free plot", Label(City + "Land3/CityBuildingText(Clone)/Level"));
+        Assert.Equal("Free plot", Label(City + "Building3/CityBuildingText(Clone)/Level"));
         Assert.Equal("2,000", Label(Power));
     }
 
@@ -124,7 +130,7 @@ public class BuildingTests : IDisposable
         player = EnterShipwrightCity();
         // Needs not met: the base's level, the item and the uranium; neither button takes a click.
         const string page = Session.Center + "Building_11(Clone)/UpgradePanel/BuildingUpItemList(Clone)/";
-        Assert.True(player.Click(City + "Land3/CityOutCityPrefab(Clone)"));
+        Assert.True(player.Click(City + "Building3/CityOutCityPrefab(Clone)"));
         player.Wait(1);
         string needs = player.Screen();
         Assert.Contains("\"Carrier Base Lv.5\"", needs);
@@ -136,13 +142,13 @@ public class BuildingTests : IDisposable
         player.Wait(1);
 
         // A build at once for more gold than the player has.
-        Assert.True(player.Click(City + "Land7/CityOutCityPrefab(Clone)"));
+        Assert.True(player.Click(City + "Building7/CityOutCityPrefab(Clone)"));
         player.Wait(1);
         Assert.True(player.Click(Session.Center + "BuildingListUI(Clone)/Scroll/Grid/BuildingItem0"));
         player.Wait(1);
         Assert.True(player.Click(Session.Center + "BuildingRequirementUI (Clone)/Bottom/Gold"));
         player.Wait(0.5f);
         Assert.Contains("\"Not enough gold.\"", player.Screen());
-        Assert.Equal(string.Empty, Label(City + "Land7/CityBuildingText(Clone)/Level"));
+        Assert.Equal(string.Empty, Label(City + "Building7/CityBuildingText(Clone)/Level"));
     }
 }
