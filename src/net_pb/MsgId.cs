@@ -192,6 +192,7 @@ namespace net_pb
         S2CRankings = 184,
         S2CRankingDetail = 185,
         S2CUserRanking = 186,
+        S2CFullScreen = 1400,
         S2CError = 1300,
         S2CFriendBlock = 1600,
         S2CFriendUnblock = 1601,
@@ -200,5 +201,13 @@ namespace net_pb
         S2CMailOpened = 1604,
         S2CMailGroupNum = 1605,
         S2CEmpireQuests = 1700,
+        C2SAllianceGetCommentList = 1500,
+        S2CAllianceCommentList = 1501,
+        S2CAlliancePostComment = 1502,
+        S2CAllianceJoin = 1503,
+        S2CAllianceBuyItem = 1504,
+        S2CAllianceHelpTime = 1505,
+        S2CFriendApply = 1606,
+        S2CFriendApplyClosed = 1607,
     }
 }

@@ -36,7 +36,9 @@ namespace GameServer
             }
             Chat.Enter(c, role);
             Mail.Enter(c, role);
+            Guide.Enter(c, role);
             Quest.Enter(c, role);
+            Queue.Formations(c, role);
             Building.Enter(c, role);
         }
 
@@ -60,6 +62,7 @@ namespace GameServer
                 level = city.hero_level,
                 avatar = city.avatar,
                 serverId = role.server_id,
+                loyalty = world.allianceState.LoyaltyOf(role.role_id),
                 change_name_count = world.nameChanges.ContainsKey(role.role_id) ? world.nameChanges[role.role_id] : 0,
             };
         }

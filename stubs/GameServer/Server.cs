@@ -34,6 +34,7 @@ namespace GameServer
             On<C2SRankings>(Ranking.Rankings);
             On<C2SRankingDetail>(Ranking.RankingDetail);
             On<C2SUserRanking>(Ranking.UserRanking);
+            On<C2SQueueTimeSpeedUp>(Queue.SpeedUp);
             On<C2SGetBindInfo>(Binding.BindInfo);
             On<C2SItemUse>(Items.Use);
             On<C2SItemBuy>(Items.Buy);
@@ -41,6 +42,10 @@ namespace GameServer
             On<C2SGetOtherRoleBoosts>(Profiles.OtherRoleBoosts);
             On<C2SGetOtherRoleHeroInfo>(Profiles.OtherRoleHero);
             On<C2SPushNotification>(Settings.PushNotification);
+            On<C2SGetPayRewards>(Shop.GetPayRewards);
+            On<C2SFullScreenGet>(Shop.FullScreenGet);
+            On<C2SPayCheck>(Shop.PayCheck);
+            On<C2SThroughArgs>(Shop.ThroughArgs);
             On<C2SChatSend>(Chat.Send);
             On<C2SFriendBlock>(Chat.Block);
             On<C2SFriendUnblock>(Chat.Unblock);
@@ -54,6 +59,23 @@ namespace GameServer
             On<C2SBuild>(Building.Build);
             On<C2SUpgrade>(Building.Upgrade);
             On<C2SDestroy>(Building.Destroy);
+            On<C2SAllianceGetInvitedMyApplyList>(Alliance.InvitedMyApplyList);
+            On<C2SAllianceJoin>(Alliance.Join);
+            On<C2SAllianceShowOtherInfo>(Alliance.ShowOtherInfo);
+            On<C2SAllianceOtherMemberInfo>(Alliance.OtherMemberInfo);
+            On<C2SAllianceGetApplyList>(Alliance.ApplyList);
+            On<C2SAllianceOperate>(Alliance.Operate);
+            On<C2SAllianceGetCommentList>(Alliance.CommentList);
+            On<C2SAlliancePostComment>(Alliance.PostComment);
+            On<C2SAllianceBuyItem>(Alliance.BuyItem);
+            On<C2SAllianceHelpTime>(Alliance.HelpTime);
+            On<C2SAllianceStatInfo>(Alliance.StatInfo);
+            On<C2SFriendAccept>(Chat.Accept);
+            On<C2SFriendReject>(Chat.Reject);
+            On<C2SEventInfo>(Event.Info);
+            On<C2SEventRank>(Event.Rank);
+            On<C2SEventRecord>(Event.Records);
+            On<C2SAddNewGuide>(Guide.AddNewGuide);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -10,8 +10,8 @@ namespace UnityEngine
         private static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         private static readonly string[] imageFolders = { "Textures", "Texture", "Icon", "Atlas" };
         private static readonly string[] soundFolders = { "Musics", "Sounds", "Audio" };
-        // Effect art (particles, frame animations): a blank prefab that the code may add and show.
-        private static readonly string[] effectFolders = { "WSParticleEffect", "Cartoon" };
+        // Particle effect art: a blank prefab that the code may add and show.
+        private static readonly string[] effectFolders = { "WSParticleEffect" };
 
         public static Object Load(string path)
         {
@@ -23,9 +23,9 @@ namespace UnityEngine
             return Load(path, typeof(T)) as T;
         }
 
-        // Prefabs/** is a view file (a prefab template); other text is a TextAsset. An image or a sound (by the asked
-        // type, or by the path's first folder) is a blank placeholder, and so is effect art (a blank prefab). Otherwise a
-        // missing file gives null.
+        // Prefabs/** and Cartoon/** (the animation prefabs) are view files (prefab templates); other text is a TextAsset. An image or a sound (by the asked
+        // type, or by the path's first folder) is a blank placeholder, and so is particle effect art (a blank prefab).
+        // Otherwise a missing file gives null.
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path))
@@ -61,7 +61,7 @@ namespace UnityEngine
                 {
                     return null;
                 }
-                if (path.StartsWith("Prefabs/", StringComparison.OrdinalIgnoreCase) || type == typeof(GameObject))
+                if (path.StartsWith("Prefabs/", StringComparison.OrdinalIgnoreCase) || path.StartsWith("Cartoon/", StringComparison.OrdinalIgnoreCase) || type == typeof(GameObject))
                 {
                     found = ViewFile.Parse(File.ReadAllText(file), path);
                 }
