@@ -39,6 +39,7 @@ namespace GameServer
             Guide.Enter(c, role);
             Quest.Enter(c, role);
             Queue.Formations(c, role);
+            Building.Enter(c, role);
         }
 
         /// <summary>The role's amounts, its city's tile and its hero, as the client keeps them; sent again whenever they change.</summary>

@@ -56,6 +56,9 @@ namespace GameServer
             On<C2SMailSend>(Mail.Send);
             On<C2SMailOpenAll>(Mail.OpenAll);
             On<C2SDeliverMission>(Quest.Deliver);
+            On<C2SBuild>(Building.Build);
+            On<C2SUpgrade>(Building.Upgrade);
+            On<C2SDestroy>(Building.Destroy);
             On<C2SAllianceGetInvitedMyApplyList>(Alliance.InvitedMyApplyList);
             On<C2SAllianceJoin>(Alliance.Join);
             On<C2SAllianceShowOtherInfo>(Alliance.ShowOtherInfo);
