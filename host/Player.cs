@@ -25,6 +25,8 @@ public class Player
     {
         Player player = new Player();
         Engine.Reset();
+        // A new start holds no session of an earlier start in this process (the tests start many).
+        Singleton<Game>.Instance.ClearLocalData_bw();
         if (withServer)
         {
             player.server = GameServer.Server.Start(0);

@@ -29,9 +29,11 @@ public static class Program
             {
                 Console.Write(player.Screen());
             }
-            else if (command == "click" && parts.Length == 2)
+            else if (command == "click" && parts.Length >= 2)
             {
-                Console.WriteLine(Answer(player.Find(parts[1]) != null, player.Click(parts[1])));
+                // A path may hold spaces ("BuildingRequirementUI (Clone)"): it is the rest of the line.
+                string path = line.Trim().Substring(command.Length).Trim();
+                Console.WriteLine(Answer(player.Find(path) != null, player.Click(path)));
                 player.Frame();
             }
             else if (command == "type" && parts.Length >= 2)

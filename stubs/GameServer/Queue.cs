@@ -71,23 +71,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The queue leaves the city; a building queue (type 1, args: slot, building type, level
-        /// reached) leaves its building at the level reached, in its normal state (1).
+        /// The queue leaves the city; a building queue (type 1) ends as its timer would (Building.Finish).
         /// </summary>
         static void Finish(Connection c, RoleCity city, PBQueueTimeInfo queue)
         {
-            city.queues.Remove(queue);
-            if (queue.type == 1 && queue.args != null && queue.args.values.Count > 2)
+            if (queue.type == 1)
             {
-                int slot = int.Parse(queue.args.values[0]);
-                S2CBuildingInfo building = city.buildings.Find(b => b.id == slot);
-                if (building != null)
-                {
-                    building.level = int.Parse(queue.args.values[2]);
-                    building.state = 1;
-                    c.Send(building);
-                }
+                Building.Finish(c.World, c.role.role_id, city, queue);
+                return;
             }
+            city.queues.Remove(queue);
             c.Send(new S2CQueueTimeFinish { type = queue.type, index = queue.index });
         }
     }

@@ -34,7 +34,7 @@ public class BoostTests : IDisposable
         Assert.Equal("2", player.Find(picker + "Count").GetComponent<UILabel>().text);
         Assert.True(player.Click(picker + "Submit"));
         player.Wait(1);
-        Assert.Equal("Time left:23h 59m", player.Find(rows + "Item100(Clone)/Bar/Label").GetComponent<UILabel>().text);
+        Assert.Matches("^Time left:(23h 59m|1d 0h)$", player.Find(rows + "Item100(Clone)/Bar/Label").GetComponent<UILabel>().text); // 24 hours from the server's clock, read on the client's
         Assert.Equal("1", player.Find(items + "ItemList30001/Num").GetComponent<UILabel>().text);
     }
 }

@@ -21,15 +21,11 @@ public class BuildingTests : IDisposable
     }
 
     /// <summary>
-    /// Logs in with the world file's device account dev-h3 (Shipwright Cole, a free builder). The
-    /// game's session managers are static and outlive an earlier test's session in this process,
-    /// so they are cleared first, as the game does when it starts again (a queue left from another
-    /// role would hold the builder).
+    /// Logs in with the world file's device account dev-h3 (Shipwright Cole, a free builder).
     /// </summary>
     static Player EnterShipwrightCity()
     {
         const string login = "UIRoot/Camera/LoginMain/LoginUI/";
-        Singleton<Game>.Instance.ClearLocalData_bw();
         Player player = Session.Start();
         player.Wait(4);
         player.Type(login + "LoginDeviceTestUI/DeviceCode", "dev-h3");
