@@ -1,12 +1,11 @@
 using System;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// Job 13, events: the events window lists one card an event kind with its countdown; the
 /// kingdom event's detail shows the player's points and targets from the server, its ranking,
-/// the past events and every place's rewards. The city places no buildings yet, so each test
-/// starts where a touch on the event building lands: the building's ActivityEnter.EnterEvent.
+/// the past events and every place's rewards. Each test opens the events by touching Captain
+/// Reed's event building (type 20, on CitySpace 8) in the city.
 /// </summary>
 [Collection("engine")]
 public class EventTests : IDisposable
@@ -21,13 +20,10 @@ public class EventTests : IDisposable
         player.Stop();
     }
 
-    /// <summary>The event building as CityBuildingMgr makes it in the city, touched.</summary>
+    /// <summary>The city's event building, touched.</summary>
     void OpenEvents()
     {
-        GameObject city = player.Find("UIRoot/Camera/WorldUIMain/CityScene");
-        GameObject building = NGUITools.AddChild(city, (GameObject)Resources.Load("Prefabs/CityPrefab/CityActivityPrefab"));
-        player.Wait(1);
-        building.GetComponent<ActivityEnter>().EnterEvent();
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building8/CityActivityPrefab(Clone)"));
         player.Wait(1);
     }
 
