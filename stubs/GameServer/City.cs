@@ -6,13 +6,16 @@ namespace GameServer
     public static class City
     {
         /// <summary>
-        /// Sent right after S2CEnterGame: the role's amounts, its counters, the city's buildings, the
-        /// running queues, the items, the boosts, the server's kingdom chat (less the lines of players the
-        /// role blocked), then its friends, block list, chat rooms and mail.
+        /// Sent right after S2CEnterGame: the role's guide progress first (the city scene, which the
+        /// loading opens once the role's amounts are in, judges its guides as it starts), the role's
+        /// amounts, its counters, the city's buildings, the running queues, the items, the boosts, the
+        /// server's kingdom chat (less the lines of players the role blocked), then its friends, block
+        /// list, chat rooms and mail.
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
             RoleCity city = c.World.CityOf(role);
+            Guide.Enter(c, role);
             c.Send(RoleInfo(c.World, role));
             S2CRoleData data = new S2CRoleData();
             data.datas.AddRange(city.datas);
@@ -36,7 +39,6 @@ namespace GameServer
             }
             Chat.Enter(c, role);
             Mail.Enter(c, role);
-            Guide.Enter(c, role);
             Quest.Enter(c, role);
             Queue.Formations(c, role);
             Building.Enter(c, role);
