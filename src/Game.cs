@@ -1207,6 +1207,8 @@ public class Game : Singleton<Game>
         }
         else if (message is S2CBuildingInfo)
         {
+            // The answer to a build, upgrade or demolish request that a loading overlay waits for.
+            LittleLoading.Close();
             if (CityMgr == null)
             {
                 return true;

@@ -72,6 +72,9 @@ namespace GameServer
             On<C2SEventRank>(Event.Rank);
             On<C2SEventRecord>(Event.Records);
             On<C2SAddNewGuide>(Guide.AddNewGuide);
+            On<C2SBuild>(Building.Build);
+            On<C2SUpgrade>(Building.Upgrade);
+            On<C2SDestroy>(Building.Destroy);
         }
 
         void On<T>(Action<Connection, T> handler)
