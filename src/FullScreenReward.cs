@@ -312,8 +312,7 @@ public class FullScreenReward : MonoBehaviour
             string goodsId = string.Empty;
             if (fullScreenPayReward != null && fullScreenPayReward.goodsId != null)  goodsId = fullScreenPayReward.goodsId; 
             Product_Pay payInfo = Game.PayMsg.getProductItem(goodsId);
-            // payInfo is not null-checked here. isAvailable returns false on null, but this method
-            // is also called from SetRewardBtnActive.
+            if (payInfo == null) return;
             CND_Start_Time = payInfo.GetCND_Start_time();
             long time = CND_Start_Time + SecondContinued;
             if (time > SecondIntEND)

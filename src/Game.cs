@@ -1973,6 +1973,23 @@ public class Game : Singleton<Game>
                 ChatRoomUpdate(room);
             }
         }
+        else if (message is S2CRsses)
+        {
+            S2CRsses rsses = (S2CRsses)message;
+            World.Instance.SetLands(rsses);
+            if (S2CWorldLandResDataEvt != null)
+            {
+                S2CWorldLandResDataEvt(rsses);
+            }
+        }
+        else if (message is S2CRssInfo)
+        {
+            LittleLoading.Close();
+            if (S2CWorldLandBuildingInfoEvt != null)
+            {
+                S2CWorldLandBuildingInfoEvt(((S2CRssInfo)message).rss);
+            }
+        }
     }
 
     /// <summary>

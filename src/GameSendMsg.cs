@@ -1138,4 +1138,28 @@ public class GameSendMsg
     {
         Game.ClientNetWork.Send(new C2SLoginOut());
     }
+
+    /// <summary>
+    /// Asks what stands on the world tiles within range of the land tile (x, y).
+    /// </summary>
+    public static void C2SGetRsses(int x, int y, int range)
+    {
+        C2SGetRsses msg = new C2SGetRsses();
+        msg.x = x;
+        msg.y = y;
+        msg.range = range;
+        Game.ClientNetWork.Send(msg);
+    }
+
+    /// <summary>
+    /// Asks what stands on the land tile (x, y) now.
+    /// </summary>
+    public static void C2SRssInfo(int x, int y)
+    {
+        C2SRssInfo msg = new C2SRssInfo();
+        msg.point = new PBPoint();
+        msg.point.x = x;
+        msg.point.y = y;
+        Game.ClientNetWork.Send(msg);
+    }
 }

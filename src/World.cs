@@ -240,6 +240,115 @@ public class World
             Displayed = true;
             GotoMyPosition();
         }
+        RequestLands();
+    }
+
+    /// <summary>
+    /// Tiles drawn in each direction from the tile in the middle of the view.
+    /// </summary>
+    public const int ViewRange = 2;
+
+    /// <summary>
+    /// The map object that holds the drawn tiles, and the window of the tile picked last.
+    /// </summary>
+    public GameObject LandParent;
+    public WorldResInfo ResInfo;
+
+    /// <summary>
+    /// Asks the server what stands on the tiles around the middle of the view; S2CRsses answers.
+    /// </summary>
+    public void RequestLands()
+    {
+        WorldUnit unit = TransfromPixelToUnit(ViewCenter.x, ViewCenter.y);
+        WorldUnit land = TransformUnitToLand(unit.x, unit.y);
+        GameSendMsg.C2SGetRsses(land.x, land.y, ViewRange);
+    }
+
+    /// <summary>
+    /// Draws the tiles of the server's answer: every tile of the asked square, with what stands on
+    /// it (a tile the answer does not name is empty sea).
+    /// </summary>
+    public void SetLands(S2CRsses rsses)
+    {
+        if (WorldInit.Instance == null)
+        {
+            return;
+        }
+        WorldNameParent = WorldInit.Instance.MyWorldSceneMainObj;
+        if (LandParent == null)
+        {
+            LandParent = new GameObject("Lands");
+            LandParent.transform.parent = WorldNameParent.transform;
+            LandParent.transform.localPosition = Vector3.zero;
+        }
+        NGUITools.ClearChildren(LandParent.transform);
+        LandDatas.Clear();
+        GameObject prefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/World/WorldLand", false, true, true);
+        for (int y = rsses.y - rsses.range; y <= rsses.y + rsses.range; y++)
+        {
+            for (int x = rsses.x - rsses.range; x <= rsses.x + rsses.range; x++)
+            {
+                if (x < 0 || y < 0 || x >= WorldSize || y >= WorldSize)
+                {
+                    continue;
+                }
+                WorldUnit unit = TransformLandToUnit(x, y);
+                WorldLandData land = new WorldLandData();
+                land.xIndex = (short)unit.x;
+                land.yIndex = (short)unit.y;
+                land.landType = (byte)WorldLandType.LAND_TYPE_SNOW;
+                land.res = rsses.rsses.Find(r => r.point.x == x && r.point.y == y);
+                if (unit.x == QijiPositionUnit.x && unit.y == QijiPositionUnit.y)
+                {
+                    land.landType = 4;
+                }
+                GameObject go = NGUITools.AddChild(LandParent, prefab);
+                go.name = "Land_" + x + "_" + y;
+                WorldUnit pixel = TransformLandToPixel(x, y);
+                go.transform.localPosition = new Vector3(pixel.x, pixel.y, 0f);
+                land.worldLandObj = go.GetComponent<WorldLandObj>();
+                land.worldLandObj.Init(land);
+                LandDatas[unit.x * 10000 + unit.y] = land;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The player clicked a tile: a tile with something on it is asked of the server (its answer
+    /// opens the tile's window), an empty tile's window opens at once.
+    /// </summary>
+    public void ClickLand(WorldLandData land)
+    {
+        data = land;
+        WorldUnit point = TransformUnitToLand(land.xIndex, land.yIndex);
+        if (land.res != null)
+        {
+            LittleLoading.Open();
+            GameSendMsg.C2SRssInfo(point.x, point.y);
+        }
+        else
+        {
+            OpenResInfo(land).InitResInfo(land, null);
+        }
+    }
+
+    /// <summary>
+    /// The tile window over the tile, made the first time and moved onto the tile after.
+    /// </summary>
+    private WorldResInfo OpenResInfo(WorldLandData land)
+    {
+        if (ResInfo == null)
+        {
+            GameObject holder = new GameObject("WorldResInfoPlace");
+            holder.transform.parent = WorldNameParent.transform;
+            GameObject go = NGUITools.AddChild(holder, (GameObject)GameAssetCache.LoadPrefab("Prefabs/WorldUI/WorldResInfo", false, true, true));
+            ResInfo = go.GetComponent<WorldResInfo>();
+        }
+        WorldUnit point = TransformUnitToLand(land.xIndex, land.yIndex);
+        WorldUnit pixel = TransformLandToPixel(point.x, point.y);
+        ResInfo.transform.parent.localPosition = new Vector3(pixel.x, pixel.y, 0f);
+        ResInfo.gameObject.SetActive(true);
+        return ResInfo;
     }
 
     /// <summary>
@@ -273,30 +382,25 @@ public class World
     }
 
     /// <summary>
-    /// The server's answer about the tile picked: it is kept on the tile, and the tile's window
-    /// opens over the map (a city's, the wonder's with its holder, or a resource tile's).
+    /// The server's answer about the tile picked: it is kept on the tile (and its name plate), and
+    /// the tile's window opens over it: the wonder's with its holder, or the tile's own.
     /// </summary>
     public void AddWorldRseInfoObj(WorldLandData land, PBRss res, S2CWonderInfo wonder = null)
     {
         land.res = res;
-        GameObject parent = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).gameObject;
+        if (land.worldLandObj != null)
+        {
+            land.worldLandObj.Init(land);
+        }
+        WorldResInfo info = OpenResInfo(land);
         if (wonder != null)
         {
-            OpenTileWindow(parent, "Prefabs/WorldUI/WorldLandWonderUIInfo").GetComponent<WorldLandWonderUI>().Init(wonder);
-        }
-        else if (res.type == (int)MapType.City)
-        {
-            OpenTileWindow(parent, "Prefabs/WorldUI/WorldLandCityUIInfo").GetComponent<WorldLandCityUIInfo>().InitLocal(land);
+            info.InitWonder(wonder);
         }
         else
         {
-            OpenTileWindow(parent, "Prefabs/WorldUI/WorldLandResUIInfo").GetComponent<WorldLandResUIInfo>().Init(land);
+            info.InitResInfo(land, res);
         }
-    }
-
-    private static GameObject OpenTileWindow(GameObject parent, string path)
-    {
-        return NGUITools.AddChild(parent, (GameObject)GameAssetCache.LoadPrefab(path, false, true, true));
     }
 
     /// <summary>

@@ -1,12 +1,43 @@
+using net_pb;
 using UnityEngine;
 
 /// <summary>
-/// A world tile drawn on the map: its picture (by the tile's kind, or the texture given), and a
-/// blink over it when the player is shown where it is.
+/// A world tile drawn on the map: its picture (by the tile's kind, or the texture given), the
+/// name plate of what stands on it, and a blink over it when the player is shown where it is. A
+/// click on it picks the tile.
 /// </summary>
 public class WorldLandObj : MonoBehaviour
 {
     public MeshRenderer Picture;
+    public UILabel NameLab;
+    public WorldLandData Land;
+
+    /// <summary>
+    /// Shows the tile: a city's owner ((tag)name), a resource tile's or the wonder's level, nothing
+    /// on an empty tile.
+    /// </summary>
+    public void Init(WorldLandData land)
+    {
+        Land = land;
+        PBRss res = land.res;
+        if (res == null || res.type == 0)
+        {
+            NameLab.text = string.Empty;
+        }
+        else if (res.type == (int)WorldResType.RESTYPE_ACITY || res.type == (int)WorldResType.RESTYPE_STATIONED)
+        {
+            NameLab.text = string.IsNullOrEmpty(res.allianceTag) ? res.roleName : "(" + res.allianceTag + ")" + res.roleName;
+        }
+        else
+        {
+            NameLab.text = ExlDataMgr.GetText(2147) + res.level;
+        }
+    }
+
+    void OnClick()
+    {
+        World.Instance.ClickLand(Land);
+    }
 
     /// <summary>
     /// Draws the tile; without a texture the one of its land type (Textures/World/Land&lt;type&gt;).

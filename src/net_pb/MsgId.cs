@@ -209,5 +209,9 @@ namespace net_pb
         S2CAllianceHelpTime = 1505,
         S2CFriendApply = 1606,
         S2CFriendApplyClosed = 1607,
+        C2SGetRsses = 1900,
+        S2CRsses = 1901,
+        C2SRssInfo = 1902,
+        S2CRssInfo = 1903,
     }
 }

@@ -75,6 +75,8 @@ namespace GameServer
             On<C2SBuild>(Building.Build);
             On<C2SUpgrade>(Building.Upgrade);
             On<C2SDestroy>(Building.Destroy);
+            On<C2SGetRsses>(WorldMap.GetRsses);
+            On<C2SRssInfo>(WorldMap.RssInfo);
         }
 
         void On<T>(Action<Connection, T> handler)

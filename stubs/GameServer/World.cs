@@ -63,6 +63,8 @@ namespace GameServer
         public List<WorldEventRecord> eventRecords = new List<WorldEventRecord>();
         /// <summary>The step that each guide reached (-1 done), by role id; a new role has none.</summary>
         public Dictionary<long, Dictionary<int, int>> guides = new Dictionary<long, Dictionary<int, int>>();
+        /// <summary>The world map's resource tiles (the cities stand on the roles' points).</summary>
+        public WorldMap map = new WorldMap();
 
         public static World Load(string path)
         {
@@ -350,6 +352,9 @@ namespace GameServer
                     case "allystore":
                     case "loyalty":
                         world.allianceState.Load(world, f, now);
+                        break;
+                    case "rss":
+                        world.map.Load(f);
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");

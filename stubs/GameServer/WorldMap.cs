@@ -1,0 +1,117 @@
+// Stand-in for the game's login and game server: the world map's tiles (cities from the roles' points, resource tiles from world.txt).
+using System;
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServer
+{
+    public class WorldMap
+    {
+        /// <summary>The resource tiles of every server: the server id and the tile (a role collecting it in roleId).</summary>
+        public List<KeyValuePair<int, PBRss>> resources = new List<KeyValuePair<int, PBRss>>();
+
+        /// <summary>rss &lt;server&gt; &lt;x&gt; &lt;y&gt; &lt;type 7-10&gt; &lt;level&gt; &lt;amount left&gt; [&lt;collecting role&gt;]</summary>
+        public void Load(string[] f)
+        {
+            PBRss rss = new PBRss { point = new PBPoint { x = int.Parse(f[2]), y = int.Parse(f[3]) }, type = int.Parse(f[4]), level = int.Parse(f[5]), leftCount = long.Parse(f[6]) };
+            if (f.Length > 7)
+            {
+                rss.roleId = long.Parse(f[7]);
+                rss.state = 7; // collecting (MarchState.MARCH_STATE_COLLECT1)
+            }
+            resources.Add(new KeyValuePair<int, PBRss>(int.Parse(f[1]), rss));
+        }
+
+        /// <summary>What stands on the tile (x, y) of the server now: a role's city, a resource tile, or null.</summary>
+        public PBRss At(World world, int serverId, int x, int y)
+        {
+            foreach (Role role in world.roles)
+            {
+                RoleCity city;
+                if (role.server_id == serverId && world.cities.TryGetValue(role.role_id, out city) && city.point.x == x && city.point.y == y && (x != 0 || y != 0))
+                {
+                    PBRss rss = new PBRss { point = new PBPoint { x = x, y = y }, type = 6, roleId = role.role_id, userId = role.role_id, level = Level(city) };
+                    Owner(world, rss, role);
+                    rss.avatar = city.avatar;
+                    rss.power = Data(city, 32);
+                    rss.kills = Data(city, 9);
+                    rss.buffs.AddRange(city.buffs);
+                    return rss;
+                }
+            }
+            foreach (KeyValuePair<int, PBRss> kv in resources)
+            {
+                PBRss tile = kv.Value;
+                if (kv.Key == serverId && tile.point.x == x && tile.point.y == y)
+                {
+                    PBRss rss = new PBRss { point = new PBPoint { x = x, y = y }, type = tile.type, level = tile.level, leftCount = tile.leftCount, state = tile.state, roleId = tile.roleId, userId = tile.roleId };
+                    Role owner = world.roles.Find(r => r.role_id == tile.roleId);
+                    if (owner != null)
+                    {
+                        Owner(world, rss, owner);
+                    }
+                    return rss;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>The tiles within range of the asked one that are not empty.</summary>
+        public static void GetRsses(Connection c, C2SGetRsses msg)
+        {
+            if (c.role == null)
+            {
+                return;
+            }
+            S2CRsses answer = new S2CRsses { x = msg.x, y = msg.y, range = msg.range };
+            int range = Math.Min(Math.Max(msg.range, 0), 10);
+            for (int y = msg.y - range; y <= msg.y + range; y++)
+            {
+                for (int x = msg.x - range; x <= msg.x + range; x++)
+                {
+                    PBRss rss = c.World.map.At(c.World, c.role.server_id, x, y);
+                    if (rss != null)
+                    {
+                        answer.rsses.Add(rss);
+                    }
+                }
+            }
+            c.Send(answer);
+        }
+
+        /// <summary>What stands on one tile now; an empty tile answers type 0.</summary>
+        public static void RssInfo(Connection c, C2SRssInfo msg)
+        {
+            if (c.role == null || msg.point == null)
+            {
+                return;
+            }
+            PBRss rss = c.World.map.At(c.World, c.role.server_id, msg.point.x, msg.point.y) ?? new PBRss { point = new PBPoint { x = msg.point.x, y = msg.point.y } };
+            c.Send(new S2CRssInfo { rss = rss });
+        }
+
+        static void Owner(World world, PBRss rss, Role role)
+        {
+            rss.roleName = role.name;
+            PBAlliance alliance = world.allianceState.AllianceOf(world, role.role_id);
+            if (alliance != null)
+            {
+                rss.allianceId = alliance.id;
+                rss.allianceName = alliance.name;
+                rss.allianceTag = alliance.tag;
+            }
+        }
+
+        static int Level(RoleCity city)
+        {
+            S2CBuildingInfo b = city.buildings.Find(x => x.type == 1);
+            return b == null ? 1 : b.level;
+        }
+
+        static long Data(RoleCity city, int type)
+        {
+            PBRoleData d = city.datas.Find(x => x.type == type);
+            return d == null ? 0 : d.data;
+        }
+    }
+}
