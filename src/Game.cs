@@ -449,6 +449,8 @@ public class Game : Singleton<Game>
     public Action GetAutoDefence;
     /// <summary>Raised with a world tile whose data changed.</summary>
     public Action<PBRss> S2CLandResChangeEvt;
+    /// <summary>A fleet slot's wanted pirate changed (S2CPirateWanted; Game.PirateMgr holds it).</summary>
+    public Action PirateWantedUpdateEvt;
     /// <summary>Raised with the wonder's tile when its state changed.</summary>
     public Action<PBRss> OnS2CMiracleChangeStateEvt;
     #endregion
@@ -1980,6 +1982,16 @@ public class Game : Singleton<Game>
             if (S2CWorldLandResDataEvt != null)
             {
                 S2CWorldLandResDataEvt(rsses);
+            }
+        }
+        else if (message is S2CPirateWanted)
+        {
+            LittleLoading.Close();
+            S2CPirateWanted wanted = (S2CPirateWanted)message;
+            PirateMgr.SetWanted(wanted.formation_id, wanted.pirate_id, wanted.point);
+            if (PirateWantedUpdateEvt != null)
+            {
+                PirateWantedUpdateEvt();
             }
         }
         else if (message is S2CRssInfo)

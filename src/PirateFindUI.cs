@@ -14,6 +14,19 @@ public class PirateFindUI : MonoBehaviour
 
     public List<PirateFindItem> Items = new List<PirateFindItem>();
 
+    void OnEnable()
+    {
+        Singleton<Game>.Instance.PirateWantedUpdateEvt += InitPirateFindUI;
+    }
+
+    void OnDisable()
+    {
+        Singleton<Game>.Instance.PirateWantedUpdateEvt -= InitPirateFindUI;
+    }
+
+    /// <summary>
+    /// Lists the slots, each with its wanted pirate and how far its nearest base is.
+    /// </summary>
     public void InitPirateFindUI()
     {
         NGUITools.ClearChildren(ItemGrid.transform);
@@ -22,6 +35,7 @@ public class PirateFindUI : MonoBehaviour
         {
             PirateFindItem item = NGUITools.AddChild(ItemGrid.gameObject, ItemPrefab).GetComponent<PirateFindItem>();
             item.InitPirateFindItem(this, i);
+            item.RefreshUnit(Game.PirateMgr.GetWantedUnit(i + 1));
             Items.Add(item);
         }
         ItemGrid.Reposition();
@@ -35,5 +49,10 @@ public class PirateFindUI : MonoBehaviour
         PirateFindItem item = Items.Find(i => i.Index == index);
         GameObject window = WorldUIMain.Instance.OpenWindows("Prefabs/Pirate/PirateFindEditUI", false);
         window.GetComponent<PirateFindEditUI>().InitPirateFindEditUI(index + 1, item == null ? 0 : item.num, item == null ? 0 : item.FindPirateLevel);
+    }
+
+    public void Close()
+    {
+        WorldUIMain.Instance.CloseWindows(gameObject);
     }
 }

@@ -28,6 +28,30 @@ public class PirateMgr
     public Dictionary<int, int> WantedPirate = new Dictionary<int, int>();
 
     /// <summary>
+    /// The tile of the nearest base of each slot's wanted pirate, by slot (from 1).
+    /// </summary>
+    public Dictionary<int, WorldUnit> WantedUnits = new Dictionary<int, WorldUnit>();
+
+    /// <summary>
+    /// Keeps the slot's wanted pirate and where its nearest base is (null or 0, 0 when none).
+    /// </summary>
+    public void SetWanted(int slot, int pirateId, PBPoint point)
+    {
+        WantedPirate[slot] = pirateId;
+        WantedUnits[slot] = point == null ? null : World.TransformLandToUnit(point.x, point.y);
+    }
+
+    /// <summary>
+    /// The tile of the nearest base of the slot's wanted pirate, or null when it is not known.
+    /// </summary>
+    public WorldUnit GetWantedUnit(int slot)
+    {
+        WorldUnit unit;
+        WantedUnits.TryGetValue(slot, out unit);
+        return unit;
+    }
+
+    /// <summary>
     /// The pirate kept under the key ("Pirate" + x + y), or null.
     /// </summary>
     public PirateData GetADictionary(string key)

@@ -194,13 +194,18 @@ public class World
     }
 
     /// <summary>
-    /// Brings the tile (x, y) in units to the middle of the view.
+    /// Brings the tile (x, y) in units to the middle of the view; while the map shows, the tiles
+    /// around it are asked for.
     /// </summary>
     public void GotoPositionByUnit(int x, int y, bool smooth = true, bool select = true)
     {
         WorldUnit land = TransformUnitToLand(x, y);
         WorldUnit pixel = TransformLandToPixel(land.x, land.y);
         GotoPixelPosition(pixel.x, pixel.y, smooth, true, select, true);
+        if (Displayed)
+        {
+            RequestLands();
+        }
     }
 
     /// <summary>
@@ -231,7 +236,8 @@ public class World
     }
 
     /// <summary>
-    /// The map shows; the view starts on the player's city the first time.
+    /// The map shows; the view starts on the player's city the first time; the tiles around the
+    /// view are asked for again.
     /// </summary>
     public void DisplayWorld()
     {
@@ -240,7 +246,10 @@ public class World
             Displayed = true;
             GotoMyPosition();
         }
-        RequestLands();
+        else
+        {
+            RequestLands();
+        }
     }
 
     /// <summary>

@@ -213,5 +213,6 @@ namespace net_pb
         S2CRsses = 1901,
         C2SRssInfo = 1902,
         S2CRssInfo = 1903,
+        S2CPirateWanted = 1904,
     }
 }

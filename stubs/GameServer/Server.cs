@@ -77,6 +77,7 @@ namespace GameServer
             On<C2SDestroy>(Building.Destroy);
             On<C2SGetRsses>(WorldMap.GetRsses);
             On<C2SRssInfo>(WorldMap.RssInfo);
+            On<C2SPirateWantedUpdate>(Pirates.WantedUpdate);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -65,6 +65,8 @@ namespace GameServer
         public Dictionary<long, Dictionary<int, int>> guides = new Dictionary<long, Dictionary<int, int>>();
         /// <summary>The world map's resource tiles (the cities stand on the roles' points).</summary>
         public WorldMap map = new WorldMap();
+        /// <summary>The pirate bases and the pirates that the roles' fleet slots hunt.</summary>
+        public Pirates pirates = new Pirates();
 
         public static World Load(string path)
         {
@@ -355,6 +357,10 @@ namespace GameServer
                         break;
                     case "rss":
                         world.map.Load(f);
+                        break;
+                    case "piratebase":
+                    case "wanted":
+                        world.pirates.Load(f);
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");

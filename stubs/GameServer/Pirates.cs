@@ -1,0 +1,87 @@
+// Stand-in for the game's login and game server: the pirate bases on the world map and the pirate each fleet slot of a role hunts.
+using System;
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServer
+{
+    public class Pirates
+    {
+        public const int Slots = 4;
+
+        /// <summary>The pirate bases: server id, tile and PirateData id.</summary>
+        public List<int[]> bases = new List<int[]>();
+        /// <summary>Each role's wanted pirate by fleet slot (1 to 4), by role id.</summary>
+        public Dictionary<long, Dictionary<int, int>> wanted = new Dictionary<long, Dictionary<int, int>>();
+
+        /// <summary>piratebase &lt;server&gt; &lt;x&gt; &lt;y&gt; &lt;pirate id&gt; | wanted &lt;role&gt; &lt;slot&gt; &lt;pirate id&gt;</summary>
+        public void Load(string[] f)
+        {
+            if (f[0] == "piratebase")
+            {
+                bases.Add(new int[] { int.Parse(f[1]), int.Parse(f[2]), int.Parse(f[3]), int.Parse(f[4]) });
+            }
+            else
+            {
+                WantedOf(long.Parse(f[1]))[int.Parse(f[2])] = int.Parse(f[3]);
+            }
+        }
+
+        Dictionary<int, int> WantedOf(long roleId)
+        {
+            Dictionary<int, int> slots;
+            if (!wanted.TryGetValue(roleId, out slots))
+            {
+                slots = new Dictionary<int, int>();
+                wanted[roleId] = slots;
+            }
+            return slots;
+        }
+
+        /// <summary>
+        /// A slot hunts another pirate (id = faction * 21 + level, level 1 to 21): every slot of the
+        /// role is sent back with the nearest base of its pirate. A slot outside 1 to 4 or a pirate
+        /// id that is no pirate is refused.
+        /// </summary>
+        public static void WantedUpdate(Connection c, C2SPirateWantedUpdate msg)
+        {
+            if (c.role == null)
+            {
+                return;
+            }
+            if (msg.formation_id < 1 || msg.formation_id > Slots || msg.pirate_id < 1 || msg.pirate_id > 63)
+            {
+                c.Send(new S2CError { text_id = -127020 });
+                return;
+            }
+            Pirates pirates = c.World.pirates;
+            Dictionary<int, int> slots = pirates.WantedOf(c.role.role_id);
+            slots[msg.formation_id] = msg.pirate_id;
+            PBPoint city = c.World.CityOf(c.role).point;
+            foreach (KeyValuePair<int, int> slot in slots)
+            {
+                c.Send(new S2CPirateWanted { formation_id = slot.Key, pirate_id = slot.Value, point = pirates.Nearest(c.role.server_id, city, slot.Value) });
+            }
+        }
+
+        PBPoint Nearest(int serverId, PBPoint from, int pirateId)
+        {
+            PBPoint best = new PBPoint();
+            long bestDistance = long.MaxValue;
+            foreach (int[] b in bases)
+            {
+                if (b[0] != serverId || b[3] != pirateId)
+                {
+                    continue;
+                }
+                long dx = b[1] - from.x, dy = b[2] - from.y;
+                if (dx * dx + dy * dy < bestDistance)
+                {
+                    bestDistance = dx * dx + dy * dy;
+                    best = new PBPoint { x = b[1], y = b[2] };
+                }
+            }
+            return best;
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 24, pirates: the world map's find-pirate button lists the fleet slots with the pirate each
+/// hunts; from base level 8 holding a slot opens the picker, where a pirate kind and level are
+/// chosen, and the server answers with the nearest base of that pirate.
+/// </summary>
+[Collection("engine")]
+public class PirateTests : IDisposable
+{
+    const string Login = "UIRoot/Camera/LoginMain/LoginUI/";
+    const string Find = Session.Center + "PirateFindUI(Clone)/Scroll/Grid/";
+    const string Edit = Session.Center + "PirateFindEditUI(Clone)/";
+
+    Player player;
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    void OpenFinder()
+    {
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(2);
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Top/TopWorldUI/FindPirate"));
+        player.Wait(1);
+    }
+
+    string Label(string path)
+    {
+        return player.Find(path).GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void AFleetSlotHuntsThePirateLevelPickedForIt()
+    {
+        // The Admiral (base level 8) on the Pacific.
+        player = Session.Start();
+        player.Wait(4);
+        player.Click(Login + "LoginDeviceTestUI/AccountBtn");
+        player.Type(Login + "LoginSwitchRegisterUI/UserName", "admiral");
+        player.Type(Login + "LoginSwitchRegisterUI/Password", "anchor");
+        player.Click(Login + "LoginSwitchRegisterUI/LoginBtn");
+        player.Wait(1);
+        player.Click(Login + "LoginEnterGameUI/SwitchServerBtn");
+        player.Wait(1);
+        player.Click(Login + "LoginSelectServerUI/Grid/Server1");
+        player.Wait(1);
+        player.Click(Login + "EnterGameByInputBtn");
+        player.Wait(3);
+        OpenFinder();
+        Assert.True(player.Click(Find + "PirateFindItem(Clone)[1]"));
+        player.Wait(1);
+        Assert.Equal("Fleet 1", Label(Edit + "Title"));
+        Assert.Equal("Black Flag Raiders", Label(Edit + "Left/Table/Kind1/Label"));
+        Assert.True(player.Click(Edit + "Right/Table/RightobjLV3"));
+        player.Wait(1);
+        Assert.True(player.Click(Edit + "OkBtn"));
+        player.Wait(1);
+        Assert.Equal("Lv.3", Label(Find + "PirateFindItem(Clone)[1]/Lv"));
+        Assert.Equal("Raider cove", Label(Find + "PirateFindItem(Clone)[1]/Title"));
+        Assert.Equal("Distance:10", Label(Find + "PirateFindItem(Clone)[1]/Dis"));
+        Assert.Equal("Corsair reef", Label(Find + "PirateFindItem(Clone)[2]/Title"));
+    }
+
+    [Fact]
+    public void BelowBaseLevelEightTheSlotsHuntTheDefaultPiratesAndCannotBeChanged()
+    {
+        player = Session.EnterCity();
+        OpenFinder();
+        Assert.Equal("Lv.1", Label(Find + "PirateFindItem(Clone)[1]/Lv"));
+        Assert.Equal("Corsair reef", Label(Find + "PirateFindItem(Clone)[2]/Title"));
+        Assert.Equal("Lv.10", Label(Find + "PirateFindItem(Clone)[4]/Lv"));
+        Assert.True(player.Click(Find + "PirateFindItem(Clone)[1]"));
+        player.Wait(1);
+        Assert.DoesNotContain("PirateFindEditUI", player.Screen());
+    }
+}
