@@ -97,6 +97,7 @@ namespace GameServer
             c.Send(new S2CEnterGame { result = 0, role_id = role.role_id, role_name = role.name, server_id = role.server_id, server_time = Now() });
             City.Enter(c, role);
             Alliance.Enter(c, role);
+            Watches.Enter(c, role);
         }
 
         public static void ServerTime(Connection c, C2SServerTime msg)

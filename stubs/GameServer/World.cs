@@ -67,6 +67,8 @@ namespace GameServer
         public WorldMap map = new WorldMap();
         /// <summary>The pirate bases and the pirates that the roles' fleet slots hunt.</summary>
         public Pirates pirates = new Pirates();
+        /// <summary>The marches heading for the roles' cities.</summary>
+        public Watches watches = new Watches();
 
         public static World Load(string path)
         {
@@ -361,6 +363,9 @@ namespace GameServer
                     case "piratebase":
                     case "wanted":
                         world.pirates.Load(f);
+                        break;
+                    case "watch":
+                        world.watches.Load(f, now);
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");

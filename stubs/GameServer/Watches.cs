@@ -1,0 +1,63 @@
+// Stand-in for the game's login and game server: the marches heading for each role's city, which its radar sees.
+using System;
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServer
+{
+    public class Watches
+    {
+        /// <summary>A march heading for a city: its id, the role it heads for and the role that sent it, what it comes to do, when it set out and how long the way takes (unix seconds, seconds).</summary>
+        public class Incoming
+        {
+            public long id;
+            public long target;
+            public long owner;
+            public int intent;
+            public long start;
+            public long total;
+        }
+
+        public List<Incoming> incoming = new List<Incoming>();
+
+        /// <summary>watch &lt;id&gt; &lt;target role&gt; &lt;sending role&gt; &lt;intent: 1 attack, 2 transport, 3 scout, 4 reinforce&gt; &lt;seconds on the way&gt; &lt;seconds the way takes&gt;</summary>
+        public void Load(string[] f, long now)
+        {
+            incoming.Add(new Incoming { id = long.Parse(f[1]), target = long.Parse(f[2]), owner = long.Parse(f[3]), intent = int.Parse(f[4]), start = now - long.Parse(f[5]), total = long.Parse(f[6]) });
+        }
+
+        /// <summary>On entering the game the radar gets every march still on its way to the role's city.</summary>
+        public static void Enter(Connection c, Role role)
+        {
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            foreach (Incoming march in c.World.watches.incoming)
+            {
+                if (march.target == role.role_id && now - march.start < march.total)
+                {
+                    c.Send(Info(c.World, march, now));
+                }
+            }
+        }
+
+        static S2CWatchInfo Info(World world, Incoming march, long now)
+        {
+            Role owner = world.roles.Find(r => r.role_id == march.owner);
+            Role target = world.roles.Find(r => r.role_id == march.target);
+            PBAlliance alliance = owner == null ? null : world.allianceState.AllianceOf(world, owner.role_id);
+            PBPoint from = owner == null ? new PBPoint() : world.CityOf(owner).point;
+            PBPoint to = target == null ? new PBPoint() : world.CityOf(target).point;
+            return new S2CWatchInfo
+            {
+                id = march.id,
+                type = 1,
+                hint = new PBWatchHint
+                {
+                    march = new PBWatchMarch { owner = owner == null ? string.Empty : owner.name, point = new PBPoint { x = from.x, y = from.y }, currTime = now - march.start, targetTime = march.total },
+                    target = new PBWatchTarget { intent = march.intent, point = new PBPoint { x = to.x, y = to.y } },
+                    troop = new PBWatchTroop { alliance_name = alliance == null ? string.Empty : alliance.name },
+                    troopInfo = new PBWatchTroopInfo(),
+                },
+            };
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 27, the watchtower: touching the radar lists the marches heading for the city, as the server
+/// sends them on entering the game; a row opens the level-difference window, which shows only what
+/// the radar's level lets the player see.
+/// </summary>
+[Collection("engine")]
+public class WatchTowerTests : IDisposable
+{
+    const string Radar = Session.Center + "Building_4(Clone)/";
+
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    [Fact]
+    public void TheRadarListsTheIncomingMarchesAndALevelOneRadarShowsOnlyWhatComes()
+    {
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Land5/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        string list = player.Screen();
+        Assert.Contains("Title \"Radar Lv.1\"", list);
+        Assert.Contains("Des \"A fleet is coming to attack you.\"", list);
+        Assert.Contains("Des \"A fleet is coming to scout you.\"", list);
+        // Below radar level 6 neither the sender's name nor the time left shows.
+        Assert.DoesNotContain("Captain Ibarra", list);
+        Assert.Null(player.Find(Radar + "Index/Scroll/Table/item10000/Time"));
+        Assert.True(player.Click(Radar + "Index/Scroll/Table/item10000"));
+        player.Wait(1);
+        string detail = player.Screen();
+        Assert.Contains("FiveTitleInfo \"Enemy attack\"", detail);
+        Assert.Contains("FiveAimInfo \"A fleet is coming to attack you.\"", detail);
+        Assert.DoesNotContain("ElevenInfo", detail);
+    }
+}
