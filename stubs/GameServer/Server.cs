@@ -56,9 +56,6 @@ namespace GameServer
             On<C2SMailSend>(Mail.Send);
             On<C2SMailOpenAll>(Mail.OpenAll);
             On<C2SDeliverMission>(Quest.Deliver);
-            On<C2SBuild>(Building.Build);
-            On<C2SUpgrade>(Building.Upgrade);
-            On<C2SDestroy>(Building.Destroy);
             On<C2SAllianceGetInvitedMyApplyList>(Alliance.InvitedMyApplyList);
             On<C2SAllianceJoin>(Alliance.Join);
             On<C2SAllianceShowOtherInfo>(Alliance.ShowOtherInfo);
@@ -76,6 +73,12 @@ namespace GameServer
             On<C2SEventRank>(Event.Rank);
             On<C2SEventRecord>(Event.Records);
             On<C2SAddNewGuide>(Guide.AddNewGuide);
+            On<C2SBuild>(Building.Build);
+            On<C2SUpgrade>(Building.Upgrade);
+            On<C2SDestroy>(Building.Destroy);
+            On<C2SGetRsses>(WorldMap.GetRsses);
+            On<C2SRssInfo>(WorldMap.RssInfo);
+            On<C2SPirateWantedUpdate>(Pirates.WantedUpdate);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -63,6 +63,12 @@ namespace GameServer
         public List<WorldEventRecord> eventRecords = new List<WorldEventRecord>();
         /// <summary>The step that each guide reached (-1 done), by role id; a new role has none.</summary>
         public Dictionary<long, Dictionary<int, int>> guides = new Dictionary<long, Dictionary<int, int>>();
+        /// <summary>The world map's resource tiles (the cities stand on the roles' points).</summary>
+        public WorldMap map = new WorldMap();
+        /// <summary>The pirate bases and the pirates that the roles' fleet slots hunt.</summary>
+        public Pirates pirates = new Pirates();
+        /// <summary>The marches heading for the roles' cities.</summary>
+        public Watches watches = new Watches();
 
         public static World Load(string path)
         {
@@ -356,6 +362,16 @@ namespace GameServer
                         break;
                     case "wounded":
                         world.City(long.Parse(f[1])).wounded.Add(new S2CTroopInfo { id = int.Parse(f[2]), count = int.Parse(f[3]) });
+                        break;
+                    case "rss":
+                        world.map.Load(f);
+                        break;
+                    case "piratebase":
+                    case "wanted":
+                        world.pirates.Load(f);
+                        break;
+                    case "watch":
+                        world.watches.Load(f, now);
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
