@@ -51,6 +51,9 @@ namespace GameServer
             On<C2SMailSend>(Mail.Send);
             On<C2SMailOpenAll>(Mail.OpenAll);
             On<C2SDeliverMission>(Quest.Deliver);
+            On<C2SBuild>(Building.Build);
+            On<C2SUpgrade>(Building.Upgrade);
+            On<C2SDestroy>(Building.Destroy);
         }
 
         void On<T>(Action<Connection, T> handler)
