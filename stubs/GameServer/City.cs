@@ -38,6 +38,7 @@ namespace GameServer
             Mail.Enter(c, role);
             Quest.Enter(c, role);
             Building.Enter(c, role);
+            Fleet.Enter(c, role);
         }
 
         /// <summary>The role's amounts, its city's tile and its hero, as the client keeps them; sent again whenever they change.</summary>

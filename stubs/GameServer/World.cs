@@ -41,6 +41,8 @@ namespace GameServer
         public List<QuestDef> quests = new List<QuestDef>();
         /// <summary>Each role's quest states (1 finished, 2 collected; a quest not named is to do) by role id; role 0 for new roles.</summary>
         public Dictionary<long, Dictionary<int, int>> questStates = new Dictionary<long, Dictionary<int, int>>();
+        /// <summary>Each role's fleet (barracks, formations, carriers, planes) by role id.</summary>
+        public Dictionary<long, RoleFleet> fleets = new Dictionary<long, RoleFleet>();
 
         public static World Load(string path)
         {
@@ -231,6 +233,9 @@ namespace GameServer
                     case "mail":
                         Mail.Load(world, f, now);
                         break;
+                    case "troop":
+                        world.FleetOf(long.Parse(f[1])).troops.Add(new S2CTroopInfo { id = int.Parse(f[2]), count = int.Parse(f[3]) });
+                        break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }
@@ -248,6 +253,18 @@ namespace GameServer
                 cities[roleId] = city;
             }
             return city;
+        }
+
+        /// <summary>The role's fleet, empty when it has none yet.</summary>
+        public RoleFleet FleetOf(long roleId)
+        {
+            RoleFleet fleet;
+            if (!fleets.TryGetValue(roleId, out fleet))
+            {
+                fleet = new RoleFleet();
+                fleets[roleId] = fleet;
+            }
+            return fleet;
         }
 
         /// <summary>The role's city; a role without one gets its own copy of the new roles' city.</summary>

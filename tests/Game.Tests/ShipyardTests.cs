@@ -1,0 +1,41 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 20, the shipyard: each yard lists the warships of its type with how many the player has,
+/// and a ship that is not unlocked shows the research that unlocks it.
+/// </summary>
+[Collection("engine")]
+public class ShipyardTests : IDisposable
+{
+    const string City = "UIRoot/Camera/WorldUIMain/CityScene/";
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    [Fact]
+    public void EachYardListsItsShipsWithTheirCounts()
+    {
+        Assert.True(player.Click(City + "Land8/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        string battleships = player.Screen();
+        Assert.Contains("Battleship Yard Lv.3", battleships);
+        Assert.Contains("\"1,200\"", battleships);
+        Assert.Contains("Battleship II", battleships);
+        Assert.DoesNotContain("Cruiser I", battleships);
+        // the centred ship is the last unlocked one; the next is locked and names its research
+        Assert.True(player.Click(Session.Center + "Building_31(Clone)/Arrows/Right"));
+        player.Wait(2);
+        Assert.Contains("Unlock \"Capital ship design\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "Building_31(Clone)/CommonUITitle(Clone)/Close"));
+        player.Wait(2);
+        Assert.True(player.Click(City + "Land9/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        string cruisers = player.Screen();
+        Assert.Contains("Cruiser Yard Lv.2", cruisers);
+        Assert.Contains("\"800\"", cruisers);
+    }
+}
