@@ -15,6 +15,11 @@ public class DockFormationShip : MonoBehaviour
     public UILabel NumLab;
     public UILabel NameLab;
 
+    /// <summary>
+    /// The formation window that the slot belongs to.
+    /// </summary>
+    public DockFormationInfo FormationInfo;
+
     public int FormationID;
     public int ShipId;
     public int ShipNum;
@@ -77,5 +82,19 @@ public class DockFormationShip : MonoBehaviour
         {
             Icon.mainTexture = GameAssetCache.LoadTexture(ExlField_Ship.GetShipIcon(shipId), false, true, true);
         }
+    }
+
+    /// <summary>
+    /// A touch on the slot opens the ship picker for it: any unlocked ship type, at most the
+    /// slot's capacity, the slot's ships counted in.
+    /// </summary>
+    public void OnClick()
+    {
+        GameObject window = WorldUIMain.Instance.OpenWindows("Prefabs/Dock/DockChooseShip", false);
+        if (window == null)
+        {
+            return;
+        }
+        window.GetComponent<DockChooseShip>().InitDockChooseShip(GridID, FormationInfo, Capacity, ShipId, ShipNum);
     }
 }

@@ -8,5 +8,23 @@ namespace GameServer
     {
         /// <summary>The warships in the barracks by Ship id; a type listed (even at 0) is unlocked.</summary>
         public List<S2CTroopInfo> troops = new List<S2CTroopInfo>();
+        /// <summary>The formations (their carrier by produceId, their ships by grid 4 to 9).</summary>
+        public List<S2CWarShipFormation> formations = new List<S2CWarShipFormation>();
+        /// <summary>The formation that guards the base.</summary>
+        public int alertFormationId;
+        /// <summary>The carriers, each known by its produceId.</summary>
+        public List<S2CAirCraftCarrier> carriers = new List<S2CAirCraftCarrier>();
+
+        /// <summary>The barracks' entry of the ship, made (at 0) when there is none.</summary>
+        public S2CTroopInfo Troop(int shipId)
+        {
+            S2CTroopInfo troop = troops.Find(t => t.id == shipId);
+            if (troop == null)
+            {
+                troop = new S2CTroopInfo { id = shipId };
+                troops.Add(troop);
+            }
+            return troop;
+        }
     }
 }

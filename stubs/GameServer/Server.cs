@@ -54,6 +54,10 @@ namespace GameServer
             On<C2SBuild>(Building.Build);
             On<C2SUpgrade>(Building.Upgrade);
             On<C2SDestroy>(Building.Destroy);
+            On<C2SForMationWarShip>(Fleet.SetShips);
+            On<C2SAutoAddFormation>(Fleet.AutoAdd);
+            On<C2SAutoCutFormation>(Fleet.AutoCut);
+            On<C2SForMationAircraftCarrier>(Fleet.SetCarrier);
         }
 
         void On<T>(Action<Connection, T> handler)

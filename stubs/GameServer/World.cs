@@ -236,6 +236,30 @@ namespace GameServer
                     case "troop":
                         world.FleetOf(long.Parse(f[1])).troops.Add(new S2CTroopInfo { id = int.Parse(f[2]), count = int.Parse(f[3]) });
                         break;
+                    case "carrier":
+                        world.FleetOf(long.Parse(f[1])).carriers.Add(new S2CAirCraftCarrier
+                        {
+                            produceId = int.Parse(f[2]),
+                            infoId = int.Parse(f[3]),
+                            level = int.Parse(f[4]),
+                            state = int.Parse(f[5]),
+                            formationId = int.Parse(f[6]),
+                            currentHp = int.Parse(f[7]),
+                            needTime = -1,
+                        });
+                        break;
+                    case "formation":
+                        S2CWarShipFormation formation = new S2CWarShipFormation { formationId = int.Parse(f[2]), state = int.Parse(f[3]), airCraft = int.Parse(f[4]) };
+                        for (int i = 5; i < f.Length; i++)
+                        {
+                            string[] g = f[i].Split(':');
+                            formation.ship.Add(new S2CGridWarShip { gridId = int.Parse(g[0]), warShipId = int.Parse(g[1]), num = int.Parse(g[2]) });
+                        }
+                        world.FleetOf(long.Parse(f[1])).formations.Add(formation);
+                        break;
+                    case "guard":
+                        world.FleetOf(long.Parse(f[1])).alertFormationId = int.Parse(f[2]);
+                        break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }

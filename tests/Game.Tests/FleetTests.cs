@@ -1,0 +1,69 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 19, the fleet: the dock lists the formations with their carriers; a formation's window
+/// fills its slots from the barracks (auto fill, the ship picker) and changes its carrier, each
+/// through the server.
+/// </summary>
+[Collection("engine")]
+public class FleetTests : IDisposable
+{
+    const string Window = Session.Center + "DockFormationInfo(Clone)/";
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    void OpenFormation1()
+    {
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Land2/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        string dock = player.Screen();
+        Assert.Contains("Name \"Sea Hawk Lv.5\"", dock);
+        Assert.Contains("State \"No carrier\"", dock);
+        Assert.True(player.Click(Session.Center + "Building_2(Clone)/Formations/Grid/Formation1/FormationListBtn1"));
+        player.Wait(2);
+    }
+
+    [Fact]
+    public void AFormationTakesShipsAndAnotherCarrier()
+    {
+        OpenFormation1();
+        Assert.Contains("Num \"100/140\"", player.Screen());
+        Assert.True(player.Click(Window + "Auto"));
+        player.Wait(1);
+        Assert.Contains("Num \"140/140\"", player.Screen());
+        Assert.True(player.Click(Window + "Slots/Slot6"));
+        player.Wait(1);
+        const string row = Session.Center + "DockChooseShip(Clone)/Scroll/Table/DockChooseShipList(Clone)[1]/";
+        Assert.Contains("Name \"Battleship II\"", player.Screen());
+        player.Click(row + "Add");
+        player.Click(row + "Add");
+        player.Click(row + "Add");
+        Assert.True(player.Click(row + "Ok"));
+        player.Wait(1);
+        Assert.Contains("Num \"3/140\"", player.Screen());
+        Assert.True(player.Click(Window + "Arrows/Right"));
+        player.Wait(1);
+        Assert.True(player.Click(Window + "Ok"));
+        player.Wait(1);
+        string changed = player.Screen();
+        Assert.Contains("Num \"140/170\"", changed);
+        Assert.Contains("/[CEE9FF]1020[-]", changed);
+    }
+
+    [Fact]
+    public void AFormationWithoutACarrierTakesNoShips()
+    {
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Land2/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        Assert.True(player.Click(Session.Center + "Building_2(Clone)/Formations/Grid/Formation2/FormationListBtn2"));
+        player.Wait(2);
+        string screen = player.Screen();
+        Assert.Contains("Auto btn_blue [disabled]", screen);
+        Assert.False(player.Click(Window + "Auto"));
+    }
+}
