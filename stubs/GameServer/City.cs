@@ -36,6 +36,7 @@ namespace GameServer
             }
             Chat.Enter(c, role);
             Mail.Enter(c, role);
+            Guide.Enter(c, role);
             Quest.Enter(c, role);
             Building.Enter(c, role);
             Fleet.Enter(c, role);
@@ -61,6 +62,7 @@ namespace GameServer
                 level = city.hero_level,
                 avatar = city.avatar,
                 serverId = role.server_id,
+                loyalty = world.allianceState.LoyaltyOf(role.role_id),
                 change_name_count = world.nameChanges.ContainsKey(role.role_id) ? world.nameChanges[role.role_id] : 0,
             };
         }

@@ -41,6 +41,10 @@ namespace GameServer
             On<C2SGetOtherRoleBoosts>(Profiles.OtherRoleBoosts);
             On<C2SGetOtherRoleHeroInfo>(Profiles.OtherRoleHero);
             On<C2SPushNotification>(Settings.PushNotification);
+            On<C2SGetPayRewards>(Shop.GetPayRewards);
+            On<C2SFullScreenGet>(Shop.FullScreenGet);
+            On<C2SPayCheck>(Shop.PayCheck);
+            On<C2SThroughArgs>(Shop.ThroughArgs);
             On<C2SChatSend>(Chat.Send);
             On<C2SFriendBlock>(Chat.Block);
             On<C2SFriendUnblock>(Chat.Unblock);
@@ -58,6 +62,23 @@ namespace GameServer
             On<C2SAutoAddFormation>(Fleet.AutoAdd);
             On<C2SAutoCutFormation>(Fleet.AutoCut);
             On<C2SForMationAircraftCarrier>(Fleet.SetCarrier);
+            On<C2SAllianceGetInvitedMyApplyList>(Alliance.InvitedMyApplyList);
+            On<C2SAllianceJoin>(Alliance.Join);
+            On<C2SAllianceShowOtherInfo>(Alliance.ShowOtherInfo);
+            On<C2SAllianceOtherMemberInfo>(Alliance.OtherMemberInfo);
+            On<C2SAllianceGetApplyList>(Alliance.ApplyList);
+            On<C2SAllianceOperate>(Alliance.Operate);
+            On<C2SAllianceGetCommentList>(Alliance.CommentList);
+            On<C2SAlliancePostComment>(Alliance.PostComment);
+            On<C2SAllianceBuyItem>(Alliance.BuyItem);
+            On<C2SAllianceHelpTime>(Alliance.HelpTime);
+            On<C2SAllianceStatInfo>(Alliance.StatInfo);
+            On<C2SFriendAccept>(Chat.Accept);
+            On<C2SFriendReject>(Chat.Reject);
+            On<C2SEventInfo>(Event.Info);
+            On<C2SEventRank>(Event.Rank);
+            On<C2SEventRecord>(Event.Records);
+            On<C2SAddNewGuide>(Guide.AddNewGuide);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -33,6 +33,8 @@ namespace GameServer
         public Dictionary<long, List<long>> chatRoomMembers = new Dictionary<long, List<long>>();
         /// <summary>The private lines between two roles, by the lower and the higher role id, oldest first.</summary>
         public Dictionary<string, List<PBChatMessage>> privateChat = new Dictionary<string, List<PBChatMessage>>();
+        /// <summary>The friend invitations waiting for an answer: invite_id, the inviting role and the invited one.</summary>
+        public List<long[]> invites = new List<long[]>();
         /// <summary>Each role's mail box by role id.</summary>
         public Dictionary<long, List<S2CMaillInfo>> mailboxes = new Dictionary<long, List<S2CMaillInfo>>();
         /// <summary>The id the next mail gets.</summary>
@@ -43,6 +45,26 @@ namespace GameServer
         public Dictionary<long, Dictionary<int, int>> questStates = new Dictionary<long, Dictionary<int, int>>();
         /// <summary>Each role's fleet (barracks, formations, carriers, planes) by role id.</summary>
         public Dictionary<long, RoleFleet> fleets = new Dictionary<long, RoleFleet>();
+        /// <summary>The pay offers of each server by server id, in world.txt order.</summary>
+        public Dictionary<int, List<S2CPayReward>> payRewards = new Dictionary<int, List<S2CPayReward>>();
+        /// <summary>The daily purchase limit of each gold pack by pay id (0 none).</summary>
+        public Dictionary<int, int> packLimits = new Dictionary<int, int>();
+        /// <summary>Each role's purchases by role id: arg1 the pay id, arg2 the times bought, arg3 today's.</summary>
+        public Dictionary<long, List<PBArg3>> charges = new Dictionary<long, List<PBArg3>>();
+        /// <summary>The pass-through arguments handed out for purchases; none of them was ever paid.</summary>
+        public List<string> orders = new List<string>();
+        /// <summary>The alliances' members' applications, boards, gifts, helps, tower requests and alliance points.</summary>
+        public AllianceState allianceState = new AllianceState();
+        /// <summary>The events of every server, in world.txt order.</summary>
+        public List<WorldEvent> events = new List<WorldEvent>();
+        /// <summary>Points in the running event of each kind: by kind, then by role id (alliance id for kind 3).</summary>
+        public Dictionary<int, Dictionary<long, long>> eventPoints = new Dictionary<int, Dictionary<long, long>>();
+        /// <summary>The targets of each kind's event, lowest first.</summary>
+        public Dictionary<int, List<PBEventTarget>> eventTargets = new Dictionary<int, List<PBEventTarget>>();
+        /// <summary>The past events, newest first.</summary>
+        public List<WorldEventRecord> eventRecords = new List<WorldEventRecord>();
+        /// <summary>The step that each guide reached (-1 done), by role id; a new role has none.</summary>
+        public Dictionary<long, Dictionary<int, int>> guides = new Dictionary<long, Dictionary<int, int>>();
 
         public static World Load(string path)
         {
@@ -176,6 +198,46 @@ namespace GameServer
                         }
                         world.questStates[questRole][int.Parse(f[2])] = int.Parse(f[3]);
                         break;
+                    case "event":
+                        world.events.Add(new WorldEvent { id = int.Parse(f[1]), kind = int.Parse(f[2]), eventType = int.Parse(f[3]), startHour = int.Parse(f[4]), overHour = int.Parse(f[5]) });
+                        break;
+                    case "eventpoint":
+                        int pointKind = int.Parse(f[1]);
+                        if (!world.eventPoints.ContainsKey(pointKind))
+                        {
+                            world.eventPoints[pointKind] = new Dictionary<long, long>();
+                        }
+                        world.eventPoints[pointKind][long.Parse(f[2])] = long.Parse(f[3]);
+                        break;
+                    case "eventtarget":
+                        int targetKind = int.Parse(f[1]);
+                        if (!world.eventTargets.ContainsKey(targetKind))
+                        {
+                            world.eventTargets[targetKind] = new List<PBEventTarget>();
+                        }
+                        world.eventTargets[targetKind].Add(new PBEventTarget
+                        {
+                            target_point = long.Parse(f[2]),
+                            target_reward = new PBReward { type = int.Parse(f[3]), arg1 = long.Parse(f[4]), arg2 = int.Parse(f[5]) },
+                        });
+                        break;
+                    case "eventrecord":
+                        WorldEventRecord record = new WorldEventRecord { kind = int.Parse(f[1]), eventType = int.Parse(f[2]), time = f[3] };
+                        for (int i = 4; i < f.Length; i++)
+                        {
+                            string[] place = f[i].Split(':');
+                            record.ranking.Add(new KeyValuePair<long, long>(long.Parse(place[0]), long.Parse(place[1])));
+                        }
+                        world.eventRecords.Add(record);
+                        break;
+                    case "guide":
+                        long guideRole = long.Parse(f[1]);
+                        if (!world.guides.ContainsKey(guideRole))
+                        {
+                            world.guides[guideRole] = new Dictionary<int, int>();
+                        }
+                        world.guides[guideRole][int.Parse(f[2])] = int.Parse(f[3]);
+                        break;
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
                         break;
@@ -197,6 +259,49 @@ namespace GameServer
                             begin_time = (int)now,
                             end_time = (int)(now + long.Parse(f[4])),
                         });
+                        break;
+                    case "payreward":
+                        int payServer = int.Parse(f[1]);
+                        if (!world.payRewards.ContainsKey(payServer))
+                        {
+                            world.payRewards[payServer] = new List<S2CPayReward>();
+                        }
+                        world.payRewards[payServer].Add(new S2CPayReward
+                        {
+                            id = int.Parse(f[2]),
+                            specialGoods = int.Parse(f[3]),
+                            payGroup = int.Parse(f[4]),
+                            goodsId = f[5],
+                            pay = f[6],
+                            payShould = f[7],
+                            getgold = int.Parse(f[8]),
+                            heading = f[9],
+                            res = f[10],
+                            reward = f[11],
+                            rewardBonus = int.Parse(f[12]),
+                            rewardCnd = int.Parse(f[13]),
+                            rewardCndnum = long.Parse(f[14]),
+                            rewardHour = int.Parse(f[15]),
+                            rewardLimit = int.Parse(f[16]),
+                            rewardOrder = int.Parse(f[17]),
+                            rewardSpecial = int.Parse(f[18]),
+                            rewardStatus = f[19],
+                            rewardText = f[20],
+                            startingTime = f[21],
+                            rewardTs = f[22],
+                            carrierR = None(f[23]),
+                        });
+                        break;
+                    case "pack":
+                        world.packLimits[int.Parse(f[1])] = int.Parse(f[2]);
+                        break;
+                    case "charge":
+                        long buyer = long.Parse(f[1]);
+                        if (!world.charges.ContainsKey(buyer))
+                        {
+                            world.charges[buyer] = new List<PBArg3>();
+                        }
+                        world.charges[buyer].Add(new PBArg3 { arg1 = int.Parse(f[2]), arg2 = int.Parse(f[3]), arg3 = int.Parse(f[4]) });
                         break;
                     case "vip":
                         RoleCity vipCity = world.City(long.Parse(f[1]));
@@ -230,8 +335,23 @@ namespace GameServer
                         roomLine.chatRoomId = lineRoom.id;
                         lineRoom.message.Add(roomLine);
                         break;
+                    case "invite":
+                        world.invites.Add(new long[] { long.Parse(f[1]), long.Parse(f[2]), long.Parse(f[3]) });
+                        break;
                     case "mail":
                         Mail.Load(world, f, now);
+                        break;
+                    case "allymember":
+                    case "allyapply":
+                    case "allycomment":
+                    case "allygift":
+                    case "allyhelp":
+                    case "allytower":
+                    case "allytowerres":
+                    case "allyintro":
+                    case "allystore":
+                    case "loyalty":
+                        world.allianceState.Load(world, f, now);
                         break;
                     case "troop":
                         world.FleetOf(long.Parse(f[1])).troops.Add(new S2CTroopInfo { id = int.Parse(f[2]), count = int.Parse(f[3]) });
