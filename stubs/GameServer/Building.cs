@@ -13,8 +13,8 @@ namespace GameServer
     /// builder free: the costs are taken and a building queue starts; it ends at its time (or when
     /// a speed-up moves its end to now), and then the lot takes its new level. At once for gold
     /// (opt_type 1) only the needed buildings must stand: what is owned is taken, the rest and the
-    /// time are paid in gold (the ItemInstantCost rates, an item at its Cost). A request that is
-    /// refused is answered with the lot as it stands.
+    /// time (beyond the VIP free time) are paid in gold (the ItemInstantCost rates, an item at its
+    /// Cost). A request that is refused is answered with the lot as it stands.
     /// </summary>
     public static class Building
     {
@@ -30,11 +30,19 @@ namespace GameServer
         static readonly Dictionary<World, Dictionary<long, Connection>> online = new Dictionary<World, Dictionary<long, Connection>>();
 
         /// <summary>
-        /// The role entered the game on the connection: its building queues end on time from now on.
+        /// The role entered the game on the connection: its building queues end on time from now on,
+        /// and it hears of the wounded ships in its hospital.
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
             Online(c);
+            RoleCity city = c.World.CityOf(role);
+            if (city.wounded.Count > 0)
+            {
+                S2CTroop wounded = new S2CTroop();
+                wounded.troops.AddRange(city.wounded);
+                c.Send(wounded);
+            }
         }
 
         public static void Build(Connection c, C2SBuild msg)
@@ -181,7 +189,7 @@ namespace GameServer
             }
             else
             {
-                int gold = TimeGold(seconds)
+                int gold = TimeGold(city, seconds)
                     + ResourceGold(1, uranium - city.uranium) + ResourceGold(2, oil - city.oil) + ResourceGold(3, electric - city.electric)
                     + Math.Max(0, itemNum - itemOwned) * Tables.Int(Tables.Row("Item", itemId), "Cost");
                 if (gold > city.gold)
@@ -194,7 +202,7 @@ namespace GameServer
             city.electric -= Math.Min(electric, city.electric);
             city.oil -= Math.Min(oil, city.oil);
             city.uranium -= Math.Min(uranium, city.uranium);
-            c.Send(RoleInfo(c.role, city));
+            c.Send(City.RoleInfo(c.World, c.role));
             if (itemNum > 0 && item != null)
             {
                 item.num -= Math.Min(itemNum, item.num);
@@ -299,12 +307,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The gold for the queue's time: 1, and the seconds at the ItemInstantCost time rate (no
-        /// VIP free time runs in this world).
+        /// The gold for the queue's time: 1, and the seconds beyond the VIP free time (VIPLimit
+        /// FreeTime of the city's VIP level, while its VIP time runs) at the ItemInstantCost time rate.
         /// </summary>
-        static int TimeGold(int seconds)
+        static int TimeGold(RoleCity city, int seconds)
         {
-            return ResourceGold(0, seconds) + 1;
+            int free = 0;
+            if (city.vip_expire_time > DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+            {
+                free = Tables.Int(Tables.Row("VIPLimit", city.vip_level), "FreeTime");
+            }
+            return seconds <= free ? 1 : ResourceGold(0, seconds - free) + 1;
         }
 
         /// <summary>
@@ -326,21 +339,6 @@ namespace GameServer
                 }
             }
             return 0;
-        }
-
-        static S2CRoleInfo RoleInfo(Role role, RoleCity city)
-        {
-            return new S2CRoleInfo
-            {
-                role_id = role.role_id,
-                oil = city.oil,
-                electric = city.electric,
-                uranium = city.uranium,
-                gold = city.gold,
-                vip_level = city.vip_level,
-                city_name = role.name,
-                planeInfo = new PBHavePlaneInfo(),
-            };
         }
 
         static void Answer(Connection c, S2CBuildingInfo lot)

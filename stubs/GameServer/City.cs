@@ -38,6 +38,7 @@ namespace GameServer
             Mail.Enter(c, role);
             Guide.Enter(c, role);
             Quest.Enter(c, role);
+            Queue.Formations(c, role);
             Building.Enter(c, role);
             Fleet.Enter(c, role);
         }

@@ -23,7 +23,7 @@ namespace GameServer
                 c.Send(cv);
             }
             S2CWarShipFormations formations = new S2CWarShipFormations { alertFormationId = fleet.alertFormationId };
-            formations.formations.AddRange(fleet.formations);
+            formations.formations.AddRange(c.World.CityOf(role).formations);
             c.Send(formations);
             S2CBarrackTroops troops = new S2CBarrackTroops();
             foreach (S2CTroopInfo t in fleet.troops)
@@ -41,7 +41,7 @@ namespace GameServer
         public static void SetShips(Connection c, C2SForMationWarShip msg)
         {
             RoleFleet fleet = c.World.FleetOf(c.role.role_id);
-            S2CWarShipFormation formation = fleet.formations.Find(f => f.formationId == msg.formation_id);
+            S2CWarShipFormation formation = c.World.CityOf(c.role).formations.Find(f => f.formationId == msg.formation_id);
             if (formation == null)
             {
                 return;
@@ -120,7 +120,7 @@ namespace GameServer
         public static void AutoAdd(Connection c, C2SAutoAddFormation msg)
         {
             RoleFleet fleet = c.World.FleetOf(c.role.role_id);
-            S2CWarShipFormation formation = fleet.formations.Find(f => f.formationId == msg.formation_id);
+            S2CWarShipFormation formation = c.World.CityOf(c.role).formations.Find(f => f.formationId == msg.formation_id);
             if (formation == null)
             {
                 return;
@@ -147,7 +147,7 @@ namespace GameServer
         public static void AutoCut(Connection c, C2SAutoCutFormation msg)
         {
             RoleFleet fleet = c.World.FleetOf(c.role.role_id);
-            S2CWarShipFormation formation = fleet.formations.Find(f => f.formationId == msg.formation_id);
+            S2CWarShipFormation formation = c.World.CityOf(c.role).formations.Find(f => f.formationId == msg.formation_id);
             if (formation == null)
             {
                 return;
@@ -174,7 +174,7 @@ namespace GameServer
         public static void SetCarrier(Connection c, C2SForMationAircraftCarrier msg)
         {
             RoleFleet fleet = c.World.FleetOf(c.role.role_id);
-            S2CWarShipFormation formation = fleet.formations.Find(f => f.formationId == msg.formation_id);
+            S2CWarShipFormation formation = c.World.CityOf(c.role).formations.Find(f => f.formationId == msg.formation_id);
             if (formation == null)
             {
                 return;
@@ -188,7 +188,7 @@ namespace GameServer
             List<S2CWarShipFormation> changed = new List<S2CWarShipFormation> { formation };
             if (cv != null && cv.formationId != 0 && cv.formationId != formation.formationId)
             {
-                S2CWarShipFormation other = fleet.formations.Find(f => f.formationId == cv.formationId);
+                S2CWarShipFormation other = c.World.CityOf(c.role).formations.Find(f => f.formationId == cv.formationId);
                 if (other != null)
                 {
                     Assign(fleet, other, old);

@@ -8,8 +8,6 @@ namespace GameServer
     {
         /// <summary>The warships in the barracks by Ship id; a type listed (even at 0) is unlocked.</summary>
         public List<S2CTroopInfo> troops = new List<S2CTroopInfo>();
-        /// <summary>The formations (their carrier by produceId, their ships by grid 4 to 9).</summary>
-        public List<S2CWarShipFormation> formations = new List<S2CWarShipFormation>();
         /// <summary>The formation that guards the base.</summary>
         public int alertFormationId;
         /// <summary>The carriers, each known by its produceId.</summary>

@@ -34,6 +34,7 @@ namespace GameServer
             On<C2SRankings>(Ranking.Rankings);
             On<C2SRankingDetail>(Ranking.RankingDetail);
             On<C2SUserRanking>(Ranking.UserRanking);
+            On<C2SQueueTimeSpeedUp>(Queue.SpeedUp);
             On<C2SGetBindInfo>(Binding.BindInfo);
             On<C2SItemUse>(Items.Use);
             On<C2SItemBuy>(Items.Buy);

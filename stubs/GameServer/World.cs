@@ -241,6 +241,17 @@ namespace GameServer
                     case "chat":
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
                         break;
+                    case "formation":
+                        S2CWarShipFormation formation = new S2CWarShipFormation { formationId = int.Parse(f[2]), state = int.Parse(f[3]) };
+                        // optional (h10): <carrier produceId> <grid:Ship id:count ...>
+                        formation.airCraft = f.Length > 4 ? int.Parse(f[4]) : 0;
+                        for (int i = 5; i < f.Length; i++)
+                        {
+                            string[] g = f[i].Split(':');
+                            formation.ship.Add(new S2CGridWarShip { gridId = int.Parse(g[0]), warShipId = int.Parse(g[1]), num = int.Parse(g[2]) });
+                        }
+                        world.City(long.Parse(f[1])).formations.Add(formation);
+                        break;
                     case "point":
                         RoleCity at = world.City(long.Parse(f[1]));
                         at.point = new PBPoint { x = int.Parse(f[2]), y = int.Parse(f[3]) };
@@ -368,17 +379,11 @@ namespace GameServer
                             needTime = -1,
                         });
                         break;
-                    case "formation":
-                        S2CWarShipFormation formation = new S2CWarShipFormation { formationId = int.Parse(f[2]), state = int.Parse(f[3]), airCraft = int.Parse(f[4]) };
-                        for (int i = 5; i < f.Length; i++)
-                        {
-                            string[] g = f[i].Split(':');
-                            formation.ship.Add(new S2CGridWarShip { gridId = int.Parse(g[0]), warShipId = int.Parse(g[1]), num = int.Parse(g[2]) });
-                        }
-                        world.FleetOf(long.Parse(f[1])).formations.Add(formation);
-                        break;
                     case "guard":
                         world.FleetOf(long.Parse(f[1])).alertFormationId = int.Parse(f[2]);
+                        break;
+                    case "wounded":
+                        world.City(long.Parse(f[1])).wounded.Add(new S2CTroopInfo { id = int.Parse(f[2]), count = int.Parse(f[3]) });
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");

@@ -17,21 +17,21 @@ public class FleetTests : IDisposable
         player.Stop();
     }
 
-    void OpenFormation1()
+    void OpenFormation3()
     {
-        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Land2/CityBuildingPrefab(Clone)"));
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building2/CityBuildingPrefab(Clone)"));
         player.Wait(2);
         string dock = player.Screen();
         Assert.Contains("Name \"Sea Hawk Lv.5\"", dock);
         Assert.Contains("State \"No carrier\"", dock);
-        Assert.True(player.Click(Session.Center + "Building_2(Clone)/Formations/Grid/Formation1/FormationListBtn1"));
+        Assert.True(player.Click(Session.Center + "Building_2(Clone)/Formations/Grid/Formation3/FormationListBtn3"));
         player.Wait(2);
     }
 
     [Fact]
     public void AFormationTakesShipsAndAnotherCarrier()
     {
-        OpenFormation1();
+        OpenFormation3();
         Assert.Contains("Num \"100/140\"", player.Screen());
         Assert.True(player.Click(Window + "Auto"));
         player.Wait(1);
@@ -58,9 +58,9 @@ public class FleetTests : IDisposable
     [Fact]
     public void AFormationWithoutACarrierTakesNoShips()
     {
-        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Land2/CityBuildingPrefab(Clone)"));
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building2/CityBuildingPrefab(Clone)"));
         player.Wait(2);
-        Assert.True(player.Click(Session.Center + "Building_2(Clone)/Formations/Grid/Formation2/FormationListBtn2"));
+        Assert.True(player.Click(Session.Center + "Building_2(Clone)/Formations/Grid/Formation4/FormationListBtn4"));
         player.Wait(2);
         string screen = player.Screen();
         Assert.Contains("Auto btn_blue [disabled]", screen);

@@ -19,7 +19,7 @@ public class ShipyardTests : IDisposable
     [Fact]
     public void EachYardListsItsShipsWithTheirCounts()
     {
-        Assert.True(player.Click(City + "Land8/CityBuildingPrefab(Clone)"));
+        Assert.True(player.Click(City + "Building8/CityBuildingPrefab(Clone)"));
         player.Wait(2);
         string battleships = player.Screen();
         Assert.Contains("Battleship Yard Lv.3", battleships);
@@ -32,7 +32,7 @@ public class ShipyardTests : IDisposable
         Assert.Contains("Unlock \"Capital ship design\"", player.Screen());
         Assert.True(player.Click(Session.Center + "Building_31(Clone)/CommonUITitle(Clone)/Close"));
         player.Wait(2);
-        Assert.True(player.Click(City + "Land9/CityBuildingPrefab(Clone)"));
+        Assert.True(player.Click(City + "Building9/CityBuildingPrefab(Clone)"));
         player.Wait(2);
         string cruisers = player.Screen();
         Assert.Contains("Cruiser Yard Lv.2", cruisers);
