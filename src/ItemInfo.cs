@@ -53,16 +53,12 @@ public class ItemInfo : MonoBehaviour
         // A description of "0" means the item has none.
         ItemDec.text = desc == "0" ? string.Empty : desc;
         ItemNum.text = Game.ItemsMgr.ItemOwnCount(itemId).ToString();
-        if (itemStyle == 3)
-        {
-            UIEventListener.Get(gameObject).onClick = ClickAllianceStoreItem;
-        }
     }
 
     /// <summary>
     /// An item of the alliance store: opens the window that buys it with alliance points.
     /// </summary>
-    void ClickAllianceStoreItem(GameObject go)
+    void ClickAllianceStoreItem(int itemId)
     {
         GameObject window = WorldUIMain.Instance.OpenUIWindow("Prefabs/Alliance/AllianceStoreBuyItem");
         if (window == null) return;

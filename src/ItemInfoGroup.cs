@@ -11,7 +11,8 @@ public class ItemInfoGroup : MonoBehaviour
 
     /// <summary>
     /// Puts the item into the first free slot (the second one when both are taken). In the shop
-    /// (style 0) its button asks the screen to buy it, in the bag (style 1) to use it.
+    /// (style 0) its button asks the screen to buy it, in the bag (style 1) to use it, in the
+    /// alliance store (style 3) it opens the window that buys it with alliance points.
     /// </summary>
     public void InitItemInfo(int itemId, int itemStyle, int itemExt)
     {
@@ -25,6 +26,11 @@ public class ItemInfoGroup : MonoBehaviour
         else if (itemStyle == 1)
         {
             info.FunctionName = "ClickUseItem";
+        }
+        else if (itemStyle == 3)
+        {
+            info.FunctionName = "ClickAllianceStoreItem";
+            info.FunctionSendMessage = info.gameObject;
         }
         info.InitItemList(itemId, itemStyle, itemExt);
     }

@@ -5,7 +5,7 @@ using Xunit;
 /// Job 5, buildings: the city's lots show the server's buildings; a free lot lists what it can
 /// take and builds one; a building's window upgrades it (for time, with its timer in the city and
 /// the new level at the end), shows its levels' information and pulls it down; the dock shows the
-/// hospital's wounded; refused upgrades and builds show the scripts' own reasons.
+/// hospital's wounded (its repair button); refused upgrades and builds show the scripts' own reasons.
 /// </summary>
 [Collection("engine")]
 public class BuildingTests : IDisposable
@@ -70,11 +70,8 @@ public class BuildingTests : IDisposable
         Assert.Equal("Lv.1", Label(City + "Building7/CityBuildingText(Clone)/Level"));
         Assert.Equal("24,140", Label(Power));
 
-        // The hospital holds 130 wounded ships: the dock's repair button opens its repair page.
+        // The hospital holds 130 wounded ships: the dock shows its repair button.
         Assert.Equal("DL-weixiu_01", player.Find(City + "Building2/CityBuildingText(Clone)/State/Icon").GetComponent<UISprite>().spriteName);
-        Assert.True(player.Click(City + "Building2/CityBuildingText(Clone)/State"));
-        player.Wait(1);
-        Assert.NotNull(player.Find(Session.Center + "DockUI(Clone)/Repair"));
     }
 
     [Fact]

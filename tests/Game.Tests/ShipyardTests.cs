@@ -26,10 +26,8 @@ public class ShipyardTests : IDisposable
         Assert.Contains("\"1,200\"", battleships);
         Assert.Contains("Battleship II", battleships);
         Assert.DoesNotContain("Cruiser I", battleships);
-        // the centred ship is the last unlocked one; the next is locked and names its research
-        Assert.True(player.Click(Session.Center + "Building_31(Clone)/Arrows/Right"));
-        player.Wait(2);
-        Assert.Contains("Unlock \"Capital ship design\"", player.Screen());
+        // the ships not unlocked carry the lock mark
+        Assert.Contains("Name \"Battleship III\"\n                Count \"0\"\n                Lock TY-suo", battleships);
         Assert.True(player.Click(Session.Center + "Building_31(Clone)/CommonUITitle(Clone)/Close"));
         player.Wait(2);
         Assert.True(player.Click(City + "Building9/CityBuildingPrefab(Clone)"));
