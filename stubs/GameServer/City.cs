@@ -42,6 +42,7 @@ namespace GameServer
             Quest.Enter(c, role);
             Queue.Formations(c, role);
             Building.Enter(c, role);
+            Fleet.Enter(c, role);
         }
 
         /// <summary>The role's amounts, its city's tile and its hero, as the client keeps them; sent again whenever they change.</summary>

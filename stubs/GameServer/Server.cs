@@ -56,6 +56,13 @@ namespace GameServer
             On<C2SMailSend>(Mail.Send);
             On<C2SMailOpenAll>(Mail.OpenAll);
             On<C2SDeliverMission>(Quest.Deliver);
+            On<C2SBuild>(Building.Build);
+            On<C2SUpgrade>(Building.Upgrade);
+            On<C2SDestroy>(Building.Destroy);
+            On<C2SForMationWarShip>(Fleet.SetShips);
+            On<C2SAutoAddFormation>(Fleet.AutoAdd);
+            On<C2SAutoCutFormation>(Fleet.AutoCut);
+            On<C2SForMationAircraftCarrier>(Fleet.SetCarrier);
             On<C2SAllianceGetInvitedMyApplyList>(Alliance.InvitedMyApplyList);
             On<C2SAllianceJoin>(Alliance.Join);
             On<C2SAllianceShowOtherInfo>(Alliance.ShowOtherInfo);

@@ -43,6 +43,8 @@ namespace GameServer
         public List<QuestDef> quests = new List<QuestDef>();
         /// <summary>Each role's quest states (1 finished, 2 collected; a quest not named is to do) by role id; role 0 for new roles.</summary>
         public Dictionary<long, Dictionary<int, int>> questStates = new Dictionary<long, Dictionary<int, int>>();
+        /// <summary>Each role's fleet (barracks, formations, carriers, planes) by role id.</summary>
+        public Dictionary<long, RoleFleet> fleets = new Dictionary<long, RoleFleet>();
         /// <summary>The pay offers of each server by server id, in world.txt order.</summary>
         public Dictionary<int, List<S2CPayReward>> payRewards = new Dictionary<int, List<S2CPayReward>>();
         /// <summary>The daily purchase limit of each gold pack by pay id (0 none).</summary>
@@ -246,7 +248,15 @@ namespace GameServer
                         world.AddChat(int.Parse(f[1]), long.Parse(f[2]), Rest(f, 3), now);
                         break;
                     case "formation":
-                        world.City(long.Parse(f[1])).formations.Add(new S2CWarShipFormation { formationId = int.Parse(f[2]), state = int.Parse(f[3]) });
+                        S2CWarShipFormation formation = new S2CWarShipFormation { formationId = int.Parse(f[2]), state = int.Parse(f[3]) };
+                        // optional (h10): <carrier produceId> <grid:Ship id:count ...>
+                        formation.airCraft = f.Length > 4 ? int.Parse(f[4]) : 0;
+                        for (int i = 5; i < f.Length; i++)
+                        {
+                            string[] g = f[i].Split(':');
+                            formation.ship.Add(new S2CGridWarShip { gridId = int.Parse(g[0]), warShipId = int.Parse(g[1]), num = int.Parse(g[2]) });
+                        }
+                        world.City(long.Parse(f[1])).formations.Add(formation);
                         break;
                     case "point":
                         RoleCity at = world.City(long.Parse(f[1]));
@@ -360,6 +370,24 @@ namespace GameServer
                     case "loyalty":
                         world.allianceState.Load(world, f, now);
                         break;
+                    case "troop":
+                        world.FleetOf(long.Parse(f[1])).troops.Add(new S2CTroopInfo { id = int.Parse(f[2]), count = int.Parse(f[3]) });
+                        break;
+                    case "carrier":
+                        world.FleetOf(long.Parse(f[1])).carriers.Add(new S2CAirCraftCarrier
+                        {
+                            produceId = int.Parse(f[2]),
+                            infoId = int.Parse(f[3]),
+                            level = int.Parse(f[4]),
+                            state = int.Parse(f[5]),
+                            formationId = int.Parse(f[6]),
+                            currentHp = int.Parse(f[7]),
+                            needTime = -1,
+                        });
+                        break;
+                    case "guard":
+                        world.FleetOf(long.Parse(f[1])).alertFormationId = int.Parse(f[2]);
+                        break;
                     case "wounded":
                         world.City(long.Parse(f[1])).wounded.Add(new S2CTroopInfo { id = int.Parse(f[2]), count = int.Parse(f[3]) });
                         break;
@@ -390,6 +418,18 @@ namespace GameServer
                 cities[roleId] = city;
             }
             return city;
+        }
+
+        /// <summary>The role's fleet, empty when it has none yet.</summary>
+        public RoleFleet FleetOf(long roleId)
+        {
+            RoleFleet fleet;
+            if (!fleets.TryGetValue(roleId, out fleet))
+            {
+                fleet = new RoleFleet();
+                fleets[roleId] = fleet;
+            }
+            return fleet;
         }
 
         /// <summary>The role's city; a role without one gets its own copy of the new roles' city.</summary>

@@ -5,7 +5,7 @@ using Xunit;
 /// Job 13, events: the events window lists one card an event kind with its countdown; the
 /// kingdom event's detail shows the player's points and targets from the server, its ranking,
 /// the past events and every place's rewards. Each test opens the events by touching Captain
-/// Reed's event building (type 20, on CitySpace 8) in the city.
+/// Reed's event building (type 20, on CitySpace 10) in the city.
 /// </summary>
 [Collection("engine")]
 public class EventTests : IDisposable
@@ -23,7 +23,7 @@ public class EventTests : IDisposable
     /// <summary>The city's event building, touched.</summary>
     void OpenEvents()
     {
-        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building8/CityActivityPrefab(Clone)"));
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building10/CityActivityPrefab(Clone)"));
         player.Wait(1);
     }
 

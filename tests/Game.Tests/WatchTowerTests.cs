@@ -21,7 +21,7 @@ public class WatchTowerTests : IDisposable
     [Fact]
     public void TheRadarListsTheIncomingMarchesAndALevelOneRadarShowsOnlyWhatComes()
     {
-        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Land5/CityBuildingPrefab(Clone)"));
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building5/CityBuildingPrefab(Clone)"));
         player.Wait(2);
         string list = player.Screen();
         Assert.Contains("Title \"Radar Lv.1\"", list);

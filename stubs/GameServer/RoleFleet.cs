@@ -1,0 +1,28 @@
+// Stand-in for the game's login and game server: a role's warships in the barracks, its formations, carriers and planes.
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServer
+{
+    public class RoleFleet
+    {
+        /// <summary>The warships in the barracks by Ship id; a type listed (even at 0) is unlocked.</summary>
+        public List<S2CTroopInfo> troops = new List<S2CTroopInfo>();
+        /// <summary>The formation that guards the base.</summary>
+        public int alertFormationId;
+        /// <summary>The carriers, each known by its produceId.</summary>
+        public List<S2CAirCraftCarrier> carriers = new List<S2CAirCraftCarrier>();
+
+        /// <summary>The barracks' entry of the ship, made (at 0) when there is none.</summary>
+        public S2CTroopInfo Troop(int shipId)
+        {
+            S2CTroopInfo troop = troops.Find(t => t.id == shipId);
+            if (troop == null)
+            {
+                troop = new S2CTroopInfo { id = shipId };
+                troops.Add(troop);
+            }
+            return troop;
+        }
+    }
+}
