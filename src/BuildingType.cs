@@ -21,7 +21,9 @@ public enum BuildingType
     PowerPlant = 12,
     Quarry = 13,
     Villa = 14,
-    ArmTower = 15,
+    // The first-commit code opens the hall of war for ArmTower and describes it by HallOfWar:
+    // both name the Building table's hall of war, 16.
+    ArmTower = 16,
     HallOfWar = 16,
     Alliance = 17,
     GiftBuilding = 18,
@@ -34,7 +36,9 @@ public enum BuildingType
     StrengthenAcademy = 25,
     Factory = 26,
     shipyard = 27,
-    DockArti = 28,
+    // The hall of war lists rows once DockArti is unlocked, and the alliance opens it once ArtiDock
+    // is: the first-commit code opens DockArtiUI for ArtiDock, so both name building 3.
+    DockArti = 3,
     Farm = 29,
     Loggingcamp = 30,
     BattleshipFactory = 31,

@@ -79,6 +79,7 @@ namespace GameServer
             On<C2SGetRsses>(WorldMap.GetRsses);
             On<C2SRssInfo>(WorldMap.RssInfo);
             On<C2SPirateWantedUpdate>(Pirates.WantedUpdate);
+            On<C2SHallOfWarAllianceMarches>(Rallies.AllianceMarches);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -69,6 +69,8 @@ namespace GameServer
         public Pirates pirates = new Pirates();
         /// <summary>The marches heading for the roles' cities.</summary>
         public Watches watches = new Watches();
+        /// <summary>The rallies that the alliances' members lead.</summary>
+        public Rallies rallies = new Rallies();
 
         public static World Load(string path)
         {
@@ -372,6 +374,9 @@ namespace GameServer
                         break;
                     case "watch":
                         world.watches.Load(f, now);
+                        break;
+                    case "rally":
+                        world.rallies.Load(f, now);
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
