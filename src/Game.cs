@@ -1733,6 +1733,10 @@ public class Game : Singleton<Game>
                 S2CFightScriptID(((S2CShowFight)message).fight);
             }
         }
+        else if (message is S2CPlayerMarchChange)
+        {
+            OnPlayerMarchChange((S2CPlayerMarchChange)message);
+        }
         else
         {
             return false;
@@ -2116,11 +2120,39 @@ public class Game : Singleton<Game>
         }
     }
 
+    /// <summary>
+    /// One of the player's marches changed: MyMarchListMgr keeps it (by its formation among the
+    /// battle marches) until it is over, then S2CPlayerMarchChangeEvt fires with it.
+    /// </summary>
+    private void OnPlayerMarchChange(S2CPlayerMarchChange msg)
+    {
+        PBMarchInfo march = msg.march;
+        if (MyMarchListMgr != null)
+        {
+            MyMarchListMgr.MarchList.RemoveAll(m => m.marchId == march.marchId);
+            MyMarchListMgr.MyBattleMarchInfoList.Remove(march.formationId);
+            if (!msg.over)
+            {
+                MyMarchListMgr.MarchList.Add(march);
+                MyMarchListMgr.MyBattleMarchInfoList[march.formationId] = march;
+            }
+        }
+        if (S2CPlayerMarchChangeEvt != null)
+        {
+            S2CPlayerMarchChangeEvt(march);
+        }
+    }
+
     private void OnRoleData(S2CRoleData msg)
     {
         foreach (PBRoleData data in msg.datas)
         {
             RoleData[data.type] = data.data;
+            if (data.type == 208)
+            {
+                // The battle tip switch (BattleVolumeControl): 2 on, 0 off.
+                IsShowBattaleTip = data.data == 2;
+            }
         }
         if (RoleDataUpdateTo != null)
         {

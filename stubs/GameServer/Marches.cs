@@ -1,0 +1,194 @@
+// Stand-in for the game's login and game server: the player's marches on the world map (a formation sent to a tile goes out, arrives after its time, fights what holds the tile, and comes home).
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using net_pb;
+
+namespace GameServer
+{
+    public static class Marches
+    {
+        /// <summary>The Text id of a march of a formation that is not free to go.</summary>
+        public const int FormationBusy = -120015;
+        /// <summary>Map tiles a march goes in a second.</summary>
+        const float Speed = 0.5f;
+        const int Running = 1;      // Constants.MARCH_STATE
+        const int Fighting = 3;
+        const int Return = 4;
+        const int Attack = 1;       // PBMarchType.MARCH_TYPE_ATTACK
+        const int Collection = 2;   // PBMarchType.MARCH_TYPE_COLLECTION
+
+        class Going
+        {
+            public Connection c;
+            public World world;
+            public long roleId;
+            public S2CWarShipFormation formation;
+            public PBMarchInfo march;
+            public long start;       // unix ms the march set out (or turned home)
+        }
+
+        static readonly List<Going> marches = new List<Going>();
+        static readonly Dictionary<World, Timer> tickers = new Dictionary<World, Timer>();
+        static readonly Dictionary<long, S2CFightResult> fights = new Dictionary<long, S2CFightResult>();
+        static long lastId = 0;
+
+        /// <summary>
+        /// Sends a free formation from the role's city to the tile: the formation goes out and the
+        /// march starts; a formation that is out already, or unknown, is refused.
+        /// </summary>
+        public static void March(Connection c, C2SMarch msg)
+        {
+            if (c.role == null)
+            {
+                return;
+            }
+            RoleCity city = c.World.CityOf(c.role);
+            S2CWarShipFormation formation = city.formations.Find(f => f.formationId == msg.formation_id);
+            if (formation == null || formation.state == 1 || formation.state == 2)
+            {
+                c.Send(new S2CError { text_id = FormationBusy });
+                return;
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            double distance = Math.Sqrt(Math.Pow(msg.x - city.point.x, 2) + Math.Pow(msg.y - city.point.y, 2));
+            PBMarchInfo march = new PBMarchInfo
+            {
+                marchId = Interlocked.Increment(ref lastId),
+                state = Running,
+                marchType = msg.type == 9 ? Collection : Attack, // WorldMarchEnum.OccupyRes gathers
+                target = new PBPoint { x = msg.x, y = msg.y },
+                origin = new PBPoint { x = city.point.x, y = city.point.y },
+                roleId = c.role.role_id,
+                heroName = c.role.name,
+                formationId = formation.formationId,
+                curTime = 0,
+                targetTime = (float)Math.Max(1, Math.Ceiling(distance / Speed)),
+                speed = Speed,
+            };
+            formation.state = 1; // out
+            c.Send(formation);
+            c.Send(new S2CPlayerMarchChange { march = march });
+            lock (marches)
+            {
+                marches.Add(new Going { c = c, world = c.World, roleId = c.role.role_id, formation = formation, march = march, start = now });
+                if (!tickers.ContainsKey(c.World))
+                {
+                    tickers[c.World] = new Timer(Tick, c.World, 1000, 1000);
+                }
+            }
+        }
+
+        /// <summary>Answers a request to see a fight with that fight's result; an unknown fight gets nothing.</summary>
+        public static void ShowFight(Connection c, C2SShowFight msg)
+        {
+            S2CFightResult fight;
+            lock (marches)
+            {
+                if (!fights.TryGetValue(msg.fight_id, out fight))
+                {
+                    return;
+                }
+            }
+            c.Send(fight);
+        }
+
+        /// <summary>Each second: the marches under way tell the time gone; one that arrives fights, one that is home ends.</summary>
+        static void Tick(object state)
+        {
+            World world = (World)state;
+            lock (world)
+            {
+                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                List<Going> list;
+                lock (marches)
+                {
+                    list = marches.FindAll(m => m.world == world);
+                }
+                foreach (Going g in list)
+                {
+                    g.march.curTime = Math.Min(g.march.targetTime, (now - g.start) / 1000f);
+                    if (g.march.curTime < g.march.targetTime)
+                    {
+                        g.c.Send(new S2CPlayerMarchChange { march = g.march });
+                    }
+                    else if (g.march.state == Running)
+                    {
+                        Arrive(g, now);
+                    }
+                    else
+                    {
+                        Home(g);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The march reaches its tile: against a city or a held tile the two sides' ships fight (more
+        /// ships win; the winner keeps the difference), the result goes to the player with a tip, and
+        /// the march turns home over the same time.
+        /// </summary>
+        static void Arrive(Going g, long now)
+        {
+            World world = g.world;
+            Role role = world.roles.Find(r => r.role_id == g.roleId);
+            PBRss rss = role == null ? null : world.map.At(world, role.server_id, g.march.target.x, g.march.target.y);
+            if (rss != null && rss.roleId != 0 && rss.roleId != g.roleId)
+            {
+                int attacker = Ships(g.formation);
+                int defender = 0;
+                RoleCity held;
+                if (world.cities.TryGetValue(rss.roleId, out held))
+                {
+                    foreach (S2CWarShipFormation f in held.formations)
+                    {
+                        defender += Ships(f);
+                    }
+                }
+                bool win = attacker > defender;
+                long fightId = g.march.marchId;
+                S2CFightResult fight = new S2CFightResult
+                {
+                    result = new PBFightOutcome { result = win, attacker = new PBFightSideReward(), defender = new PBFightSideReward() },
+                    attaker = new S2CFightRole { hp = attacker, currentHp = win ? attacker - defender : 0 },
+                    defender = new S2CFightRole { hp = defender, currentHp = win ? 0 : defender - attacker },
+                };
+                lock (marches)
+                {
+                    fights[fightId] = fight;
+                }
+                g.march.state = Fighting;
+                g.c.Send(new S2CPlayerMarchChange { march = g.march });
+                g.c.Send(fight);
+                g.c.Send(new S2CShowFight { fight = new PBArg3 { arg1 = (int)fightId, arg2 = g.formation.formationId, arg3 = win ? 1 : 0 } });
+            }
+            g.march.state = Return;
+            g.start = now;
+            g.march.curTime = 0;
+            g.c.Send(new S2CPlayerMarchChange { march = g.march });
+        }
+
+        /// <summary>The march is home: it ends and the formation is free again.</summary>
+        static void Home(Going g)
+        {
+            lock (marches)
+            {
+                marches.Remove(g);
+            }
+            g.formation.state = 0;
+            g.c.Send(new S2CPlayerMarchChange { march = g.march, over = true });
+            g.c.Send(g.formation);
+        }
+
+        static int Ships(S2CWarShipFormation formation)
+        {
+            int n = 0;
+            foreach (S2CGridWarShip s in formation.ship)
+            {
+                n += s.num;
+            }
+            return n;
+        }
+    }
+}
