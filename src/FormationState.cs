@@ -3,10 +3,12 @@
 /// </summary>
 public enum FormationState
 {
+    // The values the dock uses (DockFormationlist lets 0-3 sail and shows 3 as damaged; the
+    // FormationState_ texts): no carrier, in port, guarding, damaged, at sea, in a rally.
     FREE = 0,
-    GOOUT = 1,
-    RALLY = 2,
-    ASSEMBLE = 3,
-    DEFEND = 4,
-    REPAIRE = 5,
+    ASSEMBLE = 1,
+    DEFEND = 2,
+    REPAIRE = 3,
+    GOOUT = 4,
+    RALLY = 5,
 }

@@ -1646,8 +1646,16 @@ public class Game : Singleton<Game>
             S2CWarShipFormation formation = (S2CWarShipFormation)message;
             if (DockMgr != null)
             {
-                DockMgr.WarShipFormation.RemoveAll(f => f.formationId == formation.formationId);
-                DockMgr.WarShipFormation.Add(formation);
+                // Replaced in its place: the queue column reads the list in formation order.
+                int at = DockMgr.WarShipFormation.FindIndex(f => f.formationId == formation.formationId);
+                if (at >= 0)
+                {
+                    DockMgr.WarShipFormation[at] = formation;
+                }
+                else
+                {
+                    DockMgr.WarShipFormation.Add(formation);
+                }
             }
             if (OneFormation != null)
             {

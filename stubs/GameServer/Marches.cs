@@ -10,8 +10,11 @@ namespace GameServer
     {
         /// <summary>The Text id of a march of a formation that is not free to go.</summary>
         public const int FormationBusy = -120015;
-        /// <summary>Map tiles a march goes in a second.</summary>
-        const float Speed = 0.5f;
+        /// <summary>Map tiles a march goes in a second: a 120-knot carrier at the client's knots-to-tiles
+        /// factor (GameConfig 17, 0.004).</summary>
+        const float Speed = 0.48f;
+        const int AtSea = 4;        // a formation's state (the dock's FormationState_ texts; states 0-3 may sail)
+        const int InRally = 5;
         const int Running = 1;      // Constants.MARCH_STATE
         const int Fighting = 3;
         const int Return = 4;
@@ -26,6 +29,7 @@ namespace GameServer
             public S2CWarShipFormation formation;
             public PBMarchInfo march;
             public long start;       // unix ms the march set out (or turned home)
+            public int before;       // the formation's state before it sailed
         }
 
         static readonly List<Going> marches = new List<Going>();
@@ -45,7 +49,7 @@ namespace GameServer
             }
             RoleCity city = c.World.CityOf(c.role);
             S2CWarShipFormation formation = city.formations.Find(f => f.formationId == msg.formation_id);
-            if (formation == null || formation.state == 1 || formation.state == 2)
+            if (formation == null || formation.state == AtSea || formation.state == InRally)
             {
                 c.Send(new S2CError { text_id = FormationBusy });
                 return;
@@ -66,12 +70,13 @@ namespace GameServer
                 targetTime = (float)Math.Max(1, Math.Ceiling(distance / Speed)),
                 speed = Speed,
             };
-            formation.state = 1; // out
+            int before = formation.state;
+            formation.state = AtSea;
             c.Send(formation);
             c.Send(new S2CPlayerMarchChange { march = march });
             lock (marches)
             {
-                marches.Add(new Going { c = c, world = c.World, roleId = c.role.role_id, formation = formation, march = march, start = now });
+                marches.Add(new Going { c = c, world = c.World, roleId = c.role.role_id, formation = formation, march = march, start = now, before = before });
                 if (!tickers.ContainsKey(c.World))
                 {
                     tickers[c.World] = new Timer(Tick, c.World, 1000, 1000);
@@ -176,7 +181,7 @@ namespace GameServer
             {
                 marches.Remove(g);
             }
-            g.formation.state = 0;
+            g.formation.state = g.before;
             g.c.Send(new S2CPlayerMarchChange { march = g.march, over = true });
             g.c.Send(g.formation);
         }
