@@ -183,14 +183,7 @@ public class AllianceLeaderTests : IDisposable
 
     public AllianceLeaderTests()
     {
-        const string login = "UIRoot/Camera/LoginMain/LoginUI/";
-        player = Session.Start();
-        player.Wait(4);
-        player.Type(login + "LoginDeviceTestUI/DeviceCode", "dev-002");
-        player.Click(login + "LoginDeviceTestUI/EnterGameBtn");
-        player.Wait(1);
-        player.Click(login + "EnterGameByInputBtn");
-        player.Wait(2);
+        player = Session.EnterCity(deviceCode: "dev-002");
         player.Click(Session.Bar + "Alliance");
         player.Wait(1);
     }

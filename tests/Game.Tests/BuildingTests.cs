@@ -20,22 +20,6 @@ public class BuildingTests : IDisposable
         player.Stop();
     }
 
-    /// <summary>
-    /// Logs in with the world file's device account dev-h3 (Shipwright Cole, a free builder).
-    /// </summary>
-    static Player EnterShipwrightCity()
-    {
-        const string login = "UIRoot/Camera/LoginMain/LoginUI/";
-        Player player = Session.Start();
-        player.Wait(4);
-        player.Type(login + "LoginDeviceTestUI/DeviceCode", "dev-h3");
-        player.Click(login + "LoginDeviceTestUI/EnterGameBtn");
-        player.Wait(1);
-        player.Click(login + "EnterGameByInputBtn");
-        player.Wait(2);
-        return player;
-    }
-
     string Label(string path)
     {
         return player.Find(path).GetComponent<UILabel>().text;
@@ -73,7 +57,7 @@ public class BuildingTests : IDisposable
     [Fact]
     public void AnUpgradeForTimeCountsDownInTheCityAndRaisesTheLevelAtTheEnd()
     {
-        player = EnterShipwrightCity();
+        player = Session.EnterCity(deviceCode: "dev-h3");
         const string window = Session.Center + "Building_12(Clone)/";
         const string page = window + "UpgradePanel/BuildingUpItemList(Clone)/";
         Assert.True(player.Click(City + "Building4/CityBuildingPrefab(Clone)"));
@@ -97,7 +81,7 @@ public class BuildingTests : IDisposable
     [Fact]
     public void ABuildingShowsItsLevelsAndIsPulledDownWithTheItem()
     {
-        player = EnterShipwrightCity();
+        player = Session.EnterCity(deviceCode: "dev-h3");
         const string window = Session.Center + "Building_11(Clone)/";
         Assert.True(player.Click(City + "Building3/CityOutCityPrefab(Clone)"));
         player.Wait(1);
@@ -120,7 +104,7 @@ public class BuildingTests : IDisposable
     [Fact]
     public void RefusedUpgradesAndBuildsShowWhy()
     {
-        player = EnterShipwrightCity();
+        player = Session.EnterCity(deviceCode: "dev-h3");
         // Needs not met: the base's level, the item and the uranium; neither button takes a click.
         const string page = Session.Center + "Building_11(Clone)/UpgradePanel/BuildingUpItemList(Clone)/";
         Assert.True(player.Click(City + "Building3/CityOutCityPrefab(Clone)"));

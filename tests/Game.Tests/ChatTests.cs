@@ -101,14 +101,7 @@ public class ChatTests : IDisposable
         Assert.Contains("AllianceJoinTipUI(Clone)", player.Screen());
         player.Stop();
 
-        const string login = "UIRoot/Camera/LoginMain/LoginUI/";
-        player = Session.Start();
-        player.Wait(4);
-        player.Type(login + "LoginDeviceTestUI/DeviceCode", "dev-new");
-        player.Click(login + "LoginDeviceTestUI/EnterGameBtn");
-        player.Wait(1);
-        player.Click(login + "EnterGameByInputBtn");
-        player.Wait(2);
+        player = Session.EnterCity(deviceCode: "dev-new");
         player.Click(Tips + "Tips/Pages/Kingdom");
         player.Wait(1);
         player.Type(Chat + "Input", "Hi all");

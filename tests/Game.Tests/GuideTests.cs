@@ -10,7 +10,6 @@ using Xunit;
 [Collection("engine")]
 public class GuideTests : IDisposable
 {
-    const string Login = "UIRoot/Camera/LoginMain/LoginUI/";
     const string Center = Session.Center;
 
     Player player = Session.Start();
@@ -22,12 +21,8 @@ public class GuideTests : IDisposable
 
     static void LogIn(Player player, string deviceCode)
     {
-        player.Wait(4);
-        player.Type(Login + "LoginDeviceTestUI/DeviceCode", deviceCode);
-        player.Click(Login + "LoginDeviceTestUI/EnterGameBtn");
+        Session.LogIn(player, deviceCode);
         player.Wait(1);
-        player.Click(Login + "EnterGameByInputBtn");
-        player.Wait(3);
     }
 
     [Fact]

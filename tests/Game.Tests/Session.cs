@@ -17,19 +17,25 @@ public static class Session
     }
 
     /// <summary>
-    /// Logs in to the city; keepData starts again in the data folder of the run before.
+    /// Logs in to the city with a device code; keepData starts again in the data folder of the run before.
     /// </summary>
-    public static Player EnterCity(bool keepData = false)
+    public static Player EnterCity(bool keepData = false, string deviceCode = "dev-001")
+    {
+        Player player = keepData ? Player.Start(true) : Start();
+        LogIn(player, deviceCode);
+        return player;
+    }
+
+    /// <summary>From the login screen of a new start, logs in with a device code up to the city.</summary>
+    public static void LogIn(Player player, string deviceCode)
     {
         const string login = "UIRoot/Camera/LoginMain/LoginUI/";
-        Player player = keepData ? Player.Start(true) : Start();
         player.Wait(4);
-        player.Type(login + "LoginDeviceTestUI/DeviceCode", "dev-001");
+        player.Type(login + "LoginDeviceTestUI/DeviceCode", deviceCode);
         player.Click(login + "LoginDeviceTestUI/EnterGameBtn");
         player.Wait(1);
         player.Click(login + "EnterGameByInputBtn");
         player.Wait(2);
-        return player;
     }
 
     /// <summary>Opens the More menu and clicks its tile with that label, wherever the More table puts it.</summary>
