@@ -2002,6 +2002,21 @@ public class Game : Singleton<Game>
                 S2CWorldLandBuildingInfoEvt(((S2CRssInfo)message).rss);
             }
         }
+        else if (message is S2CLandResChange)
+        {
+            LittleLoading.Close();
+            if (S2CLandResChangeEvt != null)
+            {
+                S2CLandResChangeEvt(((S2CLandResChange)message).rss);
+            }
+        }
+        else if (message is S2CMiracleChangeState)
+        {
+            if (OnS2CMiracleChangeStateEvt != null)
+            {
+                OnS2CMiracleChangeStateEvt(((S2CMiracleChangeState)message).rss);
+            }
+        }
     }
 
     /// <summary>

@@ -330,7 +330,18 @@ public class World
     {
         data = land;
         WorldUnit point = TransformUnitToLand(land.xIndex, land.yIndex);
-        if (land.res != null)
+        if (MiracleInfo != null)
+        {
+            MiracleInfo.gameObject.SetActive(false);
+        }
+        if (land.res != null && land.res.type == 4)
+        {
+            // the wonder's own window, filled by the server's answer (S2CLandResChangeEvt)
+            OpenMiracleInfo(land);
+            LittleLoading.Open();
+            GameSendMsg.C2SRssInfo(point.x, point.y);
+        }
+        else if (land.res != null)
         {
             LittleLoading.Open();
             GameSendMsg.C2SRssInfo(point.x, point.y);
@@ -339,6 +350,26 @@ public class World
         {
             OpenResInfo(land).InitResInfo(land, null);
         }
+    }
+
+    /// <summary>
+    /// The wonder's window over the wonder's tile, made the first time.
+    /// </summary>
+    public WorldMiralceUI MiracleInfo;
+
+    private void OpenMiracleInfo(WorldLandData land)
+    {
+        if (MiracleInfo == null)
+        {
+            GameObject holder = new GameObject("WorldMiralceUIPlace");
+            holder.transform.parent = WorldNameParent.transform;
+            GameObject go = NGUITools.AddChild(holder, (GameObject)GameAssetCache.LoadPrefab("Prefabs/Miracle/WorldMiralceUI", false, true, true));
+            MiracleInfo = go.GetComponent<WorldMiralceUI>();
+        }
+        WorldUnit point = TransformUnitToLand(land.xIndex, land.yIndex);
+        WorldUnit pixel = TransformLandToPixel(point.x, point.y);
+        MiracleInfo.transform.parent.localPosition = new Vector3(pixel.x, pixel.y, 0f);
+        MiracleInfo.gameObject.SetActive(true);
     }
 
     /// <summary>

@@ -67,6 +67,8 @@ namespace GameServer
         public Dictionary<long, Dictionary<int, int>> guides = new Dictionary<long, Dictionary<int, int>>();
         /// <summary>The world map's resource tiles (the cities stand on the roles' points).</summary>
         public WorldMap map = new WorldMap();
+        /// <summary>Each role's wonder score: key the BermudaAward row its rewards follow, value the points.</summary>
+        public Dictionary<long, PBIntKeyValue> wonderScores = new Dictionary<long, PBIntKeyValue>();
         /// <summary>The pirate bases and the pirates that the roles' fleet slots hunt.</summary>
         public Pirates pirates = new Pirates();
         /// <summary>The marches heading for the roles' cities.</summary>
@@ -405,6 +407,12 @@ namespace GameServer
                         break;
                     case "rally":
                         world.rallies.Load(f, now);
+                        break;
+                    case "wonder":
+                        world.map.LoadWonder(f);
+                        break;
+                    case "wonderscore":
+                        world.wonderScores[long.Parse(f[1])] = new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) };
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");

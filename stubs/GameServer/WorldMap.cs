@@ -22,6 +22,17 @@ namespace GameServer
             resources.Add(new KeyValuePair<int, PBRss>(int.Parse(f[1]), rss));
         }
 
+        /// <summary>wonder &lt;server&gt; &lt;x&gt; &lt;y&gt; &lt;state: 3 contested, 6 barbarians&gt; [&lt;holding role&gt;]: the wonder's tile (type 4).</summary>
+        public void LoadWonder(string[] f)
+        {
+            PBRss rss = new PBRss { point = new PBPoint { x = int.Parse(f[2]), y = int.Parse(f[3]) }, type = 4, level = 1, state = int.Parse(f[4]) };
+            if (f.Length > 5)
+            {
+                rss.roleId = long.Parse(f[5]);
+            }
+            resources.Add(new KeyValuePair<int, PBRss>(int.Parse(f[1]), rss));
+        }
+
         /// <summary>What stands on the tile (x, y) of the server now: a role's city, a resource tile, or null.</summary>
         public PBRss At(World world, int serverId, int x, int y)
         {
@@ -87,6 +98,12 @@ namespace GameServer
                 return;
             }
             PBRss rss = c.World.map.At(c.World, c.role.server_id, msg.point.x, msg.point.y) ?? new PBRss { point = new PBPoint { x = msg.point.x, y = msg.point.y } };
+            if (rss.type == 4)
+            {
+                // the wonder's window fills from the tile's change
+                c.Send(new S2CLandResChange { rss = rss });
+                return;
+            }
             c.Send(new S2CRssInfo { rss = rss });
         }
 

@@ -138,11 +138,11 @@ namespace UnityEngine
                             continue;
                         }
                         i++;
-                        if (ch == '[')
+                        if (ch == '[' || ch == '{')
                         {
                             brackets++;
                         }
-                        else if (ch == ']' && brackets > 0)
+                        else if ((ch == ']' || ch == '}') && brackets > 0)
                         {
                             brackets--;
                         }
@@ -310,6 +310,26 @@ namespace UnityEngine
                     list.Add(ParseValue(item, element, root));
                 }
                 return list;
+            }
+            if (s.StartsWith("{") && s.EndsWith("}") && type.IsClass && type.IsDefined(typeof(SerializableAttribute), false))
+            {
+                // A [Serializable] plain class: {field=value; field=value}.
+                object plain = Activator.CreateInstance(type);
+                foreach (string item in SplitItems(s.Substring(1, s.Length - 2)))
+                {
+                    int eq = item.IndexOf('=');
+                    if (eq < 0)
+                    {
+                        continue;
+                    }
+                    System.Reflection.FieldInfo field = type.GetField(item.Substring(0, eq).Trim(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                    if (field == null)
+                    {
+                        throw new FormatException(type.Name + " has no field " + item.Substring(0, eq).Trim());
+                    }
+                    field.SetValue(plain, ParseValue(item.Substring(eq + 1), field.FieldType, root));
+                }
+                return plain;
             }
             if (s == "null" && !type.IsValueType)
             {
@@ -559,11 +579,11 @@ namespace UnityEngine
                     i++;
                     continue;
                 }
-                if (ch == '[')
+                if (ch == '[' || ch == '{')
                 {
                     brackets++;
                 }
-                else if (ch == ']' && brackets > 0)
+                else if ((ch == ']' || ch == '}') && brackets > 0)
                 {
                     brackets--;
                 }
