@@ -58,6 +58,15 @@ public class DockUI : MonoBehaviour
     }
 
     /// <summary>
+    /// Opens the alert layout: whether every formation goes out when the city is attacked, and
+    /// whether the alert formation defends by itself.
+    /// </summary>
+    public void OpenAlert()
+    {
+        WorldUIMain.Instance.OpenUIWindow("Prefabs/Dock/DockAlertLayOut");
+    }
+
+    /// <summary>
     /// Shows the repair page instead of the formations.
     /// </summary>
     public void OpenRepair()

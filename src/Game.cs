@@ -2010,6 +2010,22 @@ public class Game : Singleton<Game>
                 S2CLandResChangeEvt(((S2CLandResChange)message).rss);
             }
         }
+        else if (message is S2CGoAllOutState)
+        {
+            DockMgr.GoAllOut = ((S2CGoAllOutState)message).state == 1;
+            if (GetGoAllOut != null)
+            {
+                GetGoAllOut();
+            }
+        }
+        else if (message is S2CAutoDefenceState)
+        {
+            DockMgr.AutoDefence = ((S2CAutoDefenceState)message).state == 1;
+            if (GetAutoDefence != null)
+            {
+                GetAutoDefence();
+            }
+        }
         else if (message is S2CMiracleChangeState)
         {
             if (OnS2CMiracleChangeStateEvt != null)

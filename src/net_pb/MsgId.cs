@@ -216,5 +216,7 @@ namespace net_pb
         S2CPirateWanted = 1904,
         S2CLandResChange = 2250,
         S2CMiracleChangeState = 2251,
+        S2CGoAllOutState = 2252,
+        S2CAutoDefenceState = 2253,
     }
 }

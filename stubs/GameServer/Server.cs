@@ -88,6 +88,8 @@ namespace GameServer
             On<C2SPirateWantedUpdate>(Pirates.WantedUpdate);
             On<C2SHallOfWarAllianceMarches>(Rallies.AllianceMarches);
             On<C2SWonderSeeScore>(Wonder.SeeScore);
+            On<C2SGoAllOutState>(DockAlert.GoAllOut);
+            On<C2SAutoDefenceState>(DockAlert.AutoDefence);
         }
 
         void On<T>(Action<Connection, T> handler)

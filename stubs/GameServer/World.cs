@@ -69,6 +69,8 @@ namespace GameServer
         public WorldMap map = new WorldMap();
         /// <summary>Each role's wonder score: key the BermudaAward row its rewards follow, value the points.</summary>
         public Dictionary<long, PBIntKeyValue> wonderScores = new Dictionary<long, PBIntKeyValue>();
+        /// <summary>Each role's alert layout switches: [0] go all out, [1] automatic defence (1 on, 0 off).</summary>
+        public Dictionary<long, int[]> dockAlerts = new Dictionary<long, int[]>();
         /// <summary>The pirate bases and the pirates that the roles' fleet slots hunt.</summary>
         public Pirates pirates = new Pirates();
         /// <summary>The marches heading for the roles' cities.</summary>
