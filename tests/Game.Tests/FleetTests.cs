@@ -66,4 +66,35 @@ public class FleetTests : IDisposable
         Assert.Contains("Auto btn_blue [disabled]", screen);
         Assert.False(player.Click(Window + "Auto"));
     }
+
+    [Fact]
+    public void TheAlertLayoutKeepsItsSwitchesOnTheServer()
+    {
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building2/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        Assert.True(player.Click(Session.Center + "Building_2(Clone)/Alert"));
+        player.Wait(1);
+        string alert = player.Screen();
+        Assert.Contains("Num \"2\"", alert);
+        Assert.True(player.Click(Session.Center + "DockAlertLayOut(Clone)/AutoDefence"));
+        player.Wait(1);
+        Assert.True(player.Find(Session.Center + "DockAlertLayOut(Clone)/AutoDefence/Check").GetComponent<UIToggle>().value);
+        Assert.False(player.Find(Session.Center + "DockAlertLayOut(Clone)/GoAllOut/Check").GetComponent<UIToggle>().value);
+        Assert.True(player.Click(Session.Center + "DockAlertLayOut(Clone)/AutoDefence"));
+        player.Wait(1);
+        Assert.False(player.Find(Session.Center + "DockAlertLayOut(Clone)/AutoDefence/Check").GetComponent<UIToggle>().value);
+    }
+
+    [Fact]
+    public void TheWarDockShowsItsWarsAndItsUpgrade()
+    {
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building11/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        string dock = player.Screen();
+        Assert.Contains("Title \"Dock Artillery Lv.1\"", dock);
+        Assert.Contains("None \"No wars right now.\"", dock);
+        Assert.True(player.Click(Session.Center + "Building_3(Clone)/Tabs/Upgrade"));
+        player.Wait(1);
+        Assert.Contains("Label \"Carrier Base Lv.2\"", player.Screen());
+    }
 }
