@@ -215,5 +215,9 @@ namespace net_pb
         S2CRssInfo = 1903,
         S2CPirateWanted = 1904,
         S2CPlayerMarchChange = 2200,
+        S2CLandResChange = 2250,
+        S2CMiracleChangeState = 2251,
+        S2CGoAllOutState = 2252,
+        S2CAutoDefenceState = 2253,
     }
 }

@@ -89,6 +89,9 @@ namespace GameServer
             On<C2SHallOfWarAllianceMarches>(Rallies.AllianceMarches);
             On<C2SMarch>(Marches.March);
             On<C2SShowFight>(Marches.ShowFight);
+            On<C2SWonderSeeScore>(Wonder.SeeScore);
+            On<C2SGoAllOutState>(DockAlert.GoAllOut);
+            On<C2SAutoDefenceState>(DockAlert.AutoDefence);
         }
 
         void On<T>(Action<Connection, T> handler)
