@@ -87,6 +87,7 @@ namespace GameServer
             On<C2SRssInfo>(WorldMap.RssInfo);
             On<C2SPirateWantedUpdate>(Pirates.WantedUpdate);
             On<C2SHallOfWarAllianceMarches>(Rallies.AllianceMarches);
+            On<C2SPlaneLevelUp>(Aircraft.LevelUp);
         }
 
         void On<T>(Action<Connection, T> handler)

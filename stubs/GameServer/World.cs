@@ -406,6 +406,14 @@ namespace GameServer
                     case "rally":
                         world.rallies.Load(f, now);
                         break;
+                    case "plane":
+                        world.City(long.Parse(f[1])).items.Add(new PBItem
+                        {
+                            item_id = int.Parse(f[2]),
+                            num = 1,
+                            plane = new PBPlaneInfo { produce_id = int.Parse(f[2]), plane_id = int.Parse(f[3]), level = int.Parse(f[4]), exp = long.Parse(f[5]) },
+                        });
+                        break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }

@@ -11,6 +11,8 @@ public class EventDelegate
 
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
+    /// <summary>The text passed to a method that takes one string, as set on the prefab; null for none.</summary>
+    [SerializeField] string mArg;
 
     /// <summary>Removed from its list after its first call.</summary>
     public bool oneShot;
@@ -21,6 +23,13 @@ public class EventDelegate
     {
         mTarget = target;
         mMethodName = methodName;
+    }
+
+    public EventDelegate(MonoBehaviour target, string methodName, string arg)
+    {
+        mTarget = target;
+        mMethodName = methodName;
+        mArg = arg;
     }
 
     public EventDelegate(Callback call)
@@ -62,6 +71,10 @@ public class EventDelegate
         {
             args[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue
                 : (ps[i].ParameterType.IsValueType ? Activator.CreateInstance(ps[i].ParameterType) : null);
+        }
+        if (mArg != null && ps.Length == 1 && ps[0].ParameterType == typeof(string))
+        {
+            args[0] = mArg;
         }
         method.Invoke(mTarget, args);
         return true;

@@ -457,6 +457,14 @@ namespace UnityEngine
             int hash = IndexOfUnescaped(s, '#');
             string path = Unescape(s.Substring(0, hash));
             string rest = Unescape(s.Substring(hash + 1)).Trim();
+            // "Method(text)": the text is passed to a method that takes one string.
+            string arg = null;
+            int open = rest.IndexOf('(');
+            if (open > 0 && rest.EndsWith(")"))
+            {
+                arg = rest.Substring(open + 1, rest.Length - open - 2);
+                rest = rest.Substring(0, open);
+            }
             int dot = rest.LastIndexOf('.');
             if (dot <= 0)
             {
@@ -501,7 +509,11 @@ namespace UnityEngine
             foreach (ConstructorInfo ctor in type.GetConstructors())
             {
                 ParameterInfo[] ps = ctor.GetParameters();
-                if (ps.Length == 2 && ps[1].ParameterType == typeof(string) && ps[0].ParameterType.IsInstanceOfType(target))
+                if (arg != null && ps.Length == 3 && ps[2].ParameterType == typeof(string) && ps[0].ParameterType.IsInstanceOfType(target))
+                {
+                    return ctor.Invoke(new object[] { target, method, arg });
+                }
+                if (arg == null && ps.Length == 2 && ps[1].ParameterType == typeof(string) && ps[0].ParameterType.IsInstanceOfType(target))
                 {
                     return ctor.Invoke(new object[] { target, method });
                 }
