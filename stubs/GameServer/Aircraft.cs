@@ -1,5 +1,7 @@
-// Stand-in for the game's login and game server: the aircraft factory — a plane raised a level with materials, computed from the role's hangar and the game's plane tables.
+// Stand-in for the game's login and game server: the aircraft factory — a plane raised a level with materials or to its next quality, computed from the role's hangar and the game's plane tables.
+using System;
 using System.Collections.Generic;
+using System.Threading;
 using net_pb;
 
 namespace GameServer
@@ -87,6 +89,121 @@ namespace GameServer
             update.items.Add(new PBItem { item_id = planeItem.item_id, num = planeItem.num, plane = new PBPlaneInfo { produce_id = plane.produce_id, plane_id = plane.plane_id, level = plane.level, exp = plane.exp } });
             c.Send(City.RoleInfo(c.World, c.role));
             c.Send(update);
+        }
+
+        /// <summary>The queue type of a plane's quality raise (QueueTimeType.QUEUE_UPGRADE_ITEM).</summary>
+        public const int QualityQueue = 16;
+
+        static readonly Dictionary<World, Timer> tickers = new Dictionary<World, Timer>();
+        static readonly Dictionary<World, Dictionary<long, Connection>> online = new Dictionary<World, Dictionary<long, Connection>>();
+
+        /// <summary>
+        /// Starts raising the plane to its next quality (AirPlane NextID): takes the item (Need_Item,
+        /// Item_Num, a material) and the uranium (NeedUranium), and starts the raise queue (args: the
+        /// plane's produce id) that lasts Need_Time seconds; when it ends the plane becomes the next
+        /// one at its level. Refused when there is no next quality, a raise already runs, or the role
+        /// lacks the item or the uranium.
+        /// </summary>
+        public static void QualityUp(Connection c, C2SPlaneQualityUp msg)
+        {
+            if (c.role == null)
+            {
+                return;
+            }
+            RoleCity city = c.World.CityOf(c.role);
+            PBItem planeItem = city.items.Find(i => i.plane != null && i.plane.produce_id == msg.plane_id && i.num > 0);
+            Dictionary<string, string> planeRow = planeItem == null ? null : Tables.Row("AirPlane", planeItem.plane.plane_id);
+            if (planeRow == null || Tables.Int(planeRow, "NextID") <= 0 || city.queues.Exists(q => q.type == QualityQueue))
+            {
+                c.Send(new S2CError { text_id = Items.ItemNoEffect });
+                return;
+            }
+            int needItem = Tables.Int(planeRow, "Need_Item");
+            int needNum = Tables.Int(planeRow, "Item_Num");
+            int uranium = Tables.Int(planeRow, "NeedUranium");
+            PBItem owned = city.items.Find(it => it.plane == null && it.item_id == needItem);
+            if (owned == null || owned.num < needNum || (uranium > 0 && city.uranium < uranium))
+            {
+                c.Send(new S2CError { text_id = Items.ItemNotEnough });
+                return;
+            }
+            owned.num -= needNum;
+            city.items.RemoveAll(it => it.plane == null && it.num <= 0);
+            if (uranium > 0)
+            {
+                city.uranium -= uranium;
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            long seconds = Math.Max(0, Tables.Int(planeRow, "Need_Time"));
+            PBStrings args = new PBStrings();
+            args.values.Add(planeItem.plane.produce_id.ToString());
+            PBQueueTimeInfo queue = new PBQueueTimeInfo { type = QualityQueue, index = 1, args = args, beginTime = (int)now, endTime = (int)(now + seconds), finalTime = now + seconds };
+            city.queues.Add(queue);
+            S2CQueueTimes queues = new S2CQueueTimes();
+            queues.queues.Add(queue);
+            c.Send(queues);
+            c.Send(City.RoleInfo(c.World, c.role));
+            S2CItemUpdate update = new S2CItemUpdate();
+            update.items.Add(new PBItem { item_id = owned.item_id, num = owned.num });
+            c.Send(update);
+            lock (tickers)
+            {
+                Dictionary<long, Connection> roles;
+                if (!online.TryGetValue(c.World, out roles))
+                {
+                    roles = new Dictionary<long, Connection>();
+                    online[c.World] = roles;
+                }
+                roles[c.role.role_id] = c;
+                if (!tickers.ContainsKey(c.World))
+                {
+                    tickers[c.World] = new Timer(Tick, c.World, 500, 500);
+                }
+            }
+        }
+
+        /// <summary>Ends the quality raises whose time is up: the plane becomes its AirPlane NextID.</summary>
+        static void Tick(object state)
+        {
+            World world = (World)state;
+            lock (world)
+            {
+                long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                foreach (KeyValuePair<long, RoleCity> city in world.cities)
+                {
+                    foreach (PBQueueTimeInfo queue in city.Value.queues.FindAll(q => q.type == QualityQueue && q.finalTime <= now))
+                    {
+                        city.Value.queues.Remove(queue);
+                        int produceId = int.Parse(queue.args.values[0]);
+                        PBItem planeItem = city.Value.items.Find(i => i.plane != null && i.plane.produce_id == produceId);
+                        int next = planeItem == null ? 0 : Tables.Int(Tables.Row("AirPlane", planeItem.plane.plane_id), "NextID");
+                        if (next > 0)
+                        {
+                            planeItem.plane.plane_id = next;
+                        }
+                        Connection c = null;
+                        lock (tickers)
+                        {
+                            Dictionary<long, Connection> roles;
+                            if (online.TryGetValue(world, out roles) && roles.TryGetValue(city.Key, out c) && (c.role == null || c.role.role_id != city.Key))
+                            {
+                                c = null;
+                            }
+                        }
+                        if (c == null)
+                        {
+                            continue;
+                        }
+                        c.Send(new S2CQueueTimeFinish { type = queue.type, index = queue.index });
+                        if (planeItem != null)
+                        {
+                            S2CItemUpdate update = new S2CItemUpdate();
+                            update.items.Add(new PBItem { item_id = planeItem.item_id, num = planeItem.num, plane = new PBPlaneInfo { produce_id = produceId, plane_id = planeItem.plane.plane_id, level = planeItem.plane.level, exp = planeItem.plane.exp } });
+                            c.Send(update);
+                        }
+                    }
+                }
+            }
         }
 
         /// <summary>The PlaneLevel row of the plane type at the level (the last one when several).</summary>

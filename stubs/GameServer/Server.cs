@@ -88,6 +88,7 @@ namespace GameServer
             On<C2SPirateWantedUpdate>(Pirates.WantedUpdate);
             On<C2SHallOfWarAllianceMarches>(Rallies.AllianceMarches);
             On<C2SPlaneLevelUp>(Aircraft.LevelUp);
+            On<C2SPlaneQualityUp>(Aircraft.QualityUp);
         }
 
         void On<T>(Action<Connection, T> handler)
