@@ -1,0 +1,87 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 18, aircraft: Captain Reed opens his aircraft factory (lot 13), lists its planes by type, opens a
+/// plane, levels it up with materials and starts raising its quality; a level-up without the materials
+/// is refused by the window, which sends the player to where materials come from.
+/// </summary>
+[Collection("engine")]
+public class AircraftTests : IDisposable
+{
+    const string Factory = Session.Center + "Building_9(Clone)/";
+    const string Plane = Session.Center + "AirInfoUI(Clone)/";
+
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    void OpenFactory()
+    {
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building13/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+    }
+
+    [Fact]
+    public void TheFactoryListsPlanesByTypeAndLevelsOneUp()
+    {
+        OpenFactory();
+        string all = player.Screen();
+        Assert.Contains("Index003", all);
+        Assert.Contains("Icon 1201", all);
+        Assert.True(player.Click(Factory + "Filters/Type1"));
+        player.Wait(1);
+        string fighters = player.Screen();
+        Assert.Contains("Icon 1101", fighters);
+        Assert.Contains("Quality TY-pinzhi_C", fighters);
+        Assert.DoesNotContain("Icon 1201", fighters);
+        Assert.DoesNotContain("Index002", fighters);
+
+        Assert.True(player.Click(Factory + "Planes/Grid/Index001"));
+        player.Wait(2);
+        Assert.Contains("Title \"Wildcat\"", player.Screen());
+        Assert.True(player.Click(Plane + "Tabs/Upgrade"));
+        player.Wait(1);
+        string before = player.Screen();
+        Assert.Contains("Num \"8/2\"", before);
+        Assert.Contains("Level \" 1\"", before);
+        Assert.True(player.Click(Plane + "UpgradePanel/UpBtn"));
+        player.Wait(2);
+        string after = player.Screen();
+        Assert.Contains("Level \" 2\"", after);
+        Assert.Contains("Num \"6/4\"", after);
+        Assert.Contains("Num \"0/2\"", after);
+
+        Assert.True(player.Click(Plane + "Tabs/Quality"));
+        player.Wait(1);
+        Assert.Contains("Num \"6/5\"", player.Screen());
+        Assert.True(player.Click(Plane + "QualityPanel/QualityBtn"));
+        player.Wait(2);
+        string raising = player.Screen();
+        Assert.DoesNotContain("AirInfoUI(Clone)", raising);
+        int wildcat = raising.IndexOf("Index001");
+        Assert.Contains("Effect", raising.Substring(wildcat, raising.IndexOf("Right", wildcat) - wildcat));
+    }
+
+    [Fact]
+    public void ALevelUpWithoutTheMaterialsIsRefused()
+    {
+        OpenFactory();
+        Assert.True(player.Click(Factory + "Planes/Grid/Index001"));
+        player.Wait(2);
+        Assert.True(player.Click(Plane + "Tabs/Upgrade"));
+        player.Wait(1);
+        string before = player.Screen();
+        Assert.Contains("Title \"Dauntless\"", before);
+        Assert.Contains("Num \"1/2\"", before);
+        Assert.True(player.Click(Plane + "UpgradePanel/UpBtn"));
+        player.Wait(2);
+        string refused = player.Screen();
+        Assert.Contains("Plane materials", refused);
+        Assert.Contains("Level \" 2\"", refused);
+        Assert.Contains("Num \"8/4\"", refused);
+    }
+}
