@@ -50,7 +50,7 @@ public class BuildingTests : IDisposable
         player.Wait(1);
         string list = player.Screen();
         Assert.Contains("\"Storehouse\"", list);
-        Assert.Contains("\"Aircraft Factory\"", list);
+        Assert.Contains("\"Barracks\"", list);
 
         const string window = Session.Center + "BuildingRequirementUI (Clone)/";
         Assert.True(player.Click(Session.Center + "BuildingListUI(Clone)/Scroll/Grid/BuildingItem1"));
