@@ -92,6 +92,8 @@ namespace GameServer
             On<C2SWonderSeeScore>(Wonder.SeeScore);
             On<C2SGoAllOutState>(DockAlert.GoAllOut);
             On<C2SAutoDefenceState>(DockAlert.AutoDefence);
+            On<C2SPlaneLevelUp>(Aircraft.LevelUp);
+            On<C2SPlaneQualityUp>(Aircraft.QualityUp);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -416,6 +416,14 @@ namespace GameServer
                     case "wonderscore":
                         world.wonderScores[long.Parse(f[1])] = new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) };
                         break;
+                    case "plane":
+                        world.City(long.Parse(f[1])).items.Add(new PBItem
+                        {
+                            item_id = int.Parse(f[2]),
+                            num = 1,
+                            plane = new PBPlaneInfo { produce_id = int.Parse(f[2]), plane_id = int.Parse(f[3]), level = int.Parse(f[4]), exp = long.Parse(f[5]) },
+                        });
+                        break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }
