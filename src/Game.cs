@@ -1280,6 +1280,20 @@ public class Game : Singleton<Game>
                 S2CCVInfoUpdateEvent((S2CAirCraftCarrier)message);
             }
         }
+        else if (message is S2CAirCraftCarrierDelete)
+        {
+            int produceId = ((S2CAirCraftCarrierDelete)message).produceId;
+            S2CAirCraftCarrier sold = CVMgr.GetCV(produceId);
+            if (sold != null)
+            {
+                CVMgr.CVInfoList.Remove(sold);
+                CVMgr.IsDeleteCV = true;
+                if (CVAddDeleteEvent != null)
+                {
+                    CVAddDeleteEvent(sold.infoId);
+                }
+            }
+        }
         else if (message is S2CNewGuide)
         {
             if (FreshmanGuideMgr != null)

@@ -214,5 +214,6 @@ namespace net_pb
         C2SRssInfo = 1902,
         S2CRssInfo = 1903,
         S2CPirateWanted = 1904,
+        S2CAirCraftCarrierDelete = 2100,
     }
 }

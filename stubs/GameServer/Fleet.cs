@@ -20,6 +20,7 @@ namespace GameServer
             RoleFleet fleet = c.World.FleetOf(role.role_id);
             foreach (S2CAirCraftCarrier cv in fleet.carriers)
             {
+                Carriers.SetRepairTime(cv);
                 c.Send(cv);
             }
             S2CWarShipFormations formations = new S2CWarShipFormations { alertFormationId = fleet.alertFormationId };

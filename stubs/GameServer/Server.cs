@@ -87,6 +87,8 @@ namespace GameServer
             On<C2SRssInfo>(WorldMap.RssInfo);
             On<C2SPirateWantedUpdate>(Pirates.WantedUpdate);
             On<C2SHallOfWarAllianceMarches>(Rallies.AllianceMarches);
+            On<C2SCureByMoney>(Carriers.Cure);
+            On<C2SSellCV>(Carriers.Sell);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -1,0 +1,97 @@
+// Stand-in for the game's login and game server: the carrier base's requests (repair, sell) on the role's carriers.
+using System;
+using net_pb;
+
+namespace GameServer
+{
+    public static class Carriers
+    {
+        /// <summary>The Text id of a sale of a carrier that is in a formation, at sea or under repair.</summary>
+        public const int NotIdle = -120008;
+        /// <summary>The Text id of a sale of the role's only carrier.</summary>
+        public const int OnlyCarrier = -120006;
+
+        /// <summary>The full health of a carrier: CV_HP + CV_HP_Up * (level - 1) of its CVData row.</summary>
+        public static int MaxHp(S2CAirCraftCarrier cv)
+        {
+            var row = Tables.Row("CVData", cv.infoId);
+            return Tables.Int(row, "CV_HP") + Tables.Int(row, "CV_HP_Up") * (cv.level - 1);
+        }
+
+        /// <summary>
+        /// Sets the seconds of repair left from the health missing, at GameConfig 73's Arg1 health a
+        /// second; -1 when the carrier is whole.
+        /// </summary>
+        public static void SetRepairTime(S2CAirCraftCarrier cv)
+        {
+            int missing = MaxHp(cv) - cv.currentHp;
+            int rate = Math.Max(1, Tables.Int(Tables.Row("GameConfig", 73), "Arg1"));
+            cv.needTime = missing > 0 ? (missing + rate - 1) / rate : -1;
+        }
+
+        /// <summary>
+        /// Repairs a carrier at once for GameConfig 73's Arg2 gold a started minute of the repair
+        /// left (one minute at least); refused when the gold is short.
+        /// </summary>
+        public static void Cure(Connection c, C2SCureByMoney msg)
+        {
+            S2CAirCraftCarrier cv = c.World.FleetOf(c.role.role_id).carriers.Find(a => a.produceId == msg.carrier_id);
+            if (cv == null)
+            {
+                return;
+            }
+            SetRepairTime(cv);
+            if (cv.needTime < 0)
+            {
+                c.Send(cv);
+                return;
+            }
+            int minutes = (int)((cv.needTime + 59) / 60);
+            long cost = (long)Math.Max(1, minutes) * Tables.Int(Tables.Row("GameConfig", 73), "Arg2");
+            RoleCity city = c.World.CityOf(c.role);
+            if (cost > city.gold)
+            {
+                c.Send(new S2CError { text_id = Items.GoldNotEnough });
+                return;
+            }
+            city.gold -= cost;
+            cv.currentHp = MaxHp(cv);
+            cv.needTime = -1;
+            if (cv.state == 3)
+            {
+                cv.state = cv.formationId > 0 ? 1 : 0;
+            }
+            c.Send(City.RoleInfo(c.World, c.role));
+            c.Send(cv);
+        }
+
+        /// <summary>
+        /// Sells a carrier that is in no formation and idle (state 0) for its CVData CVSale gold; the
+        /// carrier is gone.
+        /// </summary>
+        public static void Sell(Connection c, C2SSellCV msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            S2CAirCraftCarrier cv = fleet.carriers.Find(a => a.produceId == msg.carrier_id);
+            if (cv == null)
+            {
+                return;
+            }
+            if (fleet.carriers.Count == 1)
+            {
+                c.Send(new S2CError { text_id = OnlyCarrier });
+                return;
+            }
+            if (cv.state != 0 || cv.formationId > 0)
+            {
+                c.Send(new S2CError { text_id = NotIdle });
+                return;
+            }
+            fleet.carriers.Remove(cv);
+            RoleCity city = c.World.CityOf(c.role);
+            city.gold += Tables.Int(Tables.Row("CVData", cv.infoId), "CVSale");
+            c.Send(City.RoleInfo(c.World, c.role));
+            c.Send(new S2CAirCraftCarrierDelete { produceId = cv.produceId });
+        }
+    }
+}
