@@ -1,0 +1,99 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// Job 17, carriers: touching the carrier base lists Captain Reed's carriers and shows the centred
+/// one; a damaged carrier is repaired for the gold its missing health costs, and a free carrier is
+/// sold for its price and leaves the list. A repair beyond the player's gold and the sale of a
+/// carrier in a formation are refused.
+/// </summary>
+[Collection("engine")]
+public class CarrierTests : IDisposable
+{
+    const string Base = Session.Center + "Building_1(Clone)/";
+    const string Top = "UIRoot/Camera/WorldUIMain/Top/TopCityUI/";
+
+    Player player = Session.EnterCity();
+
+    public void Dispose()
+    {
+        player.Stop();
+    }
+
+    void OpenBase(int rights)
+    {
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building1/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        for (int i = 0; i < rights; i++)
+        {
+            Assert.True(player.Click(Base + "Base/Right"));
+            player.Wait(2);
+        }
+    }
+
+    [Fact]
+    public void TheBaseListsTheCarriersRepairsADamagedOneAndSellsIt()
+    {
+        OpenBase(3);
+        string list = player.Screen();
+        Assert.Contains("Name \"Sea Hawk\"", list);
+        Assert.Contains("Name \"Storm Petrel\"", list);
+        Assert.Contains("Level \"Lv.1\"", list);
+        Assert.Contains("Hp \"Repaired in 1m 40s\"", list);
+        Assert.True(player.Click(Base + "Base/Info/RepairBtn"));
+        player.Wait(1);
+        Assert.Contains("Cost \"100\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "CVCureBox(Clone)/OkBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
+        player.Wait(2);
+        string repaired = player.Screen();
+        Assert.Contains("Hp \"Health: 1,400 / 1,400\"", repaired);
+        Assert.Contains("State \"Free\"", repaired);
+        Assert.Equal("720", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);
+
+        Assert.True(player.Click(Base + "Base/Info/SellBtn"));
+        player.Wait(1);
+        Assert.Contains("Gold \"+3,000\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "CVSellMsgBox(Clone)/OK/OkBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "CVSellMsgBox(Clone)/Again/OkBtn"));
+        player.Wait(1);
+        Assert.Contains("Carrier sold.", player.Screen());
+        // The gold counts up to its new amount over about five seconds.
+        player.Wait(6);
+        string sold = player.Screen();
+        Assert.DoesNotContain("Black Gull", sold);
+        Assert.Contains("Name \"Iron Albatross\"", sold);
+        Assert.Equal("3,720", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void ARepairBeyondTheGoldAndTheSaleOfACarrierInAFormationAreRefused()
+    {
+        OpenBase(0);
+        Assert.True(player.Click(Base + "Base/Info/SellBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "CVSellMsgBox(Clone)/OK/OkBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "CVSellMsgBox(Clone)/Again/OkBtn"));
+        player.Wait(0.5f);
+        Assert.Contains("Only a carrier outside any formation and not under repair can be sold.", player.Screen());
+        Assert.True(player.Click(Session.Center + "CVSellMsgBox(Clone)/Again/CancelBtn"));
+        player.Wait(3);
+
+        Assert.True(player.Click(Base + "Base/Right"));
+        player.Wait(2);
+        Assert.True(player.Click(Base + "Base/Right"));
+        player.Wait(2);
+        Assert.True(player.Click(Base + "Base/Info/RepairBtn"));
+        player.Wait(1);
+        Assert.Contains("Cost \"1,050\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "CVCureBox(Clone)/OkBtn"));
+        player.Wait(0.5f);
+        string refused = player.Screen();
+        Assert.Contains("Not enough gold.", refused);
+        Assert.Contains("Hp \"Repaired in 20m 10s\"", refused);
+        Assert.Equal("820", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);
+    }
+}
