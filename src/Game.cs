@@ -1280,6 +1280,11 @@ public class Game : Singleton<Game>
                 S2CCVInfoUpdateEvent((S2CAirCraftCarrier)message);
             }
         }
+        else if (message is S2CCVSkills)
+        {
+            S2CCVSkills skills = (S2CCVSkills)message;
+            CVMgr.CVSkillDic[skills.produceId] = skills.skills;
+        }
         else if (message is S2CAirCraftCarrierDelete)
         {
             int produceId = ((S2CAirCraftCarrierDelete)message).produceId;

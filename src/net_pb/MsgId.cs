@@ -215,5 +215,6 @@ namespace net_pb
         S2CRssInfo = 1903,
         S2CPirateWanted = 1904,
         S2CAirCraftCarrierDelete = 2100,
+        S2CCVSkills = 2101,
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game's login and game server: the carrier base's requests (repair, sell) on the role's carriers.
 using System;
+using System.Collections.Generic;
 using net_pb;
 
 namespace GameServer
@@ -27,6 +28,37 @@ namespace GameServer
             int missing = MaxHp(cv) - cv.currentHp;
             int rate = Math.Max(1, Tables.Int(Tables.Row("GameConfig", 73), "Arg1"));
             cv.needTime = missing > 0 ? (missing + rate - 1) / rate : -1;
+        }
+
+        /// <summary>
+        /// The carrier's skill points left: CVLevel's SkillPoint_quality at its level less the levels
+        /// its skills have.
+        /// </summary>
+        public static void SetSkillPoints(RoleFleet fleet, S2CAirCraftCarrier cv)
+        {
+            int quality = Tables.Int(Tables.Row("CVData", cv.infoId), "CVQuality");
+            int points = Tables.Int(Tables.Row("CVLevel", cv.level), "SkillPoint_" + quality);
+            List<PBIntKeyValue> skills;
+            if (fleet.skills.TryGetValue(cv.produceId, out skills))
+            {
+                foreach (PBIntKeyValue skill in skills)
+                {
+                    points -= skill.value;
+                }
+            }
+            cv.skillPoint = Math.Max(0, points);
+        }
+
+        /// <summary>Sends the carrier's skills, when it has any.</summary>
+        public static void SendSkills(Connection c, RoleFleet fleet, S2CAirCraftCarrier cv)
+        {
+            List<PBIntKeyValue> skills;
+            if (fleet.skills.TryGetValue(cv.produceId, out skills))
+            {
+                S2CCVSkills msg = new S2CCVSkills { produceId = cv.produceId };
+                msg.skills.AddRange(skills);
+                c.Send(msg);
+            }
         }
 
         /// <summary>

@@ -21,7 +21,9 @@ namespace GameServer
             foreach (S2CAirCraftCarrier cv in fleet.carriers)
             {
                 Carriers.SetRepairTime(cv);
+                Carriers.SetSkillPoints(fleet, cv);
                 c.Send(cv);
+                Carriers.SendSkills(c, fleet, cv);
             }
             S2CWarShipFormations formations = new S2CWarShipFormations { alertFormationId = fleet.alertFormationId };
             formations.formations.AddRange(c.World.CityOf(role).formations);

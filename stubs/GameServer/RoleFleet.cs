@@ -12,6 +12,8 @@ namespace GameServer
         public int alertFormationId;
         /// <summary>The carriers, each known by its produceId.</summary>
         public List<S2CAirCraftCarrier> carriers = new List<S2CAirCraftCarrier>();
+        /// <summary>Each carrier's skills by produceId: key the CVSkill id, value its level.</summary>
+        public Dictionary<int, List<PBIntKeyValue>> skills = new Dictionary<int, List<PBIntKeyValue>>();
 
         /// <summary>The barracks' entry of the ship, made (at 0) when there is none.</summary>
         public S2CTroopInfo Troop(int shipId)

@@ -387,6 +387,17 @@ namespace GameServer
                             needTime = -1,
                         });
                         break;
+                    case "cvskill":
+                        {
+                            RoleFleet fleet = world.FleetOf(long.Parse(f[1]));
+                            int produceId = int.Parse(f[2]);
+                            if (!fleet.skills.ContainsKey(produceId))
+                            {
+                                fleet.skills[produceId] = new List<PBIntKeyValue>();
+                            }
+                            fleet.skills[produceId].Add(new PBIntKeyValue { key = int.Parse(f[3]), value = int.Parse(f[4]) });
+                        }
+                        break;
                     case "guard":
                         world.FleetOf(long.Parse(f[1])).alertFormationId = int.Parse(f[2]);
                         break;
