@@ -1280,6 +1280,30 @@ public class Game : Singleton<Game>
                 S2CCVInfoUpdateEvent((S2CAirCraftCarrier)message);
             }
         }
+        else if (message is S2CCVPieces)
+        {
+            CVMgr.CVPieceList.Clear();
+            foreach (PBIntKeyValue piece in ((S2CCVPieces)message).pieces)
+            {
+                CVMgr.CVPieceList[piece.key] = piece.value;
+            }
+            if (S2CCVPieceUpdateEvent != null)
+            {
+                S2CCVPieceUpdateEvent();
+            }
+        }
+        else if (message is S2CGetCV)
+        {
+            int infoId = ((S2CGetCV)message).info_id;
+            if (CVAddDeleteEvent != null)
+            {
+                CVAddDeleteEvent(infoId);
+            }
+            if (S2CGetCVEvent != null)
+            {
+                S2CGetCVEvent(infoId);
+            }
+        }
         else if (message is S2CCVSkills)
         {
             S2CCVSkills skills = (S2CCVSkills)message;

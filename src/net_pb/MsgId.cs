@@ -216,5 +216,7 @@ namespace net_pb
         S2CPirateWanted = 1904,
         S2CAirCraftCarrierDelete = 2100,
         S2CCVSkills = 2101,
+        S2CCVPieces = 2102,
+        S2CGetCV = 2103,
     }
 }

@@ -11,6 +11,8 @@ namespace GameServer
         public const int NotIdle = -120008;
         /// <summary>The Text id of a sale of the role's only carrier.</summary>
         public const int OnlyCarrier = -120006;
+        /// <summary>The Text id of a carrier asked for without enough of its pieces.</summary>
+        public const int PiecesShort = -19304;
 
         /// <summary>The full health of a carrier: CV_HP + CV_HP_Up * (level - 1) of its CVData row.</summary>
         public static int MaxHp(S2CAirCraftCarrier cv)
@@ -59,6 +61,55 @@ namespace GameServer
                 msg.skills.AddRange(skills);
                 c.Send(msg);
             }
+        }
+
+        /// <summary>The carrier pieces the role holds.</summary>
+        public static void SendPieces(Connection c, RoleFleet fleet)
+        {
+            S2CCVPieces msg = new S2CCVPieces();
+            foreach (PBIntKeyValue piece in fleet.pieces)
+            {
+                msg.pieces.Add(new PBIntKeyValue { key = piece.key, value = piece.value });
+            }
+            c.Send(msg);
+        }
+
+        /// <summary>
+        /// Makes a carrier of the CVData id from CVPieceNum of its pieces (CVPieceID): the pieces
+        /// are spent and a new carrier at level 1, whole and in no formation, joins the fleet.
+        /// Refused when the pieces are short.
+        /// </summary>
+        public static void Exchange(Connection c, C2SExchangeCV msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            var row = Tables.Row("CVData", msg.info_id);
+            if (row == null)
+            {
+                return;
+            }
+            int pieceId = Tables.Int(row, "CVPieceID");
+            int need = Tables.Int(row, "CVPieceNum");
+            PBIntKeyValue held = fleet.pieces.Find(p => p.key == pieceId);
+            if (held == null || held.value < need)
+            {
+                c.Send(new S2CError { text_id = PiecesShort });
+                SendPieces(c, fleet);
+                return;
+            }
+            held.value -= need;
+            int produceId = 1;
+            foreach (S2CAirCraftCarrier other in fleet.carriers)
+            {
+                produceId = Math.Max(produceId, other.produceId + 1);
+            }
+            S2CAirCraftCarrier cv = new S2CAirCraftCarrier { produceId = produceId, infoId = msg.info_id, level = 1, state = 0, formationId = 0 };
+            cv.currentHp = MaxHp(cv);
+            cv.needTime = -1;
+            SetSkillPoints(fleet, cv);
+            fleet.carriers.Add(cv);
+            SendPieces(c, fleet);
+            c.Send(cv);
+            c.Send(new S2CGetCV { info_id = msg.info_id });
         }
 
         /// <summary>

@@ -25,6 +25,7 @@ namespace GameServer
                 c.Send(cv);
                 Carriers.SendSkills(c, fleet, cv);
             }
+            Carriers.SendPieces(c, fleet);
             S2CWarShipFormations formations = new S2CWarShipFormations { alertFormationId = fleet.alertFormationId };
             formations.formations.AddRange(c.World.CityOf(role).formations);
             c.Send(formations);

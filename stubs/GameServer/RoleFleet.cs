@@ -14,6 +14,8 @@ namespace GameServer
         public List<S2CAirCraftCarrier> carriers = new List<S2CAirCraftCarrier>();
         /// <summary>Each carrier's skills by produceId: key the CVSkill id, value its level.</summary>
         public Dictionary<int, List<PBIntKeyValue>> skills = new Dictionary<int, List<PBIntKeyValue>>();
+        /// <summary>The carrier pieces held: key the piece id, value the count.</summary>
+        public List<PBIntKeyValue> pieces = new List<PBIntKeyValue>();
 
         /// <summary>The barracks' entry of the ship, made (at 0) when there is none.</summary>
         public S2CTroopInfo Troop(int shipId)

@@ -89,6 +89,7 @@ namespace GameServer
             On<C2SHallOfWarAllianceMarches>(Rallies.AllianceMarches);
             On<C2SCureByMoney>(Carriers.Cure);
             On<C2SSellCV>(Carriers.Sell);
+            On<C2SExchangeCV>(Carriers.Exchange);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -398,6 +398,9 @@ namespace GameServer
                             fleet.skills[produceId].Add(new PBIntKeyValue { key = int.Parse(f[3]), value = int.Parse(f[4]) });
                         }
                         break;
+                    case "cvpiece":
+                        world.FleetOf(long.Parse(f[1])).pieces.Add(new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) });
+                        break;
                     case "guard":
                         world.FleetOf(long.Parse(f[1])).alertFormationId = int.Parse(f[2]);
                         break;
