@@ -112,6 +112,67 @@ namespace GameServer
             c.Send(new S2CGetCV { info_id = msg.info_id });
         }
 
+        /// <summary>The planes of the hangar, as bag items that hold a plane (item_id its produce id).</summary>
+        public static void SendPlanes(Connection c, RoleFleet fleet)
+        {
+            if (fleet.planes.Count == 0)
+            {
+                return;
+            }
+            S2CItemUpdate msg = new S2CItemUpdate();
+            foreach (PBPlaneInfo plane in fleet.planes)
+            {
+                msg.items.Add(new PBItem { item_id = plane.produce_id, num = 1, plane = plane });
+            }
+            c.Send(msg);
+        }
+
+        /// <summary>
+        /// Puts a plane of the hangar (plane_id its produce id; 0 none) on a deck slot of the
+        /// carrier. A plane already on a deck leaves it first; every carrier changed is sent.
+        /// </summary>
+        public static void ArrangePlane(Connection c, C2SArrangePlane msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            S2CAirCraftCarrier cv = fleet.carriers.Find(a => a.produceId == msg.carrier_id);
+            PBPlaneInfo plane = fleet.planes.Find(p => p.produce_id == msg.plane_id);
+            if (cv == null || (msg.plane_id != 0 && plane == null))
+            {
+                return;
+            }
+            List<S2CAirCraftCarrier> changed = new List<S2CAirCraftCarrier>();
+            if (plane != null)
+            {
+                foreach (S2CAirCraftCarrier other in fleet.carriers)
+                {
+                    foreach (PBIntPlaneInfo slot in other.battlePlane)
+                    {
+                        if (slot.info != null && slot.info.produce_id == plane.produce_id)
+                        {
+                            slot.info = null;
+                            if (!changed.Contains(other))
+                            {
+                                changed.Add(other);
+                            }
+                        }
+                    }
+                }
+            }
+            PBIntPlaneInfo grid = cv.battlePlane.Find(g => g.gridId == msg.grid_id);
+            if (grid == null)
+            {
+                grid = new PBIntPlaneInfo { gridId = msg.grid_id };
+                cv.battlePlane.Add(grid);
+            }
+            grid.info = plane;
+            changed.Remove(cv);
+            changed.Add(cv);
+            foreach (S2CAirCraftCarrier one in changed)
+            {
+                c.Send(one);
+            }
+        }
+
         /// <summary>
         /// Repairs a carrier at once for GameConfig 73's Arg2 gold a started minute of the repair
         /// left (one minute at least); refused when the gold is short.

@@ -26,6 +26,7 @@ namespace GameServer
                 Carriers.SendSkills(c, fleet, cv);
             }
             Carriers.SendPieces(c, fleet);
+            Carriers.SendPlanes(c, fleet);
             S2CWarShipFormations formations = new S2CWarShipFormations { alertFormationId = fleet.alertFormationId };
             formations.formations.AddRange(c.World.CityOf(role).formations);
             c.Send(formations);

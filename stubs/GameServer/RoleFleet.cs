@@ -16,6 +16,8 @@ namespace GameServer
         public Dictionary<int, List<PBIntKeyValue>> skills = new Dictionary<int, List<PBIntKeyValue>>();
         /// <summary>The carrier pieces held: key the piece id, value the count.</summary>
         public List<PBIntKeyValue> pieces = new List<PBIntKeyValue>();
+        /// <summary>The planes of the hangar, each known by its produce_id; a plane on a carrier's deck stays here too.</summary>
+        public List<PBPlaneInfo> planes = new List<PBPlaneInfo>();
 
         /// <summary>The barracks' entry of the ship, made (at 0) when there is none.</summary>
         public S2CTroopInfo Troop(int shipId)

@@ -90,6 +90,7 @@ namespace GameServer
             On<C2SCureByMoney>(Carriers.Cure);
             On<C2SSellCV>(Carriers.Sell);
             On<C2SExchangeCV>(Carriers.Exchange);
+            On<C2SArrangePlane>(Carriers.ArrangePlane);
         }
 
         void On<T>(Action<Connection, T> handler)

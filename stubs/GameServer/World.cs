@@ -401,6 +401,9 @@ namespace GameServer
                     case "cvpiece":
                         world.FleetOf(long.Parse(f[1])).pieces.Add(new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) });
                         break;
+                    case "hangar":
+                        world.FleetOf(long.Parse(f[1])).planes.Add(new PBPlaneInfo { produce_id = int.Parse(f[2]), plane_id = int.Parse(f[3]), level = int.Parse(f[4]) });
+                        break;
                     case "guard":
                         world.FleetOf(long.Parse(f[1])).alertFormationId = int.Parse(f[2]);
                         break;
