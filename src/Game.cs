@@ -1280,6 +1280,13 @@ public class Game : Singleton<Game>
                 S2CCVInfoUpdateEvent((S2CAirCraftCarrier)message);
             }
         }
+        else if (message is S2CAcademySkills)
+        {
+            if (AcademyMgr != null)
+            {
+                AcademyMgr.AcademySkillList = ((S2CAcademySkills)message).skills;
+            }
+        }
         else if (message is S2CCVPieces)
         {
             CVMgr.CVPieceList.Clear();

@@ -218,5 +218,6 @@ namespace net_pb
         S2CCVSkills = 2101,
         S2CCVPieces = 2102,
         S2CGetCV = 2103,
+        S2CAcademySkills = 2104,
     }
 }

@@ -173,6 +173,17 @@ namespace GameServer
             }
         }
 
+        /// <summary>The skills researched in the research lab.</summary>
+        public static void SendAcademy(Connection c, RoleFleet fleet)
+        {
+            S2CAcademySkills msg = new S2CAcademySkills();
+            foreach (PBIntKeyValue skill in fleet.academy)
+            {
+                msg.skills.Add(new PBIntKeyValue { key = skill.key, value = skill.value });
+            }
+            c.Send(msg);
+        }
+
         /// <summary>
         /// Repairs a carrier at once for GameConfig 73's Arg2 gold a started minute of the repair
         /// left (one minute at least); refused when the gold is short.

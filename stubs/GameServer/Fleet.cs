@@ -27,6 +27,7 @@ namespace GameServer
             }
             Carriers.SendPieces(c, fleet);
             Carriers.SendPlanes(c, fleet);
+            Carriers.SendAcademy(c, fleet);
             S2CWarShipFormations formations = new S2CWarShipFormations { alertFormationId = fleet.alertFormationId };
             formations.formations.AddRange(c.World.CityOf(role).formations);
             c.Send(formations);

@@ -18,6 +18,8 @@ namespace GameServer
         public List<PBIntKeyValue> pieces = new List<PBIntKeyValue>();
         /// <summary>The planes of the hangar, each known by its produce_id; a plane on a carrier's deck stays here too.</summary>
         public List<PBPlaneInfo> planes = new List<PBPlaneInfo>();
+        /// <summary>The research lab's skills researched: key the SkillType id, value its level.</summary>
+        public List<PBIntKeyValue> academy = new List<PBIntKeyValue>();
 
         /// <summary>The barracks' entry of the ship, made (at 0) when there is none.</summary>
         public S2CTroopInfo Troop(int shipId)

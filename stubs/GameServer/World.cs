@@ -404,6 +404,9 @@ namespace GameServer
                     case "hangar":
                         world.FleetOf(long.Parse(f[1])).planes.Add(new PBPlaneInfo { produce_id = int.Parse(f[2]), plane_id = int.Parse(f[3]), level = int.Parse(f[4]) });
                         break;
+                    case "academy":
+                        world.FleetOf(long.Parse(f[1])).academy.Add(new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) });
+                        break;
                     case "guard":
                         world.FleetOf(long.Parse(f[1])).alertFormationId = int.Parse(f[2]);
                         break;
