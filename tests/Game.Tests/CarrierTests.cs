@@ -4,8 +4,10 @@ using Xunit;
 /// <summary>
 /// Job 17, carriers: touching the carrier base lists Captain Reed's carriers and shows the centred
 /// one; a damaged carrier is repaired for the gold its missing health costs, and a free carrier is
-/// sold for its price and leaves the list. A repair beyond the player's gold and the sale of a
-/// carrier in a formation are refused.
+/// sold for its price and leaves the list. The skill tree, a plane deployed on the deck, a carrier
+/// made from its pieces (with the get-success card) and the research lab's researches show what the
+/// server holds. A repair beyond the player's gold, the sale of a carrier in a formation and a
+/// carrier asked for without enough pieces are refused.
 /// </summary>
 [Collection("engine")]
 public class CarrierTests : IDisposable
@@ -69,7 +71,46 @@ public class CarrierTests : IDisposable
     }
 
     [Fact]
-    public void ARepairBeyondTheGoldAndTheSaleOfACarrierInAFormationAreRefused()
+    public void SkillsPlanesResearchAndTheLab()
+    {
+        OpenBase(0);
+        Assert.True(player.Click(Base + "Base/Info/StrengthenBtn"));
+        player.Wait(1);
+        string skills = player.Screen();
+        Assert.Contains("Points \"6\"", skills);
+        Assert.Contains("Name \"Deck Crew Drill\"", skills);
+        Assert.Contains("Level \"3/5\"", skills);
+        Assert.True(player.Click(Session.Center + "CVSkillPanel(Clone)/Close"));
+        player.Wait(1);
+
+        Assert.True(player.Click(Base + "Base/Info/Plane1"));
+        player.Wait(1.5f);
+        string hangar = player.Screen();
+        Assert.Contains("Name \"Hellcat\"", hangar);
+        Assert.Contains("Level \"Lv.1\"", hangar);
+        Assert.True(player.Click(Session.Center + "CVAirDeployPanel(Clone)/OkBtn"));
+        player.Wait(2);
+        Assert.Contains("Lv \"Lv.3\"", player.Screen());
+
+        Assert.True(player.Click(Base + "Tabs/ResearchTab"));
+        player.Wait(1);
+        Assert.Contains("Label \"12 / 10\"", player.Screen());
+        Assert.True(player.Click(Base + "Research/Scroll/Table/CVResearchList30001"));
+        player.Wait(1.5f);
+        string got = player.Screen();
+        Assert.Contains("Title \"New carrier!\"", got);
+        Assert.Contains("Name \"Sea Hawk\"", got);
+
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building12/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        string lab = player.Screen();
+        Assert.Contains("Title \"Research Lab Lv.2\"", lab);
+        Assert.Contains("Name \"Ship Armor\"", lab);
+        Assert.Contains("Level \"2\"", lab);
+    }
+
+    [Fact]
+    public void ARepairBeyondTheGoldTheSaleOfACarrierInAFormationAndACarrierWithoutItsPiecesAreRefused()
     {
         OpenBase(0);
         Assert.True(player.Click(Base + "Base/Info/SellBtn"));
@@ -95,5 +136,13 @@ public class CarrierTests : IDisposable
         Assert.Contains("Not enough gold.", refused);
         Assert.Contains("Hp \"Repaired in 20m 10s\"", refused);
         Assert.Equal("820", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);
+        // A notice stays 2.5 s; the next one waits for it.
+        player.Wait(2.5f);
+
+        Assert.True(player.Click(Base + "Tabs/ResearchTab"));
+        player.Wait(1);
+        Assert.True(player.Click(Base + "Research/Scroll/Table/CVResearchList30002"));
+        player.Wait(0.5f);
+        Assert.Contains("Not enough pieces to build this carrier.", player.Screen());
     }
 }
