@@ -101,10 +101,19 @@ public class CarrierTests : IDisposable
         Assert.Contains("Title \"New carrier!\"", got);
         Assert.Contains("Name \"Sea Hawk\"", got);
 
+        // The research lab is built on the free lot 12 (for 1 gold), then opened.
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building12/CityOutCityPrefab(Clone)"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "BuildingListUI(Clone)/Scroll/Grid/BuildingItem1"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "BuildingRequirementUI (Clone)/Bottom/Gold"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
+        player.Wait(2);
         Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building12/CityBuildingPrefab(Clone)"));
         player.Wait(2);
         string lab = player.Screen();
-        Assert.Contains("Title \"Research Lab Lv.2\"", lab);
+        Assert.Contains("Title \"Research Lab Lv.1\"", lab);
         Assert.Contains("Name \"Ship Armor\"", lab);
         Assert.Contains("Level \"2\"", lab);
     }
