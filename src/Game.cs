@@ -1280,6 +1280,56 @@ public class Game : Singleton<Game>
                 S2CCVInfoUpdateEvent((S2CAirCraftCarrier)message);
             }
         }
+        else if (message is S2CAcademySkills)
+        {
+            if (AcademyMgr != null)
+            {
+                AcademyMgr.AcademySkillList = ((S2CAcademySkills)message).skills;
+            }
+        }
+        else if (message is S2CCVPieces)
+        {
+            CVMgr.CVPieceList.Clear();
+            foreach (PBIntKeyValue piece in ((S2CCVPieces)message).pieces)
+            {
+                CVMgr.CVPieceList[piece.key] = piece.value;
+            }
+            if (S2CCVPieceUpdateEvent != null)
+            {
+                S2CCVPieceUpdateEvent();
+            }
+        }
+        else if (message is S2CGetCV)
+        {
+            int infoId = ((S2CGetCV)message).info_id;
+            if (CVAddDeleteEvent != null)
+            {
+                CVAddDeleteEvent(infoId);
+            }
+            if (S2CGetCVEvent != null)
+            {
+                S2CGetCVEvent(infoId);
+            }
+        }
+        else if (message is S2CCVSkills)
+        {
+            S2CCVSkills skills = (S2CCVSkills)message;
+            CVMgr.CVSkillDic[skills.produceId] = skills.skills;
+        }
+        else if (message is S2CAirCraftCarrierDelete)
+        {
+            int produceId = ((S2CAirCraftCarrierDelete)message).produceId;
+            S2CAirCraftCarrier sold = CVMgr.GetCV(produceId);
+            if (sold != null)
+            {
+                CVMgr.CVInfoList.Remove(sold);
+                CVMgr.IsDeleteCV = true;
+                if (CVAddDeleteEvent != null)
+                {
+                    CVAddDeleteEvent(sold.infoId);
+                }
+            }
+        }
         else if (message is S2CNewGuide)
         {
             if (FreshmanGuideMgr != null)

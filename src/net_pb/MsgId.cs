@@ -219,5 +219,10 @@ namespace net_pb
         S2CMiracleChangeState = 2251,
         S2CGoAllOutState = 2252,
         S2CAutoDefenceState = 2253,
+        S2CAirCraftCarrierDelete = 2100,
+        S2CCVSkills = 2101,
+        S2CCVPieces = 2102,
+        S2CGetCV = 2103,
+        S2CAcademySkills = 2104,
     }
 }

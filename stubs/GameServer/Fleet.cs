@@ -20,8 +20,14 @@ namespace GameServer
             RoleFleet fleet = c.World.FleetOf(role.role_id);
             foreach (S2CAirCraftCarrier cv in fleet.carriers)
             {
+                Carriers.SetRepairTime(cv);
+                Carriers.SetSkillPoints(fleet, cv);
                 c.Send(cv);
+                Carriers.SendSkills(c, fleet, cv);
             }
+            Carriers.SendPieces(c, fleet);
+            Carriers.SendPlanes(c, fleet);
+            Carriers.SendAcademy(c, fleet);
             S2CWarShipFormations formations = new S2CWarShipFormations { alertFormationId = fleet.alertFormationId };
             formations.formations.AddRange(c.World.CityOf(role).formations);
             c.Send(formations);

@@ -12,6 +12,14 @@ namespace GameServer
         public int alertFormationId;
         /// <summary>The carriers, each known by its produceId.</summary>
         public List<S2CAirCraftCarrier> carriers = new List<S2CAirCraftCarrier>();
+        /// <summary>Each carrier's skills by produceId: key the CVSkill id, value its level.</summary>
+        public Dictionary<int, List<PBIntKeyValue>> skills = new Dictionary<int, List<PBIntKeyValue>>();
+        /// <summary>The carrier pieces held: key the piece id, value the count.</summary>
+        public List<PBIntKeyValue> pieces = new List<PBIntKeyValue>();
+        /// <summary>The planes of the hangar, each known by its produce_id; a plane on a carrier's deck stays here too.</summary>
+        public List<PBPlaneInfo> planes = new List<PBPlaneInfo>();
+        /// <summary>The research lab's skills researched: key the SkillType id, value its level.</summary>
+        public List<PBIntKeyValue> academy = new List<PBIntKeyValue>();
 
         /// <summary>The barracks' entry of the ship, made (at 0) when there is none.</summary>
         public S2CTroopInfo Troop(int shipId)

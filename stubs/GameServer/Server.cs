@@ -94,6 +94,10 @@ namespace GameServer
             On<C2SAutoDefenceState>(DockAlert.AutoDefence);
             On<C2SPlaneLevelUp>(Aircraft.LevelUp);
             On<C2SPlaneQualityUp>(Aircraft.QualityUp);
+            On<C2SCureByMoney>(Carriers.Cure);
+            On<C2SSellCV>(Carriers.Sell);
+            On<C2SExchangeCV>(Carriers.Exchange);
+            On<C2SArrangePlane>(Carriers.ArrangePlane);
         }
 
         void On<T>(Action<Connection, T> handler)

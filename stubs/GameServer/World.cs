@@ -391,6 +391,26 @@ namespace GameServer
                             needTime = -1,
                         });
                         break;
+                    case "cvskill":
+                        {
+                            RoleFleet fleet = world.FleetOf(long.Parse(f[1]));
+                            int produceId = int.Parse(f[2]);
+                            if (!fleet.skills.ContainsKey(produceId))
+                            {
+                                fleet.skills[produceId] = new List<PBIntKeyValue>();
+                            }
+                            fleet.skills[produceId].Add(new PBIntKeyValue { key = int.Parse(f[3]), value = int.Parse(f[4]) });
+                        }
+                        break;
+                    case "cvpiece":
+                        world.FleetOf(long.Parse(f[1])).pieces.Add(new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) });
+                        break;
+                    case "hangar":
+                        world.FleetOf(long.Parse(f[1])).planes.Add(new PBPlaneInfo { produce_id = int.Parse(f[2]), plane_id = int.Parse(f[3]), level = int.Parse(f[4]) });
+                        break;
+                    case "academy":
+                        world.FleetOf(long.Parse(f[1])).academy.Add(new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) });
+                        break;
                     case "guard":
                         world.FleetOf(long.Parse(f[1])).alertFormationId = int.Parse(f[2]);
                         break;

@@ -1,0 +1,252 @@
+// Stand-in for the game's login and game server: the carrier base's requests (repair, sell) on the role's carriers.
+using System;
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServer
+{
+    public static class Carriers
+    {
+        /// <summary>The Text id of a sale of a carrier that is in a formation, at sea or under repair.</summary>
+        public const int NotIdle = -120008;
+        /// <summary>The Text id of a sale of the role's only carrier.</summary>
+        public const int OnlyCarrier = -120006;
+        /// <summary>The Text id of a carrier asked for without enough of its pieces.</summary>
+        public const int PiecesShort = -19304;
+
+        /// <summary>The full health of a carrier: CV_HP + CV_HP_Up * (level - 1) of its CVData row.</summary>
+        public static int MaxHp(S2CAirCraftCarrier cv)
+        {
+            var row = Tables.Row("CVData", cv.infoId);
+            return Tables.Int(row, "CV_HP") + Tables.Int(row, "CV_HP_Up") * (cv.level - 1);
+        }
+
+        /// <summary>
+        /// Sets the seconds of repair left from the health missing, at GameConfig 73's Arg1 health a
+        /// second; -1 when the carrier is whole.
+        /// </summary>
+        public static void SetRepairTime(S2CAirCraftCarrier cv)
+        {
+            int missing = MaxHp(cv) - cv.currentHp;
+            int rate = Math.Max(1, Tables.Int(Tables.Row("GameConfig", 73), "Arg1"));
+            cv.needTime = missing > 0 ? (missing + rate - 1) / rate : -1;
+        }
+
+        /// <summary>
+        /// The carrier's skill points left: CVLevel's SkillPoint_quality at its level less the levels
+        /// its skills have.
+        /// </summary>
+        public static void SetSkillPoints(RoleFleet fleet, S2CAirCraftCarrier cv)
+        {
+            int quality = Tables.Int(Tables.Row("CVData", cv.infoId), "CVQuality");
+            int points = Tables.Int(Tables.Row("CVLevel", cv.level), "SkillPoint_" + quality);
+            List<PBIntKeyValue> skills;
+            if (fleet.skills.TryGetValue(cv.produceId, out skills))
+            {
+                foreach (PBIntKeyValue skill in skills)
+                {
+                    points -= skill.value;
+                }
+            }
+            cv.skillPoint = Math.Max(0, points);
+        }
+
+        /// <summary>Sends the carrier's skills, when it has any.</summary>
+        public static void SendSkills(Connection c, RoleFleet fleet, S2CAirCraftCarrier cv)
+        {
+            List<PBIntKeyValue> skills;
+            if (fleet.skills.TryGetValue(cv.produceId, out skills))
+            {
+                S2CCVSkills msg = new S2CCVSkills { produceId = cv.produceId };
+                msg.skills.AddRange(skills);
+                c.Send(msg);
+            }
+        }
+
+        /// <summary>The carrier pieces the role holds.</summary>
+        public static void SendPieces(Connection c, RoleFleet fleet)
+        {
+            S2CCVPieces msg = new S2CCVPieces();
+            foreach (PBIntKeyValue piece in fleet.pieces)
+            {
+                msg.pieces.Add(new PBIntKeyValue { key = piece.key, value = piece.value });
+            }
+            c.Send(msg);
+        }
+
+        /// <summary>
+        /// Makes a carrier of the CVData id from CVPieceNum of its pieces (CVPieceID): the pieces
+        /// are spent and a new carrier at level 1, whole and in no formation, joins the fleet.
+        /// Refused when the pieces are short.
+        /// </summary>
+        public static void Exchange(Connection c, C2SExchangeCV msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            var row = Tables.Row("CVData", msg.info_id);
+            if (row == null)
+            {
+                return;
+            }
+            int pieceId = Tables.Int(row, "CVPieceID");
+            int need = Tables.Int(row, "CVPieceNum");
+            PBIntKeyValue held = fleet.pieces.Find(p => p.key == pieceId);
+            if (held == null || held.value < need)
+            {
+                c.Send(new S2CError { text_id = PiecesShort });
+                SendPieces(c, fleet);
+                return;
+            }
+            held.value -= need;
+            int produceId = 1;
+            foreach (S2CAirCraftCarrier other in fleet.carriers)
+            {
+                produceId = Math.Max(produceId, other.produceId + 1);
+            }
+            S2CAirCraftCarrier cv = new S2CAirCraftCarrier { produceId = produceId, infoId = msg.info_id, level = 1, state = 0, formationId = 0 };
+            cv.currentHp = MaxHp(cv);
+            cv.needTime = -1;
+            SetSkillPoints(fleet, cv);
+            fleet.carriers.Add(cv);
+            SendPieces(c, fleet);
+            c.Send(cv);
+            c.Send(new S2CGetCV { info_id = msg.info_id });
+        }
+
+        /// <summary>The planes of the hangar, as bag items that hold a plane (item_id its produce id).</summary>
+        public static void SendPlanes(Connection c, RoleFleet fleet)
+        {
+            if (fleet.planes.Count == 0)
+            {
+                return;
+            }
+            S2CItemUpdate msg = new S2CItemUpdate();
+            foreach (PBPlaneInfo plane in fleet.planes)
+            {
+                msg.items.Add(new PBItem { item_id = plane.produce_id, num = 1, plane = plane });
+            }
+            c.Send(msg);
+        }
+
+        /// <summary>
+        /// Puts a plane of the hangar (plane_id its produce id; 0 none) on a deck slot of the
+        /// carrier. A plane already on a deck leaves it first; every carrier changed is sent.
+        /// </summary>
+        public static void ArrangePlane(Connection c, C2SArrangePlane msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            S2CAirCraftCarrier cv = fleet.carriers.Find(a => a.produceId == msg.carrier_id);
+            PBPlaneInfo plane = fleet.planes.Find(p => p.produce_id == msg.plane_id);
+            if (cv == null || (msg.plane_id != 0 && plane == null))
+            {
+                return;
+            }
+            List<S2CAirCraftCarrier> changed = new List<S2CAirCraftCarrier>();
+            if (plane != null)
+            {
+                foreach (S2CAirCraftCarrier other in fleet.carriers)
+                {
+                    foreach (PBIntPlaneInfo slot in other.battlePlane)
+                    {
+                        if (slot.info != null && slot.info.produce_id == plane.produce_id)
+                        {
+                            slot.info = null;
+                            if (!changed.Contains(other))
+                            {
+                                changed.Add(other);
+                            }
+                        }
+                    }
+                }
+            }
+            PBIntPlaneInfo grid = cv.battlePlane.Find(g => g.gridId == msg.grid_id);
+            if (grid == null)
+            {
+                grid = new PBIntPlaneInfo { gridId = msg.grid_id };
+                cv.battlePlane.Add(grid);
+            }
+            grid.info = plane;
+            changed.Remove(cv);
+            changed.Add(cv);
+            foreach (S2CAirCraftCarrier one in changed)
+            {
+                c.Send(one);
+            }
+        }
+
+        /// <summary>The skills researched in the research lab.</summary>
+        public static void SendAcademy(Connection c, RoleFleet fleet)
+        {
+            S2CAcademySkills msg = new S2CAcademySkills();
+            foreach (PBIntKeyValue skill in fleet.academy)
+            {
+                msg.skills.Add(new PBIntKeyValue { key = skill.key, value = skill.value });
+            }
+            c.Send(msg);
+        }
+
+        /// <summary>
+        /// Repairs a carrier at once for GameConfig 73's Arg2 gold a started minute of the repair
+        /// left (one minute at least); refused when the gold is short.
+        /// </summary>
+        public static void Cure(Connection c, C2SCureByMoney msg)
+        {
+            S2CAirCraftCarrier cv = c.World.FleetOf(c.role.role_id).carriers.Find(a => a.produceId == msg.carrier_id);
+            if (cv == null)
+            {
+                return;
+            }
+            SetRepairTime(cv);
+            if (cv.needTime < 0)
+            {
+                c.Send(cv);
+                return;
+            }
+            int minutes = (int)((cv.needTime + 59) / 60);
+            long cost = (long)Math.Max(1, minutes) * Tables.Int(Tables.Row("GameConfig", 73), "Arg2");
+            RoleCity city = c.World.CityOf(c.role);
+            if (cost > city.gold)
+            {
+                c.Send(new S2CError { text_id = Items.GoldNotEnough });
+                return;
+            }
+            city.gold -= cost;
+            cv.currentHp = MaxHp(cv);
+            cv.needTime = -1;
+            if (cv.state == 3)
+            {
+                cv.state = cv.formationId > 0 ? 1 : 0;
+            }
+            c.Send(City.RoleInfo(c.World, c.role));
+            c.Send(cv);
+        }
+
+        /// <summary>
+        /// Sells a carrier that is in no formation and idle (state 0) for its CVData CVSale gold; the
+        /// carrier is gone.
+        /// </summary>
+        public static void Sell(Connection c, C2SSellCV msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            S2CAirCraftCarrier cv = fleet.carriers.Find(a => a.produceId == msg.carrier_id);
+            if (cv == null)
+            {
+                return;
+            }
+            if (fleet.carriers.Count == 1)
+            {
+                c.Send(new S2CError { text_id = OnlyCarrier });
+                return;
+            }
+            if (cv.state != 0 || cv.formationId > 0)
+            {
+                c.Send(new S2CError { text_id = NotIdle });
+                return;
+            }
+            fleet.carriers.Remove(cv);
+            RoleCity city = c.World.CityOf(c.role);
+            city.gold += Tables.Int(Tables.Row("CVData", cv.infoId), "CVSale");
+            c.Send(City.RoleInfo(c.World, c.role));
+            c.Send(new S2CAirCraftCarrierDelete { produceId = cv.produceId });
+        }
+    }
+}
