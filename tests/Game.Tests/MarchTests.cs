@@ -25,9 +25,9 @@ public class MarchTests : IDisposable
     public void AFormationSailsFightsAndComesHome()
     {
         Assert.True(player.Click(Session.Bar + "MainBtn"));
-        player.Wait(2);
+        player.Wait(3);
         Assert.True(player.Click(World + "WorldScene/Lands/Land_310_189"));
-        player.Wait(1);
+        player.Wait(2);
         Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Attack"));
         player.Wait(2);
 
