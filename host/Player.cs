@@ -27,6 +27,7 @@ public class Player
         Engine.Reset();
         // A new start holds no session of an earlier start in this process (the tests start many).
         Singleton<Game>.Instance.ClearLocalData_bw();
+        World.Instance = new World();
         if (withServer)
         {
             player.server = GameServer.Server.Start(0);
