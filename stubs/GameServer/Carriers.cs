@@ -112,21 +112,6 @@ namespace GameServer
             c.Send(new S2CGetCV { info_id = msg.info_id });
         }
 
-        /// <summary>The planes of the hangar, as bag items that hold a plane (item_id its produce id).</summary>
-        public static void SendPlanes(Connection c, RoleFleet fleet)
-        {
-            if (fleet.planes.Count == 0)
-            {
-                return;
-            }
-            S2CItemUpdate msg = new S2CItemUpdate();
-            foreach (PBPlaneInfo plane in fleet.planes)
-            {
-                msg.items.Add(new PBItem { item_id = plane.produce_id, num = 1, plane = plane });
-            }
-            c.Send(msg);
-        }
-
         /// <summary>
         /// Puts a plane of the hangar (plane_id its produce id; 0 none) on a deck slot of the
         /// carrier. A plane already on a deck leaves it first; every carrier changed is sent.

@@ -405,9 +405,6 @@ namespace GameServer
                     case "cvpiece":
                         world.FleetOf(long.Parse(f[1])).pieces.Add(new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) });
                         break;
-                    case "hangar":
-                        world.FleetOf(long.Parse(f[1])).planes.Add(new PBPlaneInfo { produce_id = int.Parse(f[2]), plane_id = int.Parse(f[3]), level = int.Parse(f[4]) });
-                        break;
                     case "academy":
                         world.FleetOf(long.Parse(f[1])).academy.Add(new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) });
                         break;
@@ -437,12 +434,9 @@ namespace GameServer
                         world.wonderScores[long.Parse(f[1])] = new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) };
                         break;
                     case "plane":
-                        world.City(long.Parse(f[1])).items.Add(new PBItem
-                        {
-                            item_id = int.Parse(f[2]),
-                            num = 1,
-                            plane = new PBPlaneInfo { produce_id = int.Parse(f[2]), plane_id = int.Parse(f[3]), level = int.Parse(f[4]), exp = long.Parse(f[5]) },
-                        });
+                        PBPlaneInfo plane = new PBPlaneInfo { produce_id = int.Parse(f[2]), plane_id = int.Parse(f[3]), level = int.Parse(f[4]), exp = long.Parse(f[5]) };
+                        world.City(long.Parse(f[1])).items.Add(new PBItem { item_id = plane.produce_id, num = 1, plane = plane });
+                        world.FleetOf(long.Parse(f[1])).planes.Add(plane);
                         break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");

@@ -90,7 +90,7 @@ public class CarrierTests : IDisposable
         Assert.Contains("Level \"Lv.1\"", hangar);
         Assert.True(player.Click(Session.Center + "CVAirDeployPanel(Clone)/OkBtn"));
         player.Wait(2);
-        Assert.Contains("Lv \"Lv.3\"", player.Screen());
+        Assert.Contains("Lv \"Lv.1\"", player.Screen());
 
         Assert.True(player.Click(Base + "Tabs/ResearchTab"));
         player.Wait(1);
