@@ -55,9 +55,28 @@ namespace GameServer
                     march = new PBWatchMarch { owner = owner == null ? string.Empty : owner.name, point = new PBPoint { x = from.x, y = from.y }, currTime = now - march.start, targetTime = march.total },
                     target = new PBWatchTarget { intent = march.intent, point = new PBPoint { x = to.x, y = to.y } },
                     troop = new PBWatchTroop { alliance_name = alliance == null ? string.Empty : alliance.name },
-                    troopInfo = new PBWatchTroopInfo(),
+                    troopInfo = TroopInfo(world, march.owner),
                 },
             };
+        }
+
+        /// <summary>The fleet that the radar sees: the sender's first formation that holds ships, with its carrier.</summary>
+        static PBWatchTroopInfo TroopInfo(World world, long owner)
+        {
+            PBWatchTroopInfo info = new PBWatchTroopInfo();
+            RoleCity city;
+            S2CWarShipFormation fleet = world.cities.TryGetValue(owner, out city) ? city.formations.Find(f => f.ship.Count > 0) : null;
+            if (fleet == null)
+            {
+                return info;
+            }
+            S2CAirCraftCarrier cv = world.FleetOf(owner).carriers.Find(a => a.produceId == fleet.airCraft);
+            if (cv != null)
+            {
+                info.airCraft = new S2CAirCraftCarrierMini { infoId = cv.infoId, level = cv.level, currentHp = cv.currentHp };
+            }
+            info.typeTroop.AddRange(fleet.ship);
+            return info;
         }
     }
 }

@@ -4,14 +4,21 @@ using Xunit;
 /// <summary>
 /// Job 27, the watchtower: touching the radar lists the marches heading for the city, as the server
 /// sends them on entering the game; a row opens the level-difference window, which shows only what
-/// the radar's level lets the player see.
+/// the radar's level lets the player see (above level 10, the coming fleet's carrier and ships).
 /// </summary>
 [Collection("engine")]
 public class WatchTowerTests : IDisposable
 {
     const string Radar = Session.Center + "Building_4(Clone)/";
 
-    Player player = Session.EnterCity();
+    Player player;
+
+    void OpenRadar(string deviceCode)
+    {
+        player = Session.EnterCity(deviceCode: deviceCode);
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building5/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+    }
 
     public void Dispose()
     {
@@ -21,8 +28,7 @@ public class WatchTowerTests : IDisposable
     [Fact]
     public void TheRadarListsTheIncomingMarchesAndALevelOneRadarShowsOnlyWhatComes()
     {
-        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building5/CityBuildingPrefab(Clone)"));
-        player.Wait(2);
+        OpenRadar("dev-001");
         string list = player.Screen();
         Assert.Contains("Title \"Radar Lv.1\"", list);
         Assert.Contains("Des \"A fleet is coming to attack you.\"", list);
@@ -36,5 +42,20 @@ public class WatchTowerTests : IDisposable
         Assert.Contains("FiveTitleInfo \"Enemy attack\"", detail);
         Assert.Contains("FiveAimInfo \"A fleet is coming to attack you.\"", detail);
         Assert.DoesNotContain("ElevenInfo", detail);
+    }
+
+    [Fact]
+    public void ARadarAboveLevelTenShowsTheComingFleetByCarrierAndShips()
+    {
+        // Captain Morrow's radar is at level 12: Commodore Vance's carrier and ships show, not their counts.
+        OpenRadar("dev-002");
+        Assert.Contains("Title \"Radar Lv.12\"", player.Screen());
+        Assert.True(player.Click(Radar + "Index/Scroll/Table/item10000"));
+        player.Wait(1);
+        string detail = player.Screen();
+        Assert.Contains("FifteenAttackPlayerName \"Commodore Vance\"", detail);
+        Assert.Contains("Name \"Iron Albatross\"", detail);
+        Assert.Contains("Head Ship4", detail);
+        Assert.DoesNotContain("Num \"120\"", detail);
     }
 }
