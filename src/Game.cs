@@ -1977,6 +1977,13 @@ public class Game : Singleton<Game>
                 DefendWarshipFormation((S2CDefendWarshipFormation)message);
             }
         }
+        else if (message is S2CEmbassyReinforces)
+        {
+            if (EmbassyReinforcesSuccess != null)
+            {
+                EmbassyReinforcesSuccess(((S2CEmbassyReinforces)message).marches);
+            }
+        }
         else if (message is S2CError)
         {
             // A refused request: the notice tells why (not enough gold ...).

@@ -224,5 +224,6 @@ namespace net_pb
         S2CCVPieces = 2102,
         S2CGetCV = 2103,
         S2CAcademySkills = 2104,
+        S2CEmbassyReinforces = 2350,
     }
 }

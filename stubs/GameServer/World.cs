@@ -77,6 +77,8 @@ namespace GameServer
         public Watches watches = new Watches();
         /// <summary>The rallies that the alliances' members lead.</summary>
         public Rallies rallies = new Rallies();
+        /// <summary>The fleets that alliance members keep stationed at each other's cities (h21).</summary>
+        public AllianceArmies allianceArmies = new AllianceArmies();
 
         public static World Load(string path)
         {
@@ -432,6 +434,9 @@ namespace GameServer
                         break;
                     case "wonderscore":
                         world.wonderScores[long.Parse(f[1])] = new PBIntKeyValue { key = int.Parse(f[2]), value = int.Parse(f[3]) };
+                        break;
+                    case "reinforce":
+                        world.allianceArmies.Load(f);
                         break;
                     case "plane":
                         PBPlaneInfo plane = new PBPlaneInfo { produce_id = int.Parse(f[2]), plane_id = int.Parse(f[3]), level = int.Parse(f[4]), exp = long.Parse(f[5]) };
