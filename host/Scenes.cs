@@ -28,6 +28,14 @@ public static class Scenes
             NGUITools.AddChild(camera, (GameObject)Resources.Load("Prefabs/WorldUI/WorldUIMain")).name = "WorldUIMain";
             return true;
         }
+        if (name == "BattleScene")
+        {
+            // The battle: the scene's object that plays the fight, and the battle screen and its result under the UI camera.
+            Object.Instantiate(Resources.Load("Prefabs/Battle/BattleScene")).name = "BattleScene";
+            NGUITools.AddChild(camera, (GameObject)Resources.Load("Prefabs/Battle/BattleUI")).name = "BattleUI";
+            NGUITools.AddChild(camera, (GameObject)Resources.Load("Prefabs/Battle/BattleResultUI")).name = "BattleResultUI";
+            return true;
+        }
         if (name == "Loading")
         {
             camera.AddComponent<LoadNextScene>();

@@ -1108,7 +1108,11 @@ public class Game : Singleton<Game>
         }
         else if (message is net_pb.S2CFightResult)
         {
+            // The fight the player asked to see: the battle scene plays it.
             S2CFightResult = (net_pb.S2CFightResult)message;
+            IsCityScene = false;
+            Singleton<LoadingMgr>.Instance.NextScene = "BattleScene";
+            Application.LoadLevel("Loading");
         }
         else if (!HandleCity(message) && !HandleAlliance(message) && !HandleMail(message) && !HandleFleet(message))
         {

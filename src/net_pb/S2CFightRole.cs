@@ -15,5 +15,6 @@ namespace net_pb
         [ProtoMember(4)] public int currentHp;
         [ProtoMember(5)] public long addExp;
         [ProtoMember(6)] public long exp;
+        [ProtoMember(7)] public long roleId; // the side's role, so a player knows which side is his
     }
 }

@@ -131,8 +131,8 @@ namespace GameServer
 
         /// <summary>
         /// The march reaches its tile: against a city or a held tile the two sides' ships fight (more
-        /// ships win; the winner keeps the difference), the result goes to the player with a tip, and
-        /// the march turns home over the same time.
+        /// ships win; the winner keeps the difference), the result is kept for the player to see (a tip
+        /// tells of it), and the march turns home over the same time.
         /// </summary>
         static void Arrive(Going g, long now)
         {
@@ -141,31 +141,22 @@ namespace GameServer
             PBRss rss = role == null ? null : world.map.At(world, role.server_id, g.march.target.x, g.march.target.y);
             if (rss != null && rss.roleId != 0 && rss.roleId != g.roleId)
             {
-                int attacker = Ships(g.formation);
-                int defender = 0;
                 RoleCity held;
-                if (world.cities.TryGetValue(rss.roleId, out held))
-                {
-                    foreach (S2CWarShipFormation f in held.formations)
-                    {
-                        defender += Ships(f);
-                    }
-                }
-                bool win = attacker > defender;
+                List<S2CWarShipFormation> defending = world.cities.TryGetValue(rss.roleId, out held) ? held.formations : new List<S2CWarShipFormation>();
+                S2CFightResult fight = Fights.Fight(world, g.roleId, new List<S2CWarShipFormation> { g.formation }, rss.roleId, defending);
+                bool win = fight.result.result;
                 long fightId = g.march.marchId;
-                S2CFightResult fight = new S2CFightResult
-                {
-                    result = new PBFightOutcome { result = win, attacker = new PBFightSideReward(), defender = new PBFightSideReward() },
-                    attaker = new S2CFightRole { hp = attacker, currentHp = win ? attacker - defender : 0 },
-                    defender = new S2CFightRole { hp = defender, currentHp = win ? 0 : defender - attacker },
-                };
                 lock (marches)
                 {
                     fights[fightId] = fight;
                 }
                 g.march.state = Fighting;
                 g.c.Send(new S2CPlayerMarchChange { march = g.march });
-                g.c.Send(fight);
+                S2CAirCraftCarrier cv = world.FleetOf(g.roleId).carriers.Find(a => a.formationId == g.formation.formationId);
+                if (cv != null)
+                {
+                    g.c.Send(cv);
+                }
                 g.c.Send(new S2CShowFight { fight = new PBArg3 { arg1 = (int)fightId, arg2 = g.formation.formationId, arg3 = win ? 1 : 0 } });
             }
             g.march.state = Return;
@@ -184,16 +175,6 @@ namespace GameServer
             g.formation.state = g.before;
             g.c.Send(new S2CPlayerMarchChange { march = g.march, over = true });
             g.c.Send(g.formation);
-        }
-
-        static int Ships(S2CWarShipFormation formation)
-        {
-            int n = 0;
-            foreach (S2CGridWarShip s in formation.ship)
-            {
-                n += s.num;
-            }
-            return n;
         }
     }
 }
