@@ -2,8 +2,9 @@ using Xunit;
 
 /// <summary>
 /// Job 29, battle: the More menu's battle tip switch (BattleVolumeControl, role data 208) turns the
-/// tips about the player's battles off and on as the server answers. The battle scene itself has
-/// no way in from a player's action (see the issue note).
+/// tips about the player's battles off and on as the server answers; a march's battle tip's "go to
+/// see" plays the fight the server kept, round by round, then shows its result, and returns to the city;
+/// the fleet comes home with its lost ships gone.
 /// </summary>
 [Collection("engine")]
 public class BattleTests
@@ -25,6 +26,56 @@ public class BattleTests
         Assert.True(player.Click(sw));
         player.Wait(1);
         Assert.Equal("On", player.Find(sw + "/State").GetComponent<UILabel>().text);
+        player.Stop();
+    }
+
+    [Fact]
+    public void GoingToSeeABattlePlaysItsRoundsThenTheResult()
+    {
+        const string World = "UIRoot/Camera/WorldUIMain/";
+        const string Result = "UIRoot/Camera/BattleResultUI/";
+        Player player = Session.EnterCity();
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(3);
+        Assert.True(player.Click(World + "WorldScene/Lands/Land_310_189"));
+        player.Wait(2);
+        Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Attack"));
+        player.Wait(2);
+        Assert.True(player.Click(Session.Center + "WorldArmSendFormationUI(Clone)/Scroll/Parent/Formation3/FormationListBtn3"));
+        player.Wait(2);
+        Assert.True(player.Click(Session.Center + "DockFormationInfo(Clone)/Ok"));
+        player.Wait(6);
+        Assert.Null(Game.S2CFightResult);
+
+        Assert.True(player.Click(World + "TopRight/WorldBattleTip(Clone)/See"));
+        player.Wait(1.5f);
+        string screen = player.Screen();
+        Assert.Contains("Round \"Round 1/3\"", screen);
+        Assert.Contains("Level \"Lv.5\"", screen);
+        Assert.DoesNotContain("BattleResultUI", screen);
+
+        player.Wait(3);
+        screen = player.Screen();
+        Assert.Contains("Round \"Round 3/3\"", screen);
+        Assert.Contains("Win \"Victory\"", screen);
+        Assert.Contains("Num \"-50\"", screen);
+
+        Assert.True(player.Click(Result + "Return"));
+        player.Wait(3);
+        Assert.NotNull(player.Find(World + "BottomUI/BottomCityPanel/MainBtn"));
+
+        // Home again, the fleet has the 50 ships it lost fewer (100 and 60 before).
+        player.Wait(6);
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(3);
+        Assert.True(player.Click(World + "WorldScene/Lands/Land_310_189"));
+        player.Wait(2);
+        Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Attack"));
+        player.Wait(2);
+        Assert.True(player.Click(Session.Center + "WorldArmSendFormationUI(Clone)/Scroll/Parent/Formation3/FormationListBtn3"));
+        player.Wait(2);
+        Assert.Equal("68/140", player.Find(Session.Center + "DockFormationInfo(Clone)/Slots/Slot4/Num").GetComponent<UILabel>().text);
+        Assert.Equal("42/140", player.Find(Session.Center + "DockFormationInfo(Clone)/Slots/Slot5/Num").GetComponent<UILabel>().text);
         player.Stop();
     }
 }
