@@ -46,6 +46,8 @@ public class BattleSceneCtl : MonoBehaviour
 
     IEnumerator Play()
     {
+        // One frame first, so the battle screen's Start has set the saved playback speed.
+        yield return null;
         S2CFightResult fight = Game.S2CFightResult;
         MyselfType = fight.attaker.roleId == Singleton<Game>.Instance.ClientRoleInfo.role_id ? 1 : 2;
         BattleUICtl ui = BattleUICtl.Instance;
