@@ -42,7 +42,11 @@ public class MarchTests : IDisposable
         float going = player.Find(Fleet3).GetComponent<UISlider>().value;
         Assert.True(going > 0 && going < 1, "march under way: " + going);
 
-        player.Wait(4);
+        // The fleet arrives after about five seconds (server time); the tip then shows for a few.
+        for (int i = 0; i < 100 && player.Find(World + "TopRight/WorldBattleTip(Clone)") == null; i++)
+        {
+            player.Wait(0.1f);
+        }
         Assert.Contains("Result \"Victory\"", player.Screen());
 
         player.Wait(6);
