@@ -287,6 +287,7 @@ public class Game : Singleton<Game>
     public Action BuffUpdate;
     /// <summary>Raised with the CVData id of a carrier that was added or sold.</summary>
     public Action<int> CVAddDeleteEvent;
+    /// <summary>Raised when a carrier's skills were reset.</summary>
     public Action CVSkilResetUpdateEvent;
     /// <summary>Raised with a carrier's skill points: key the carrier, value the points.</summary>
     public Action<PBIntKeyValue> CVSkillPointUpdateEvent;
@@ -1282,6 +1283,17 @@ public class Game : Singleton<Game>
             if (S2CCVInfoUpdateEvent != null)
             {
                 S2CCVInfoUpdateEvent((S2CAirCraftCarrier)message);
+            }
+            if (CVSkillPointUpdateEvent != null)
+            {
+                CVSkillPointUpdateEvent(new PBIntKeyValue { key = ((S2CAirCraftCarrier)message).produceId, value = ((S2CAirCraftCarrier)message).skillPoint });
+            }
+        }
+        else if (message is S2CResetCVSkill)
+        {
+            if (CVSkilResetUpdateEvent != null)
+            {
+                CVSkilResetUpdateEvent();
             }
         }
         else if (message is S2CAcademySkills)

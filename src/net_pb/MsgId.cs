@@ -224,6 +224,7 @@ namespace net_pb
         S2CCVPieces = 2102,
         S2CGetCV = 2103,
         S2CAcademySkills = 2104,
+        S2CResetCVSkill = 2105,
         S2CEmbassyReinforces = 2350,
     }
 }

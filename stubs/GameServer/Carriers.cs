@@ -112,6 +112,47 @@ namespace GameServer
             c.Send(new S2CGetCV { info_id = msg.info_id });
         }
 
+        /// <summary>The item that resets a carrier's skills (CVSkillPanel offers it).</summary>
+        const int SkillResetItem = 14;
+
+        /// <summary>
+        /// Puts the carrier's skills back to level 0 and returns their points, for one skill-reset
+        /// item; without one, the item is bought with gold and used at once (refused when the gold
+        /// is short), so the bag's count does not change.
+        /// </summary>
+        public static void ResetSkills(Connection c, C2SResetCVSkill msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            S2CAirCraftCarrier cv = fleet.carriers.Find(a => a.produceId == msg.carrier_id);
+            RoleCity city = c.World.CityOf(c.role);
+            if (cv == null)
+            {
+                return;
+            }
+            PBItem item = city.items.Find(i => i.item_id == SkillResetItem && i.num > 0);
+            int refused = item == null ? Items.Pay(city, SkillResetItem) : 0;
+            if (refused != 0)
+            {
+                c.Send(new S2CError { text_id = refused });
+                return;
+            }
+            city.items.Find(i => i.item_id == SkillResetItem && i.num > 0).num--;
+            if (item != null)
+            {
+                Items.SendItem(c, city, SkillResetItem);
+            }
+            List<PBIntKeyValue> skills;
+            if (fleet.skills.TryGetValue(cv.produceId, out skills))
+            {
+                skills.ForEach(s => s.value = 0);
+            }
+            SetSkillPoints(fleet, cv);
+            c.Send(City.RoleInfo(c.World, c.role));
+            c.Send(cv);
+            SendSkills(c, fleet, cv);
+            c.Send(new S2CResetCVSkill { carrier_id = cv.produceId });
+        }
+
         /// <summary>
         /// Puts a plane of the hangar (plane_id its produce id; 0 none) on a deck slot of the
         /// carrier. A plane already on a deck leaves it first; every carrier changed is sent.

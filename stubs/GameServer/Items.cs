@@ -65,7 +65,7 @@ namespace GameServer
         }
 
         /// <summary>Takes the price of one from the role's gold and puts one in the bag; a Text id when refused.</summary>
-        static int Pay(RoleCity city, int itemId)
+        public static int Pay(RoleCity city, int itemId)
         {
             ItemTable item = ItemTable.Find(itemId);
             if (item == null || item.cost <= 0)
@@ -177,7 +177,7 @@ namespace GameServer
         }
 
         /// <summary>The bag's count of the item (0 when gone).</summary>
-        static void SendItem(Connection c, RoleCity city, int itemId)
+        public static void SendItem(Connection c, RoleCity city, int itemId)
         {
             PBItem owned = city.items.Find(i => i.item_id == itemId);
             S2CItemUpdate update = new S2CItemUpdate();

@@ -98,6 +98,7 @@ namespace GameServer
             On<C2SSellCV>(Carriers.Sell);
             On<C2SExchangeCV>(Carriers.Exchange);
             On<C2SArrangePlane>(Carriers.ArrangePlane);
+            On<C2SResetCVSkill>(Carriers.ResetSkills);
             On<C2SAllianceReinforceDetail>(AllianceArmies.Detail);
         }
 

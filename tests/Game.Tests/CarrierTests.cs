@@ -6,8 +6,9 @@ using Xunit;
 /// one; a damaged carrier is repaired for the gold its missing health costs, and a free carrier is
 /// sold for its price and leaves the list. The skill tree, a plane deployed on the deck, a carrier
 /// made from its pieces (with the get-success card) and the research lab's researches show what the
-/// server holds. A repair beyond the player's gold, the sale of a carrier in a formation and a
-/// carrier asked for without enough pieces are refused.
+/// server holds; a skill reset buys its item for gold and gives the points back. A repair beyond
+/// the player's gold, the sale of a carrier in a formation and a carrier asked for without enough
+/// pieces are refused.
 /// </summary>
 [Collection("engine")]
 public class CarrierTests : IDisposable
@@ -116,6 +117,33 @@ public class CarrierTests : IDisposable
         Assert.Contains("Title \"Research Lab Lv.1\"", lab);
         Assert.Contains("Name \"Ship Armor\"", lab);
         Assert.Contains("Level \"2\"", lab);
+    }
+
+    [Fact]
+    public void ASkillResetBuysItsItemAndGivesThePointsBackOnlyWhileTheGoldLasts()
+    {
+        const string Item = Session.Center + "ItemSingle(Clone)/";
+        OpenBase(0);
+        Assert.True(player.Click(Base + "Base/Info/StrengthenBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "CVSkillPanel(Clone)/ResetBtn"));
+        player.Wait(1);
+        Assert.Contains("Cost \"500\"", player.Screen());
+        Assert.True(player.Click(Item + "UseBtn"));
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
+        player.Wait(2);
+        string reset = player.Screen();
+        Assert.Contains("Points \"10\"", reset);
+        Assert.Contains("Level \"0/5\"", reset);
+        Assert.DoesNotContain("Level \"3/5\"", reset);
+        Assert.Contains("Value \"320\"", reset);
+
+        Assert.True(player.Click(Item + "UseBtn"));
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
+        player.Wait(1);
+        string refused = player.Screen();
+        Assert.Contains("Text \"Not enough gold.\"", refused);
+        Assert.Contains("Value \"320\"", refused);
     }
 
     [Fact]
