@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: the player's marches on the world map (a formation sent to a tile goes out, arrives after its time, fights what holds the tile, and comes home).
+// Stand-in for the game's login and game server: the player's marches on the world map (a formation sent to a tile goes out, arrives after its time, fights what holds the tile or gathers a free resource tile, and comes home).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -18,6 +18,8 @@ namespace GameServer
         const int Running = 1;      // Constants.MARCH_STATE
         const int Fighting = 3;
         const int Return = 4;
+        const int Collecting = 5;   // Constants.MARCH_STATE.CAMPING: the march stays on the tile (LoadRes, WorldResInfo read 5)
+        const int TileCollected = 7; // MarchState.MARCH_STATE_COLLECT1: a tile a role's march is gathering
         const int Attack = 1;       // PBMarchType.MARCH_TYPE_ATTACK
         const int Collection = 2;   // PBMarchType.MARCH_TYPE_COLLECTION
 
@@ -30,6 +32,8 @@ namespace GameServer
             public PBMarchInfo march;
             public long start;       // unix ms the march set out (or turned home)
             public int before;       // the formation's state before it sailed
+            public float travel;     // seconds from the city to the tile
+            public PBRss tile;       // the resource tile the march gathered, null when none
         }
 
         static readonly List<Going> marches = new List<Going>();
@@ -76,7 +80,7 @@ namespace GameServer
             c.Send(new S2CPlayerMarchChange { march = march });
             lock (marches)
             {
-                marches.Add(new Going { c = c, world = c.World, roleId = c.role.role_id, formation = formation, march = march, start = now, before = before });
+                marches.Add(new Going { c = c, world = c.World, roleId = c.role.role_id, formation = formation, march = march, start = now, before = before, travel = march.targetTime });
                 if (!tickers.ContainsKey(c.World))
                 {
                     tickers[c.World] = new Timer(Tick, c.World, 1000, 1000);
@@ -98,7 +102,7 @@ namespace GameServer
             c.Send(fight);
         }
 
-        /// <summary>Each second: the marches under way tell the time gone; one that arrives fights, one that is home ends.</summary>
+        /// <summary>Each second: the marches under way tell the time gone; one that arrives fights or gathers, one that has gathered turns home, one that is home ends.</summary>
         static void Tick(object state)
         {
             World world = (World)state;
@@ -120,6 +124,10 @@ namespace GameServer
                     else if (g.march.state == Running)
                     {
                         Arrive(g, now);
+                    }
+                    else if (g.march.state == Collecting)
+                    {
+                        Collected(g, now);
                     }
                     else
                     {
@@ -159,18 +167,89 @@ namespace GameServer
                 }
                 g.c.Send(new S2CShowFight { fight = new PBArg3 { arg1 = (int)fightId, arg2 = g.formation.formationId, arg3 = win ? 1 : 0 } });
             }
+            else if (g.march.marchType == Collection && rss != null && rss.type >= 7 && rss.type <= 10 && rss.roleId == 0)
+            {
+                Collect(g, world.map.resources.Find(kv => kv.Key == role.server_id && kv.Value.point.x == rss.point.x && kv.Value.point.y == rss.point.y).Value, now);
+                return;
+            }
             g.march.state = Return;
             g.start = now;
             g.march.curTime = 0;
             g.c.Send(new S2CPlayerMarchChange { march = g.march });
         }
 
-        /// <summary>The march is home: it ends and the formation is free again.</summary>
+        /// <summary>
+        /// The march stays on the free resource tile and gathers as much as the tile has left, up to
+        /// the formation's cargo (as the dock shows it: the carrier's Cargo at its level and each
+        /// ship's Load), at the carrier's Gather rate. Gather is an hour's worth (text 4904, "/h");
+        /// the stand-in gathers that much each second so a gathering lasts seconds.
+        /// </summary>
+        static void Collect(Going g, PBRss tile, long now)
+        {
+            S2CAirCraftCarrier cv = g.world.FleetOf(g.roleId).carriers.Find(a => a.formationId == g.formation.formationId);
+            Dictionary<string, string> row = cv == null ? null : Tables.Row("CVData", cv.infoId);
+            int level = cv == null ? 1 : cv.level;
+            long cargo = Tables.Int(row, "Cargo") + Tables.Int(row, "Cargo_Up") * (level - 1);
+            foreach (S2CGridWarShip ship in g.formation.ship)
+            {
+                cargo += ship.num * Tables.Int(Tables.Row("Ship", ship.warShipId), "Load");
+            }
+            int gather = Tables.Int(row, "Gather") + Tables.Int(row, "Gather_Up") * (level - 1);
+            long amount = Math.Min(tile.leftCount, cargo);
+            tile.roleId = g.roleId;
+            tile.state = TileCollected;
+            g.tile = tile;
+            g.march.state = Collecting;
+            g.march.getCount = (int)amount;
+            g.march.curTime = 0;
+            g.march.targetTime = (float)Math.Max(1, Math.Ceiling(amount / (double)Math.Max(1, gather)));
+            g.start = now;
+            g.c.Send(new S2CPlayerMarchChange { march = g.march });
+        }
+
+        /// <summary>The gathering is done: the tile has that much less (an emptied tile is gone) and is free again, and the march turns home with its load.</summary>
+        static void Collected(Going g, long now)
+        {
+            g.tile.leftCount -= g.march.getCount;
+            g.tile.roleId = 0;
+            g.tile.state = 0;
+            if (g.tile.leftCount <= 0)
+            {
+                g.world.map.resources.RemoveAll(kv => kv.Value == g.tile);
+            }
+            g.march.state = Return;
+            g.march.curTime = 0;
+            g.march.targetTime = g.travel;
+            g.start = now;
+            g.c.Send(new S2CPlayerMarchChange { march = g.march });
+        }
+
+        /// <summary>The march is home: it ends, the formation is free again, and what it gathered goes to the role's resources.</summary>
         static void Home(Going g)
         {
             lock (marches)
             {
                 marches.Remove(g);
+            }
+            if (g.tile != null)
+            {
+                RoleCity city = g.world.cities[g.roleId];
+                switch (g.tile.type)
+                {
+                    case 7:
+                        city.electric += g.march.getCount;
+                        break;
+                    case 8:
+                        city.oil += g.march.getCount;
+                        break;
+                    case 9:
+                        city.uranium += g.march.getCount;
+                        break;
+                    default:
+                        city.gold += g.march.getCount; // rare earth (WorldResInfo shows it as gold)
+                        break;
+                }
+                g.c.Send(City.RoleInfo(g.world, g.world.roles.Find(r => r.role_id == g.roleId)));
             }
             g.formation.state = g.before;
             g.c.Send(new S2CPlayerMarchChange { march = g.march, over = true });

@@ -5,7 +5,8 @@ using Xunit;
 /// Job 25, marches: a tile's Attack opens the formation picker (the player has more than one
 /// formation); a formation at sea is refused, one in port sails: its fleet button counts the march
 /// down, the fight on arrival (its ships against the tile holder's) shows as a battle tip, and it
-/// comes home.
+/// comes home. A formation sent to gather a free resource tile stays there while it gathers and
+/// brings home what it gathered.
 /// </summary>
 [Collection("engine")]
 public class MarchTests : IDisposable
@@ -52,5 +53,35 @@ public class MarchTests : IDisposable
         player.Wait(6);
         Assert.Equal(0f, player.Find(Fleet3).GetComponent<UISlider>().value);
         Assert.Empty(Game.MyMarchListMgr.MarchList);
+    }
+
+    [Fact]
+    public void AFleetGathersAnOilFieldAndBringsTheOilHome()
+    {
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(3);
+        Assert.True(player.Click(World + "WorldScene/Lands/Land_311_189"));
+        player.Wait(2);
+        Assert.Contains("Value \"300\"", player.Screen());
+        Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Occupy"));
+        player.Wait(2);
+        Assert.True(player.Click(Picker + "Formation3/FormationListBtn3"));
+        player.Wait(2);
+        Assert.True(player.Click(Session.Center + "DockFormationInfo(Clone)/Ok"));
+
+        // Out about three seconds, gathering the field's 300 oil about five, back about three (server time).
+        for (int i = 0; i < 200 && (Game.MyMarchListMgr.MarchList.Count == 0 || Game.MyMarchListMgr.MarchList[0].state != 5); i++)
+        {
+            player.Wait(0.1f);
+        }
+        Assert.Equal(300, Game.MyMarchListMgr.MarchList[0].getCount);
+        for (int i = 0; i < 200 && Game.MyMarchListMgr.MarchList.Count > 0; i++)
+        {
+            player.Wait(0.1f);
+        }
+        Assert.Empty(Game.MyMarchListMgr.MarchList);
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(2);
+        Assert.Equal("64.8K", player.Find("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Oil/Value").GetComponent<UILabel>().text);
     }
 }
