@@ -80,6 +80,9 @@ public class MarchTests : IDisposable
             player.Wait(0.1f);
         }
         Assert.Empty(Game.MyMarchListMgr.MarchList);
+        Assert.True(player.Click(World + "WorldScene/Lands/Land_311_189"));
+        player.Wait(1);
+        Assert.DoesNotContain("Label \"Gather\"", player.Screen()); // the field is gathered up
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(2);
         Assert.Equal("64.8K", player.Find("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Oil/Value").GetComponent<UILabel>().text);
