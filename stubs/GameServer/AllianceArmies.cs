@@ -6,7 +6,7 @@ namespace GameServer
 {
     public class AllianceArmies
     {
-        const int Defense = 3;      // MarchType.MARCH_TYPE_DEFENSE
+        const int Defense = 19;     // MarchType.MARCH_TYPE_DEFENSE
         const int Stationed = 11;   // MarchState.MARCH_STATE_STATIONED
         const int HallOfWar = 16;   // the Building table's hall of war
 
