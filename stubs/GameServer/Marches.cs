@@ -207,6 +207,26 @@ namespace GameServer
             g.c.Send(new S2CPlayerMarchChange { march = g.march });
         }
 
+        /// <summary>
+        /// Calls a gathering march home before it is done: it keeps what it has gathered so far (its
+        /// load times the share of the gathering time gone), and the tile keeps the rest.
+        /// </summary>
+        public static void GoHome(Connection c, C2SMarchGoHome msg)
+        {
+            Going g;
+            lock (marches)
+            {
+                g = marches.Find(m => m.march.marchId == msg.march_id && m.roleId == c.role.role_id);
+            }
+            if (g == null || g.march.state != Collecting)
+            {
+                return;
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            g.march.getCount = (int)(g.march.getCount * Math.Min(1f, (now - g.start) / 1000f / g.march.targetTime));
+            Collected(g, now);
+        }
+
         /// <summary>The gathering is done: the tile has that much less (an emptied tile is gone) and is free again, and the march turns home with its load.</summary>
         static void Collected(Going g, long now)
         {

@@ -6,7 +6,7 @@ using Xunit;
 /// formation); a formation at sea is refused, one in port sails: its fleet button counts the march
 /// down, the fight on arrival (its ships against the tile holder's) shows as a battle tip, and it
 /// comes home. A formation sent to gather a free resource tile stays there while it gathers and
-/// brings home what it gathered.
+/// brings home what it gathered; called home early, it brings what it has gathered so far.
 /// </summary>
 [Collection("engine")]
 public class MarchTests : IDisposable
@@ -55,36 +55,66 @@ public class MarchTests : IDisposable
         Assert.Empty(Game.MyMarchListMgr.MarchList);
     }
 
-    [Fact]
-    public void AFleetGathersAnOilFieldAndBringsTheOilHome()
+    /// <summary>Sends fleet 3 from the map to gather the tile and waits until it gathers there.</summary>
+    void GatherWithFleet3(string land)
     {
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(3);
-        Assert.True(player.Click(World + "WorldScene/Lands/Land_311_189"));
+        Assert.True(player.Click(World + "WorldScene/Lands/" + land));
         player.Wait(2);
-        Assert.Contains("Value \"300\"", player.Screen());
         Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Occupy"));
         player.Wait(2);
         Assert.True(player.Click(Picker + "Formation3/FormationListBtn3"));
         player.Wait(2);
         Assert.True(player.Click(Session.Center + "DockFormationInfo(Clone)/Ok"));
-
-        // Out about three seconds, gathering the field's 300 oil about five, back about three (server time).
+        // Out about three seconds (server time), then it gathers.
         for (int i = 0; i < 200 && (Game.MyMarchListMgr.MarchList.Count == 0 || Game.MyMarchListMgr.MarchList[0].state != 5); i++)
         {
             player.Wait(0.1f);
         }
-        Assert.Equal(300, Game.MyMarchListMgr.MarchList[0].getCount);
+    }
+
+    void WaitUntilHome()
+    {
         for (int i = 0; i < 200 && Game.MyMarchListMgr.MarchList.Count > 0; i++)
         {
             player.Wait(0.1f);
         }
         Assert.Empty(Game.MyMarchListMgr.MarchList);
+    }
+
+    [Fact]
+    public void AFleetGathersAnOilFieldAndBringsTheOilHome()
+    {
+        // The field's 300 oil take about five seconds to gather; the way back about three.
+        GatherWithFleet3("Land_311_189");
+        Assert.Equal(300, Game.MyMarchListMgr.MarchList[0].getCount);
+        WaitUntilHome();
         Assert.True(player.Click(World + "WorldScene/Lands/Land_311_189"));
         player.Wait(1);
         Assert.DoesNotContain("Label \"Gather\"", player.Screen()); // the field is gathered up
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(2);
         Assert.Equal("64.8K", player.Find("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Oil/Value").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void ARecalledFleetBringsHomeWhatItHasGatheredSoFar()
+    {
+        // 24,000 oil: the fleet's 4,580 cargo would take many seconds to fill.
+        GatherWithFleet3("Land_313_187");
+        player.Wait(1);
+        Assert.True(player.Click(World + "WorldScene/Lands/Land_313_187"));
+        player.Wait(1);
+        Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/GoHome"));
+        WaitUntilHome();
+        Assert.True(player.Click(World + "WorldScene/Lands/Land_313_187"));
+        player.Wait(1);
+        string tile = player.Screen();
+        Assert.Contains("Label \"Gather\"", tile);
+        Assert.DoesNotContain("Value \"24,000\"", tile);
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(2);
+        Assert.NotEqual("64.5K", player.Find("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Oil/Value").GetComponent<UILabel>().text);
     }
 }
