@@ -4,7 +4,8 @@ using Xunit;
 /// Job 29, battle: the More menu's battle tip switch (BattleVolumeControl, role data 208) turns the
 /// tips about the player's battles off and on as the server answers; a march's battle tip's "go to
 /// see" plays the fight the server kept, round by round, then shows its result, and returns to the city;
-/// the fleet comes home with its lost ships gone.
+/// the fleet comes home with its lost ships gone. A fleet that meets more ships loses them all and
+/// the result shows the defeat.
 /// </summary>
 [Collection("engine")]
 public class BattleTests
@@ -29,15 +30,16 @@ public class BattleTests
         player.Stop();
     }
 
-    [Fact]
-    public void GoingToSeeABattlePlaysItsRoundsThenTheResult()
+    const string World = "UIRoot/Camera/WorldUIMain/";
+    const string Result = "UIRoot/Camera/BattleResultUI/";
+
+    /// <summary>Sends fleet 3 from the map against the tile and clicks its battle tip's "go to see".</summary>
+    Player AttackAndSee(string land)
     {
-        const string World = "UIRoot/Camera/WorldUIMain/";
-        const string Result = "UIRoot/Camera/BattleResultUI/";
         Player player = Session.EnterCity();
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(3);
-        Assert.True(player.Click(World + "WorldScene/Lands/Land_310_189"));
+        Assert.True(player.Click(World + "WorldScene/Lands/" + land));
         player.Wait(2);
         Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Attack"));
         player.Wait(2);
@@ -50,8 +52,14 @@ public class BattleTests
             player.Wait(0.1f);
         }
         Assert.Null(Game.S2CFightResult);
-
         Assert.True(player.Click(World + "TopRight/WorldBattleTip(Clone)/See"));
+        return player;
+    }
+
+    [Fact]
+    public void GoingToSeeABattlePlaysItsRoundsThenTheResult()
+    {
+        Player player = AttackAndSee("Land_310_189");
         player.Wait(1.5f);
         string screen = player.Screen();
         Assert.Contains("Round \"Round 1/3\"", screen);
@@ -80,6 +88,19 @@ public class BattleTests
         player.Wait(2);
         Assert.Equal("68/140", player.Find(Session.Center + "DockFormationInfo(Clone)/Slots/Slot4/Num").GetComponent<UILabel>().text);
         Assert.Equal("42/140", player.Find(Session.Center + "DockFormationInfo(Clone)/Slots/Slot5/Num").GetComponent<UILabel>().text);
+        player.Stop();
+    }
+
+    [Fact]
+    public void AFleetFacingMoreShipsLosesThemAllAndTheResultShowsTheDefeat()
+    {
+        // Commodore Vance's tile: his 420 ships against fleet 3's 160.
+        Player player = AttackAndSee("Land_312_190");
+        player.Wait(5.5f);
+        string screen = player.Screen();
+        Assert.Contains("Fail \"Defeat\"", screen);
+        Assert.DoesNotContain("Win \"Victory\"", screen);
+        Assert.Contains("Num \"-160\"", screen);
         player.Stop();
     }
 }
