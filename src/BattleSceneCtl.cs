@@ -30,7 +30,7 @@ public class BattleSceneCtl : MonoBehaviour
     /// <summary>
     /// Seconds a round takes at speed 1.
     /// </summary>
-    public float RoundTime = 1f;
+    const float RoundTime = 1f;
 
     private float playSpeed = 1f;
 

@@ -1,7 +1,6 @@
 // Stand-in for the game's login and game server: the aircraft factory — a plane raised a level with materials or to its next quality, computed from the role's hangar and the game's plane tables.
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using net_pb;
 
 namespace GameServer
@@ -94,9 +93,6 @@ namespace GameServer
         /// <summary>The queue type of a plane's quality raise (QueueTimeType.QUEUE_UPGRADE_ITEM).</summary>
         public const int QualityQueue = 16;
 
-        static readonly Dictionary<World, Timer> tickers = new Dictionary<World, Timer>();
-        static readonly Dictionary<World, Dictionary<long, Connection>> online = new Dictionary<World, Dictionary<long, Connection>>();
-
         /// <summary>
         /// Starts raising the plane to its next quality (AirPlane NextID): takes the item (Need_Item,
         /// Item_Num, a material) and the uranium (NeedUranium), and starts the raise queue (args: the
@@ -146,63 +142,30 @@ namespace GameServer
             S2CItemUpdate update = new S2CItemUpdate();
             update.items.Add(new PBItem { item_id = owned.item_id, num = owned.num });
             c.Send(update);
-            lock (tickers)
-            {
-                Dictionary<long, Connection> roles;
-                if (!online.TryGetValue(c.World, out roles))
-                {
-                    roles = new Dictionary<long, Connection>();
-                    online[c.World] = roles;
-                }
-                roles[c.role.role_id] = c;
-                if (!tickers.ContainsKey(c.World))
-                {
-                    tickers[c.World] = new Timer(Tick, c.World, 500, 500);
-                }
-            }
         }
 
-        /// <summary>Ends the quality raises whose time is up: the plane becomes its AirPlane NextID.</summary>
-        static void Tick(object state)
+        /// <summary>Ends a quality raise whose time is up (Building's ticker calls it): the plane becomes its AirPlane NextID.</summary>
+        public static void Finish(World world, long roleId, RoleCity city, PBQueueTimeInfo queue)
         {
-            World world = (World)state;
-            lock (world)
+            city.queues.Remove(queue);
+            int produceId = int.Parse(queue.args.values[0]);
+            PBItem planeItem = city.items.Find(i => i.plane != null && i.plane.produce_id == produceId);
+            int next = planeItem == null ? 0 : Tables.Int(Tables.Row("AirPlane", planeItem.plane.plane_id), "NextID");
+            if (next > 0)
             {
-                long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-                foreach (KeyValuePair<long, RoleCity> city in world.cities)
-                {
-                    foreach (PBQueueTimeInfo queue in city.Value.queues.FindAll(q => q.type == QualityQueue && q.finalTime <= now))
-                    {
-                        city.Value.queues.Remove(queue);
-                        int produceId = int.Parse(queue.args.values[0]);
-                        PBItem planeItem = city.Value.items.Find(i => i.plane != null && i.plane.produce_id == produceId);
-                        int next = planeItem == null ? 0 : Tables.Int(Tables.Row("AirPlane", planeItem.plane.plane_id), "NextID");
-                        if (next > 0)
-                        {
-                            planeItem.plane.plane_id = next;
-                        }
-                        Connection c = null;
-                        lock (tickers)
-                        {
-                            Dictionary<long, Connection> roles;
-                            if (online.TryGetValue(world, out roles) && roles.TryGetValue(city.Key, out c) && (c.role == null || c.role.role_id != city.Key))
-                            {
-                                c = null;
-                            }
-                        }
-                        if (c == null)
-                        {
-                            continue;
-                        }
-                        c.Send(new S2CQueueTimeFinish { type = queue.type, index = queue.index });
-                        if (planeItem != null)
-                        {
-                            S2CItemUpdate update = new S2CItemUpdate();
-                            update.items.Add(new PBItem { item_id = planeItem.item_id, num = planeItem.num, plane = new PBPlaneInfo { produce_id = produceId, plane_id = planeItem.plane.plane_id, level = planeItem.plane.level, exp = planeItem.plane.exp } });
-                            c.Send(update);
-                        }
-                    }
-                }
+                planeItem.plane.plane_id = next;
+            }
+            Connection c = Building.OnlineConnection(world, roleId);
+            if (c == null)
+            {
+                return;
+            }
+            c.Send(new S2CQueueTimeFinish { type = queue.type, index = queue.index });
+            if (planeItem != null)
+            {
+                S2CItemUpdate update = new S2CItemUpdate();
+                update.items.Add(new PBItem { item_id = planeItem.item_id, num = planeItem.num, plane = new PBPlaneInfo { produce_id = produceId, plane_id = planeItem.plane.plane_id, level = planeItem.plane.level, exp = planeItem.plane.exp } });
+                c.Send(update);
             }
         }
 

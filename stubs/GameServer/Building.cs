@@ -371,7 +371,8 @@ namespace GameServer
             }
         }
 
-        static Connection OnlineConnection(World world, long roleId)
+        /// <summary>The role's connection while it is in the game, else null.</summary>
+        public static Connection OnlineConnection(World world, long roleId)
         {
             lock (tickers)
             {
@@ -385,6 +386,7 @@ namespace GameServer
             }
         }
 
+        /// <summary>Every half second: ends the building queues and the plane quality raises whose time is up.</summary>
         static void Tick(object state)
         {
             World world = (World)state;
@@ -400,6 +402,10 @@ namespace GameServer
                     foreach (PBQueueTimeInfo queue in city.Value.queues.FindAll(q => q.type == QueueType && q.finalTime <= now))
                     {
                         Finish(world, city.Key, city.Value, queue);
+                    }
+                    foreach (PBQueueTimeInfo queue in city.Value.queues.FindAll(q => q.type == Aircraft.QualityQueue && q.finalTime <= now))
+                    {
+                        Aircraft.Finish(world, city.Key, city.Value, queue);
                     }
                 }
             }
