@@ -1,5 +1,11 @@
 using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
 using Xunit;
+using Xunit.Sdk;
+
+[assembly: Session.NoExceptionLogged]
 
 /// <summary>
 /// Starts the program with the server stand-in in a fresh data folder, and logs in as the world
@@ -9,6 +15,51 @@ public static class Session
 {
     public const string Bar = "UIRoot/Camera/WorldUIMain/BottomUI/BottomCityPanel/";
     public const string Center = "UIRoot/Camera/WorldUIMain/AnchorCenterCity/";
+
+    /// <summary>Fails a test in which the program logged an exception (a line of standard error that names an Exception).</summary>
+    public class NoExceptionLoggedAttribute : BeforeAfterTestAttribute
+    {
+        public override void Before(MethodInfo methodUnderTest)
+        {
+            Errors.Watch();
+        }
+
+        public override void After(MethodInfo methodUnderTest)
+        {
+            string first = Errors.FirstException;
+            Assert.True(first == null, "the program logged " + first);
+        }
+    }
+
+    /// <summary>Standard error as the program writes it, passed on, with the first exception kept.</summary>
+    class Errors : TextWriter
+    {
+        static Errors watcher;
+        readonly TextWriter inner = Console.Error;
+        string first;
+
+        public static string FirstException => watcher.first;
+
+        public static void Watch()
+        {
+            watcher ??= new Errors();
+            watcher.first = null;
+            Console.SetError(TextWriter.Synchronized(watcher));
+        }
+
+        public override Encoding Encoding => inner.Encoding;
+
+        public override void Write(char value) => inner.Write(value);
+
+        public override void WriteLine(string value)
+        {
+            if (first == null && value != null && value.Contains("Exception"))
+            {
+                first = value;
+            }
+            inner.WriteLine(value);
+        }
+    }
 
     public static Player Start()
     {
