@@ -42,12 +42,13 @@ public class PirateFindUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the pirate picker for the slot's fleet, at the pirate type and level it hunts now.
+    /// Opens the pirate picker for the slot's fleet, at the pirate type and level it hunts now, over
+    /// this window (the picker destroys itself when it closes).
     /// </summary>
     public void AddPirateFindEditUI(int index)
     {
         PirateFindItem item = Items.Find(i => i.Index == index);
-        GameObject window = WorldUIMain.Instance.OpenWindows("Prefabs/Pirate/PirateFindEditUI", false);
+        GameObject window = NGUITools.AddChild(gameObject, GameAssetCache.LoadPrefab("Prefabs/Pirate/PirateFindEditUI") as GameObject);
         window.GetComponent<PirateFindEditUI>().InitPirateFindEditUI(index + 1, item == null ? 0 : item.num, item == null ? 0 : item.FindPirateLevel);
     }
 

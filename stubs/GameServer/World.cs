@@ -447,6 +447,18 @@ namespace GameServer
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }
             }
+            // A city holds every slot of the CitySpace table; a slot that the file leaves out is empty.
+            foreach (RoleCity city in world.cities.Values)
+            {
+                foreach (Dictionary<string, string> space in Tables.Load("CitySpace"))
+                {
+                    int id = int.Parse(space[""]);
+                    if (!city.buildings.Exists(b => b.id == id))
+                    {
+                        city.buildings.Add(new S2CBuildingInfo { id = id, level = 0, state = 1, is_empty = true, unlock = 1, summary_time = now });
+                    }
+                }
+            }
             return world;
         }
 

@@ -11,7 +11,7 @@ public class PirateTests : IDisposable
 {
     const string Login = "UIRoot/Camera/LoginMain/LoginUI/";
     const string Find = Session.Center + "PirateFindUI(Clone)/Scroll/Grid/";
-    const string Edit = Session.Center + "PirateFindEditUI(Clone)/";
+    const string Edit = Session.Center + "PirateFindUI(Clone)/PirateFindEditUI(Clone)/";
 
     Player player;
 
@@ -63,6 +63,13 @@ public class PirateTests : IDisposable
         Assert.Equal("Raider cove", Label(Find + "PirateFindItem(Clone)[1]/Title"));
         Assert.Equal("Distance:10", Label(Find + "PirateFindItem(Clone)[1]/Dis"));
         Assert.Equal("Corsair reef", Label(Find + "PirateFindItem(Clone)[2]/Title"));
+        // The picker opens again for another slot, and Cancel closes it.
+        Assert.True(player.Click(Find + "PirateFindItem(Clone)[2]"));
+        player.Wait(1);
+        Assert.Equal("Fleet 2", Label(Edit + "Title"));
+        Assert.True(player.Click(Edit + "CancelBtn"));
+        player.Wait(1);
+        Assert.Null(player.Find(Edit + "Title"));
     }
 
     [Fact]
