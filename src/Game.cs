@@ -993,6 +993,7 @@ public class Game : Singleton<Game>
         ServerList.Clear();
         HavaRoleId.Clear();
         EnterGameState = false;
+        dataInited = false;
     }
 
     /// <summary>
@@ -1008,11 +1009,15 @@ public class Game : Singleton<Game>
                 SetProgressEvent((i + 1f) / ExlDataMgr.TableNames.Length, string.Empty);
             }
         }
+        dataInited = true;
         if (ExlDataInitEndEvt != null)
         {
             ExlDataInitEndEvt();
         }
     }
+
+    /// <summary>True once InitData_bw has loaded the tables: a later version check has nothing to load.</summary>
+    private bool dataInited;
 
     /// <summary>
     /// Asks the server for its time; the answer raises GamePing.
@@ -2134,11 +2139,23 @@ public class Game : Singleton<Game>
         return true;
     }
 
+    /// <summary>
+    /// The server accepted the version. When the tables are already in (a reconnect or a second
+    /// login), there is nothing to load or download, so the check is over as well.
+    /// </summary>
     private void OnCheckVersion(S2CCheckVersion msg)
     {
-        if (!Failed(msg.result) && GetServerVersionEvent != null)
+        if (Failed(msg.result))
+        {
+            return;
+        }
+        if (GetServerVersionEvent != null)
         {
             GetServerVersionEvent();
+        }
+        if (dataInited && CheckVersionOverEvent != null)
+        {
+            CheckVersionOverEvent();
         }
     }
 

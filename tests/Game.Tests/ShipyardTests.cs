@@ -35,5 +35,13 @@ public class ShipyardTests : IDisposable
         string cruisers = player.Screen();
         Assert.Contains("Cruiser Yard Lv.2", cruisers);
         Assert.Contains("\"800\"", cruisers);
+        Assert.True(player.Click(Session.Center + "Building_32(Clone)/CommonUITitle(Clone)/Close"));
+        player.Wait(2);
+        // The idle-queue panel's Make ships opens the battleship yard too.
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Queuetime/City/Making"));
+        player.Wait(1);
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Queuetime/City/MakingPanel/Table/A0000/Free/Btn"));
+        player.Wait(2);
+        Assert.Equal("Battleship II", player.Find(Session.Center + "BBShipyardUI(Clone)/Ships/Table/ship3/Name").GetComponent<UILabel>().text);
     }
 }

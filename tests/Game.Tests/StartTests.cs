@@ -29,6 +29,12 @@ public class StartTests : IDisposable
         Assert.True(player.Type(Login + "LoginDeviceTestUI/DeviceCode", "dev-001"));
         Assert.True(player.Click(Login + "LoginDeviceTestUI/EnterGameBtn"));
         player.Wait(1);
+        // Back to the device code and log in with it again: the login connects anew (LoginUI's
+        // second click, LoginMain's isClickAgain) and offers Connect as the first time.
+        Assert.True(player.Click(Login + "LoginDeviceTestUI/AccountBtn"));
+        Assert.True(player.Click(Login + "LoginSwitchRegisterUI/DeviceBtn"));
+        Assert.True(player.Click(Login + "LoginDeviceTestUI/EnterGameBtn"));
+        player.Wait(1);
         Assert.True(player.Click(Login + "EnterGameByInputBtn"));
         player.Wait(1);
         Assert.Equal(new[] { "Login", "Loading", "City" }, player.ScenesAsked);
