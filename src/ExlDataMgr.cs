@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -380,27 +379,25 @@ public class ExlDataMgr
         get { return GetDataByName("RadarUP"); }
     }
 
+    /// <summary>
+    /// The text of an id; a missing id shows as the id in brackets, so a gap shows on screen.
+    /// </summary>
     public static string GetText(int id)
     {
-        return Lookup("Text", id.ToString());
+        return Lookup("Text", id.ToString()) ?? "[" + id + "]";
     }
 
     /// <summary>
-    /// The text of a translation key. A number (a value column read through here, such as an
-    /// upgrade table's Info_1 of "1500", "0" or "-1") is no key and comes back as it is.
+    /// The text of a translation key. A text that is no key (a number from a value column, such
+    /// as an upgrade table's Info_1 of "1500", or a text already translated) comes back as it is.
     /// </summary>
     public static string GetTranslation(string key)
     {
-        double number;
-        if (double.TryParse(key, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
-        {
-            return key;
-        }
-        return Lookup("Translation", key);
+        return Lookup("Translation", key) ?? key;
     }
 
     /// <summary>
-    /// The text of a key in the column of the current language.
+    /// The text of a key in the column of the current language; null when the table has no such key.
     /// </summary>
     private static string Lookup(string table, string key)
     {
@@ -411,6 +408,6 @@ public class ExlDataMgr
         {
             return row.GetRowField(column).ToString();
         }
-        return "[" + key + "]";
+        return null;
     }
 }

@@ -133,7 +133,7 @@ public class LoginMain : MonoBehaviour
                 if (GameTexts.InitedTranslation)
                 {
                     NextRandomTime = DelayRandomTime + Time.time;
-                    TipTextLabel.text = Singleton<LoginTipsText>.Instance.RandomText();
+                    TipTextLabel.text = ExlDataMgr.GetTranslation(Singleton<LoginTipsText>.Instance.RandomText());
                 }
             }
         }

@@ -31,7 +31,8 @@ public class RuleTests
         Player.Start(false);
         Assert.Equal("Please enter your account name and password.", ExlDataMgr.GetText(2));
         Assert.Equal("[999999]", ExlDataMgr.GetText(999999));
-        Assert.Equal("[NoSuchKey]", ExlDataMgr.GetTranslation("NoSuchKey"));
+        // A text that is no key comes back as it is (first-commit lines translate translated text).
+        Assert.Equal("Battleship I", ExlDataMgr.GetTranslation(ExlDataMgr.GetTranslation("Ship_Name_1")));
     }
 
     [Fact]

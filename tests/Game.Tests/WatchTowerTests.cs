@@ -56,6 +56,7 @@ public class WatchTowerTests : IDisposable
         Assert.Contains("FifteenAttackPlayerName \"Commodore Vance\"", detail);
         Assert.Contains("Name \"Iron Albatross\"", detail);
         Assert.Contains("Head Ship4", detail);
+        Assert.Contains("Name \"Battleship II\"", detail);
         Assert.DoesNotContain("Num \"120\"", detail);
     }
 }
