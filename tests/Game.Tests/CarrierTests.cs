@@ -173,6 +173,13 @@ public class CarrierTests : IDisposable
         Assert.Contains("Not enough gold.", refused);
         Assert.Contains("Hp \"Repaired in 20m 10s\"", refused);
         Assert.Equal("820", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);
+        // The box closes, and the base's repair opens it again.
+        Assert.True(player.Click(Session.Center + "CVCureBox(Clone)/CloseBtn"));
+        player.Wait(1);
+        Assert.Null(player.Find(Session.Center + "CVCureBox(Clone)"));
+        Assert.True(player.Click(Base + "Base/Info/RepairBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "CVCureBox(Clone)/CloseBtn"));
         // A notice stays 2.5 s; the next one waits for it.
         player.Wait(2.5f);
 
