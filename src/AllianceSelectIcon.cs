@@ -1,11 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// The window for picking an alliance symbol; the icon clicked last is the choice.
+/// The window for picking an alliance symbol: one AllianceSelectIconSingle row a symbol; the icon
+/// clicked last is the choice.
 /// </summary>
 public class AllianceSelectIcon : MonoBehaviour
 {
     public UITexture SelectedIcon;
+
+    /// <summary>
+    /// The symbols to pick from, the grid that holds their rows, and the row prefab.
+    /// </summary>
+    public string[] Symbols;
+    public UIGrid IconGrid;
+    public GameObject IconPrefab;
 
     /// <summary>
     /// The symbol picked, empty before any pick.
@@ -21,6 +29,15 @@ public class AllianceSelectIcon : MonoBehaviour
     /// What the pick is for: 0 a new alliance, 1 changing the player's alliance's symbol.
     /// </summary>
     public int Mode;
+
+    void Start()
+    {
+        foreach (string symbol in Symbols)
+        {
+            NGUITools.AddChild(IconGrid.gameObject, IconPrefab).GetComponent<AllianceSelectIconSingle>().InitSingleIcon(gameObject, symbol);
+        }
+        IconGrid.Reposition();
+    }
 
     public void InitAIcon(GameObject opener, int mode)
     {

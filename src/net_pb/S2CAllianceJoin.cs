@@ -4,7 +4,7 @@ using ProtoBuf;
 namespace net_pb
 {
     /// <summary>
-    /// The answer to C2SAllianceJoin: result 0 or a Text id; applied 1 when the alliance takes members by application (the player's application waits), 0 when the player joined.
+    /// The answer to C2SAllianceJoin and to C2SCreatAlliance: result 0 or a Text id; applied 1 when the alliance takes members by application (the player's application waits), 0 when the player joined.
     /// </summary>
     [ProtoContract]
     public class S2CAllianceJoin

@@ -1,6 +1,7 @@
 // Stand-in for the game's login and game server: the alliances, the player's own alliance and what its members do in it.
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using net_pb;
 
 namespace GameServer
@@ -13,6 +14,7 @@ namespace GameServer
         public const int ErrorEmptyComment = 1502;   // an empty comment
         public const int ErrorLoyalty = 1503;        // not enough alliance points
         public const int ErrorNotSold = 1504;        // the store does not sell it
+        public const int ErrorName = -120000;        // a name or tag that its pattern refuses
 
         const int RankMember = 1;
         const int RankOfficer = 4;
@@ -159,6 +161,50 @@ namespace GameServer
                 waiting.Add(new PBPlayerInfo { role_id = c.role.role_id, user_id = c.role.role_id, role_name = c.role.name, avatar = string.Empty, power = power, apply_time = Now() });
             }
             c.Send(new S2CAllianceJoin { result = 0, alliance_id = a.id, applied = 1 });
+        }
+
+        /// <summary>
+        /// A new alliance of the role's server with the player as its leader and only member, open to
+        /// anyone. A name or tag that does not match its GameConfig pattern (7 the name, 8 the tag) is
+        /// refused as the search refuses it (-120000), and so is a player already in an alliance.
+        /// </summary>
+        public static void Create(Connection c, C2SCreatAlliance msg)
+        {
+            World world = c.World;
+            if (Own(c) != null)
+            {
+                c.Send(new S2CAllianceJoin { result = ErrorInAlliance });
+                return;
+            }
+            string name = msg.name == null ? string.Empty : msg.name;
+            string tag = msg.tag == null ? string.Empty : msg.tag;
+            if (!Regex.IsMatch(name, Tables.Row("GameConfig", 7)["Arg1"]) || !Regex.IsMatch(tag, Tables.Row("GameConfig", 8)["Arg1"]))
+            {
+                c.Send(new S2CAllianceJoin { result = ErrorName });
+                return;
+            }
+            long id = 1;
+            foreach (PBAlliance other in world.alliances)
+            {
+                id = Math.Max(id, other.id + 1);
+            }
+            PBAlliance a = new PBAlliance
+            {
+                id = id,
+                country_id = c.role.server_id,
+                name = name,
+                tag = tag,
+                symbol = msg.symbol,
+                role_id = c.role.role_id,
+                role_name = c.role.name,
+                gift_level = 1,
+                introduction = string.Empty,
+            };
+            world.alliances.Add(a);
+            AddMember(world, a, c.role.role_id, c.role.name, PowerOf(world, c.role));
+            a.members[0].rank = RankLeader;
+            c.Send(new S2CAllianceJoin { result = 0, alliance_id = a.id });
+            SendOwn(c, a);
         }
 
         /// <summary>The role's total power (counter 32 of its city).</summary>

@@ -16,7 +16,7 @@ namespace GameServer
                 return;
             }
             World world = c.World;
-            PBAlliance alliance = AllianceOf(world, c.role);
+            PBAlliance alliance = world.allianceState.AllianceOf(world, c.role.role_id);
             c.Send(new S2CEventInfo
             {
                 user_point = Points(world, msg.type, c.role.role_id),
@@ -103,7 +103,7 @@ namespace GameServer
             {
                 return null;
             }
-            PBAlliance own = AllianceOf(world, role);
+            PBAlliance own = world.allianceState.AllianceOf(world, role.role_id);
             return new PBRanker
             {
                 role_id = role.role_id,
@@ -115,12 +115,6 @@ namespace GameServer
                 aliance_icon = own != null ? own.symbol : string.Empty,
                 value = value,
             };
-        }
-
-        /// <summary>The alliance that the role is in: the one it leads (the world names no other members).</summary>
-        static PBAlliance AllianceOf(World world, Role role)
-        {
-            return world.alliances.Find(a => a.role_id == role.role_id && a.country_id == role.server_id);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace GameServer
                     long value;
                     if (role.server_id == serverId && TryStat(world.roleStats, role.role_id, statId, out value))
                     {
-                        PBAlliance alliance = AllianceOf(world, role);
+                        PBAlliance alliance = world.allianceState.AllianceOf(world, role.role_id);
                         list.Add(new PBRanker
                         {
                             role_id = role.role_id,
@@ -100,7 +100,7 @@ namespace GameServer
                 return detail;
             }
             detail.ranker.AddRange(Rankers(world, role.server_id, typeFlag, statId));
-            PBAlliance alliance = AllianceOf(world, role);
+            PBAlliance alliance = world.allianceState.AllianceOf(world, role.role_id);
             for (int i = 0; i < detail.ranker.Count; i++)
             {
                 PBRanker r = detail.ranker[i];
@@ -159,12 +159,6 @@ namespace GameServer
             S2CUserRanking answer = new S2CUserRanking();
             answer.rankings.AddRange(Places(c.World, role != null ? role : c.role));
             c.Send(answer);
-        }
-
-        /// <summary>The alliance that the role is in: the one it leads (the world names no other members).</summary>
-        static PBAlliance AllianceOf(World world, Role role)
-        {
-            return world.alliances.Find(a => a.role_id == role.role_id && a.country_id == role.server_id);
         }
 
         static bool TryStat(Dictionary<long, Dictionary<int, long>> stats, long owner, int statId, out long value)

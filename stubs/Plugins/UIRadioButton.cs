@@ -6,11 +6,14 @@ public class UIRadioButton : MonoBehaviour
     /// <summary>The object whose radio buttons form one group; this object's parent when not set.</summary>
     public Transform radioButtonRoot;
     public bool isChecked;
+    /// <summary>The page shown while this button is checked and hidden while it is not; none when not set.</summary>
+    public GameObject page;
 
     /// <summary>Checks or unchecks this button; checking unchecks the rest of its group.</summary>
     public void Set(bool state)
     {
         isChecked = state;
+        ShowPage();
         Transform root = radioButtonRoot != null ? radioButtonRoot : transform.parent;
         if (!state || root == null)
         {
@@ -21,7 +24,16 @@ public class UIRadioButton : MonoBehaviour
             if (other != this)
             {
                 other.isChecked = false;
+                other.ShowPage();
             }
+        }
+    }
+
+    void ShowPage()
+    {
+        if (page != null)
+        {
+            page.SetActive(isChecked);
         }
     }
 
