@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// Job 10, finding an alliance: the Alliance tab of a player with no alliance lists the server's
-/// alliances; a search filters them and a too-short name is refused.
+/// alliances; a search filters them and a too-short name is refused; the player creates an alliance.
 /// </summary>
 [Collection("engine")]
 public class AllianceTests : IDisposable
@@ -16,7 +16,7 @@ public class AllianceTests : IDisposable
     }
 
     [Fact]
-    public void TheJoinWindowListsAndSearchesTheServersAlliances()
+    public void TheJoinWindowListsAndSearchesTheServersAlliancesAndCreatesOne()
     {
         const string page = Session.Center + "AllianceJoinUI(Clone)/JoinPage/";
         Assert.True(player.Click(Session.Bar + "Alliance"));
@@ -37,6 +37,36 @@ public class AllianceTests : IDisposable
         Assert.True(player.Click(page + "SearchBtn"));
         player.Wait(1);
         Assert.Contains("Enter an alliance name.", player.Screen());
+        Assert.True(player.Click("UIRoot/Camera/MessageCase(Clone)/OkBtn"));
+
+        const string create = Session.Center + "AllianceJoinUI(Clone)/CreatePage/";
+        const string picker = Session.Center + "AllianceSelectIcon(Clone)/";
+        Assert.True(player.Click(Session.Center + "AllianceJoinUI(Clone)/Tabs/CreateBtn"));
+        Assert.True(player.Click(create + "SymbolBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(picker + "CloseBtn"));
+        player.Wait(1);
+        Assert.DoesNotContain("AllianceSelectIcon(Clone)", player.Screen());
+        Assert.True(player.Click(create + "SymbolBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(picker + "Grid/AllianceSelectIconSingle(Clone)[5]"));
+        Assert.True(player.Click(picker + "OkBtn"));
+        player.Wait(1);
+        Assert.Contains("Symbol AllianceSymbol4", player.Screen());
+        Assert.True(player.Type(create + "Name", "Blue Fleet"));
+        Assert.True(player.Type(create + "Tag", "B!"));
+        Assert.True(player.Click(create + "CreateAllianceBtn"));
+        player.Wait(1);
+        Assert.Contains("\"A name has 3 to 16 letters, digits or spaces; a tag has 3 letters or digits.\"", player.Screen());
+        Assert.True(player.Click("UIRoot/Camera/MessageCase(Clone)/OkBtn"));
+        Assert.True(player.Type(create + "Tag", "BLU"));
+        Assert.True(player.Click(create + "CreateAllianceBtn"));
+        player.Wait(2);
+        string main = player.Screen();
+        Assert.Contains("Name \"(BLU)Blue Fleet\"", main);
+        Assert.Contains("Icon AllianceSymbol4", main);
+        Assert.Contains("Value \"Captain Reed\"", main);
+        Assert.DoesNotContain("AllianceJoinUI(Clone)", main);
     }
 
     const string Join = Session.Center + "AllianceJoinUI(Clone)/JoinPage/Scroll/Table/";
@@ -52,8 +82,17 @@ public class AllianceTests : IDisposable
         player.Wait(2);
     }
 
+    /// <summary>Goes back to the city and opens the alliance's main screen again.</summary>
+    void ReopenMain()
+    {
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Bar + "Alliance"));
+        player.Wait(1);
+    }
+
     [Fact]
-    public void JoiningAnOpenAllianceOpensItsMainScreen()
+    public void JoiningAnOpenAllianceOpensItsMainScreenItsStatisticsRanksAndEventPoints()
     {
         JoinPacificVanguard();
         string main = player.Screen();
@@ -63,6 +102,85 @@ public class AllianceTests : IDisposable
         Assert.Contains("Value \"5\"", main);
         Assert.Contains("\"The Pacific's first line: we sail together and help every build.\"", main);
         Assert.DoesNotContain("AllianceJoinUI(Clone)", main);
+
+        // Statistics: the win rate of battles won and lost, then the alliance's places under their heading.
+        Assert.True(player.Click(Main + "Buttons/StatsBtn"));
+        player.Wait(1);
+        string stats = player.Screen();
+        Assert.Contains("AllianceStats003 TY-xinxishensedi\n                Name \"Win rate\"\n                Num \"0.76\"", stats);
+        Assert.Contains("AllianceStats100 \"Places among the server's alliances\"", stats);
+        ReopenMain();
+        Assert.True(player.Click(Main + "Buttons/RanksBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "AllianceViewRank(Clone)/Rank1"));
+        player.Wait(1);
+        Assert.Contains("Caption \"Rank 1 members may:\"", player.Screen());
+
+        // A member's alliance is found by its members too: the alliance event counts the alliance's points.
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(1);
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building10/CityActivityPrefab(Clone)"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "ActivityUI(Clone)/Scroll/Grid/Item3"));
+        player.Wait(1);
+        Assert.Contains("MyPoint \"64,000\"", player.Screen());
+    }
+
+    /// <summary>Opens a window by its button (it shows what it must), closes it, and does both again.</summary>
+    void OpenCloseTwice(string button, string window, string shows)
+    {
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(player.Click(button));
+            player.Wait(1);
+            Assert.Contains(shows, player.Screen());
+            Assert.True(player.Click(Session.Center + window + "(Clone)/Title/CloseBtn"));
+            player.Wait(1);
+            Assert.DoesNotContain(window + "(Clone)", player.Screen());
+        }
+    }
+
+    [Fact]
+    public void TheRecommendationsAndTheMainScreensWindowsOpenCloseAndOpenAgain()
+    {
+        const string chat = "UIRoot/Camera/WorldUIMain/BottomUI/Chat/Tips/Pages/Alliance";
+        const string recommend = Session.Center + "AllianceJoinRecommendUI(Clone)/";
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(player.Click(chat));
+            player.Wait(1);
+            Assert.Contains("JoinBtn btn_blue [button]\n            Label \"Apply\"", player.Screen());
+            Assert.True(player.Click(Session.Center + "AllianceJoinTipUI(Clone)/JoinBtn"));
+            player.Wait(1);
+            Assert.Contains("Name \"(RFS)Reef Sentinels\"", player.Screen());
+            if (i == 0)
+            {
+                Assert.True(player.Click(recommend + "CloseBtn"));
+                player.Wait(1);
+                Assert.DoesNotContain("AllianceJoinRecommendUI(Clone)", player.Screen());
+            }
+        }
+        Assert.True(player.Click(recommend + "Scroll/Table/AllianceJoinRecommendList(Clone)[1]/JoinBtn"));
+        player.Wait(2);
+        Assert.Contains("Name \"(PAV)Pacific Vanguard\"", player.Screen());
+        Assert.DoesNotContain("AllianceJoinRecommendUI(Clone)", player.Screen());
+
+        OpenCloseTwice(Main + "Buttons/RallyBtn", "AllianceWar", "Leader \"Commodore Vance\"");
+        OpenCloseTwice(Main + "Buttons/DefenseBtn", "AllianceWar2", "Leader \"Lt. Mara Quinn\"");
+        OpenCloseTwice(Main + "Buttons/ReinforceBtn", "AllianceReinforce", "Label \"Reinforcements\"");
+        OpenCloseTwice(Main + "Buttons/ResourceHelpBtn", "AllianceResourceHelp", "Label \"Resource Help\"");
+        OpenCloseTwice(Main + "Buttons/InviteBtn", "AllianceManageInvite", "Label \"Invite\"");
+        Assert.True(player.Click(Main + "Buttons/MailBtn"));
+        player.Wait(1);
+        Assert.Contains("MailPlayerInboxPlayer(Clone)\n          Name \"(PAV)Pacific Vanguard\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "MailPlayerInboxPlayer(Clone)/CloseBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Main + "Events/Arrow"));
+        player.Wait(1);
+        Assert.Contains("Full \"The Pacific's first line", player.Screen());
+        Assert.True(player.Click(Main + "Events/Arrow"));
+        player.Wait(1);
+        Assert.Contains("Short \"The Pacific's first line", player.Screen());
     }
 
     [Fact]
@@ -74,7 +192,20 @@ public class AllianceTests : IDisposable
         string manage = player.Screen();
         Assert.Contains("\"View Permissions\"", manage);
         Assert.DoesNotContain("\"Disband\"", manage);
-        Assert.True(player.Click(Session.Center + "AllianceLimit(Clone)/Scroll/Table/row10/AllianceLimitList(Clone)[2]"));
+        const string leave = Session.Center + "AllianceLimit(Clone)/Scroll/Table/row10/AllianceLimitList(Clone)[2]";
+        Assert.True(player.Click(leave));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "AllianceLeaveOrDismissB(Clone)/CancelBtn"));
+        player.Wait(1);
+        Assert.DoesNotContain("AllianceLeaveOrDismissB(Clone)", player.Screen());
+        Assert.True(player.Click(leave));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "AllianceLeaveOrDismissB(Clone)/LeaveBtn"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "AllianceLeaveOrDismissS(Clone)/CloseBtn"));
+        player.Wait(1);
+        Assert.DoesNotContain("AllianceLeaveOrDismissS(Clone)", player.Screen());
+        Assert.True(player.Click(leave));
         player.Wait(1);
         Assert.Contains("\"Do you want to leave the alliance?\"", player.Screen());
         Assert.True(player.Click(Session.Center + "AllianceLeaveOrDismissB(Clone)/LeaveBtn"));
@@ -134,6 +265,13 @@ public class AllianceTests : IDisposable
         string refused = player.Screen();
         Assert.Contains("\"Not enough alliance points.\"", refused);
         Assert.Contains("\"Loyalty: 70\"", refused);
+        Assert.True(player.Click("UIRoot/Camera/MessageCase(Clone)/OkBtn"));
+        Assert.True(player.Click(Session.Center + "AllianceStoreBuyItem(Clone)/CloseBtn"));
+        player.Wait(1);
+        Assert.DoesNotContain("AllianceStoreBuyItem(Clone)", player.Screen());
+        Assert.True(player.Click(store + "Scroll/Table/item201/Item1"));
+        player.Wait(1);
+        Assert.Contains("Cost \"50\"", player.Screen());
     }
 
     [Fact]
@@ -162,6 +300,7 @@ public class AllianceTests : IDisposable
         Assert.Contains("\"(PAV)Lt. Mara Quinn\"", requests);
         Assert.Contains("\"(PAV)Ensign Tobias Hale\"", requests);
         Assert.Contains("\"0/1,200\"", requests);
+        Assert.Contains("\"Help upgrade the Power Plant to level 4.\"", requests);
         Assert.True(player.Click(help + "Scroll/Table/bAllianceHelp1000651/HelpBtn"));
         player.Wait(2);
         string helped = player.Screen();
@@ -209,6 +348,7 @@ public class AllianceLeaderTests : IDisposable
         Assert.True(player.Click(Main + "Buttons/ApplicantsBtn"));
         player.Wait(1);
         string applicants = player.Screen();
+        Assert.Contains("Label \"By application\"", applicants);
         Assert.Contains("\"Cadet Lin Wei\"", applicants);
         Assert.Contains("\"Midshipman Okafor\"", applicants);
         Assert.True(player.Click(rows + "AllianceManageApplicantList(Clone)[1]/AcceptBtn"));
