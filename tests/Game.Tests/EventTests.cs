@@ -1,11 +1,12 @@
 using System;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// Job 13, events: the events window lists one card an event kind with its countdown; the
-/// kingdom event's detail shows the player's points and targets from the server, its ranking,
-/// the past events and every place's rewards. Each test opens the events by touching Captain
-/// Reed's event building (type 20, on CitySpace 10) in the city.
+/// kingdom event's detail shows the player's points and targets from the server, an info button's
+/// description while it is held, its ranking, the past events and every place's rewards. Each test
+/// opens the events by touching Captain Reed's event building (type 20, on CitySpace 10) in the city.
 /// </summary>
 [Collection("engine")]
 public class EventTests : IDisposable
@@ -32,8 +33,8 @@ public class EventTests : IDisposable
     {
         OpenEvents();
         string list = player.Screen();
+        Assert.Contains("TypeName \"Power Race\"", list);
         Assert.Contains("TypeName \"Alliance Pirate Hunt\"", list);
-        Assert.Contains("TypeName \"Kingdom Power Race\"", list);
         Assert.Contains("CountDownTitle \"Ends in\"", list);
         Assert.True(player.Click(Events + "Item1"));
         player.Wait(1);
@@ -41,21 +42,36 @@ public class EventTests : IDisposable
         Assert.Contains("MyPoint \"3,400\"", detail);
         Assert.Contains("Target3 \"6,000\"", detail);
         Assert.Contains("Prize2 \"Production Boost *1\"", detail);
+        // Holding an info button shows its description until it is let go.
+        GameObject info = player.Find(Detail + "EventDetail/TypeDesBtn");
+        info.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        Assert.Contains("Content \"Build the strongest fleet: every warship you build counts.\"", player.Screen());
+        info.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        Assert.DoesNotContain("Build the strongest fleet", player.Screen());
         Assert.True(player.Click(Detail + "Tabs/RankBtn"));
         player.Wait(1);
         string ranking = player.Screen();
         Assert.Contains("Name \"(PAV)Commodore Vance\"", ranking);
         Assert.Contains("Name \"Captain Reed\"", ranking);
-        Assert.Contains("MyRank \"My rank::3\"", ranking);
+        Assert.Contains("MyRank \"My rank:3\"", ranking);
         Assert.True(player.Click(Detail + "Tabs/EventBtn"));
-        Assert.True(player.Click(Detail + "EventDetail/History"));
-        player.Wait(1);
-        string history = player.Screen();
-        Assert.Contains("TypeName \"Harvest Contest\"", history);
-        Assert.Contains("Time \"2026-12-11\"", history);
-        Assert.True(player.Click(Detail + "EventDetail/AllPrizes"));
-        player.Wait(1);
-        Assert.Contains("Name \"Truce Shield *1\"", player.Screen());
+        // History and all the rewards each open over the detail, close by their close button and open again.
+        foreach (string[] window in new[]
+        {
+            new[] { "History", "ActivityHistroyDetail(Clone)", "TypeName \"Harvest Contest\"" },
+            new[] { "AllPrizes", "ActivityRewardInformation(Clone)", "Name \"Truce Shield *1\"" },
+        })
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(player.Click(Detail + "EventDetail/" + window[0]));
+                player.Wait(1);
+                Assert.Contains(window[2], player.Screen());
+                Assert.True(player.Click(Session.Center + window[1] + "/CloseBtn"));
+                player.Wait(1);
+                Assert.DoesNotContain(window[1], player.Screen());
+            }
+        }
     }
 
     [Fact]

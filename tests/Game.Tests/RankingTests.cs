@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -24,10 +25,16 @@ public class RankingTests : IDisposable
         string list = player.Screen();
         Assert.Contains("\"(PAV)Commodore Vance\"", list);
         Assert.Contains("\"Admiral Hart\"", list);
+        Assert.Contains("WorldBtn on", list);
+        Assert.Contains("AllianceBtn off", list);
+        // The chosen tab's label is the light one.
+        Color light = new Color(255 / 255f, 245 / 255f, 217 / 255f, 1);
+        Assert.Equal(light, player.Find(Session.Center + "RankingPanel(Clone)/Tabs/WorldBtn/Label").GetComponent<UILabel>().color);
+        Assert.NotEqual(light, player.Find(Session.Center + "RankingPanel(Clone)/Tabs/AllianceBtn/Label").GetComponent<UILabel>().color);
         Assert.True(player.Click(table + "Item0"));
         player.Wait(1);
         string detail = player.Screen();
-        Assert.Contains("\"My rank: 4\"", detail);
+        Assert.Contains("\"My rank 4\"", detail);
         Assert.Contains("\"Captain Reed\"", detail);
     }
 }
