@@ -38,6 +38,8 @@ public class QuestTests : IDisposable
         string detail = player.Screen();
         Assert.Contains("Label \"2/2\"", detail);
         Assert.Contains("Num \"+5,000\"", detail);
+        Assert.Contains("Name \"Gold\"", detail);
+        Assert.Contains("Name \"1-Hour Speed-Up\"", detail);
         Assert.True(player.Click(Detail + "Collect"));
         player.Wait(2);
         string after = player.Screen();
