@@ -3,9 +3,10 @@ using Xunit;
 
 /// <summary>
 /// Job 22, the freshman guide: a new account (a device code the server has not seen) runs the
-/// guide's steps in the city (the officer's typed text, a finger with a tip, ship tips, war tips)
-/// to the end; the server keeps each guide's step, so a finished guide does not come back. A
-/// window's title shows the strategy help of the window.
+/// guide's steps to the end: the officer's typed text, fingers with a tip, the city camera's
+/// moves, a building's finger and a building opened, ship tips, war tips, the base on the world
+/// map and a chat line typed in; the server keeps each guide's step, so a finished guide does not
+/// come back. A window's title shows the strategy help of the window.
 /// </summary>
 [Collection("engine")]
 public class GuideTests : IDisposable
@@ -28,6 +29,7 @@ public class GuideTests : IDisposable
     [Fact]
     public void ANewAccountRunsTheGuideToItsEnd()
     {
+        const string Bottom = "UIRoot/Camera/WorldUIMain/BottomUI/";
         LogIn(player, "guide-device-1");
         Assert.Contains("Des \"Welcome aboard, Commander. The Pacific fleet is yours now.\"", player.Screen());
         Assert.True(player.Click(Center + "GuideFreshman(Clone)"));
@@ -38,8 +40,17 @@ public class GuideTests : IDisposable
         string finger = player.Screen();
         Assert.Contains("GuideFinger(Clone)", finger);
         Assert.Contains("Des \"Your next quest waits here: tap it.\"", finger);
-        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/BottomUI/QuestView/APanel/Quest"));
-        player.Wait(2);
+        // The camera zooms in and back, then a finger stands on the Carrier Base; touching it opens the dock.
+        Assert.True(player.Click(Bottom + "QuestView/APanel/Quest"));
+        player.Wait(3);
+        Assert.Contains("QuestFinger(Clone) finger", player.Screen());
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building1/CityBuildingPrefab(Clone)"));
+        player.Wait(3);
+        string dock = player.Screen();
+        Assert.Contains("DockUI(Clone)", dock);
+        Assert.Contains("Des \"Your fleets wait in the dock. Tap here to go back to your base.\"", dock);
+        Assert.True(player.Click(Bottom + "BottomCityPanel/APanel/MainBtn"));
+        player.Wait(3);
         Assert.Contains("Des \"Warships are the heart of your fleet.\"", player.Screen());
         Assert.True(player.Click(Center + "GuideShipTips(Clone)"));
         player.Wait(1);
@@ -53,11 +64,29 @@ public class GuideTests : IDisposable
         Assert.True(player.Click(Center + "GuideWarTips(Clone)/Text"));
         player.Wait(1);
         Assert.True(player.Click(Center + "GuideWarTips(Clone)/Text"));
+        player.Wait(3);
+        Assert.DoesNotContain("GuideWarTips(Clone)", player.Screen());
+        // Out on the world map the pirate finger shows the new base; then back home and to the chat.
+        Assert.True(player.Click(Bottom + "BottomCityPanel/APanel/MainBtn"));
+        player.Wait(4);
+        string world = player.Screen();
+        Assert.Contains("PriateFinger(Clone)", world);
+        Assert.Contains("Des \"This is your base on the world map. Other commanders can see it too.\"", world);
+        Assert.Contains("Label \"X:101 Y:61\"", world);
+        Assert.True(player.Click(Center + "PriateFinger(Clone)/Btn"));
+        player.Wait(2);
+        Assert.True(player.Click(Bottom + "BottomCityPanel/APanel/MainBtn"));
+        player.Wait(4);
+        Assert.True(player.Click(Bottom + "Chat/Tips/Pages/APanel/Kingdom"));
+        player.Wait(3);
+        Assert.Contains("Input input_bg \"Hello, commanders!\"", player.Screen());
+        Assert.True(player.Click(Center + "ChatRoom(Clone)/APanel/SendBtn"));
         player.Wait(2);
         string end = player.Screen();
-        Assert.DoesNotContain("GuideWarTips(Clone)", end);
+        Assert.DoesNotContain("GuideFinger(Clone)", end);
         Assert.DoesNotContain("Box [button]", end);
         Assert.False(UIGuideMgr.gettype());
+        Assert.Equal(-1, Game.FreshmanGuideMgr.GuideProgress[7]);
     }
 
     [Fact]
