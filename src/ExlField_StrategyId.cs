@@ -1,10 +1,11 @@
 /// <summary>
-/// Column numbers of the help page table (Resources/Data/StrategyId.txt) and its lookup: one row a
-/// help page (its strategy id) and the window it explains (UIName).
+/// Column numbers of the help page table (Resources/Data/StrategyId.txt) and its lookups: one row a
+/// help page (its strategy id), the window it explains (UIName) and the page's text.
 /// </summary>
 public class ExlField_StrategyId
 {
     private static int UIName;
+    private static int Text;
 
     static ExlField_StrategyId()
     {
@@ -12,6 +13,7 @@ public class ExlField_StrategyId
         if (data != null)
         {
             data.GetFieldByName("UIName", out UIName);
+            data.GetFieldByName("Text", out Text);
         }
     }
 
@@ -30,5 +32,14 @@ public class ExlField_StrategyId
             }
         }
         return 0;
+    }
+
+    /// <summary>
+    /// The text of a help page; an unknown page gives its id in brackets.
+    /// </summary>
+    public static string GetStrategyText(int id)
+    {
+        ExlRow row = ExlDataMgr.GetDataByName("StrategyId").GetRowById(id);
+        return row == null ? "[" + id + "]" : row.GetRowField(Text).ToString();
     }
 }

@@ -6,9 +6,11 @@ using UnityEngine;
 public class StrategyUI : MonoBehaviour
 {
     public int HelpId;
+    public UILabel TextLab;
 
     public void Init(int helpId)
     {
         HelpId = helpId;
+        TextLab.text = ExlField_StrategyId.GetStrategyText(helpId);
     }
 }

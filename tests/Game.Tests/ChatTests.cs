@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 11, chat: the chat window from the city's chat tips line with the kingdom's lines (less a
 /// blocked player's), a line sent comes back from the server; rooms, a friend invitation accepted,
-/// private chat, the blocked players window; and the rules: an empty line is refused, no alliance shows the join tip, a
+/// private chat, the blocked players window; the create-room, join-room and blocked players windows
+/// close and open again; and the rules: an empty line is refused, no alliance shows the join tip, a
 /// commander who never chose a name gets the change-name tip.
 /// </summary>
 [Collection("engine")]
@@ -87,6 +88,35 @@ public class ChatTests : IDisposable
         string unblocked = player.Screen();
         Assert.DoesNotContain("Captain Ibarra", unblocked);
         Assert.Contains("\"You have blocked no one.\"", unblocked);
+    }
+
+    [Fact]
+    public void TheRoomAndBlockedPlayersWindowsCloseAndOpenAgain()
+    {
+        player = Session.EnterCity();
+        player.Click(Tips + "Tips/Pages/Kingdom");
+        player.Wait(1);
+        player.Click(Chat + "Tabs/Rooms");
+        player.Wait(1);
+        foreach ((string button, string window) in new[] { ("CreateBtn", "ChatCreatRoom"), ("JoinBtn", "ChatJoinRoom"), ("CreateBtn", "ChatCreatRoom") })
+        {
+            Assert.True(player.Click(Chat + "Rooms/" + button));
+            player.Wait(1);
+            Assert.True(player.Click(Session.Center + window + "(Clone)/Title/CloseBtn"));
+            player.Wait(1);
+            Assert.Null(player.Find(Session.Center + window + "(Clone)"));
+        }
+        player.Click(Chat + "Title/CloseBtn");
+        player.Wait(1);
+        for (int i = 0; i < 2; i++)
+        {
+            Session.OpenMore(player, "Blocked players");
+            player.Wait(1);
+            Assert.Contains("\"Captain Ibarra\"", player.Screen());
+            Assert.True(player.Click(Session.Center + "ChatBlockManage(Clone)/CloseBtn"));
+            player.Wait(1);
+            Assert.Null(player.Find(Session.Center + "ChatBlockManage(Clone)"));
+        }
     }
 
     [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 /// Job 22, the freshman guide: a new account (a device code the server has not seen) runs the
 /// guide's steps in the city (the officer's typed text, a finger with a tip, ship tips, war tips)
 /// to the end; the server keeps each guide's step, so a finished guide does not come back. A
-/// window's title shows the strategy help of the window.
+/// window's title shows the strategy help of the window, which closes and opens again.
 /// </summary>
 [Collection("engine")]
 public class GuideTests : IDisposable
@@ -90,7 +90,13 @@ public class GuideTests : IDisposable
         player.Wait(1);
         Assert.True(player.Click(Center + "RoleAttrbute(Clone)/CommonUITitleSmall(Clone)/Help"));
         player.Wait(1);
-        Assert.Contains("StrategyPanel(Clone)", player.Screen());
+        Assert.Contains("Text \"Your commander: power, battles and boosts.", player.Screen());
         Assert.Equal(6, player.Find(Center + "StrategyPanel(Clone)").GetComponent<StrategyUI>().HelpId);
+        Assert.True(player.Click(Center + "StrategyPanel(Clone)/Title/CloseBtn"));
+        player.Wait(1);
+        Assert.Null(player.Find(Center + "StrategyPanel(Clone)"));
+        Assert.True(player.Click(Center + "RoleAttrbute(Clone)/CommonUITitleSmall(Clone)/Help"));
+        player.Wait(1);
+        Assert.NotNull(player.Find(Center + "StrategyPanel(Clone)"));
     }
 }

@@ -3,8 +3,8 @@ using Xunit;
 
 /// <summary>
 /// Job 2, login, in the account window: a device account's sign-in options go through the
-/// warning to the sign-in and sign-up forms; a bound account's Switch account goes back to the
-/// login screen.
+/// warning to the sign-in and sign-up forms, each of which closes and opens again; a bound
+/// account's Switch account goes back to the login screen.
 /// </summary>
 [Collection("engine")]
 public class LoginTests
@@ -29,6 +29,15 @@ public class LoginTests
         player.Wait(1);
         Assert.Null(player.Find(Session.Center + "LoginSignIn(Clone)"));
         Assert.True(player.Type(Session.Center + "LoginSubmit(Clone)/UserName", "newcaptain"));
+        foreach (string form in new[] { "LoginSubmit", "LoginWarning", "LoginSubmit" })
+        {
+            Assert.True(player.Click(Session.Center + form + "(Clone)/CloseBtn"));
+            player.Wait(1);
+            Assert.Null(player.Find(Session.Center + form + "(Clone)"));
+            player.Click(SignIn + (form == "LoginSubmit" ? "SignBtn" : "CreatAccountBtn"));
+            player.Wait(1);
+        }
+        Assert.NotNull(player.Find(Session.Center + "LoginWarning(Clone)"));
         player.Stop();
     }
 

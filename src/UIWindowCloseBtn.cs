@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// The close button of a pop-up that WorldUIMain.OpenUIWindow opened and whose own script offers no
+/// close: a click closes the pop-up, as the window's own close would.
+/// </summary>
+public class UIWindowCloseBtn : MonoBehaviour
+{
+    void OnClick()
+    {
+        WorldUIMain.Instance.CloseUIWindow();
+    }
+}
