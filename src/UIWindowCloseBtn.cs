@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The close button of a pop-up that WorldUIMain.OpenUIWindow opened and whose own script offers no
-/// close: a click closes the pop-up, as the window's own close would.
+/// close: a click closes the pop-up as CloseUIWindow does.
 /// </summary>
 public class UIWindowCloseBtn : MonoBehaviour
 {
