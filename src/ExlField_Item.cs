@@ -139,12 +139,12 @@ public class ExlField_Item
     }
 
     /// <summary>
-    /// The ShowNum text of an item; "-1" (nothing shown) for an unknown id.
+    /// The ShowNum text of an item, translated; "-1" (nothing shown) for an unknown id.
     /// </summary>
     public static string GetItemShowNum(int id)
     {
         ExlRow row = Row(id);
-        return row == null ? "-1" : row.GetRowField(ShowNum).ToString();
+        return row == null ? "-1" : ExlDataMgr.GetTranslation(row.GetRowField(ShowNum).ToString());
     }
 
     /// <summary>

@@ -56,7 +56,7 @@ public class ShopTests : IDisposable
         player.Wait(1);
         string screen = player.Screen();
         Assert.Contains("Title \"Battle fleet pack\"", screen);
-        Assert.Contains("Name \"5-Minute Speed-Up\"", screen);
+        Assert.Contains("Amount \"5m\"\n                Name \"5-Minute Speed-Up\"", screen);
         Assert.Contains("Price \"US$9.99\"", screen);
         Assert.StartsWith("Ends in ", player.Find(offer + "Time").GetComponent<UILabel>().text);
 
