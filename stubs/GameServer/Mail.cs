@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: each role's mail box (read, rewards, delete, player mail).
+// Stand-in for the game's login and game server: each role's mail box (read, rewards, delete, player mail, a mail shared in chat).
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -53,8 +53,8 @@ namespace GameServer
             if (mail.branch_type == 11 || mail.branch_type == 12)
             {
                 string[] sides = f[9].Split(';');
-                S2CTeam mine = new S2CTeam { leader = Leader(to, Ships(sides[1])) };
-                S2CTeam enemy = new S2CTeam { leader = Leader(from, Ships(sides[2])) };
+                S2CTeam mine = new S2CTeam { leader = Leader(world, to, Ships(sides[1])) };
+                S2CTeam enemy = new S2CTeam { leader = Leader(world, from, Ships(sides[2])) };
                 mine.leader.rewards = new PBRewardList();
                 mine.leader.rewards.reward.AddRange(rewards);
                 bool attacked = sides[0] == "A";
@@ -82,8 +82,14 @@ namespace GameServer
             BoxOf(world, owner).Add(mail);
         }
 
-        static S2CFightLeader Leader(Role role, List<PBIntKeyValue[]> ships)
+        /// <summary>A side's leader in a report: the role, at its city's tile (as world.txt's point lines before the mail give it), and its ships.</summary>
+        static S2CFightLeader Leader(World world, Role role, List<PBIntKeyValue[]> ships)
         {
+            RoleCity city = null;
+            if (role != null)
+            {
+                world.cities.TryGetValue(role.role_id, out city);
+            }
             S2CFightLeader leader = new S2CFightLeader
             {
                 roleId = role != null ? role.role_id : 0,
@@ -92,7 +98,7 @@ namespace GameServer
                 airCraftId = 1001,
                 level = 1,
                 pirateId = 0,
-                point = new PBPoint { x = role != null ? (int)(role.role_id % 1000) * 7 : 0, y = role != null ? (int)(role.role_id % 1000) * 5 : 0 },
+                point = city != null ? new PBPoint { x = city.point.x, y = city.point.y } : new PBPoint(),
             };
             foreach (PBIntKeyValue[] s in ships)
             {
@@ -289,6 +295,16 @@ namespace GameServer
             }
             SendCounts(c, emptied);
             c.Send(deleted);
+        }
+
+        /// <summary>A mail that a player shared in chat (the sharer's and the mail's ids): the mail, while the sharer keeps it.</summary>
+        public static void Shared(Connection c, C2SShareMail msg)
+        {
+            S2CMaillInfo mail = BoxOf(c.World, msg.role_id).Find(m => m.id == msg.mail_id);
+            if (mail != null)
+            {
+                c.Send(new S2CShareMail { mail = mail });
+            }
         }
 
         /// <summary>
