@@ -1135,7 +1135,7 @@ public class Game : Singleton<Game>
         {
             return message is S2CTypeMail || message is S2CGroupMail || message is S2CMaillInfo || message is S2CMailNoReadNum
                 || message is S2CMailDeleted || message is S2CMailLoadMore || message is S2CMailSent || message is S2CMailReward
-                || message is C2SMailGroupsDelete || message is S2CMailOpened || message is S2CMailGroupNum;
+                || message is C2SMailGroupsDelete || message is S2CMailOpened || message is S2CMailGroupNum || message is S2CShareMail;
         }
         if (message is S2CTypeMail)
         {
@@ -1190,6 +1190,10 @@ public class Game : Singleton<Game>
         else if (message is S2CMailOpened)
         {
             MailMgr.S2CMailOpenStateUpdate(((S2CMailOpened)message).mail);
+        }
+        else if (message is S2CShareMail)
+        {
+            MailMgr.OpenShareMail(((S2CShareMail)message).mail);
         }
         else if (message is S2CMailGroupNum)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: chat in the kingdom, in chat rooms and between two players, friends and the block list.
+// Stand-in for the game's login and game server: chat in the kingdom, the alliance, chat rooms and between two players, mail shared in chat, friends and the block list.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -79,9 +79,9 @@ namespace GameServer
 
         /// <summary>
         /// A line said by the player: an empty one is refused, and a role that never changed its name
-        /// cannot chat. A kingdom line goes to everyone on the role's server, a room line to the room's
-        /// members, a private line to both players; never to one who blocked the speaker. The player is
-        /// in no alliance, so an alliance line goes nowhere.
+        /// cannot chat. A kingdom line goes to everyone on the role's server, an alliance line to the
+        /// members of the role's alliance (none when it is in no alliance), a room line to the room's
+        /// members, a private line to both players; never to one who blocked the speaker.
         /// </summary>
         public static void Send(Connection c, C2SChatSend msg)
         {
@@ -104,6 +104,13 @@ namespace GameServer
                     {
                         to.Add(r.role_id);
                     }
+                }
+            }
+            else if (msg.type == 2)
+            {
+                if (!AllianceMembers(world, c.role.role_id, to))
+                {
+                    return;
                 }
             }
             else if (msg.type == 3)
@@ -138,9 +145,45 @@ namespace GameServer
             {
                 return;
             }
+            Deliver(c, line, to);
+        }
+
+        /// <summary>
+        /// The player shares a mail of its box in its alliance's chat: a line with the mail's title and
+        /// id, which a member opens (C2SShareMail). A player in no alliance shares nothing.
+        /// </summary>
+        public static void ShareMail(Connection c, C2SMailShare msg)
+        {
+            World world = c.World;
+            S2CMaillInfo mail = c.role == null ? null : Mail.BoxOf(world, c.role.role_id).Find(m => m.id == msg.mail_id);
+            List<long> to = new List<long>();
+            if (mail == null || !AllianceMembers(world, c.role.role_id, to))
+            {
+                return;
+            }
+            PBChatMessage line = Line(world, 2, c.role.role_id, mail.title, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+            line.mail_id = mail.id;
+            Deliver(c, line, to);
+        }
+
+        /// <summary>Adds the members of the role's alliance to the list; false when the role is in no alliance.</summary>
+        static bool AllianceMembers(World world, long roleId, List<long> to)
+        {
+            PBAlliance alliance = world.allianceState.AllianceOf(world, roleId);
+            if (alliance == null)
+            {
+                return false;
+            }
+            to.AddRange(alliance.members.ConvertAll(m => m.role_id));
+            return true;
+        }
+
+        /// <summary>Sends the player's line to those roles online that did not block the player.</summary>
+        static void Deliver(Connection c, PBChatMessage line, List<long> to)
+        {
             foreach (long id in to)
             {
-                if (!Hidden(world, id, c.role.role_id))
+                if (!Hidden(c.World, id, c.role.role_id))
                 {
                     foreach (Connection other in Online(c.server, id))
                     {

@@ -55,6 +55,8 @@ namespace GameServer
             On<C2SMailDeleteOnce>(Mail.Delete);
             On<C2SMailSend>(Mail.Send);
             On<C2SMailOpenAll>(Mail.OpenAll);
+            On<C2SMailShare>(Chat.ShareMail);
+            On<C2SShareMail>(Mail.Shared);
             On<C2SDeliverMission>(Quest.Deliver);
             On<C2SBuild>(Building.Build);
             On<C2SUpgrade>(Building.Upgrade);

@@ -3,9 +3,11 @@ using Xunit;
 
 /// <summary>
 /// Job 12, mail: the inbox lists the server's mail groups with their counts; a system mail's reward
-/// is collected once (the bag gains it) and the mail is deleted; a battle report and a wonder mail
-/// open; the conversation with a player is read and a mail sent to him arrives; and the rules: an
-/// uncollected reward's mail is not deleted, an empty mail is not sent.
+/// is collected once (the bag gains it) and the mail is deleted; a notice shows its own text; a
+/// battle report (the sides at their cities) and a wonder mail open; a report shared in the
+/// alliance chat opens from its line, and its city link goes to the map; the conversation with a
+/// player is read and a mail sent to him arrives; and the rules: an uncollected reward's mail is
+/// not deleted, an empty mail is not sent, a player in no alliance shares no report.
 /// </summary>
 [Collection("engine")]
 public class MailTests : IDisposable
@@ -13,6 +15,7 @@ public class MailTests : IDisposable
     const string Inbox = Session.Center + "MailGroupUI(Clone)/";
     const string Groups = Inbox + "Scroll/Grid/RowTemplate(Clone)";
     const string Mails = Inbox + "Mails/Grid/MailTemplate(Clone)";
+    const string War = Session.Center + "MailInfoWar(Clone)/";
     Player player = Session.EnterCity();
 
     public void Dispose()
@@ -45,6 +48,12 @@ public class MailTests : IDisposable
         string inbox = player.Screen();
         Assert.Contains("Title \"Server maintenance\"\n                Count \"1\"", inbox);
         Assert.DoesNotContain("\"Supply crate\"", inbox);
+        Assert.True(player.Click(Mails));
+        player.Wait(1);
+        string notice = player.Screen();
+        Assert.Contains("Title \"Server maintenance\"", notice);
+        Assert.Contains("Text \"Maintenance finished, thank you for waiting.\"", notice);
+        Assert.DoesNotContain("GetBtn", notice);
         player.Click(Session.Bar + "MainBtn");
         player.Wait(1);
         player.Click(Session.Bar + "Items");
@@ -66,6 +75,10 @@ public class MailTests : IDisposable
         Assert.Contains("SubTitle \"VS. Admiral Hart\"", report);
         Assert.Contains("Oil \"+1,200\"", report);
         Assert.Contains("Total \"15\"\n                    Lost \"-9\"", report);
+        Assert.Contains("Point \"[u](X:312 Y:188)[/u]\" [button]", report);
+        Assert.True(player.Click(War + "Buttons/ShareBtn"));
+        player.Wait(0.5f);
+        Assert.Contains("\"Join an alliance to share a report.\"", player.Screen());
         player.Click(Session.Bar + "MainBtn");
         player.Wait(1);
         player.Click(Session.Bar + "Mail");
@@ -76,6 +89,43 @@ public class MailTests : IDisposable
         player.Click(Mails + "[2]");
         player.Wait(1);
         Assert.Contains("\"Sea Fortress [u]X:120 Y:80[/u]\"", player.Screen());
+    }
+
+    [Fact]
+    public void AReportSharedInTheAllianceChatOpensFromItsLineAndGoesToTheEnemysCity()
+    {
+        const string chat = Session.Center + "ChatRoom(Clone)/";
+        player.Click(Session.Bar + "Alliance");
+        player.Wait(1);
+        player.Click(Session.Center + "AllianceJoinTipUI(Clone)/JoinBtn");
+        Assert.True(player.Click(Session.Center + "AllianceJoinUI(Clone)/JoinPage/Scroll/Table/AllianceJoinList(Clone)[1]/JoinBtn"));
+        player.Wait(2);
+        player.Click(Session.Bar + "MainBtn");
+        player.Wait(1);
+        player.Click(Session.Bar + "Mail");
+        player.Wait(1);
+        player.Click(Groups + "[2]");
+        player.Wait(1);
+        player.Click(Mails + "[1]");
+        player.Wait(1);
+        Assert.True(player.Click(War + "Buttons/ShareBtn"));
+        player.Wait(1);
+        player.Click(Session.Bar + "MainBtn");
+        player.Wait(1);
+        player.Click("UIRoot/Camera/WorldUIMain/BottomUI/Chat/Tips/Pages/Kingdom");
+        player.Wait(1);
+        player.Click(chat + "Tabs/Alliance");
+        player.Wait(1);
+        Chating line = Array.Find(player.Find(chat + "AllianceChat/Scroll/Table").GetComponentsInChildren<Chating>(), c => c.MailBtn.activeSelf);
+        Assert.Equal("Battle at the reef", line.Message.text);
+        Assert.True(UICamera.Click(line.MailBtn));
+        player.Wait(1);
+        string shared = player.Screen();
+        Assert.Contains("SubTitle \"VS. Admiral Hart\"", shared);
+        Assert.DoesNotContain("ShareBtn", shared);
+        Assert.True(player.Click(War + "Scroll/Table/Enemy/Point"));
+        player.Wait(3);
+        Assert.Equal("X:140 Y:96", player.Find("UIRoot/Camera/WorldUIMain/BottomUI/WorldPosition/Label").GetComponent<UILabel>().text);
     }
 
     [Fact]
