@@ -79,6 +79,10 @@ public class Game : Singleton<Game>
     public static MailMgr MailMgr;
     public static MiracleMgr MiracleMgr;
     public static PayMgr PayMsg;
+    /// <summary>
+    /// The products that the payment SDK reported it sells; every session's PayMsg lists them.
+    /// </summary>
+    private static List<Product_Pay> payProducts = new List<Product_Pay>();
     public static PopupControlMgr PopupControlMgr;
     public static VIPMgr VIPMgr;
     public static WarshipAcademyMgr WarshipAcademyMgr;
@@ -882,6 +886,24 @@ public class Game : Singleton<Game>
         FunPlus_SDK.OnLoginSuccess = userId => GameSendMsg.DeviceCodeGameLogin(1, userId);
         FunPlus_SDK.OnLogout = LogoutToLogin;
         FunPlus_SDK.OnUserCenter = () => WorldUIMain.Instance.OpenWindows("Prefabs/Pay/AccountUI", false);
+        FunPlus_SDK.OnProducts = SetPayProducts;
+    }
+
+    /// <summary>
+    /// The payment SDK's products (goods id, price in micros of a US dollar) become the store's products.
+    /// </summary>
+    private void SetPayProducts(Dictionary<string, long> products)
+    {
+        payProducts.Clear();
+        foreach (KeyValuePair<string, long> product in products)
+        {
+            Product_Pay pay = new Product_Pay();
+            pay.SetProductID(product.Key);
+            pay.SetPrice(product.Value);
+            pay.SetPrice_amount_micros(string.Format(CultureInfo.InvariantCulture, "US${0:0.00}", product.Value / 1000000m));
+            pay.SetPrice_currency_code("USD");
+            payProducts.Add(pay);
+        }
     }
 
     /// <summary>
@@ -943,6 +965,7 @@ public class Game : Singleton<Game>
             MailMgr = new MailMgr();
             MiracleMgr = new MiracleMgr();
             PayMsg = new PayMgr();
+            PayMsg.payItemList = payProducts;
             PopupControlMgr = new PopupControlMgr();
             VIPMgr = new VIPMgr();
             WarshipAcademyMgr = new WarshipAcademyMgr();

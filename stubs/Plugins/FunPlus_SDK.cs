@@ -1,5 +1,7 @@
-// Stand-in for the FunPlus SDK (sign-in, help desk, account binding, payment): a device login, no service.
+// Stand-in for the FunPlus SDK (sign-in, help desk, account binding, payment): a device login, the products of the game's Pay tables, no service.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class FunPlus_SDK : MonoBehaviour
@@ -12,12 +14,24 @@ public class FunPlus_SDK : MonoBehaviour
     public static Action OnLogout;
     /// <summary>Raised when the game opens the SDK's user center; the game's own account window stands in for it.</summary>
     public static Action OnUserCenter;
+    /// <summary>
+    /// Raised the frame after the SDK starts, when its payment service is up, with the products it
+    /// sells: each goods id of the game's Pay and PayReward tables and its price (the table's Pay, in
+    /// US dollars) in micros.
+    /// </summary>
+    public static Action<Dictionary<string, long>> OnProducts;
 
     int mLoginFrame = -1;
+    int mProductsFrame = -1;
 
     void Awake()
     {
         Instance = this;
+    }
+
+    void Start()
+    {
+        mProductsFrame = Time.frameCount;
     }
 
     void OnDestroy()
@@ -78,12 +92,40 @@ public class FunPlus_SDK : MonoBehaviour
 
     void Update()
     {
+        if (mProductsFrame >= 0 && Time.frameCount > mProductsFrame)
+        {
+            mProductsFrame = -1;
+            if (OnProducts != null)
+            {
+                Dictionary<string, long> products = new Dictionary<string, long>();
+                Products("Data/Pay", products);
+                Products("Data/PayReward", products);
+                OnProducts(products);
+            }
+        }
         if (mLoginFrame >= 0 && Time.frameCount > mLoginFrame)
         {
             mLoginFrame = -1;
             if (OnLoginSuccess != null)
             {
                 OnLoginSuccess(SystemInfo.deviceUniqueIdentifier);
+            }
+        }
+    }
+
+    /// <summary>Adds the goods ids of a table (tab-separated, the first line its column names) with their prices in micros.</summary>
+    static void Products(string table, Dictionary<string, long> products)
+    {
+        string[] lines = ((TextAsset)Resources.Load(table)).text.Replace("\r", string.Empty).Split('\n');
+        List<string> columns = new List<string>(lines[0].Split('\t'));
+        int id = columns.IndexOf("Goods_ID");
+        int price = columns.IndexOf("Pay");
+        for (int i = 1; i < lines.Length; i++)
+        {
+            string[] f = lines[i].Split('\t');
+            if (f.Length > price)
+            {
+                products[f[id]] = (long)Math.Round(decimal.Parse(f[price].TrimStart('$'), CultureInfo.InvariantCulture) * 1000000);
             }
         }
     }

@@ -2,9 +2,10 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 14, shop: the top bar's gold opens the store with the gold packs of the Pay table, and a
-/// purchase goes to the server and on to billing, which stays unpaid: no gold is added. The
-/// city's full-screen offer button shows the server's offer, whose purchase stays unpaid too.
+/// Job 14, shop: the top bar's gold opens the store with the server's offers whose products the
+/// payment SDK reports and the gold packs of the Pay table; a purchase goes to the server and on to
+/// billing, which stays unpaid: no gold is added. The city's full-screen offer button shows the
+/// server's offer, whose purchase stays unpaid too.
 /// </summary>
 [Collection("engine")]
 public class ShopTests : IDisposable
@@ -28,10 +29,15 @@ public class ShopTests : IDisposable
         Assert.Contains("Gold \"500 G\"", store);
         Assert.Contains("Gold \"1,100 G\"", store);
         Assert.Contains("Limit \"Limited: once a day\"", store);
+        Assert.Contains("Heading \"Battle fleet pack\"\n                  Price \"$9.99\"", store);
+        Assert.Contains("Heading \"Power pack\"", store);
 
-        Assert.True(player.Click(Packs + "Pay0002/BuyBtn"));
+        Assert.True(player.Click(Session.Center + "PayUIS(Clone)/Offers/Scroll/Pages/PayList00"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "PayPopupPayUI(Clone)/PayBtn"));
         player.Wait(1);
         string after = player.Screen();
+        Assert.Contains("Price \"US$9.99\"", after);
         Assert.Contains(Unpaid, after);
         Assert.Contains("Value \"820\"", after);
     }
@@ -46,6 +52,13 @@ public class ShopTests : IDisposable
         string screen = player.Screen();
         Assert.Contains("\"You have already bought this pack.\"", screen);
         Assert.DoesNotContain(Unpaid, screen);
+        Assert.True(player.Click(Packs + "Pay0002/BuyBtn"));
+        for (int i = 0; i < 100 && !(screen = player.Screen()).Contains(Unpaid); i++)
+        {
+            player.Wait(0.1f);
+        }
+        Assert.Contains(Unpaid, screen);
+        Assert.Contains("Value \"820\"", screen);
     }
 
     [Fact]
