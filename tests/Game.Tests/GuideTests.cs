@@ -5,7 +5,7 @@ using Xunit;
 /// Job 22, the freshman guide: a new account (a device code the server has not seen) runs the
 /// guide's steps in the city (the officer's typed text, a finger with a tip, ship tips, war tips)
 /// to the end; the server keeps each guide's step, so a finished guide does not come back. A
-/// window's title shows the strategy help of the window, which closes and opens again.
+/// window's title shows the strategy help of the window.
 /// </summary>
 [Collection("engine")]
 public class GuideTests : IDisposable
