@@ -101,6 +101,7 @@ namespace net_pb
         C2SResetCVSkill = 93,
         C2SSellCV = 94,
         C2SShareMail = 95,
+        S2CShareMail = 3400,
         C2SShowFight = 96,
         C2STestBuy = 97,
         C2SThroughArgs = 98,
@@ -226,6 +227,5 @@ namespace net_pb
         S2CAcademySkills = 2104,
         S2CResetCVSkill = 2105,
         S2CEmbassyReinforces = 2350,
-        S2CShareMail = 3400,
     }
 }
