@@ -119,7 +119,13 @@ public class GuideTests : IDisposable
         player.Wait(1);
         Assert.True(player.Click(Center + "RoleAttrbute(Clone)/CommonUITitleSmall(Clone)/Help"));
         player.Wait(1);
-        Assert.Contains("StrategyPanel(Clone)", player.Screen());
+        Assert.Contains("Text \"Your commander: power, battles and boosts.", player.Screen());
         Assert.Equal(6, player.Find(Center + "StrategyPanel(Clone)").GetComponent<StrategyUI>().HelpId);
+        Assert.True(player.Click(Center + "StrategyPanel(Clone)/Title/CloseBtn"));
+        player.Wait(1);
+        Assert.Null(player.Find(Center + "StrategyPanel(Clone)"));
+        Assert.True(player.Click(Center + "RoleAttrbute(Clone)/CommonUITitleSmall(Clone)/Help"));
+        player.Wait(1);
+        Assert.NotNull(player.Find(Center + "StrategyPanel(Clone)"));
     }
 }
