@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>
 /// Job 25, marches: a tile's Attack opens the formation picker (the player has more than one
 /// formation); a formation at sea is refused, one in port sails: its fleet button counts the march
-/// down, the fight on arrival (its ships against the tile holder's) shows as a battle tip, and it
+/// down and opens its row, the fight on arrival (its ships against the tile holder's) shows as a battle tip, and it
 /// comes home. A formation sent to gather a free resource tile stays there while it gathers and
 /// brings home what it gathered; called home early, it brings what it has gathered so far.
 /// </summary>
@@ -42,6 +42,9 @@ public class MarchTests : IDisposable
         player.Wait(2);
         float going = player.Find(Fleet3).GetComponent<UISlider>().value;
         Assert.True(going > 0 && going < 1, "march under way: " + going);
+        Assert.True(player.Click(World + "Queuetime/Battle/Buttons/Fleet3"));
+        player.Wait(0.5f);
+        Assert.Equal("Marching", player.Find(World + "Queuetime/Battle/Panels/Panel3/March/Running/Name").GetComponent<UILabel>().text);
 
         // The fleet arrives after about five seconds (server time); the tip then shows for a few.
         for (int i = 0; i < 100 && player.Find(World + "TopRight/WorldBattleTip(Clone)") == null; i++)
