@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 27, the watchtower: touching the radar lists the marches heading for the city, as the server
 /// sends them on entering the game; a row opens the level-difference window, which shows only what
-/// the radar's level lets the player see (above level 10, the coming fleet's carrier and ships).
+/// the radar's level lets the player see (above level 10, the coming fleet's carrier and ships), and
+/// its base position goes to the sender's city on the map.
 /// </summary>
 [Collection("engine")]
 public class WatchTowerTests : IDisposable
@@ -58,5 +59,10 @@ public class WatchTowerTests : IDisposable
         Assert.Contains("Head Ship4", detail);
         Assert.Contains("Name \"Battleship II\"", detail);
         Assert.DoesNotContain("Num \"120\"", detail);
+        Assert.Contains("FifteenAttackPlayerTitle \"Commander:\"", detail);
+        // The sender's base position goes to his city on the map.
+        Assert.True(player.Click(Session.Center + "RadarLevelDiffPanel(Clone)/Info/FifteenAttackInfo/FifteenAttackBasePosInfo"));
+        player.Wait(2);
+        Assert.Equal("(PAV)Commodore Vance", player.Find("UIRoot/Camera/WorldUIMain/WorldScene/Lands/Land_220_140/Name").GetComponent<UILabel>().text);
     }
 }
