@@ -54,11 +54,25 @@ namespace GameServer
                 c.Send(new S2CError { text_id = -127020 });
                 return;
             }
+            c.World.pirates.WantedOf(c.role.role_id)[msg.formation_id] = msg.pirate_id;
+            SendWanted(c);
+        }
+
+        /// <summary>On entering the world the role gets the pirate each of its slots hunts (a slot it never set keeps the default).</summary>
+        public static void GetPirates(Connection c, C2SGetPirates msg)
+        {
+            if (c.role != null)
+            {
+                SendWanted(c);
+            }
+        }
+
+        /// <summary>Sends every slot of the role with the nearest base of its pirate.</summary>
+        static void SendWanted(Connection c)
+        {
             Pirates pirates = c.World.pirates;
-            Dictionary<int, int> slots = pirates.WantedOf(c.role.role_id);
-            slots[msg.formation_id] = msg.pirate_id;
             PBPoint city = c.World.CityOf(c.role).point;
-            foreach (KeyValuePair<int, int> slot in slots)
+            foreach (KeyValuePair<int, int> slot in pirates.WantedOf(c.role.role_id))
             {
                 c.Send(new S2CPirateWanted { formation_id = slot.Key, pirate_id = slot.Value, point = pirates.Nearest(c.role.server_id, city, slot.Value) });
             }

@@ -86,6 +86,7 @@ namespace GameServer
             On<C2SGetRsses>(WorldMap.GetRsses);
             On<C2SRssInfo>(WorldMap.RssInfo);
             On<C2SPirateWantedUpdate>(Pirates.WantedUpdate);
+            On<C2SGetPirates>(Pirates.GetPirates);
             On<C2SHallOfWarAllianceMarches>(Rallies.AllianceMarches);
             On<C2SMarch>(Marches.March);
             On<C2SShowFight>(Marches.ShowFight);

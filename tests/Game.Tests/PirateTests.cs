@@ -3,8 +3,9 @@ using Xunit;
 
 /// <summary>
 /// Job 24, pirates: the world map's find-pirate button lists the fleet slots with the pirate each
-/// hunts; from base level 8 holding a slot opens the picker, where a pirate kind and level are
-/// chosen, and the server answers with the nearest base of that pirate.
+/// hunts (as the server sends them on entering the world); from base level 8 holding a slot opens
+/// the picker, where a pirate kind and level are chosen, and the server answers with the nearest
+/// base of that pirate.
 /// </summary>
 [Collection("engine")]
 public class PirateTests : IDisposable
@@ -51,6 +52,9 @@ public class PirateTests : IDisposable
         player.Click(Login + "EnterGameByInputBtn");
         player.Wait(3);
         OpenFinder();
+        // The slots hunt the pirates the server keeps for the Admiral.
+        Assert.Equal("Corsair reef", Label(Find + "PirateFindItem(Clone)[2]/Title"));
+        Assert.Equal("Lv.10", Label(Find + "PirateFindItem(Clone)[4]/Lv"));
         Assert.True(player.Click(Find + "PirateFindItem(Clone)[1]"));
         player.Wait(1);
         Assert.Equal("Fleet 1", Label(Edit + "Title"));
