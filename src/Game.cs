@@ -1105,6 +1105,10 @@ public class Game : Singleton<Game>
                 HospitalMgr.Init((S2CTroop)message);
             }
         }
+        else if (message is S2CKingID)
+        {
+            World.Instance.KingRoleId = ((S2CKingID)message).role_id;
+        }
         else if (message is S2CWonderSeeScore)
         {
             if (S2CWONDER_SEE_SCORE_Event != null)

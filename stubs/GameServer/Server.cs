@@ -102,6 +102,10 @@ namespace GameServer
             On<C2SResetCVSkill>(Carriers.ResetSkills);
             On<C2SMarchGoHome>(Marches.GoHome);
             On<C2SAllianceReinforceDetail>(AllianceArmies.Detail);
+            On<C2SShareLand>(WorldMap.ShareLand);
+            On<C2SQuitWorld>(WorldMap.QuitWorld);
+            On<C2SGetKingID>(Wonder.KingID);
+            On<C2SAddTrackingPosRoleId>(Watches.TrackPosRoleId);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -39,6 +39,40 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// Whom to track: type 1 the role whose city is on the tile (x, y), type 2 the role by its id. The
+        /// answer names the role found (target 1) with its city, kingdom and alliance; target 0 when there
+        /// is none.
+        /// </summary>
+        public static void TrackPosRoleId(Connection c, C2SAddTrackingPosRoleId msg)
+        {
+            if (c.role == null)
+            {
+                return;
+            }
+            World world = c.World;
+            PBRss tile = msg.type == 1 ? world.map.At(world, c.role.server_id, msg.x, msg.y) : null;
+            long roleId = msg.type == 1 ? (tile != null && tile.type == 6 ? tile.roleId : 0) : msg.role_id;
+            Role role = world.roles.Find(r => r.role_id == roleId);
+            if (role == null)
+            {
+                c.Send(new S2CTrackLocal());
+                return;
+            }
+            PBAlliance alliance = world.allianceState.AllianceOf(world, role.role_id);
+            PBPoint point = world.CityOf(role).point;
+            c.Send(new S2CTrackLocal
+            {
+                target = 1,
+                track_role_id = role.role_id,
+                name = role.name,
+                point = new PBPoint { x = point.x, y = point.y },
+                countryId = role.server_id,
+                allianceName = alliance == null ? string.Empty : alliance.name,
+                allianceTag = alliance == null ? string.Empty : alliance.tag,
+            });
+        }
+
         static S2CWatchInfo Info(World world, Incoming march, long now)
         {
             Role owner = world.roles.Find(r => r.role_id == march.owner);

@@ -107,6 +107,48 @@ namespace GameServer
             c.Send(new S2CRssInfo { rss = rss });
         }
 
+        /// <summary>
+        /// A tile shared: a system line (Chatroom template 32: what stands there, then its x and y as the
+        /// player reads them) to the members of the role's alliance who are in the game; a role in no
+        /// alliance shares on the kingdom channel, whose lines stay. What stands there is the name, or for
+        /// share types 2 to 4 "type|name|level" that the chat turns into a tile's name.
+        /// </summary>
+        public static void ShareLand(Connection c, C2SShareLand msg)
+        {
+            if (c.role == null)
+            {
+                return;
+            }
+            World world = c.World;
+            PBAlliance alliance = world.allianceState.AllianceOf(world, c.role.role_id);
+            PBChatMessage line = Chat.Line(world, alliance == null ? 1 : 2, c.role.role_id, string.Empty, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+            line.display_type = 1;
+            line.display_content.Add(32);
+            line.display_param.Add(msg.type >= 2 ? msg.type + "|" + msg.name + "|" + msg.level : msg.name);
+            line.display_param.Add(msg.x.ToString());
+            line.display_param.Add(msg.y.ToString());
+            List<Role> to = alliance == null ? world.roles.FindAll(r => r.server_id == c.role.server_id) : world.roles.FindAll(r => alliance.members.Exists(m => m.role_id == r.role_id));
+            if (alliance == null)
+            {
+                world.ChatOf(c.role.server_id).Add(line);
+            }
+            foreach (Connection other in c.server.Connections())
+            {
+                if (other.role != null && to.Contains(other.role) && !Chat.Hidden(world, other.role.role_id, c.role.role_id))
+                {
+                    other.Send(new S2CChatMessage { msg = line });
+                }
+            }
+        }
+
+        /// <summary>
+        /// Leaving the map for the city: the stand-in pushes no map changes to a viewer, so there is
+        /// nothing to stop and nothing to answer.
+        /// </summary>
+        public static void QuitWorld(Connection c, C2SQuitWorld msg)
+        {
+        }
+
         static void Owner(World world, PBRss rss, Role role)
         {
             rss.roleName = role.name;

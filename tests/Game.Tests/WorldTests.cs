@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 25, the world map: the main button turns the city into the world map, which shows the tiles
 /// around the player's city as the server has them; a clicked tile's window shows what the server
-/// says stands on it, with the deeds that apply to it.
+/// says stands on it, with the deeds that apply to it: a shared tile shows in the chat, and a
+/// holder's profile offers to track him.
 /// </summary>
 [Collection("engine")]
 public class WorldTests : IDisposable
@@ -40,6 +41,10 @@ public class WorldTests : IDisposable
         player.Wait(2);
         Assert.Contains("RoleOtherAttrbute(Clone)", player.Screen());
         Assert.Contains("Name \"Captain Ibarra\"", player.Screen());
+        // The profile's Track finds his city and offers the tracking item.
+        Assert.True(player.Click(Session.Center + "RoleOtherAttrbute(Clone)/Buttons/TrackBtn"));
+        player.Wait(1);
+        Assert.Contains("Title \"Target:(Reef Sentinels)Captain Ibarra\"", player.Screen());
     }
 
     [Fact]
@@ -51,6 +56,10 @@ public class WorldTests : IDisposable
         string free = player.Screen();
         Assert.Contains("Label \"Gather\"", free);
         Assert.DoesNotContain("Label \"Attack\"", free);
+        // Shared, the tile shows in the chat (Captain Reed is in no alliance: the kingdom's).
+        Assert.True(player.Click(Info + "Buttons/Share"));
+        player.Wait(1);
+        Assert.Contains("Captain Reed: Oil Field Lv.3 at X:314 Y:188", player.Screen());
         Assert.True(player.Click(Lands + "Land_311_187"));
         player.Wait(1);
         string empty = player.Screen();
