@@ -28,4 +28,12 @@ public class CommonMoreInfoUI : MonoBehaviour
         if (TitleLab != null) TitleLab.text = title;
         if (ContentLab != null) ContentLab.text = content;
     }
+
+    /// <summary>
+    /// The close button: the window closes as every window opened by OpenUIWindow does.
+    /// </summary>
+    public void CloseUIWindow()
+    {
+        WorldUIMain.Instance.CloseUIWindow();
+    }
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The window for typing map coordinates (as the player reads them): OK hands the place, in map
-/// units, to the caller's callback.
+/// The window for typing map coordinates: OK hands them, as the player reads them (view units), to
+/// the caller's callback.
 /// </summary>
 public class WorldSearchUI : MonoBehaviour
 {
@@ -33,7 +33,6 @@ public class WorldSearchUI : MonoBehaviour
         {
             return;
         }
-        WorldUnit unit = World.TransformViewUnitToUnit(x, y);
-        OnSearch(unit.x, unit.y);
+        OnSearch(x, y);
     }
 }

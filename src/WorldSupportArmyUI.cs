@@ -46,4 +46,12 @@ public class WorldSupportArmyUI : MonoBehaviour
         }
         if (RoomLab != null) RoomLab.text = GameCoinUtil.ToQianFenHaoString(FreeRoom) + "/" + GameCoinUtil.ToQianFenHaoString(capacity);
     }
+
+    /// <summary>
+    /// The close button: the window closes as every window opened by OpenUIWindow does.
+    /// </summary>
+    public void CloseUIWindow()
+    {
+        WorldUIMain.Instance.CloseUIWindow();
+    }
 }

@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 25, alliance armies: a member of Pacific Vanguard picks an ally's city on the world map and its
 /// Reinforce shows the city's defence from the server: its carrier, the allies' fleets stationed there
-/// and its room; a city without a hall of war takes no reinforcements.
+/// and its room, in a window that closes and opens again; a city without a hall of war takes no
+/// reinforcements.
 /// </summary>
 [Collection("engine")]
 public class AllianceArmyTests : IDisposable
@@ -48,6 +49,17 @@ public class AllianceArmyTests : IDisposable
         Assert.Contains("Num \"300\"", army);
         Assert.Contains("Name \"(PAV)Bosun Ada Park\"", army);
         Assert.Contains("+420[-]/", army);
+        Assert.True(player.Click(Army + "ReinforceBtn"));
+        player.Wait(1);
+        Assert.Contains("Room \"14,580/15,000\"", player.Screen());
+        // The reinforcement window closes and opens again.
+        Assert.True(player.Click(Session.Center + "WorldSupportArmyUI(Clone)/CloseBtn"));
+        player.Wait(1);
+        Assert.Null(player.Find(Session.Center + "WorldSupportArmyUI(Clone)"));
+        Assert.True(player.Click(Lands + "Land_314_190"));
+        player.Wait(2);
+        Assert.True(player.Click(Reinforce));
+        player.Wait(2);
         Assert.True(player.Click(Army + "ReinforceBtn"));
         player.Wait(1);
         Assert.Contains("Room \"14,580/15,000\"", player.Screen());

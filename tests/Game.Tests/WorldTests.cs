@@ -5,13 +5,15 @@ using Xunit;
 /// Job 25, the world map: the main button turns the city into the world map, which shows the tiles
 /// around the player's city as the server has them; a clicked tile's window shows what the server
 /// says stands on it, with the deeds that apply to it: a shared tile shows in the chat, and a
-/// holder's profile offers to track him.
+/// holder's profile offers to track him. The map's clouds and the windows that its deeds open show
+/// what they are given, close and open again.
 /// </summary>
 [Collection("engine")]
 public class WorldTests : IDisposable
 {
-    const string Lands = "UIRoot/Camera/WorldUIMain/WorldScene/Lands/";
-    const string Info = "UIRoot/Camera/WorldUIMain/WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/";
+    const string Scene = "UIRoot/Camera/WorldUIMain/WorldScene/";
+    const string Lands = Scene + "Lands/";
+    const string Info = Scene + "WorldResInfoPlace/WorldResInfo(Clone)/";
 
     Player player = Session.EnterCity();
 
@@ -47,6 +49,53 @@ public class WorldTests : IDisposable
         Assert.Contains("Title \"Target:(Reef Sentinels)Captain Ibarra\"", player.Screen());
     }
 
+    /// <summary>Twice over clicks the tile and the button of its window: the window opens showing the label's text, and its close button closes it.</summary>
+    void OpenTwiceAndClose(string land, string button, string window, string label, string text)
+    {
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(player.Click(Lands + land));
+            player.Wait(2);
+            Assert.True(player.Click(button));
+            player.Wait(2);
+            Assert.Equal(text, player.Find(Session.Center + window + "/" + label).GetComponent<UILabel>().text);
+            Assert.True(player.Click(Session.Center + window + "/CloseBtn"));
+            player.Wait(1);
+            Assert.Null(player.Find(Session.Center + window));
+        }
+    }
+
+    [Fact]
+    public void TheMapsWindowsShowWhatTheyAreGivenCloseAndOpenAgain()
+    {
+        EnterWorld();
+        Assert.Equal(8, player.Find(Scene + "Clouds").transform.childCount);
+        OpenTwiceAndClose("Land_310_189", Info + "Buttons/Scout", "WorldScoutUI(Clone)", "Position", "X:311 Y:190");
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Top/TopWorldUI/GotoWonder"));
+        player.Wait(2);
+        OpenTwiceAndClose("Land_600_600", Scene + "WorldMiralceUIPlace/WorldMiralceUI(Clone)/Bt5/Slot4/MiracleBtInfo(Clone)", "CommonMoreInfoUI(Clone)", "Title", ExlDataMgr.GetText(7000));
+
+        // Back to the city and out again (the main button switches), the map keeps its clouds.
+        EnterWorld();
+        EnterWorld();
+        Assert.Equal(8, player.Find(Scene + "Clouds").transform.childCount);
+
+        // In the city, the radar's Track asks for a place and offers to track the player whose city is there.
+        EnterWorld();
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building5/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        Assert.True(player.Click(Session.Center + "Building_4(Clone)/Index/TrackBtn"));
+        player.Wait(1);
+        player.Type(Session.Center + "WorldSearchUI(Clone)/X", "315");
+        player.Type(Session.Center + "WorldSearchUI(Clone)/Y", "191");
+        Assert.True(player.Click(Session.Center + "WorldSearchUI(Clone)/OkBtn"));
+        player.Wait(1);
+        Assert.Contains("Title \"Target:(Pacific Vanguard)Lt. Mara Quinn\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "WorldSearchUI(Clone)/CloseBtn"));
+        player.Wait(1);
+        Assert.Null(player.Find(Session.Center + "WorldSearchUI(Clone)"));
+    }
+
     [Fact]
     public void AFreeResourceTileOffersGatheringAndAnEmptyTileOnlyRelocation()
     {
@@ -58,7 +107,7 @@ public class WorldTests : IDisposable
         Assert.DoesNotContain("Label \"Attack\"", free);
         // Shared, the tile shows in the chat (Captain Reed is in no alliance: the kingdom's).
         Assert.True(player.Click(Info + "Buttons/Share"));
-        player.Wait(1);
+        player.Wait(2);
         Assert.Contains("Captain Reed: Oil Field Lv.3 at X:314 Y:188", player.Screen());
         Assert.True(player.Click(Lands + "Land_311_187"));
         player.Wait(1);
