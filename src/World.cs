@@ -258,9 +258,11 @@ public class World
     public const int ViewRange = 2;
 
     /// <summary>
-    /// The map object that holds the drawn tiles, and the window of the tile picked last.
+    /// The map objects that hold the drawn tiles and the player's marches, and the window of the
+    /// tile picked last.
     /// </summary>
     public GameObject LandParent;
+    public GameObject MarchParent;
     public WorldResInfo ResInfo;
 
     /// <summary>
@@ -289,6 +291,10 @@ public class World
             LandParent = new GameObject("Lands");
             LandParent.transform.parent = WorldNameParent.transform;
             LandParent.transform.localPosition = Vector3.zero;
+            MarchParent = new GameObject("Marches");
+            MarchParent.transform.parent = WorldNameParent.transform;
+            MarchParent.transform.localPosition = Vector3.zero;
+            Game.MyMarchListMgr.MarchList.ForEach(ShowMarch);
         }
         NGUITools.ClearChildren(LandParent.transform);
         LandDatas.Clear();
@@ -488,6 +494,48 @@ public class World
             return Color.green;
         }
         return Color.white;
+    }
+
+    /// <summary>
+    /// The markers of the player's marches on the map, by march id.
+    /// </summary>
+    private Dictionary<long, WorldMarchItem> marchItems = new Dictionary<long, WorldMarchItem>();
+
+    /// <summary>
+    /// Draws one of the player's marches (Game.S2CPlayerMarchChangeEvt) once the map is made: its
+    /// marker goes from where the march is now to where it heads in the time left, or stands on
+    /// its tile while it fights or gathers there; a march that is over leaves the map.
+    /// </summary>
+    public void ShowMarch(PBMarchInfo march)
+    {
+        if (MarchParent == null)
+        {
+            return;
+        }
+        WorldMarchItem item;
+        marchItems.TryGetValue(march.marchId, out item);
+        WorldMarchMgr mgr = GetWorldMarchMgr(march.marchId);
+        if (mgr == null)
+        {
+            if (item != null)
+            {
+                PlayOverMarchMgr(item);
+            }
+            marchItems.Remove(march.marchId);
+            return;
+        }
+        if (item == null)
+        {
+            item = NGUITools.AddChild(MarchParent, (GameObject)GameAssetCache.LoadPrefab("Prefabs/World/WorldMarchItem", false, true, true)).GetComponent<WorldMarchItem>();
+            marchItems[march.marchId] = item;
+        }
+        Vector3 from = mgr.MarchFromPosition;
+        Vector3 to = mgr.MarchGotoPosition;
+        Vector3 way = to - from;
+        float angle = Vector3.Angle(way, new Vector3(1f, 0f, 0f));
+        float left = Mathf.Max(0.1f, march.targetTime - march.curTime);
+        List<WorldMarchItemNode> route = new List<WorldMarchItemNode> { new WorldMarchItemNode(mgr.MarchCurrPosition, to, left) };
+        item.Init(march, from, from, to, route, ExlField_Direction.GetRotation(way.y < 0 ? 360 - angle : angle));
     }
 
     /// <summary>

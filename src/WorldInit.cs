@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The city scene's two worlds: the 2D city and the world map, each under its root, and the
-/// world map's layers (obj_f1, obj_f2) that follow the camera.
+/// world map's layers (obj_f1, obj_f2) that follow the camera. While the scene stands, the map
+/// draws the player's marches as they change.
 /// </summary>
 public class WorldInit : MonoBehaviour
 {
@@ -22,10 +23,12 @@ public class WorldInit : MonoBehaviour
     private void Awake()
     {
         Instance = this;
+        Singleton<Game>.Instance.S2CPlayerMarchChangeEvt += World.Instance.ShowMarch;
     }
 
     private void OnDestroy()
     {
+        Singleton<Game>.Instance.S2CPlayerMarchChangeEvt -= World.Instance.ShowMarch;
         if (Instance == this)
         {
             Instance = null;

@@ -31,29 +31,57 @@ public class WorldMarchMgr
     }
 
     /// <summary>
-    /// The pixel the march heads for.
+    /// True while the march is on its way: out to its tile, or back home; otherwise it stands on
+    /// its tile (fighting or gathering there).
     /// </summary>
-    public Vector3 MarchGotoPosition
+    public bool Moving
     {
-        get
-        {
-            WorldUnit to = World.TransformLandToPixel(March.target.x, March.target.y);
-            return new Vector3(to.x, to.y, 0f);
-        }
+        get { return March.state == (int)Constants.MARCH_STATE.RUNNING || Returning; }
+    }
+
+    private bool Returning
+    {
+        get { return March.state == (int)Constants.MARCH_STATE.RETURN; }
     }
 
     /// <summary>
-    /// The pixel the march stands at now, on the straight way from its origin to its target.
+    /// The pixel where the march set out on this way: its city on the way out, its tile on the way
+    /// back.
+    /// </summary>
+    public Vector3 MarchFromPosition
+    {
+        get { return Pixel(Returning ? March.target : March.origin); }
+    }
+
+    /// <summary>
+    /// The pixel the march heads for: its tile, or its city once it turns back.
+    /// </summary>
+    public Vector3 MarchGotoPosition
+    {
+        get { return Pixel(Returning ? March.origin : March.target); }
+    }
+
+    /// <summary>
+    /// The pixel the march stands at now: on the straight way while it moves, else on its tile.
     /// </summary>
     public Vector3 MarchCurrPosition
     {
         get
         {
-            WorldUnit from = World.TransformLandToPixel(March.origin.x, March.origin.y);
+            if (!Moving)
+            {
+                return MarchGotoPosition;
+            }
             float gone = March.curTime + (Time.time - toldAt);
             float part = March.targetTime <= 0f ? 1f : Mathf.Clamp01(gone / March.targetTime);
-            return Vector3.Lerp(new Vector3(from.x, from.y, 0f), MarchGotoPosition, part);
+            return Vector3.Lerp(MarchFromPosition, MarchGotoPosition, part);
         }
+    }
+
+    private static Vector3 Pixel(PBPoint land)
+    {
+        WorldUnit pixel = World.TransformLandToPixel(land.x, land.y);
+        return new Vector3(pixel.x, pixel.y, 0f);
     }
 
     /// <summary>

@@ -4,9 +4,10 @@ using Xunit;
 /// <summary>
 /// Job 25, marches: a tile's Attack opens the formation picker (the player has more than one
 /// formation); a formation at sea is refused, one in port sails: its fleet button counts the march
-/// down and opens its row, the fight on arrival (its ships against the tile holder's) shows as a battle tip, and it
-/// comes home. A formation sent to gather a free resource tile stays there while it gathers and
-/// brings home what it gathered; called home early, it brings what it has gathered so far.
+/// down and opens its row, the map shows it sailing, the fight on arrival (its ships against the tile
+/// holder's) shows as a battle tip, and it comes home and leaves the map. A formation sent to gather
+/// a free resource tile stays there while it gathers and brings home what it gathered; called home
+/// early, it brings what it has gathered so far.
 /// </summary>
 [Collection("engine")]
 public class MarchTests : IDisposable
@@ -45,6 +46,11 @@ public class MarchTests : IDisposable
         Assert.True(player.Click(World + "Queuetime/Battle/Buttons/Fleet3"));
         player.Wait(0.5f);
         Assert.Equal("Marching", player.Find(World + "Queuetime/Battle/Panels/Panel3/March/Running/Name").GetComponent<UILabel>().text);
+        // On the map the fleet sails from the city (pixel x 7936) toward the tile (x 7744).
+        UnityEngine.Transform fleet = player.Find(World + "WorldScene/Marches/WorldMarchItem(Clone)").transform;
+        float x = fleet.localPosition.x;
+        player.Wait(1);
+        Assert.True(fleet.localPosition.x < x && fleet.localPosition.x > 7744, "the fleet sails: " + x + " to " + fleet.localPosition.x);
 
         // The fleet arrives after about five seconds (server time); the tip then shows for a few.
         for (int i = 0; i < 100 && player.Find(World + "TopRight/WorldBattleTip(Clone)") == null; i++)
@@ -56,6 +62,7 @@ public class MarchTests : IDisposable
         player.Wait(6);
         Assert.Equal(0f, player.Find(Fleet3).GetComponent<UISlider>().value);
         Assert.Empty(Game.MyMarchListMgr.MarchList);
+        Assert.Equal(0, player.Find(World + "WorldScene/Marches").transform.childCount);
     }
 
     /// <summary>Sends fleet 3 from the map to gather the tile and waits until it gathers there.</summary>
