@@ -106,6 +106,7 @@ namespace GameServer
             On<C2SQuitWorld>(WorldMap.QuitWorld);
             On<C2SGetKingID>(Wonder.KingID);
             On<C2SAddTrackingPosRoleId>(Watches.TrackPosRoleId);
+            On<C2SAddTracking>(Watches.AddTracking);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: the marches heading for each role's city, which its radar sees.
+// Stand-in for the game's login and game server: the marches heading for each role's city, which its radar sees, and the cities each role tracks.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -20,13 +20,27 @@ namespace GameServer
 
         public List<Incoming> incoming = new List<Incoming>();
 
+        /// <summary>A tracking of a role's city by another role: its id, who tracks whom, from when (unix seconds) and for how long (seconds).</summary>
+        public class Tracking
+        {
+            public long id;
+            public long tracker;
+            public PBWatchTrack track;
+            public long start;
+        }
+
+        public List<Tracking> trackings = new List<Tracking>();
+
+        /// <summary>The item that a tracking takes (its Arg1: the seconds it tracks).</summary>
+        const int TrackingItem = 150;
+
         /// <summary>watch &lt;id&gt; &lt;target role&gt; &lt;sending role&gt; &lt;intent: 1 attack, 2 transport, 3 scout, 4 reinforce&gt; &lt;seconds on the way&gt; &lt;seconds the way takes&gt;</summary>
         public void Load(string[] f, long now)
         {
             incoming.Add(new Incoming { id = long.Parse(f[1]), target = long.Parse(f[2]), owner = long.Parse(f[3]), intent = int.Parse(f[4]), start = now - long.Parse(f[5]), total = long.Parse(f[6]) });
         }
 
-        /// <summary>On entering the game the radar gets every march still on its way to the role's city.</summary>
+        /// <summary>On entering the game the radar gets every march still on its way to the role's city, and the role's trackings still running.</summary>
         public static void Enter(Connection c, Role role)
         {
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -37,6 +51,59 @@ namespace GameServer
                     c.Send(Info(c.World, march, now));
                 }
             }
+            foreach (Tracking tracking in c.World.watches.trackings)
+            {
+                if (tracking.tracker == role.role_id && now - tracking.start < tracking.track.totalTime)
+                {
+                    c.Send(Track(tracking, now));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Tracks a role's city (the request names it as S2CTrackLocal found it): the tracking item is
+        /// taken from the bag, or bought for its gold when there is none (refused when the gold is short),
+        /// and gives its seconds (Arg1), added to a tracking of the same role still running. The radar
+        /// gets the tracking (S2CWatchInfo type 2).
+        /// </summary>
+        public static void AddTracking(Connection c, C2SAddTracking msg)
+        {
+            if (c.role == null)
+            {
+                return;
+            }
+            World world = c.World;
+            RoleCity city = world.CityOf(c.role);
+            int refused = city.items.Exists(i => i.item_id == TrackingItem) ? 0 : Items.Pay(city, TrackingItem);
+            if (refused != 0)
+            {
+                c.Send(new S2CError { text_id = refused });
+                return;
+            }
+            PBItem owned = city.items.Find(i => i.item_id == TrackingItem);
+            owned.num--;
+            if (owned.num == 0)
+            {
+                city.items.Remove(owned);
+            }
+            Items.SendItem(c, city, TrackingItem);
+            c.Send(City.RoleInfo(world, c.role));
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            Tracking tracking = world.watches.trackings.Find(t => t.tracker == c.role.role_id && t.track.trackRoleId == msg.track_role_id && now - t.start < t.track.totalTime);
+            if (tracking == null)
+            {
+                PBWatchTrack track = new PBWatchTrack { trackRoleId = msg.track_role_id, name = msg.name, point = msg.point, countryId = msg.country_id, allianceName = msg.alliance_name ?? string.Empty, allianceTag = msg.alliance_tag ?? string.Empty };
+                tracking = new Tracking { id = world.watches.trackings.Count + 1, tracker = c.role.role_id, track = track, start = now };
+                world.watches.trackings.Add(tracking);
+            }
+            tracking.track.totalTime += ItemTable.Find(TrackingItem).arg1;
+            c.Send(Track(tracking, now));
+        }
+
+        static S2CWatchInfo Track(Tracking tracking, long now)
+        {
+            tracking.track.time = now - tracking.start;
+            return new S2CWatchInfo { id = tracking.id, type = 2, track = tracking.track };
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ using Xunit;
 /// Job 25, the world map: the main button turns the city into the world map, which shows the tiles
 /// around the player's city as the server has them; a clicked tile's window shows what the server
 /// says stands on it, with the deeds that apply to it: a shared tile shows in the chat, and a
-/// holder's profile offers to track him. The map's clouds and the windows that its deeds open show
+/// holder's profile tracks him on the radar. The map's clouds and the windows that its deeds open show
 /// what they are given, close and open again.
 /// </summary>
 [Collection("engine")]
@@ -43,10 +43,24 @@ public class WorldTests : IDisposable
         player.Wait(2);
         Assert.Contains("RoleOtherAttrbute(Clone)", player.Screen());
         Assert.Contains("Name \"Captain Ibarra\"", player.Screen());
-        // The profile's Track finds his city and offers the tracking item.
+        // The profile's Track finds his city and offers the tracking item, bought for 100 gold; the
+        // radar then tracks him, and its tracking offers the item again for more time.
         Assert.True(player.Click(Session.Center + "RoleOtherAttrbute(Clone)/Buttons/TrackBtn"));
         player.Wait(1);
         Assert.Contains("Title \"Target:(Reef Sentinels)Captain Ibarra\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "ItemSingle(Clone)/UseBtn"));
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
+        player.Wait(1);
+        EnterWorld();
+        Assert.Equal("720", player.Find("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Gold/Value").GetComponent<UILabel>().text);
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building5/CityBuildingPrefab(Clone)"));
+        player.Wait(2);
+        Assert.True(player.Click(Session.Center + "Building_4(Clone)/Index/Scroll/Table/item50000"));
+        player.Wait(1);
+        Assert.Contains("AddTraceTimePlayerName \"Captain Ibarra\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "RadarLevelDiffPanel(Clone)/Info/AddTraceTimeInfo/AddTimeBtn"));
+        player.Wait(1);
+        Assert.Contains("Title \"Target:(RFS)Captain Ibarra\"", player.Screen());
     }
 
     /// <summary>Twice over clicks the tile and the button of its window: the window opens showing the label's text, and its close button closes it.</summary>
