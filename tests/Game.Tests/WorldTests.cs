@@ -108,6 +108,9 @@ public class WorldTests : IDisposable
         Assert.True(player.Click(Session.Center + "WorldSearchUI(Clone)/CloseBtn"));
         player.Wait(1);
         Assert.Null(player.Find(Session.Center + "WorldSearchUI(Clone)"));
+        Assert.True(player.Click(Session.Center + "Building_4(Clone)/Index/TrackBtn"));
+        player.Wait(1);
+        Assert.Equal("Tracking", player.Find(Session.Center + "WorldSearchUI(Clone)/Title").GetComponent<UILabel>().text);
     }
 
     [Fact]
