@@ -89,6 +89,7 @@ namespace GameServer
             On<C2SGetRsses>(WorldMap.GetRsses);
             On<C2SRssInfo>(WorldMap.RssInfo);
             On<C2SPirateWantedUpdate>(Pirates.WantedUpdate);
+            On<C2SGetPirates>(Pirates.GetPirates);
             On<C2SHallOfWarAllianceMarches>(Rallies.AllianceMarches);
             On<C2SMarch>(Marches.March);
             On<C2SShowFight>(Marches.ShowFight);
@@ -104,6 +105,11 @@ namespace GameServer
             On<C2SResetCVSkill>(Carriers.ResetSkills);
             On<C2SMarchGoHome>(Marches.GoHome);
             On<C2SAllianceReinforceDetail>(AllianceArmies.Detail);
+            On<C2SShareLand>(WorldMap.ShareLand);
+            On<C2SQuitWorld>(WorldMap.QuitWorld);
+            On<C2SGetKingID>(Wonder.KingID);
+            On<C2SAddTrackingPosRoleId>(Watches.TrackPosRoleId);
+            On<C2SAddTracking>(Watches.AddTracking);
         }
 
         void On<T>(Action<Connection, T> handler)
