@@ -95,20 +95,9 @@ namespace GameServer
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             PBChatMessage line = Line(world, msg.type, c.role.role_id, text, now);
             List<long> to = new List<long>();
-            if (msg.type == 1)
+            if (msg.type == 1 || msg.type == 2)
             {
-                world.ChatOf(c.role.server_id).Add(line);
-                foreach (Role r in world.roles)
-                {
-                    if (r.server_id == c.role.server_id)
-                    {
-                        to.Add(r.role_id);
-                    }
-                }
-            }
-            else if (msg.type == 2)
-            {
-                if (!AllianceMembers(world, c.role.role_id, to))
+                if (!Channel(world, c.role, line, to))
                 {
                     return;
                 }
@@ -166,6 +155,22 @@ namespace GameServer
             Deliver(c, line, to);
         }
 
+        /// <summary>
+        /// Adds the roles that a kingdom line (type 1, kept in the server's chat: everyone on the role's
+        /// server) or an alliance line (type 2: the members of the role's alliance) reaches; false when an
+        /// alliance line has no alliance.
+        /// </summary>
+        public static bool Channel(World world, Role role, PBChatMessage line, List<long> to)
+        {
+            if (line.type != 1)
+            {
+                return AllianceMembers(world, role.role_id, to);
+            }
+            world.ChatOf(role.server_id).Add(line);
+            to.AddRange(world.roles.FindAll(r => r.server_id == role.server_id).ConvertAll(r => r.role_id));
+            return true;
+        }
+
         /// <summary>Adds the members of the role's alliance to the list; false when the role is in no alliance.</summary>
         static bool AllianceMembers(World world, long roleId, List<long> to)
         {
@@ -179,7 +184,7 @@ namespace GameServer
         }
 
         /// <summary>Sends the player's line to those roles online that did not block the player.</summary>
-        static void Deliver(Connection c, PBChatMessage line, List<long> to)
+        public static void Deliver(Connection c, PBChatMessage line, List<long> to)
         {
             foreach (long id in to)
             {

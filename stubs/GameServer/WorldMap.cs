@@ -127,18 +127,9 @@ namespace GameServer
             line.display_param.Add(msg.type >= 2 ? msg.type + "|" + msg.name + "|" + msg.level : msg.name);
             line.display_param.Add(msg.x.ToString());
             line.display_param.Add(msg.y.ToString());
-            List<Role> to = alliance == null ? world.roles.FindAll(r => r.server_id == c.role.server_id) : world.roles.FindAll(r => alliance.members.Exists(m => m.role_id == r.role_id));
-            if (alliance == null)
-            {
-                world.ChatOf(c.role.server_id).Add(line);
-            }
-            foreach (Connection other in c.server.Connections())
-            {
-                if (other.role != null && to.Contains(other.role) && !Chat.Hidden(world, other.role.role_id, c.role.role_id))
-                {
-                    other.Send(new S2CChatMessage { msg = line });
-                }
-            }
+            List<long> to = new List<long>();
+            Chat.Channel(world, c.role, line, to);
+            Chat.Deliver(c, line, to);
         }
 
         /// <summary>
