@@ -88,6 +88,9 @@ public class BuildingRequirementUpUI : MonoBehaviour
         Send(1);
     }
 
+    /// <summary>
+    /// Sends the build or upgrade and closes the window (BuildRequirementUI's own close).
+    /// </summary>
     void Send(int optType)
     {
         LittleLoading.Open(20f);
@@ -106,5 +109,6 @@ public class BuildingRequirementUpUI : MonoBehaviour
             upgrade.opt_type = optType;
             GameSendMsg.SendC2SUpgrade(upgrade);
         }
+        GetComponentInParent<BuildRequirementUI>().CloseBtn();
     }
 }

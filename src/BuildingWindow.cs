@@ -2,12 +2,14 @@ using net_pb;
 using UnityEngine;
 
 /// <summary>
-/// What the windows of the city's buildings share: the building shown, with its name and level.
+/// What the windows of the city's buildings share: the building shown, with its name and level,
+/// and the page under UpgradePanel where the upgrade page goes.
 /// </summary>
 public class BuildingWindow : MonoBehaviour
 {
     public UILabel NameLab;
     public UILabel LevelLab;
+    public GameObject UpgradePanel;
 
     public S2CBuildingInfo Building;
 
@@ -17,5 +19,26 @@ public class BuildingWindow : MonoBehaviour
         ExlRow row = ExlDataMgr.Building.GetRowById(building.type);
         NameLab.text = row == null ? string.Empty : ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Building.BuildingName).ToString());
         LevelLab.text = ExlDataMgr.GetText(2000173) + building.level;
+    }
+
+    /// <summary>
+    /// Adds the building title (name and level; upgrade, demolish and close) under the window's
+    /// root and the building's upgrade page under UpgradePanel.
+    /// </summary>
+    protected void AddTitleAndUpgradePage(S2CBuildingInfo building)
+    {
+        AddTitle(gameObject, building);
+        GameObject upgrade = GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingUpItemList") as GameObject;
+        NGUITools.AddChild(UpgradePanel, upgrade).GetComponent<BuildingUpItemList>().Init(building, BuildingCreateOrUpgradeState.EUpgrade);
+    }
+
+    /// <summary>
+    /// Adds the building title (CommonUITitle: name and level; upgrade, demolish and close) under
+    /// the window.
+    /// </summary>
+    public static void AddTitle(GameObject window, S2CBuildingInfo building)
+    {
+        GameObject title = GameAssetCache.LoadPrefab("Prefabs/CommonPrefab/CommonUITitle") as GameObject;
+        NGUITools.AddChild(window, title).GetComponent<CommonUITitle>().Init(building);
     }
 }

@@ -23,11 +23,12 @@ public class DockUI : MonoBehaviour
     public List<DockFormationlist> Rows = new List<DockFormationlist>();
 
     /// <summary>
-    /// Opens the formation page of the dock building.
+    /// Opens the formation page of the dock building, under the building title (its close).
     /// </summary>
     public void Init(S2CBuildingInfo dock)
     {
         Dock = dock;
+        BuildingWindow.AddTitle(gameObject, dock);
         FormationPage.SetActive(true);
         RepairPage.SetActive(false);
         NGUITools.ClearChildren(FormationGrid.transform);

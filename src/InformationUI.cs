@@ -39,14 +39,19 @@ public class InformationUI : MonoBehaviour
         WorldUIMain.Instance.CloseUIWindow();
     }
 
+    /// <summary>
+    /// The heading and the title show only once they are set.
+    /// </summary>
     public void SetInfoHeading(string heading)
     {
         HeadingLab.text = heading;
+        HeadingLab.gameObject.SetActive(true);
     }
 
     public void SetInfoTitle(string title)
     {
         TitleLab.text = title;
+        TitleLab.gameObject.SetActive(true);
     }
 
     public void SetDesBottom(string text)

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The marketplace building's window, which also serves as the alliance's resource help page
-/// (sending resources to members): each opening shows one of the two pages.
+/// (sending resources to members): each opening shows one of the two pages. The marketplace adds
+/// the building title (upgrade, demolish) and its upgrade page.
 /// </summary>
 public class MarketplaceUI : BuildingWindow
 {
@@ -13,6 +14,7 @@ public class MarketplaceUI : BuildingWindow
     public void InitMarketplace(S2CBuildingInfo building)
     {
         ShowBuilding(building);
+        AddTitleAndUpgradePage(building);
         MarketPage.SetActive(true);
         HelpPage.SetActive(false);
     }
