@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// One item in an item list: icon, name, description and how many the player holds. Its button
+/// One item in an item list: icon, name, description, how many the player holds and, in a store
+/// (the shop, style 0, or an item window's items for sale, style 2), its gold price. Its button
 /// sends FunctionName with the item id to FunctionSendMessage, or, when that is not set, up to
 /// the screen that holds the list.
 /// </summary>
@@ -11,6 +12,7 @@ public class ItemInfo : MonoBehaviour
     public UILabel ItemName;
     public UILabel ItemDec;
     public UILabel ItemNum;
+    public UILabel ItemPrice;
 
     public int ItemId;
     /// <summary>
@@ -53,6 +55,8 @@ public class ItemInfo : MonoBehaviour
         // A description of "0" means the item has none.
         ItemDec.text = desc == "0" ? string.Empty : desc;
         ItemNum.text = Game.ItemsMgr.ItemOwnCount(itemId).ToString();
+        ItemPrice.gameObject.SetActive(itemStyle == 0 || itemStyle == 2);
+        ItemPrice.text = GameCoinUtil.ToQianFenHaoString(ExlField_Item.GetItemCost(itemId));
     }
 
     /// <summary>
@@ -82,7 +86,8 @@ public class ItemInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// The row's button.
+    /// The row's button; the price of one is what a purchase asks the player to confirm
+    /// (ItemCommon.GoldCost).
     /// </summary>
     public void ClickItemBtn()
     {
@@ -90,6 +95,7 @@ public class ItemInfo : MonoBehaviour
         {
             return;
         }
+        ItemCommon.GoldCost = ExlField_Item.GetItemCost(ItemId);
         // The item acted on: its effect shows over this row's icon when the server answers.
         Game.ItemsMgr.UpdataItem = new UpdataItem();
         Game.ItemsMgr.UpdataItem.ItemID = ItemId;
