@@ -75,8 +75,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// opt_type 0 pulls the building down at once with the item (33); opt_type 1 for the time of
-        /// its level, in the building queue. The lot is free afterwards.
+        /// opt_type 0 pulls the building down at once with the item (33), bought for its price when
+        /// the bag holds none (refused when the gold is short); opt_type 1 for the time of its level,
+        /// in the building queue. The lot is free afterwards.
         /// </summary>
         public static void Destroy(Connection c, C2SDestroy msg)
         {
@@ -93,8 +94,15 @@ namespace GameServer
                 PBItem item = city.items.Find(i => i.item_id == DemolishItem);
                 if (item == null || item.num <= 0)
                 {
-                    Answer(c, lot);
-                    return;
+                    int refused = Items.Pay(city, DemolishItem);
+                    if (refused != 0)
+                    {
+                        c.Send(new S2CError { text_id = refused });
+                        Answer(c, lot);
+                        return;
+                    }
+                    c.Send(City.RoleInfo(c.World, c.role));
+                    item = city.items.Find(i => i.item_id == DemolishItem);
                 }
                 item.num--;
                 S2CItemUpdate items = new S2CItemUpdate();
