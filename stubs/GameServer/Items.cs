@@ -93,7 +93,8 @@ namespace GameServer
         /// Takes num of the item from the bag and gives their effect: a resource item (101 gold, 102
         /// uranium, 103 electricity, 104 oil) adds its count to the resource, a boost item (301) turns
         /// on its boost (Arg2) at its count (Arg3) for Arg1 seconds each, added to what is left of
-        /// the same boost. Then the new count, the role's amounts and the boosts go to the client.
+        /// the same boost, a speed-up item (201) speeds the building queue that ends first up by
+        /// Arg1 seconds each. Then the new count, the role's amounts and the boosts go to the client.
         /// A Text id when refused.
         /// </summary>
         static int Apply(Connection c, RoleCity city, int itemId, int num)
@@ -126,6 +127,12 @@ namespace GameServer
                 case 301:
                     AddBoost(city, item.arg2, item.arg3, (long)item.arg1 * num);
                     boost = true;
+                    break;
+                case 201:
+                    if (!Queue.SpeedUpBuilding(c, city, (long)item.arg1 * num))
+                    {
+                        return ItemNoEffect;
+                    }
                     break;
                 default:
                     return ItemNoEffect;

@@ -47,7 +47,35 @@ namespace GameServer
             {
                 c.Send(City.RoleInfo(c.World, c.role));
             }
-            queue.finalTime -= (long)item.arg1 * num;
+            Advance(c, city, queue, (long)item.arg1 * num);
+        }
+
+        /// <summary>
+        /// A speed-up item used on its own (C2SItemUse): the city's building queue that ends first
+        /// moves back by the seconds. False when no building queue runs.
+        /// </summary>
+        public static bool SpeedUpBuilding(Connection c, RoleCity city, long seconds)
+        {
+            PBQueueTimeInfo first = null;
+            foreach (PBQueueTimeInfo queue in city.queues.FindAll(q => q.type == Building.QueueType))
+            {
+                if (first == null || queue.finalTime < first.finalTime)
+                {
+                    first = queue;
+                }
+            }
+            if (first == null)
+            {
+                return false;
+            }
+            Advance(c, city, first, seconds);
+            return true;
+        }
+
+        /// <summary>The queue's end moves back by the seconds; a queue whose end has come finishes.</summary>
+        static void Advance(Connection c, RoleCity city, PBQueueTimeInfo queue, long seconds)
+        {
+            queue.finalTime -= seconds;
             queue.endTime = (int)queue.finalTime;
             if (queue.finalTime <= DateTimeOffset.UtcNow.ToUnixTimeSeconds())
             {
