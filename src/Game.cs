@@ -159,6 +159,8 @@ public class Game : Singleton<Game>
     public OnQueueTimeFinish QueueTimeFinish;
     /// <summary>Raised with the queue that started or changed (a speed-up moves its end).</summary>
     public OnS2CQueueTimeUpdate QueueTimeUpdate;
+    /// <summary>Raised when the time of the second building queue (Game.QueTimeMgr.ItemTime) changed.</summary>
+    public Action QueueItemTimeUpdate;
     /// <summary>Raised when a queue that a manager tracks (a building's) finished: its type, index and info.</summary>
     public OnQueueTimeFinshInMgr QueueTimeFinshInMgr;
     /// <summary>Raised when the planes made in the aircraft factory were collected or their making changed.</summary>
@@ -1247,6 +1249,17 @@ public class Game : Singleton<Game>
             if (QueTimeMgr != null)
             {
                 QueTimeMgr.FinishQueue(((S2CQueueTimeFinish)message).type, ((S2CQueueTimeFinish)message).index);
+            }
+        }
+        else if (message is S2CQueueItemTime)
+        {
+            if (QueTimeMgr != null)
+            {
+                QueTimeMgr.ItemTime = ((S2CQueueItemTime)message).item_time;
+            }
+            if (QueueItemTimeUpdate != null)
+            {
+                QueueItemTimeUpdate();
             }
         }
         else if (message is S2CBarrackTroops)

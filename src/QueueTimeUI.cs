@@ -29,9 +29,12 @@ public class QueueTimeUI : MonoBehaviour
     public bool isClick6;
 
     /// <summary>
-    /// When the free building queue ends (server time in seconds).
+    /// When the second building queue, opened with an item, ends (server time in seconds).
     /// </summary>
-    public long freenscount;
+    public long freenscount
+    {
+        get { return Game.QueTimeMgr.ItemTime; }
+    }
 
     /// <summary>
     /// Whether the free-finish button of building queue 1 / 2 shows (the last minutes of a build
@@ -51,6 +54,7 @@ public class QueueTimeUI : MonoBehaviour
     {
         Singleton<Game>.Instance.QueueTimeUpdate += QueueTimeUpdate;
         Singleton<Game>.Instance.QueueTimeFinish += QueueTimeFinish;
+        Singleton<Game>.Instance.QueueItemTimeUpdate += RefreshCity;
         if (started)
         {
             RefreshCity();
@@ -61,6 +65,7 @@ public class QueueTimeUI : MonoBehaviour
     {
         Singleton<Game>.Instance.QueueTimeUpdate -= QueueTimeUpdate;
         Singleton<Game>.Instance.QueueTimeFinish -= QueueTimeFinish;
+        Singleton<Game>.Instance.QueueItemTimeUpdate -= RefreshCity;
     }
 
     /// <summary>

@@ -31,12 +31,13 @@ namespace GameServer
 
         /// <summary>
         /// The role entered the game on the connection: its building queues end on time from now on,
-        /// and it hears of the wounded ships in its hospital.
+        /// and it hears until when its second builder holds and of the wounded ships in its hospital.
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
             Online(c);
             RoleCity city = c.World.CityOf(role);
+            c.Send(new S2CQueueItemTime { item_time = city.queue_item_time });
             if (city.wounded.Count > 0)
             {
                 S2CTroop wounded = new S2CTroop();
@@ -114,7 +115,7 @@ namespace GameServer
                 c.Send(power);
                 return;
             }
-            if (!BuilderFree(city))
+            if (FreeBuilder(city) == null)
             {
                 Answer(c, lot);
                 return;
@@ -189,7 +190,7 @@ namespace GameServer
             int itemOwned = item == null ? 0 : item.num;
             if (optType == 0)
             {
-                if (city.electric < electric || city.oil < oil || city.uranium < uranium || itemOwned < itemNum || !BuilderFree(city))
+                if (city.electric < electric || city.oil < oil || city.uranium < uranium || itemOwned < itemNum || FreeBuilder(city) == null)
                 {
                     Answer(c, lot);
                     return;
@@ -245,7 +246,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A building queue for the lot, args: lot, building type, level reached, gate (1: the first builder).
+        /// A building queue for the lot, args: lot, building type, level reached, gate (the builder
+        /// that takes it: 1 the first, 2 the second).
         /// </summary>
         static S2CQueueTimes StartQueue(RoleCity city, S2CBuildingInfo lot, int level, int seconds)
         {
@@ -259,7 +261,7 @@ namespace GameServer
             args.values.Add(lot.id.ToString());
             args.values.Add(lot.type.ToString());
             args.values.Add(level.ToString());
-            args.values.Add("1");
+            args.values.Add(FreeBuilder(city));
             PBQueueTimeInfo queue = new PBQueueTimeInfo { type = QueueType, index = index, args = args, beginTime = (int)now, endTime = (int)(now + seconds), finalTime = now + seconds };
             city.queues.Add(queue);
             S2CQueueTimes queues = new S2CQueueTimes();
@@ -268,12 +270,21 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The first builder is free while no building queue of gate 1 runs (the second builder is
-        /// opened by an item, which this world does not hold).
+        /// The gate of a free builder: "1" while no building queue of the first runs, else "2" while
+        /// the second, opened with an item, holds (queue_item_time) and none of its queues runs; null
+        /// when both are busy.
         /// </summary>
-        static bool BuilderFree(RoleCity city)
+        static string FreeBuilder(RoleCity city)
         {
-            return !city.queues.Exists(q => q.type == QueueType && q.args.values.Count > 3 && q.args.values[3] == "1");
+            foreach (string gate in new string[] { "1", "2" })
+            {
+                if ((gate == "1" || city.queue_item_time > DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+                    && !city.queues.Exists(q => q.type == QueueType && q.args.values.Count > 3 && q.args.values[3] == gate))
+                {
+                    return gate;
+                }
+            }
+            return null;
         }
 
         static bool HasBuilding(RoleCity city, int type, int level)

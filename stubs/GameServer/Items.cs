@@ -94,8 +94,9 @@ namespace GameServer
         /// uranium, 103 electricity, 104 oil) adds its count to the resource, a boost item (301) turns
         /// on its boost (Arg2) at its count (Arg3) for Arg1 seconds each, added to what is left of
         /// the same boost, a speed-up item (201) speeds the building queue that ends first up by
-        /// Arg1 seconds each. Then the new count, the role's amounts and the boosts go to the client.
-        /// A Text id when refused.
+        /// Arg1 seconds each, a builder item (603) keeps the second builder Arg1 seconds longer.
+        /// Then the new count, the role's amounts and the boosts go to the client. A Text id when
+        /// refused.
         /// </summary>
         static int Apply(Connection c, RoleCity city, int itemId, int num)
         {
@@ -133,6 +134,10 @@ namespace GameServer
                     {
                         return ItemNoEffect;
                     }
+                    break;
+                case 603:
+                    city.queue_item_time = Math.Max(city.queue_item_time, DateTimeOffset.UtcNow.ToUnixTimeSeconds()) + (long)item.arg1 * num;
+                    c.Send(new S2CQueueItemTime { item_time = city.queue_item_time });
                     break;
                 default:
                     return ItemNoEffect;

@@ -13,6 +13,7 @@ namespace GameServer
         public long uranium;
         public int vip_point;
         public long vip_expire_time;   // unix seconds; the VIP time runs while it is ahead of now
+        public long queue_item_time;   // unix seconds; the second builder, opened with an item, works while it is ahead of now
         public List<PBRoleData> datas = new List<PBRoleData>();          // counters by type (32 total power ...)
         public List<S2CBuildingInfo> buildings = new List<S2CBuildingInfo>();
         public List<PBItem> items = new List<PBItem>();
