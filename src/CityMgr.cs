@@ -74,7 +74,8 @@ public class CityMgr
     /// <summary>
     /// Takes a slot that the server changed. The slot object that the city already holds keeps
     /// its identity (the city's buildings hold it) and takes the new values; a new slot is added.
-    /// Returns the city's slot.
+    /// When the carrier base reaches a new level, its level-up reward window opens. Returns the
+    /// city's slot.
     /// </summary>
     public S2CBuildingInfo UpdateBuilding(S2CBuildingInfo info)
     {
@@ -84,12 +85,17 @@ public class CityMgr
             MainCityInfo.building_info.Add(info);
             return info;
         }
+        bool baseUp = info.type == (int)BuildingType.CVBase && info.level > held.level;
         held.type = info.type;
         held.level = info.level;
         held.state = info.state;
         held.is_empty = info.is_empty;
         held.unlock = info.unlock;
         held.summary_time = info.summary_time;
+        if (baseUp)
+        {
+            LevelUpRewardUI.OpenRewardPanel(held.type, held.level);
+        }
         return held;
     }
 }

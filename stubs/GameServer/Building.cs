@@ -14,7 +14,8 @@ namespace GameServer
     /// a speed-up moves its end to now), and then the lot takes its new level. At once for gold
     /// (opt_type 1) only the needed buildings must stand: what is owned is taken, the rest and the
     /// time (beyond the VIP free time) are paid in gold (the ItemInstantCost rates, an item at its
-    /// Cost). A request that is refused is answered with the lot as it stands.
+    /// Cost). A request that is refused is answered with the lot as it stands. A building that
+    /// reaches a level puts the items of its LevelupReward row into the bag.
     /// </summary>
     public static class Building
     {
@@ -135,6 +136,7 @@ namespace GameServer
             city.queues.Remove(queue);
             S2CBuildingInfo lot = city.buildings.Find(b => b.id.ToString() == queue.args.values[0]);
             S2CRoleData power = null;
+            S2CItemUpdate reward = null;
             if (lot != null)
             {
                 if (lot.state == BeingBuilt)
@@ -146,6 +148,7 @@ namespace GameServer
                     int level = int.Parse(queue.args.values[2]);
                     power = AddPower(city, Power(lot.type, level) - Power(lot.type, lot.level));
                     lot.level = level;
+                    reward = Reward(city, lot.type, level);
                 }
                 else if (lot.state == BeingPulledDown)
                 {
@@ -167,6 +170,10 @@ namespace GameServer
             if (power != null)
             {
                 c.Send(power);
+            }
+            if (reward != null)
+            {
+                c.Send(reward);
             }
         }
 
@@ -243,6 +250,11 @@ namespace GameServer
             lot.state = Normal;
             c.Send(lot);
             c.Send(power);
+            S2CItemUpdate reward = Reward(city, type, level);
+            if (reward != null)
+            {
+                c.Send(reward);
+            }
         }
 
         /// <summary>
@@ -315,6 +327,37 @@ namespace GameServer
             S2CRoleData data = new S2CRoleData();
             data.datas.Add(power);
             return data;
+        }
+
+        /// <summary>
+        /// The items of the LevelupReward row of the building type and level go into the bag; the
+        /// new counts of those items, null when the level gives none.
+        /// </summary>
+        static S2CItemUpdate Reward(RoleCity city, int type, int level)
+        {
+            Dictionary<string, string> row = Tables.Load("LevelupReward").Find(r => Tables.Int(r, "BuildID") == type && Tables.Int(r, "Level") == level);
+            if (row == null)
+            {
+                return null;
+            }
+            S2CItemUpdate reward = new S2CItemUpdate();
+            for (int slot = 1; slot <= 10; slot++)
+            {
+                int itemId = Tables.Int(row, "ItemID_" + slot);
+                if (itemId == -1)
+                {
+                    continue;
+                }
+                PBItem owned = city.items.Find(i => i.item_id == itemId);
+                if (owned == null)
+                {
+                    owned = new PBItem { item_id = itemId };
+                    city.items.Add(owned);
+                }
+                owned.num += Tables.Int(row, "Count_" + slot);
+                reward.items.Add(owned);
+            }
+            return reward;
         }
 
         static void Free(S2CBuildingInfo lot)
