@@ -5,7 +5,8 @@ using Xunit;
 /// Job 5, buildings: the city's lots show the server's buildings; a free lot lists what it can
 /// take and builds one; a building's window upgrades it (for time, with its timer in the city and
 /// the new level at the end), shows its levels' information and pulls it down; the dock shows the
-/// hospital's wounded (its repair button); refused upgrades and builds show the scripts' own reasons.
+/// hospital's wounded (its repair button); refused upgrades and builds show the scripts' own reasons;
+/// the storehouse, barracks, marketplace, repair and speed-up windows close and open again.
 /// </summary>
 [Collection("engine")]
 public class BuildingTests : IDisposable
@@ -47,6 +48,7 @@ public class BuildingTests : IDisposable
         player.Wait(1);
         Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
         player.Wait(2);
+        Assert.Null(player.Find(window.TrimEnd('/')));
         Assert.Equal("Lv.1", Label(City + "Building7/CityBuildingText(Clone)/Level"));
         Assert.Equal("24,140", Label(Power));
 
@@ -85,6 +87,7 @@ public class BuildingTests : IDisposable
         const string window = Session.Center + "Building_11(Clone)/";
         Assert.True(player.Click(City + "Building3/CityOutCityPrefab(Clone)"));
         player.Wait(1);
+        Assert.Equal("1,200/h", Label(window + "Produce"));
         Assert.True(player.Click(window + "UpgradePanel/BuildingUpItemList(Clone)/UnMax/Info"));
         player.Wait(1);
         Assert.Equal("Levels of the oil rig", Label(Session.Center + "InfoUI(Clone)/Note"));
@@ -127,5 +130,46 @@ public class BuildingTests : IDisposable
         player.Wait(0.5f);
         Assert.Contains("\"Not enough gold.\"", player.Screen());
         Assert.Equal(string.Empty, Label(City + "Building7/CityBuildingText(Clone)/Level"));
+    }
+
+    [Fact]
+    public void TheBuildingWindowsCloseAndOpenAgain()
+    {
+        player = Session.EnterCity(deviceCode: "dev-city");
+        string[][] windows =
+        {
+            new[] { "Building7/CityBuildingPrefab(Clone)", "Building_5(Clone)", "CommonUITitle(Clone)/Close", "\"Storehouse\"" },
+            new[] { "Building11/CityBuildingPrefab(Clone)", "Building_7(Clone)", "Title/CloseBtn", "\"Barracks\"" },
+            new[] { "Building12/CityBuildingPrefab(Clone)", "Building_8(Clone)", "CommonUITitle(Clone)/Close", "\"Marketplace\"" },
+            new[] { "Building2/CityBuildingText(Clone)/State", "DockUI(Clone)", "CommonUITitle(Clone)/Close", "\"Repair\"" },
+        };
+        foreach (string[] w in windows)
+        {
+            for (int open = 0; open < 2; open++)
+            {
+                player.Tap(City + w[0]);
+                Assert.Contains(w[3], player.Screen());
+                player.Tap(Session.Center + w[1] + "/" + w[2]);
+                Assert.Null(player.Find(Session.Center + w[1]));
+            }
+        }
+
+        // The speed-up window gives way to the construction speed-ups, which close; it opens again.
+        const string speedUp = Session.Center + "BuildingSpeedUpUI(Clone)";
+        player.Tap(City + "Building7/CityBuildingPrefab(Clone)");
+        for (int open = 0; open < 2; open++)
+        {
+            player.Tap(Session.Center + "Building_5(Clone)/UpgradePanel/BuildingUpItemList(Clone)/Bottom/SpeedUp");
+            player.Tap(speedUp + "/SpeedUp");
+            Assert.Null(player.Find(speedUp));
+            Assert.Equal("Construction speed-ups", Label(Session.Center + "ItemCommon(Clone)/Title"));
+            player.Tap(Session.Center + "ItemCommon(Clone)/CloseBtn");
+        }
+
+        // Without the demolition order, Get buys it and pulls the storehouse down.
+        player.Tap(Session.Center + "Building_5(Clone)/CommonUITitle(Clone)/Remove");
+        player.Tap(Session.Center + "BuildingDeconstructUI(Clone)/Item/Get", 2);
+        Assert.NotNull(player.Find(City + "Building7/CityOutCityPrefab(Clone)"));
+        Assert.Equal("600", Label("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Gold/Value"));
     }
 }

@@ -4,12 +4,12 @@ using Xunit;
 /// <summary>
 /// Job 9, the commander: the More menu's Commander window shows the player's name, power and
 /// kills from the server, and its tabs switch between the statistics and the boosts; a ranking's
-/// row opens another player's profile and hero.
+/// row opens another player's profile and hero; the base's new level shows its level-up rewards.
 /// </summary>
 [Collection("engine")]
 public class CommanderTests : IDisposable
 {
-    Player player = Session.EnterCity();
+    Player player;
 
     public void Dispose()
     {
@@ -19,6 +19,7 @@ public class CommanderTests : IDisposable
     [Fact]
     public void TheCommanderWindowShowsTheRoleAndSwitchesTabs()
     {
+        player = Session.EnterCity();
         const string window = Session.Center + "RoleAttrbute(Clone)/";
         Session.OpenMore(player, "Commander");
         player.Wait(1);
@@ -36,6 +37,7 @@ public class CommanderTests : IDisposable
     [Fact]
     public void ARankingRowOpensAnotherPlayersProfileAndHero()
     {
+        player = Session.EnterCity();
         const string profile = Session.Center + "RoleOtherAttrbute(Clone)/";
         Session.OpenMore(player, "Rankings");
         player.Wait(1);
@@ -52,5 +54,22 @@ public class CommanderTests : IDisposable
         player.Wait(1);
         Assert.Equal("4", player.Find(Session.Center + "RoleOtherHero(Clone)/Level").GetComponent<UILabel>().text);
         Assert.Equal("2,500/8,000", player.Find(Session.Center + "RoleOtherHero(Clone)/ExpBar/Label").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void RaisingTheBaseShowsTheRewardsOfItsNewLevel()
+    {
+        player = Session.EnterCity(deviceCode: "dev-city");
+        const string window = Session.Center + "LevelUpRewardUI(Clone)/";
+        player.Tap("UIRoot/Camera/WorldUIMain/CityScene/Building1/CityBuildingPrefab(Clone)");
+        player.Tap(Session.Center + "Building_1(Clone)/Tabs/UpdateTab");
+        player.Tap(Session.Center + "Building_1(Clone)/Update/UpgradePanel/BuildingUpItemList(Clone)/Bottom/Gold", 2);
+        Assert.Equal("2 Gold", player.Find(window + "Rewards/Item10001/Name").GetComponent<UILabel>().text);
+        Assert.Equal("x1", player.Find(window + "Rewards/Item20001/Count").GetComponent<UILabel>().text);
+        player.Tap(window + "Collect");
+        Assert.Null(player.Find(window.TrimEnd('/')));
+        player.Tap(Session.Bar + "Items");
+        player.Tap(Session.Center + "ItemUI(Clone)/Tabs/Tab2");
+        Assert.Contains("5-Minute Speed-Up", player.Screen());
     }
 }

@@ -3,8 +3,8 @@ using Xunit;
 
 /// <summary>
 /// Job 7, the bag: the Items tab lists the player's items from the server by tab; an item used
-/// gives what it holds and leaves the bag, an item bought costs its gold, and a purchase beyond the
-/// player's gold is refused.
+/// gives what it holds and leaves the bag, an item bought costs the gold its store row shows, and a
+/// purchase beyond the player's gold is refused.
 /// </summary>
 [Collection("engine")]
 public class ItemTests : IDisposable
@@ -60,6 +60,7 @@ public class ItemTests : IDisposable
         player.Wait(1);
         Assert.True(player.Click(Bag + "Tabs/Tab4"));
         player.Wait(1);
+        Assert.Equal("500", player.Find(Bag + "Scroll/Table/Item031/Item1/Price").GetComponent<UILabel>().text);
         Assert.True(player.Click(Bag + "Scroll/Table/Item031/Item1"));
         player.Wait(1);
         Assert.Equal("320", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);

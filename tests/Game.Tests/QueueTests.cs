@@ -3,8 +3,9 @@ using Xunit;
 
 /// <summary>
 /// Job 6: the city's queue column shows the running queues with their timers; a queue is sped up
-/// with a speed-up item the player holds, or with one bought with gold (refused when the gold is
-/// short); a queue whose time is used up finishes; the panel closes.
+/// with a speed-up item the player holds (also from a building's upgrade page), or with one bought
+/// with gold (refused when the gold is short); a queue whose time is used up finishes; the panel
+/// closes; an item opens the second builder.
 /// </summary>
 [Collection("engine")]
 public class QueueTests : IDisposable
@@ -60,6 +61,24 @@ public class QueueTests : IDisposable
         Assert.Equal("Power Plant Lv.3", Text(City + "BuildPanel/Table/A0000/Name"));
         Assert.True(player.Click(City + "BuildPanel/Table/A0000/SpeedBtn"));
         player.Wait(1);
+        const string more = Session.Center + "ItemUseMoreUI(Clone)/";
+        player.Tap(SpeedUp + "Scroll/Table/ItemList20001");
+        Assert.Equal("2", Text(more + "Count"));
+        Assert.True(player.Click(more + "Close"));
+
+        // From the oil rig's upgrade page: an item not held asks its price; one 5-minute item held.
+        const string items = Session.Center + "ItemCommon(Clone)/Scroll/Table/";
+        player.Tap("UIRoot/Camera/WorldUIMain/CityScene/Building3/CityOutCityPrefab(Clone)");
+        player.Tap(Session.Center + "Building_11(Clone)/UpgradePanel/BuildingUpItemList(Clone)/Bottom/SpeedUp");
+        player.Tap(Session.Center + "BuildingSpeedUpUI(Clone)/SpeedUp");
+        player.Tap(items + "ItemList20002");
+        Assert.Contains("\"Spend 50 gold?\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/CancelBtn"));
+        player.Tap(items + "ItemList20001");
+        player.Tap(more + "Submit");
+        player.Tap(Session.Bar + "MainBtn");
+        Assert.StartsWith("00:24:", Text(City + "BuildPanel/Table/A0000/Time"));
+        player.Tap(City + "BuildPanel/Table/A0000/SpeedBtn");
 
         // The 24-hour item costs 1,200 gold; the player has 820.
         Assert.True(player.Click(SpeedUp + "Scroll/Table/ItemList20003"));
@@ -74,5 +93,13 @@ public class QueueTests : IDisposable
         Assert.Equal("770", Text(gold));
         Assert.Equal("0/2", Text(City + "Build/Num"));
         Assert.Null(player.Find(SpeedUp.TrimEnd('/')));
+
+        // The second builder's item, bought and used, opens it for two days.
+        player.Tap(City + "BuildPanel/Table/A0001/Free/Btn");
+        Assert.Equal("Second Builder", Text(Session.Center + "ItemSingle(Clone)/Name"));
+        player.Tap(Session.Center + "ItemSingle(Clone)/UseBtn");
+        player.Tap(Session.Center + "MessageCase(Clone)/OkBtn");
+        Assert.Equal("520", Text(gold));
+        Assert.Contains("Second builder:", Text(City + "BuildPanel/Table/A0001/Free/Text"));
     }
 }

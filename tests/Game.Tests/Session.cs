@@ -89,6 +89,13 @@ public static class Session
         player.Wait(2);
     }
 
+    /// <summary>Clicks the object at the path, which must take the click, and runs the seconds.</summary>
+    public static void Tap(this Player player, string path, float seconds = 1)
+    {
+        Assert.True(player.Click(path), path);
+        player.Wait(seconds);
+    }
+
     /// <summary>Opens the More menu and clicks its tile with that label, wherever the More table puts it.</summary>
     public static void OpenMore(Player player, string tile)
     {
