@@ -228,5 +228,6 @@ namespace net_pb
         S2CResetCVSkill = 2105,
         S2CEmbassyReinforces = 2350,
         S2CKingID = 3100,
+        S2CQueueItemTime = 3200,
     }
 }

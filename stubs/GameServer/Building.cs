@@ -14,7 +14,8 @@ namespace GameServer
     /// a speed-up moves its end to now), and then the lot takes its new level. At once for gold
     /// (opt_type 1) only the needed buildings must stand: what is owned is taken, the rest and the
     /// time (beyond the VIP free time) are paid in gold (the ItemInstantCost rates, an item at its
-    /// Cost). A request that is refused is answered with the lot as it stands.
+    /// Cost). A request that is refused is answered with the lot as it stands. A building that
+    /// reaches a level puts the items of its LevelupReward row into the bag.
     /// </summary>
     public static class Building
     {
@@ -31,12 +32,13 @@ namespace GameServer
 
         /// <summary>
         /// The role entered the game on the connection: its building queues end on time from now on,
-        /// and it hears of the wounded ships in its hospital.
+        /// and it hears until when its second builder holds and of the wounded ships in its hospital.
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
             Online(c);
             RoleCity city = c.World.CityOf(role);
+            c.Send(new S2CQueueItemTime { item_time = city.queue_item_time });
             if (city.wounded.Count > 0)
             {
                 S2CTroop wounded = new S2CTroop();
@@ -75,8 +77,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// opt_type 0 pulls the building down at once with the item (33); opt_type 1 for the time of
-        /// its level, in the building queue. The lot is free afterwards.
+        /// opt_type 0 pulls the building down at once with the item (33), bought for its price when
+        /// the bag holds none (refused when the gold is short); opt_type 1 for the time of its level,
+        /// in the building queue. The lot is free afterwards.
         /// </summary>
         public static void Destroy(Connection c, C2SDestroy msg)
         {
@@ -93,8 +96,15 @@ namespace GameServer
                 PBItem item = city.items.Find(i => i.item_id == DemolishItem);
                 if (item == null || item.num <= 0)
                 {
-                    Answer(c, lot);
-                    return;
+                    int refused = Items.Pay(city, DemolishItem);
+                    if (refused != 0)
+                    {
+                        c.Send(new S2CError { text_id = refused });
+                        Answer(c, lot);
+                        return;
+                    }
+                    c.Send(City.RoleInfo(c.World, c.role));
+                    item = city.items.Find(i => i.item_id == DemolishItem);
                 }
                 item.num--;
                 S2CItemUpdate items = new S2CItemUpdate();
@@ -106,7 +116,7 @@ namespace GameServer
                 c.Send(power);
                 return;
             }
-            if (!BuilderFree(city))
+            if (FreeBuilder(city) == null)
             {
                 Answer(c, lot);
                 return;
@@ -126,6 +136,7 @@ namespace GameServer
             city.queues.Remove(queue);
             S2CBuildingInfo lot = city.buildings.Find(b => b.id.ToString() == queue.args.values[0]);
             S2CRoleData power = null;
+            S2CItemUpdate reward = null;
             if (lot != null)
             {
                 if (lot.state == BeingBuilt)
@@ -137,6 +148,7 @@ namespace GameServer
                     int level = int.Parse(queue.args.values[2]);
                     power = AddPower(city, Power(lot.type, level) - Power(lot.type, lot.level));
                     lot.level = level;
+                    reward = Reward(city, lot.type, level);
                 }
                 else if (lot.state == BeingPulledDown)
                 {
@@ -158,6 +170,10 @@ namespace GameServer
             if (power != null)
             {
                 c.Send(power);
+            }
+            if (reward != null)
+            {
+                c.Send(reward);
             }
         }
 
@@ -181,7 +197,7 @@ namespace GameServer
             int itemOwned = item == null ? 0 : item.num;
             if (optType == 0)
             {
-                if (city.electric < electric || city.oil < oil || city.uranium < uranium || itemOwned < itemNum || !BuilderFree(city))
+                if (city.electric < electric || city.oil < oil || city.uranium < uranium || itemOwned < itemNum || FreeBuilder(city) == null)
                 {
                     Answer(c, lot);
                     return;
@@ -234,10 +250,16 @@ namespace GameServer
             lot.state = Normal;
             c.Send(lot);
             c.Send(power);
+            S2CItemUpdate reward = Reward(city, type, level);
+            if (reward != null)
+            {
+                c.Send(reward);
+            }
         }
 
         /// <summary>
-        /// A building queue for the lot, args: lot, building type, level reached, gate (1: the first builder).
+        /// A building queue for the lot, args: lot, building type, level reached, gate (the builder
+        /// that takes it: 1 the first, 2 the second).
         /// </summary>
         static S2CQueueTimes StartQueue(RoleCity city, S2CBuildingInfo lot, int level, int seconds)
         {
@@ -251,7 +273,7 @@ namespace GameServer
             args.values.Add(lot.id.ToString());
             args.values.Add(lot.type.ToString());
             args.values.Add(level.ToString());
-            args.values.Add("1");
+            args.values.Add(FreeBuilder(city));
             PBQueueTimeInfo queue = new PBQueueTimeInfo { type = QueueType, index = index, args = args, beginTime = (int)now, endTime = (int)(now + seconds), finalTime = now + seconds };
             city.queues.Add(queue);
             S2CQueueTimes queues = new S2CQueueTimes();
@@ -260,12 +282,21 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The first builder is free while no building queue of gate 1 runs (the second builder is
-        /// opened by an item, which this world does not hold).
+        /// The gate of a free builder: "1" while no building queue of the first runs, else "2" while
+        /// the second, opened with an item, holds (queue_item_time) and none of its queues runs; null
+        /// when both are busy.
         /// </summary>
-        static bool BuilderFree(RoleCity city)
+        static string FreeBuilder(RoleCity city)
         {
-            return !city.queues.Exists(q => q.type == QueueType && q.args.values.Count > 3 && q.args.values[3] == "1");
+            foreach (string gate in new string[] { "1", "2" })
+            {
+                if ((gate == "1" || city.queue_item_time > DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+                    && !city.queues.Exists(q => q.type == QueueType && q.args.values.Count > 3 && q.args.values[3] == gate))
+                {
+                    return gate;
+                }
+            }
+            return null;
         }
 
         static bool HasBuilding(RoleCity city, int type, int level)
@@ -296,6 +327,37 @@ namespace GameServer
             S2CRoleData data = new S2CRoleData();
             data.datas.Add(power);
             return data;
+        }
+
+        /// <summary>
+        /// The items of the LevelupReward row of the building type and level go into the bag; the
+        /// new counts of those items, null when the level gives none.
+        /// </summary>
+        static S2CItemUpdate Reward(RoleCity city, int type, int level)
+        {
+            Dictionary<string, string> row = Tables.Load("LevelupReward").Find(r => Tables.Int(r, "BuildID") == type && Tables.Int(r, "Level") == level);
+            if (row == null)
+            {
+                return null;
+            }
+            S2CItemUpdate reward = new S2CItemUpdate();
+            for (int slot = 1; slot <= 10; slot++)
+            {
+                int itemId = Tables.Int(row, "ItemID_" + slot);
+                if (itemId == -1)
+                {
+                    continue;
+                }
+                PBItem owned = city.items.Find(i => i.item_id == itemId);
+                if (owned == null)
+                {
+                    owned = new PBItem { item_id = itemId };
+                    city.items.Add(owned);
+                }
+                owned.num += Tables.Int(row, "Count_" + slot);
+                reward.items.Add(owned);
+            }
+            return reward;
         }
 
         static void Free(S2CBuildingInfo lot)
