@@ -14,6 +14,19 @@ namespace GameServer
         /// <summary>The Text id of a carrier asked for without enough of its pieces.</summary>
         public const int PiecesShort = -19304;
 
+        /// <summary>The deck slots of a carrier (grids 1 to 3).</summary>
+        const int DeckSlots = 3;
+
+        /// <summary>Gives the carrier its deck slots, empty, so that it is sent with every slot, filled or not.</summary>
+        public static S2CAirCraftCarrier Deck(S2CAirCraftCarrier cv)
+        {
+            for (int grid = 1; grid <= DeckSlots; grid++)
+            {
+                cv.battlePlane.Add(new PBIntPlaneInfo { gridId = grid });
+            }
+            return cv;
+        }
+
         /// <summary>The full health of a carrier: CV_HP + CV_HP_Up * (level - 1) of its CVData row.</summary>
         public static int MaxHp(S2CAirCraftCarrier cv)
         {
@@ -106,7 +119,7 @@ namespace GameServer
             cv.currentHp = MaxHp(cv);
             cv.needTime = -1;
             SetSkillPoints(fleet, cv);
-            fleet.carriers.Add(cv);
+            fleet.carriers.Add(Deck(cv));
             SendPieces(c, fleet);
             c.Send(cv);
             c.Send(new S2CGetCV { info_id = msg.info_id });
@@ -155,7 +168,9 @@ namespace GameServer
 
         /// <summary>
         /// Puts a plane of the hangar (plane_id its produce id; 0 none) on a deck slot of the
-        /// carrier. A plane already on a deck leaves it first; every carrier changed is sent.
+        /// carrier. A plane already on a deck leaves it first; every carrier changed is sent. A plane
+        /// on a deck is out of the hangar (the bag's plane items): the plane put on leaves it, the one
+        /// it replaces goes back.
         /// </summary>
         public static void ArrangePlane(Connection c, C2SArrangePlane msg)
         {
@@ -190,6 +205,18 @@ namespace GameServer
                 grid = new PBIntPlaneInfo { gridId = msg.grid_id };
                 cv.battlePlane.Add(grid);
             }
+            RoleCity city = c.World.CityOf(c.role);
+            S2CItemUpdate hangar = new S2CItemUpdate();
+            if (grid.info != null && grid.info != plane)
+            {
+                city.items.Add(new PBItem { item_id = grid.info.produce_id, num = 1, plane = grid.info });
+                hangar.items.Add(new PBItem { item_id = grid.info.produce_id, num = 1, plane = grid.info });
+            }
+            if (plane != null && city.items.RemoveAll(i => i.plane == plane) > 0)
+            {
+                hangar.items.Add(new PBItem { item_id = plane.produce_id, num = 0, plane = plane });
+            }
+            c.Send(hangar);
             grid.info = plane;
             changed.Remove(cv);
             changed.Add(cv);

@@ -174,7 +174,8 @@ namespace GameServer
         /// Puts the carrier (produceId; -1 none) in the formation. A carrier taken from another
         /// formation leaves that one this formation's old carrier (or none). A formation without a
         /// carrier is state 0 and its ships go back to the barracks; one with a carrier takes the
-        /// carrier's state.
+        /// carrier's state. A free carrier (state 0) that joins a formation is in port (1); one in port
+        /// that leaves every formation is free again.
         /// </summary>
         public static void SetCarrier(Connection c, C2SForMationAircraftCarrier msg)
         {
@@ -203,6 +204,10 @@ namespace GameServer
             else if (old != null)
             {
                 old.formationId = 0;
+                if (old.state == 1)
+                {
+                    old.state = 0;
+                }
             }
             Assign(fleet, formation, cv);
             if (old != null)
@@ -234,7 +239,11 @@ namespace GameServer
                 return;
             }
             cv.formationId = formation.formationId;
-            formation.state = cv.state == 0 ? 1 : cv.state;
+            if (cv.state == 0)
+            {
+                cv.state = 1;
+            }
+            formation.state = cv.state;
         }
 
         /// <summary>

@@ -382,7 +382,7 @@ namespace GameServer
                         world.FleetOf(long.Parse(f[1])).troops.Add(new S2CTroopInfo { id = int.Parse(f[2]), count = int.Parse(f[3]) });
                         break;
                     case "carrier":
-                        world.FleetOf(long.Parse(f[1])).carriers.Add(new S2CAirCraftCarrier
+                        world.FleetOf(long.Parse(f[1])).carriers.Add(Carriers.Deck(new S2CAirCraftCarrier
                         {
                             produceId = int.Parse(f[2]),
                             infoId = int.Parse(f[3]),
@@ -391,7 +391,7 @@ namespace GameServer
                             formationId = int.Parse(f[6]),
                             currentHp = int.Parse(f[7]),
                             needTime = -1,
-                        });
+                        }));
                         break;
                     case "cvskill":
                         {
