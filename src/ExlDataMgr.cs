@@ -388,6 +388,15 @@ public class ExlDataMgr
     }
 
     /// <summary>
+    /// The text of one of the client's own notices (Message table); a missing id shows as the id in
+    /// brackets.
+    /// </summary>
+    public static string GetMessage(int id)
+    {
+        return Lookup("Message", id.ToString()) ?? "[" + id + "]";
+    }
+
+    /// <summary>
     /// The text of a translation key. A text that is no key (a number from a value column, such
     /// as an upgrade table's Info_1 of "1500", or a text already translated) comes back as it is.
     /// </summary>

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The floating notices over the screen ("not enough gold", "you have unread mail"...). A notice
-/// is a Text table id, filled with its arguments. Notices show one at a time under the UI camera:
+/// is a server answer's Text table id (negative) or the id of one of the client's own notices in the
+/// Message table (positive), filled with its arguments. Notices show one at a time under the UI camera:
 /// each stays ShowSeconds, fades out, and the next queued one follows.
 /// </summary>
 public class MessageTotalMgr : Singleton<MessageTotalMgr>
@@ -22,12 +23,12 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
     public GameObject Showing;
 
     /// <summary>
-    /// Shows the Text table text of id, formatted with args ({0}, {1}...). With first set it goes
-    /// before the notices still waiting.
+    /// Shows the text of id, formatted with args ({0}, {1}...). With first set it goes before the
+    /// notices still waiting.
     /// </summary>
     public void PushMessage(int id, bool first = false, params object[] args)
     {
-        string text = ExlDataMgr.GetText(id);
+        string text = id < 0 ? ExlDataMgr.GetText(id) : ExlDataMgr.GetMessage(id);
         if (args != null && args.Length > 0)
         {
             text = string.Format(text, args);
