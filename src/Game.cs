@@ -1279,6 +1279,17 @@ public class Game : Singleton<Game>
                 BuffUpdate();
             }
         }
+        else if (message is S2CRoleBoosts)
+        {
+            if (RoleBoostsBufferMgr != null)
+            {
+                RoleBoostsBufferMgr.Init(((S2CRoleBoosts)message).boosts);
+            }
+            if (RoleBoostsUpdateTo != null)
+            {
+                RoleBoostsUpdateTo();
+            }
+        }
         else if (message is S2CAirCraftCarrier)
         {
             if (CVMgr != null)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using net_pb;
 
 /// <summary>
 /// The player's boost totals by boost id (Game.RoleBoostsBufferMgr), from buildings, research,
@@ -8,6 +9,18 @@ using System.Collections.Generic;
 public class RoleBoostsBufferMgr
 {
     public Dictionary<int, int> BoostsValues = new Dictionary<int, int>();
+
+    /// <summary>
+    /// Takes the totals as the server sent them (key the boost id, value the total).
+    /// </summary>
+    public void Init(List<PBIntKeyValue> boosts)
+    {
+        BoostsValues.Clear();
+        foreach (PBIntKeyValue boost in boosts)
+        {
+            BoostsValues[boost.key] = boost.value;
+        }
+    }
 
     /// <summary>
     /// The total of the boost; 0 when the player has none.

@@ -226,5 +226,6 @@ namespace net_pb
         S2CAcademySkills = 2104,
         S2CResetCVSkill = 2105,
         S2CEmbassyReinforces = 2350,
+        S2CRoleBoosts = 3300,
     }
 }

@@ -119,7 +119,7 @@ namespace GameServer
 
         /// <summary>
         /// Ends the building queue: the lot takes the level it was built or upgraded to, or is free
-        /// after being pulled down; the role hears of it when it is in the game.
+        /// after being pulled down; the role hears of it (and of its boost totals) when it is in the game.
         /// </summary>
         public static void Finish(World world, long roleId, RoleCity city, PBQueueTimeInfo queue)
         {
@@ -154,6 +154,7 @@ namespace GameServer
             if (lot != null)
             {
                 c.Send(lot);
+                c.Send(RoleBoosts.Of(city, world.FleetOf(roleId)));
             }
             if (power != null)
             {

@@ -8,7 +8,7 @@ namespace GameServer
         /// <summary>
         /// Sent right after S2CEnterGame: the role's guide progress first (the city scene, which the
         /// loading opens once the role's amounts are in, judges its guides as it starts), the role's
-        /// amounts, its counters, the city's buildings, the running queues, the items, the boosts, the
+        /// amounts, its counters, the city's buildings, the running queues, the items, the boosts and their totals, the
         /// server's kingdom chat (less the lines of players the role blocked), then its friends, block
         /// list, chat rooms and mail.
         /// </summary>
@@ -30,6 +30,7 @@ namespace GameServer
             items.items.AddRange(city.items);
             c.Send(items);
             c.Send(Items.Boosts(city));
+            c.Send(RoleBoosts.Of(city, c.World.FleetOf(role.role_id)));
             foreach (PBChatMessage line in c.World.ChatOf(role.server_id))
             {
                 if (!Chat.Hidden(c.World, role.role_id, line.role_id))

@@ -93,7 +93,8 @@ namespace GameServer
         /// Takes num of the item from the bag and gives their effect: a resource item (101 gold, 102
         /// uranium, 103 electricity, 104 oil) adds its count to the resource, a boost item (301) turns
         /// on its boost (Arg2) at its count (Arg3) for Arg1 seconds each, added to what is left of
-        /// the same boost. Then the new count, the role's amounts and the boosts go to the client.
+        /// the same boost. Then the new count, the role's amounts and the boosts with their totals go to
+        /// the client.
         /// A Text id when refused.
         /// </summary>
         static int Apply(Connection c, RoleCity city, int itemId, int num)
@@ -140,6 +141,7 @@ namespace GameServer
             if (boost)
             {
                 c.Send(Boosts(city));
+                c.Send(RoleBoosts.Of(city, c.World.FleetOf(c.role.role_id)));
             }
             return 0;
         }
