@@ -53,8 +53,8 @@ namespace GameServer
             if (mail.branch_type == 11 || mail.branch_type == 12)
             {
                 string[] sides = f[9].Split(';');
-                S2CTeam mine = new S2CTeam { leader = Leader(to, Ships(sides[1])) };
-                S2CTeam enemy = new S2CTeam { leader = Leader(from, Ships(sides[2])) };
+                S2CTeam mine = new S2CTeam { leader = Leader(world, to, Ships(sides[1])) };
+                S2CTeam enemy = new S2CTeam { leader = Leader(world, from, Ships(sides[2])) };
                 mine.leader.rewards = new PBRewardList();
                 mine.leader.rewards.reward.AddRange(rewards);
                 bool attacked = sides[0] == "A";
@@ -82,15 +82,17 @@ namespace GameServer
             BoxOf(world, owner).Add(mail);
         }
 
-        static S2CFightLeader Leader(Role role, List<PBIntKeyValue[]> ships)
+        /// <summary>A side of a battle report: the role, the carrier that leads one of its formations (its kind and level), its ships.</summary>
+        static S2CFightLeader Leader(World world, Role role, List<PBIntKeyValue[]> ships)
         {
+            S2CAirCraftCarrier cv = role == null ? null : world.FleetOf(role.role_id).carriers.Find(a => a.formationId > 0);
             S2CFightLeader leader = new S2CFightLeader
             {
                 roleId = role != null ? role.role_id : 0,
                 name = role != null ? role.name : string.Empty,
                 allanceTag = string.Empty,
-                airCraftId = 1001,
-                level = 1,
+                airCraftId = cv != null ? cv.infoId : 1001,
+                level = cv != null ? cv.level : 1,
                 pirateId = 0,
                 point = new PBPoint { x = role != null ? (int)(role.role_id % 1000) * 7 : 0, y = role != null ? (int)(role.role_id % 1000) * 5 : 0 },
             };

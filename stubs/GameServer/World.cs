@@ -85,6 +85,7 @@ namespace GameServer
             World world = new World();
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             int lineNo = 0;
+            List<string[]> mails = new List<string[]>();
             foreach (string raw in File.ReadAllLines(path))
             {
                 lineNo++;
@@ -364,7 +365,7 @@ namespace GameServer
                         world.invites.Add(new long[] { long.Parse(f[1]), long.Parse(f[2]), long.Parse(f[3]) });
                         break;
                     case "mail":
-                        Mail.Load(world, f, now);
+                        mails.Add(f);
                         break;
                     case "allymember":
                     case "allyapply":
@@ -446,6 +447,11 @@ namespace GameServer
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }
+            }
+            // A battle report names its sides' carriers, which the file may list after the mail.
+            foreach (string[] mail in mails)
+            {
+                Mail.Load(world, mail, now);
             }
             // A city holds every slot of the CitySpace table; a slot that the file leaves out is empty.
             foreach (RoleCity city in world.cities.Values)

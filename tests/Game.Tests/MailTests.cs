@@ -64,6 +64,7 @@ public class MailTests : IDisposable
         player.Wait(1);
         string report = player.Screen();
         Assert.Contains("SubTitle \"VS. Admiral Hart\"", report);
+        Assert.Contains("CVName \" Sea Hawk Lv.5\"", report);
         Assert.Contains("Oil \"+1,200\"", report);
         Assert.Contains("Total \"15\"\n                    Lost \"-9\"", report);
         player.Click(Session.Bar + "MainBtn");
