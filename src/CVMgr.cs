@@ -151,7 +151,8 @@ public class CVMgr
     }
 
     /// <summary>
-    /// Takes a carrier that the server changed (replaced by produceId, or added).
+    /// Takes a carrier that the server changed (replaced by produceId, or added); a carrier whose
+    /// level rose opens the level-up box with the carrier before and after.
     /// </summary>
     public void UpdateCV(S2CAirCraftCarrier info)
     {
@@ -159,7 +160,12 @@ public class CVMgr
         int i = CVInfoList.FindIndex(cv => cv.produceId == info.produceId);
         if (i >= 0)
         {
+            S2CAirCraftCarrier old = CVInfoList[i];
             CVInfoList[i] = info;
+            if (info.level > old.level)
+            {
+                HeroLevelUpBox.OpenHeroLevelBox(old, info);
+            }
         }
         else
         {

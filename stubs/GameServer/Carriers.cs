@@ -64,6 +64,22 @@ namespace GameServer
             cv.skillPoint = Math.Max(0, points);
         }
 
+        /// <summary>
+        /// Adds experience to the carrier: each time it holds its level's need (CVLevel Exp_quality at
+        /// the level), the need is spent and the carrier rises a level; its skill points follow.
+        /// </summary>
+        public static void AddExp(RoleFleet fleet, S2CAirCraftCarrier cv, long exp)
+        {
+            string column = "Exp_" + Tables.Int(Tables.Row("CVData", cv.infoId), "CVQuality");
+            cv.exp += exp;
+            for (int need = Tables.Int(Tables.Row("CVLevel", cv.level), column); need > 0 && cv.exp >= need; need = Tables.Int(Tables.Row("CVLevel", cv.level), column))
+            {
+                cv.exp -= need;
+                cv.level++;
+            }
+            SetSkillPoints(fleet, cv);
+        }
+
         /// <summary>Sends the carrier's skills, when it has any.</summary>
         public static void SendSkills(Connection c, RoleFleet fleet, S2CAirCraftCarrier cv)
         {

@@ -11,8 +11,9 @@ namespace GameServer
 
         /// <summary>
         /// Fights the attacker's formations against the defender's: the formations really lose their
-        /// ships, each carrier gains as much experience as its side sank, and the result tells both
-        /// sides (carrier first, then the grids as they began) and each round's ships left.
+        /// ships, each carrier gains as much experience as its side sank (rising a level each time it
+        /// fills one), and the result tells both sides (carrier first, then the grids as they began)
+        /// and each round's ships left.
         /// </summary>
         public static S2CFightResult Fight(World world, long attackerId, List<S2CWarShipFormation> attacking, long defenderId, List<S2CWarShipFormation> defending)
         {
@@ -49,7 +50,7 @@ namespace GameServer
             }
             if (cv != null)
             {
-                cv.exp += loss;
+                Carriers.AddExp(world.FleetOf(roleId), cv, loss);
                 side.level = cv.level;
                 side.exp = cv.exp;
             }

@@ -391,6 +391,7 @@ namespace GameServer
                             state = int.Parse(f[5]),
                             formationId = int.Parse(f[6]),
                             currentHp = int.Parse(f[7]),
+                            exp = f.Length > 8 ? long.Parse(f[8]) : 0,
                             needTime = -1,
                         }));
                         break;
