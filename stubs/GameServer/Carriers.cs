@@ -80,6 +80,42 @@ namespace GameServer
             SetSkillPoints(fleet, cv);
         }
 
+        /// <summary>The item type of a carrier's experience item (its Arg1 the experience one gives).</summary>
+        const int ExpItemType = 801;
+
+        /// <summary>
+        /// Uses num of an experience item on the carrier: they leave the bag and the carrier gains
+        /// their experience (AddExp); the bag's new count and the carrier go to the client. Refused
+        /// when the role holds fewer or the item gives no carrier experience.
+        /// </summary>
+        public static void UseExpItem(Connection c, C2SExpItemUSe msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            S2CAirCraftCarrier cv = fleet.carriers.Find(a => a.produceId == msg.carrier_id);
+            RoleCity city = c.World.CityOf(c.role);
+            PBItem owned = city.items.Find(i => i.item_id == msg.item_id);
+            ItemTable item = ItemTable.Find(msg.item_id);
+            if (cv == null)
+            {
+                return;
+            }
+            if (item == null || item.type != ExpItemType)
+            {
+                c.Send(new S2CError { text_id = Items.ItemNoEffect });
+                return;
+            }
+            if (msg.num <= 0 || owned == null || owned.num < msg.num)
+            {
+                c.Send(new S2CError { text_id = Items.ItemNotEnough });
+                return;
+            }
+            owned.num -= msg.num;
+            city.items.RemoveAll(i => i.num <= 0);
+            AddExp(fleet, cv, (long)item.arg1 * msg.num);
+            Items.SendItem(c, city, msg.item_id);
+            c.Send(cv);
+        }
+
         /// <summary>Sends the carrier's skills, when it has any.</summary>
         public static void SendSkills(Connection c, RoleFleet fleet, S2CAirCraftCarrier cv)
         {

@@ -99,6 +99,7 @@ namespace GameServer
             On<C2SExchangeCV>(Carriers.Exchange);
             On<C2SArrangePlane>(Carriers.ArrangePlane);
             On<C2SResetCVSkill>(Carriers.ResetSkills);
+            On<C2SExpItemUSe>(Carriers.UseExpItem);
             On<C2SMarchGoHome>(Marches.GoHome);
             On<C2SAllianceReinforceDetail>(AllianceArmies.Detail);
         }
