@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 18, aircraft: Captain Reed opens his aircraft factory (lot 13), lists its planes by type, opens a
 /// plane, levels it up with materials and starts raising its quality; a level-up without the materials
-/// is refused by the window, which sends the player to where materials come from.
+/// is refused by the window, which sends the player to where materials come from; a plane put on a
+/// carrier's deck is listed once, as the carrier's.
 /// </summary>
 [Collection("engine")]
 public class AircraftTests : IDisposable
@@ -83,5 +84,21 @@ public class AircraftTests : IDisposable
         Assert.Contains("Plane materials", refused);
         Assert.Contains("Level \" 2\"", refused);
         Assert.Contains("Num \"8/4\"", refused);
+    }
+
+    [Fact]
+    public void APlaneOnADeckIsListedOnce()
+    {
+        const string Base = Session.Center + "Building_1(Clone)/";
+        // The carrier base's first deck slot takes the hangar's first plane.
+        foreach (string step in new[] { "UIRoot/Camera/WorldUIMain/CityScene/Building1/CityBuildingPrefab(Clone)", Base + "Base/Info/Plane1", Session.Center + "CVAirDeployPanel(Clone)/OkBtn", Base + "CommonUITitle(Clone)/Close" })
+        {
+            Assert.True(player.Click(step));
+            player.Wait(2);
+        }
+        OpenFactory();
+        string all = player.Screen();
+        Assert.Contains("Index003", all);
+        Assert.DoesNotContain("Index004", all);
     }
 }

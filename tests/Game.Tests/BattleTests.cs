@@ -5,7 +5,7 @@ using Xunit;
 /// tips about the player's battles off and on as the server answers; a march's battle tip's "go to
 /// see" plays the fight the server kept, round by round, then shows its result, and returns to the city;
 /// the fleet comes home with its lost ships gone. A fleet that meets more ships loses them all and
-/// the result shows the defeat.
+/// the result shows the defeat, whose Power up opens the power-up panel (closed, it opens again).
 /// </summary>
 [Collection("engine")]
 public class BattleTests
@@ -33,10 +33,9 @@ public class BattleTests
     const string World = "UIRoot/Camera/WorldUIMain/";
     const string Result = "UIRoot/Camera/BattleResultUI/";
 
-    /// <summary>Sends fleet 3 from the map against the tile and clicks its battle tip's "go to see".</summary>
-    Player AttackAndSee(string land)
+    /// <summary>Sends fleet 3 (Sea Hawk, 20 experience short of its level's 1,800) from the map against the tile and waits for the battle tip.</summary>
+    internal static void Attack(Player player, string land)
     {
-        Player player = Session.EnterCity();
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(3);
         Assert.True(player.Click(World + "WorldScene/Lands/" + land));
@@ -52,6 +51,13 @@ public class BattleTests
             player.Wait(0.1f);
         }
         Assert.Null(Game.S2CFightResult);
+    }
+
+    /// <summary>Logs in, attacks the tile and clicks the battle tip's "go to see".</summary>
+    Player AttackAndSee(string land)
+    {
+        Player player = Session.EnterCity();
+        Attack(player, land);
         Assert.True(player.Click(World + "TopRight/WorldBattleTip(Clone)/See"));
         return player;
     }
@@ -63,7 +69,7 @@ public class BattleTests
         player.Wait(1.5f);
         string screen = player.Screen();
         Assert.Contains("Round \"Round 1/3\"", screen);
-        Assert.Contains("Level \"Lv.5\"", screen);
+        Assert.Contains("Level \"Lv.6\"", screen);
         Assert.DoesNotContain("BattleResultUI", screen);
 
         player.Wait(3);
@@ -76,7 +82,8 @@ public class BattleTests
         player.Wait(3);
         Assert.NotNull(player.Find(World + "BottomUI/BottomCityPanel/MainBtn"));
 
-        // Home again, the fleet has the 50 ships it lost fewer (100 and 60 before).
+        // Home again, the fleet has the 50 ships it lost fewer (100 and 60 before); Sea Hawk, now at
+        // level 6, commands 145 a slot.
         player.Wait(6);
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(3);
@@ -86,8 +93,8 @@ public class BattleTests
         player.Wait(2);
         Assert.True(player.Click(Session.Center + "WorldArmSendFormationUI(Clone)/Scroll/Parent/Formation3/FormationListBtn3"));
         player.Wait(2);
-        Assert.Equal("68/140", player.Find(Session.Center + "DockFormationInfo(Clone)/Slots/Slot4/Num").GetComponent<UILabel>().text);
-        Assert.Equal("42/140", player.Find(Session.Center + "DockFormationInfo(Clone)/Slots/Slot5/Num").GetComponent<UILabel>().text);
+        Assert.Equal("68/145", player.Find(Session.Center + "DockFormationInfo(Clone)/Slots/Slot4/Num").GetComponent<UILabel>().text);
+        Assert.Equal("42/145", player.Find(Session.Center + "DockFormationInfo(Clone)/Slots/Slot5/Num").GetComponent<UILabel>().text);
         player.Stop();
     }
 
@@ -101,6 +108,14 @@ public class BattleTests
         Assert.Contains("Fail \"Defeat\"", screen);
         Assert.DoesNotContain("Win \"Victory\"", screen);
         Assert.Contains("Num \"-160\"", screen);
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(player.Click(Result + "Up"));
+            player.Wait(1);
+            Assert.Contains("Title \"Power up\"", player.Screen());
+            Assert.True(player.Click(Result + "PowerUpUI(Clone)/CloseBtn"));
+            Assert.DoesNotContain("PowerUpUI", player.Screen());
+        }
         player.Stop();
     }
 }

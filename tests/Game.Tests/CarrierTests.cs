@@ -5,10 +5,12 @@ using Xunit;
 /// Job 17, carriers: touching the carrier base lists Captain Reed's carriers and shows the centred
 /// one; a damaged carrier is repaired for the gold its missing health costs, and a free carrier is
 /// sold for its price and leaves the list. The skill tree, a plane deployed on the deck, a carrier
-/// made from its pieces (with the get-success card) and the research lab's researches show what the
-/// server holds; a skill reset buys its item for gold and gives the points back. A repair beyond
-/// the player's gold, the sale of a carrier in a formation and a carrier asked for without enough
-/// pieces are refused.
+/// made from its pieces (with the get-success card, and a notice of it) and the research lab's
+/// researches show what the server holds; a carrier shows only its own deck; a skill reset buys its
+/// item for gold and gives the points back; experience items raise a carrier's level (a request no
+/// click sends: ItemCommon.InitExpProduceId has no caller). A repair beyond the player's gold, the
+/// sale of a carrier in a formation (the sell box closes and opens again) and a carrier asked for
+/// without enough pieces are refused.
 /// </summary>
 [Collection("engine")]
 public class CarrierTests : IDisposable
@@ -34,6 +36,17 @@ public class CarrierTests : IDisposable
         }
     }
 
+    /// <summary>The box closes, the base's button opens it again, and it closes again.</summary>
+    void CloseAndOpenAgain(string box, string button)
+    {
+        Assert.True(player.Click(Session.Center + box + "/CloseBtn"));
+        player.Wait(1);
+        Assert.Null(player.Find(Session.Center + box));
+        Assert.True(player.Click(Base + "Base/Info/" + button));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + box + "/CloseBtn"));
+    }
+
     [Fact]
     public void TheBaseListsTheCarriersRepairsADamagedOneAndSellsIt()
     {
@@ -42,6 +55,7 @@ public class CarrierTests : IDisposable
         Assert.Contains("Name \"Sea Hawk\"", list);
         Assert.Contains("Name \"Storm Petrel\"", list);
         Assert.Contains("Level \"Lv.1\"", list);
+        Assert.Equal("Free", player.Find(Base + "Base/CVPanel/Table/CVList[2]/State").GetComponent<UILabel>().text);
         Assert.Contains("Hp \"Repaired in 1m 40s\"", list);
         Assert.True(player.Click(Base + "Base/Info/RepairBtn"));
         player.Wait(1);
@@ -92,6 +106,10 @@ public class CarrierTests : IDisposable
         Assert.True(player.Click(Session.Center + "CVAirDeployPanel(Clone)/OkBtn"));
         player.Wait(2);
         Assert.Contains("Lv \"Lv.1\"", player.Screen());
+        // Storm Petrel's deck is empty: the server sends every slot.
+        Assert.True(player.Click(Base + "Base/Right"));
+        player.Wait(2);
+        Assert.NotNull(player.Find(Base + "Base/Info/Plane1/Null"));
 
         Assert.True(player.Click(Base + "Tabs/ResearchTab"));
         player.Wait(1);
@@ -101,6 +119,7 @@ public class CarrierTests : IDisposable
         string got = player.Screen();
         Assert.Contains("Title \"New carrier!\"", got);
         Assert.Contains("Name \"Sea Hawk\"", got);
+        Assert.Contains("Text \"A new carrier has joined your fleet.\"", got);
 
         // The research lab is built on the free lot 12 (for 1 gold), then opened.
         Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building12/CityOutCityPrefab(Clone)"));
@@ -158,7 +177,8 @@ public class CarrierTests : IDisposable
         player.Wait(0.5f);
         Assert.Contains("Only a carrier outside any formation and not under repair can be sold.", player.Screen());
         Assert.True(player.Click(Session.Center + "CVSellMsgBox(Clone)/Again/CancelBtn"));
-        player.Wait(3);
+        CloseAndOpenAgain("CVSellMsgBox(Clone)", "SellBtn");
+        player.Wait(1);
 
         Assert.True(player.Click(Base + "Base/Right"));
         player.Wait(2);
@@ -173,13 +193,7 @@ public class CarrierTests : IDisposable
         Assert.Contains("Not enough gold.", refused);
         Assert.Contains("Hp \"Repaired in 20m 10s\"", refused);
         Assert.Equal("820", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);
-        // The box closes, and the base's repair opens it again.
-        Assert.True(player.Click(Session.Center + "CVCureBox(Clone)/CloseBtn"));
-        player.Wait(1);
-        Assert.Null(player.Find(Session.Center + "CVCureBox(Clone)"));
-        Assert.True(player.Click(Base + "Base/Info/RepairBtn"));
-        player.Wait(1);
-        Assert.True(player.Click(Session.Center + "CVCureBox(Clone)/CloseBtn"));
+        CloseAndOpenAgain("CVCureBox(Clone)", "RepairBtn");
         // A notice stays 2.5 s; the next one waits for it.
         player.Wait(2.5f);
 
@@ -188,5 +202,19 @@ public class CarrierTests : IDisposable
         Assert.True(player.Click(Base + "Research/Scroll/Table/CVResearchList30002"));
         player.Wait(0.5f);
         Assert.Contains("Not enough pieces to build this carrier.", player.Screen());
+    }
+
+    [Fact]
+    public void ExperienceItemsRaiseACarriersLevelWhileTheyLast()
+    {
+        OpenBase(0);
+        GameSendMsg.C2SExpItemUSe(1, 60001, 2);
+        player.Wait(1);
+        Assert.Equal("Lv.6", player.Find(Base + "Base/Info/Level").GetComponent<UILabel>().text);
+        Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(60001));
+        GameSendMsg.C2SExpItemUSe(1, 60001, 2);
+        player.Wait(1);
+        Assert.Contains("You do not have that many of this item.", player.Screen());
+        Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(60001));
     }
 }

@@ -3,8 +3,9 @@ using Xunit;
 
 /// <summary>
 /// Job 9, the commander: the More menu's Commander window shows the player's name, power and
-/// kills from the server, and its tabs switch between the statistics and the boosts; a ranking's
-/// row opens another player's profile and hero.
+/// kills from the server, and its tabs switch between the statistics and the boosts, the totals of
+/// his buildings, research, VIP and boost items; a ranking's row opens another player's profile
+/// and hero; a fight that fills his carrier's level opens the carrier's level-up box.
 /// </summary>
 [Collection("engine")]
 public class CommanderTests : IDisposable
@@ -31,6 +32,22 @@ public class CommanderTests : IDisposable
         string boosts = player.Screen();
         Assert.Contains("\"Build speed\"", boosts);
         Assert.DoesNotContain("\"Battles won\"", boosts);
+        // Buildings 3,300 and VIP 1's 500; the power plant's 400 and the electricity boost's 2,500.
+        Assert.Equal("38%", player.Find(window + "BoostAttributePanel/Table/Boosts201/Num").GetComponent<UILabel>().text);
+        Assert.Equal("29%", player.Find(window + "BoostAttributePanel/Table/Boosts102/Num").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void AFightThatFillsTheCarriersLevelOpensItsLevelUp()
+    {
+        const string box = Session.Center + "HeroLevelUpBox(Clone)/";
+        BattleTests.Attack(player, "Land_310_189");
+        Assert.Equal("[CEE9FF]Sea Hawk[-] [FD9530]Lv.6[-] ", player.Find(box + "Title").GetComponent<UILabel>().text);
+        Assert.Equal("+2", player.Find(box + "SkillPoint/Num").GetComponent<UILabel>().text);
+        Assert.Equal("+60", player.Find(box + "Health/Num").GetComponent<UILabel>().text);
+        Assert.True(player.Click(box + "CloseBtn"));
+        player.Wait(1);
+        Assert.Null(player.Find(box));
     }
 
     [Fact]
