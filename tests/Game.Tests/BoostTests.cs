@@ -3,7 +3,8 @@ using Xunit;
 
 /// <summary>
 /// Job 8, boosts: the boost button on the city's top bar opens the boosts window with the time left
-/// of each boost that is on; a boost row's item, used through the count picker, turns its boost on.
+/// of each boost that is on; a boost row's item, used through the count picker, turns its boost on;
+/// the pirate hunt row lists its item too.
 /// </summary>
 [Collection("engine")]
 public class BoostTests : IDisposable
@@ -25,6 +26,11 @@ public class BoostTests : IDisposable
         player.Wait(1);
         Assert.Equal("Time left:1h 29m", player.Find(rows + "Item101(Clone)/Bar/Label").GetComponent<UILabel>().text);
         Assert.Null(player.Find(rows + "Item100(Clone)/Bar"));
+        Assert.True(player.Click(rows + "Item102(Clone)"));
+        player.Wait(1);
+        Assert.Equal("Pirate Hunt", player.Find(items + "ItemList30003/Name").GetComponent<UILabel>().text);
+        Assert.True(player.Click(Session.Center + "ItemCommon(Clone)/CloseBtn"));
+        player.Wait(1);
         Assert.True(player.Click(rows + "Item100(Clone)"));
         player.Wait(1);
         Assert.Equal("2", player.Find(items + "ItemList30001/Num").GetComponent<UILabel>().text);
