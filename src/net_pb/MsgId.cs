@@ -229,5 +229,6 @@ namespace net_pb
         S2CEmbassyReinforces = 2350,
         S2CKingID = 3100,
         S2CQueueItemTime = 3200,
+        S2CRoleBoosts = 3300,
     }
 }

@@ -14,6 +14,19 @@ namespace GameServer
         /// <summary>The Text id of a carrier asked for without enough of its pieces.</summary>
         public const int PiecesShort = -19304;
 
+        /// <summary>The deck slots of a carrier (grids 1 to 3).</summary>
+        const int DeckSlots = 3;
+
+        /// <summary>Gives the carrier its deck slots, empty, so that it is sent with every slot, filled or not.</summary>
+        public static S2CAirCraftCarrier Deck(S2CAirCraftCarrier cv)
+        {
+            for (int grid = 1; grid <= DeckSlots; grid++)
+            {
+                cv.battlePlane.Add(new PBIntPlaneInfo { gridId = grid });
+            }
+            return cv;
+        }
+
         /// <summary>The full health of a carrier: CV_HP + CV_HP_Up * (level - 1) of its CVData row.</summary>
         public static int MaxHp(S2CAirCraftCarrier cv)
         {
@@ -49,6 +62,58 @@ namespace GameServer
                 }
             }
             cv.skillPoint = Math.Max(0, points);
+        }
+
+        /// <summary>
+        /// Adds experience to the carrier: each time it holds its level's need (CVLevel Exp_quality at
+        /// the level), the need is spent and the carrier rises a level; its skill points follow.
+        /// </summary>
+        public static void AddExp(RoleFleet fleet, S2CAirCraftCarrier cv, long exp)
+        {
+            string column = "Exp_" + Tables.Int(Tables.Row("CVData", cv.infoId), "CVQuality");
+            cv.exp += exp;
+            for (int need = Tables.Int(Tables.Row("CVLevel", cv.level), column); need > 0 && cv.exp >= need; need = Tables.Int(Tables.Row("CVLevel", cv.level), column))
+            {
+                cv.exp -= need;
+                cv.level++;
+            }
+            SetSkillPoints(fleet, cv);
+        }
+
+        /// <summary>The item type of a carrier's experience item (its Arg1 the experience one gives).</summary>
+        const int ExpItemType = 801;
+
+        /// <summary>
+        /// Uses num of an experience item on the carrier: they leave the bag and the carrier gains
+        /// their experience (AddExp); the bag's new count and the carrier go to the client. Refused
+        /// when the role holds fewer or the item gives no carrier experience.
+        /// </summary>
+        public static void UseExpItem(Connection c, C2SExpItemUSe msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            S2CAirCraftCarrier cv = fleet.carriers.Find(a => a.produceId == msg.carrier_id);
+            RoleCity city = c.World.CityOf(c.role);
+            PBItem owned = city.items.Find(i => i.item_id == msg.item_id);
+            ItemTable item = ItemTable.Find(msg.item_id);
+            if (cv == null)
+            {
+                return;
+            }
+            if (item == null || item.type != ExpItemType)
+            {
+                c.Send(new S2CError { text_id = Items.ItemNoEffect });
+                return;
+            }
+            if (msg.num <= 0 || owned == null || owned.num < msg.num)
+            {
+                c.Send(new S2CError { text_id = Items.ItemNotEnough });
+                return;
+            }
+            owned.num -= msg.num;
+            city.items.RemoveAll(i => i.num <= 0);
+            AddExp(fleet, cv, (long)item.arg1 * msg.num);
+            Items.SendItem(c, city, msg.item_id);
+            c.Send(cv);
         }
 
         /// <summary>Sends the carrier's skills, when it has any.</summary>
@@ -106,7 +171,7 @@ namespace GameServer
             cv.currentHp = MaxHp(cv);
             cv.needTime = -1;
             SetSkillPoints(fleet, cv);
-            fleet.carriers.Add(cv);
+            fleet.carriers.Add(Deck(cv));
             SendPieces(c, fleet);
             c.Send(cv);
             c.Send(new S2CGetCV { info_id = msg.info_id });
@@ -155,7 +220,9 @@ namespace GameServer
 
         /// <summary>
         /// Puts a plane of the hangar (plane_id its produce id; 0 none) on a deck slot of the
-        /// carrier. A plane already on a deck leaves it first; every carrier changed is sent.
+        /// carrier. A plane already on a deck leaves it first; every carrier changed is sent. A plane
+        /// on a deck is out of the hangar (the bag's plane items): the plane put on leaves it, the one
+        /// it replaces goes back.
         /// </summary>
         public static void ArrangePlane(Connection c, C2SArrangePlane msg)
         {
@@ -190,6 +257,18 @@ namespace GameServer
                 grid = new PBIntPlaneInfo { gridId = msg.grid_id };
                 cv.battlePlane.Add(grid);
             }
+            RoleCity city = c.World.CityOf(c.role);
+            S2CItemUpdate hangar = new S2CItemUpdate();
+            if (grid.info != null && grid.info != plane)
+            {
+                city.items.Add(new PBItem { item_id = grid.info.produce_id, num = 1, plane = grid.info });
+                hangar.items.Add(new PBItem { item_id = grid.info.produce_id, num = 1, plane = grid.info });
+            }
+            if (plane != null && city.items.RemoveAll(i => i.plane == plane) > 0)
+            {
+                hangar.items.Add(new PBItem { item_id = plane.produce_id, num = 0, plane = plane });
+            }
+            c.Send(hangar);
             grid.info = plane;
             changed.Remove(cv);
             changed.Add(cv);

@@ -95,8 +95,8 @@ namespace GameServer
         /// on its boost (Arg2) at its count (Arg3) for Arg1 seconds each, added to what is left of
         /// the same boost, a speed-up item (201) speeds the building queue that ends first up by
         /// Arg1 seconds each, a builder item (603) keeps the second builder Arg1 seconds longer.
-        /// Then the new count, the role's amounts and the boosts go to the client. A Text id when
-        /// refused.
+        /// Then the new count, the role's amounts and the boosts with their totals go to the client.
+        /// A Text id when refused.
         /// </summary>
         static int Apply(Connection c, RoleCity city, int itemId, int num)
         {
@@ -152,6 +152,7 @@ namespace GameServer
             if (boost)
             {
                 c.Send(Boosts(city));
+                c.Send(RoleBoosts.Of(city, c.World.FleetOf(c.role.role_id)));
             }
             return 0;
         }

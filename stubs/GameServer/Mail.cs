@@ -82,7 +82,10 @@ namespace GameServer
             BoxOf(world, owner).Add(mail);
         }
 
-        /// <summary>A side's leader in a report: the role, at its city's tile (as world.txt's point lines before the mail give it), and its ships.</summary>
+        /// <summary>
+        /// A side of a battle report: the role, at its city's tile (as world.txt's point lines give it),
+        /// the carrier that leads one of its formations (its kind and level), its ships.
+        /// </summary>
         static S2CFightLeader Leader(World world, Role role, List<PBIntKeyValue[]> ships)
         {
             RoleCity city = null;
@@ -90,13 +93,14 @@ namespace GameServer
             {
                 world.cities.TryGetValue(role.role_id, out city);
             }
+            S2CAirCraftCarrier cv = role == null ? null : world.FleetOf(role.role_id).carriers.Find(a => a.formationId > 0);
             S2CFightLeader leader = new S2CFightLeader
             {
                 roleId = role != null ? role.role_id : 0,
                 name = role != null ? role.name : string.Empty,
                 allanceTag = string.Empty,
-                airCraftId = 1001,
-                level = 1,
+                airCraftId = cv != null ? cv.infoId : 1001,
+                level = cv != null ? cv.level : 1,
                 pirateId = 0,
                 point = city != null ? new PBPoint { x = city.point.x, y = city.point.y } : new PBPoint(),
             };

@@ -85,6 +85,7 @@ namespace GameServer
             World world = new World();
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             int lineNo = 0;
+            List<string[]> mails = new List<string[]>();
             foreach (string raw in File.ReadAllLines(path))
             {
                 lineNo++;
@@ -364,7 +365,7 @@ namespace GameServer
                         world.invites.Add(new long[] { long.Parse(f[1]), long.Parse(f[2]), long.Parse(f[3]) });
                         break;
                     case "mail":
-                        Mail.Load(world, f, now);
+                        mails.Add(f);
                         break;
                     case "allymember":
                     case "allyapply":
@@ -382,7 +383,7 @@ namespace GameServer
                         world.FleetOf(long.Parse(f[1])).troops.Add(new S2CTroopInfo { id = int.Parse(f[2]), count = int.Parse(f[3]) });
                         break;
                     case "carrier":
-                        world.FleetOf(long.Parse(f[1])).carriers.Add(new S2CAirCraftCarrier
+                        world.FleetOf(long.Parse(f[1])).carriers.Add(Carriers.Deck(new S2CAirCraftCarrier
                         {
                             produceId = int.Parse(f[2]),
                             infoId = int.Parse(f[3]),
@@ -390,8 +391,9 @@ namespace GameServer
                             state = int.Parse(f[5]),
                             formationId = int.Parse(f[6]),
                             currentHp = int.Parse(f[7]),
+                            exp = f.Length > 8 ? long.Parse(f[8]) : 0,
                             needTime = -1,
-                        });
+                        }));
                         break;
                     case "cvskill":
                         {
@@ -446,6 +448,11 @@ namespace GameServer
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }
+            }
+            // A battle report names its sides' carriers, which the file may list after the mail.
+            foreach (string[] mail in mails)
+            {
+                Mail.Load(world, mail, now);
             }
             // A city holds every slot of the CitySpace table; a slot that the file leaves out is empty.
             foreach (RoleCity city in world.cities.Values)
