@@ -7,8 +7,8 @@ namespace GameServer
     public static class Profiles
     {
         /// <summary>
-        /// The asked role's name, head, power and kills (its counters 32 and 9), VIP level, alliance,
-        /// server, all its counters, and its place in each player ranking that it is in (0 the first).
+        /// The asked role's name, head, power and kills (its counters 32 and 9), VIP level, alliance
+        /// (the one it is a member of), server, all its counters, and its place in each player ranking that it is in (0 the first).
         /// An unknown role gets an empty answer.
         /// </summary>
         public static void OtherRoleBoosts(Connection c, C2SGetOtherRoleBoosts msg)
@@ -24,7 +24,7 @@ namespace GameServer
                 answer.kills = Data(city, 9);
                 answer.vip_level = city.vip_level;
                 answer.countryId = role.server_id;
-                PBAlliance alliance = c.World.alliances.Find(a => a.role_id == role.role_id && a.country_id == role.server_id);
+                PBAlliance alliance = c.World.allianceState.AllianceOf(c.World, role.role_id);
                 if (alliance != null)
                 {
                     answer.allianceInd = alliance.id;

@@ -75,6 +75,19 @@ public class CommanderTests : IDisposable
     }
 
     [Fact]
+    public void AMembersProfileShowsHisAllianceAndTheCountersHeHasNotYet()
+    {
+        // Lt. Mara Quinn, a member of Pacific Vanguard whom the world gives no battles, from her city's tile.
+        player = Session.EnterCity();
+        const string profile = Session.Center + "RoleOtherAttrbute(Clone)/";
+        player.Tap(Session.Bar + "MainBtn", 2);
+        player.Tap("UIRoot/Camera/WorldUIMain/WorldScene/Lands/Land_314_190");
+        player.Tap("UIRoot/Camera/WorldUIMain/WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Info", 2);
+        Assert.Equal("(PAV)Pacific Vanguard", player.Find(profile + "Info/Alliance").GetComponent<UILabel>().text);
+        Assert.Equal("0", player.Find(profile + "Stats/Table/Stats103/Num").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void RaisingTheBaseShowsTheRewardsOfItsNewLevel()
     {
         player = Session.EnterCity(deviceCode: "dev-city");
