@@ -123,6 +123,25 @@ namespace GameServer
             c.Send(answer);
         }
 
+        /// <summary>
+        /// A player outside an alliance on one of the alliances of its Applications page: a sent
+        /// application (OPT_CHECKAPPLY) is withdrawn, and the answer is the applications left; an
+        /// invitation's answer (OPT_DENYINVITE) finds none, as the world keeps no invitations.
+        /// </summary>
+        public static void NoPlayerOpt(Connection c, C2SAllianceNoPlayerOpt msg)
+        {
+            if (msg.opt_type != (int)PBAllianceNoPlayerOptType.OPT_CHECKAPPLY)
+            {
+                InvitedMyApplyList(c, null);
+                return;
+            }
+            if (c.role != null)
+            {
+                AllianceState.ListOf(c.World.allianceState.applications, msg.alliance_id).RemoveAll(p => p.role_id == c.role.role_id);
+            }
+            MyApplyList(c, null);
+        }
+
         /// <summary>The alliances that invited the player (type 2): the world keeps no invitations, so none.</summary>
         public static void InvitedMyApplyList(Connection c, C2SAllianceGetInvitedMyApplyList msg)
         {

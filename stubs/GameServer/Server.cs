@@ -67,6 +67,7 @@ namespace GameServer
             On<C2SForMationAircraftCarrier>(Fleet.SetCarrier);
             On<C2SAllianceGetInvitedMyApplyList>(Alliance.InvitedMyApplyList);
             On<C2SAllianceJoin>(Alliance.Join);
+            On<C2SAllianceNoPlayerOpt>(Alliance.NoPlayerOpt);
             On<C2SCreatAlliance>(Alliance.Create);
             On<C2SAllianceShowOtherInfo>(Alliance.ShowOtherInfo);
             On<C2SAllianceOtherMemberInfo>(Alliance.OtherMemberInfo);

@@ -141,6 +141,23 @@ public class AllianceTests : IDisposable
     }
 
     [Fact]
+    public void AnApplicationWaitsOnTheSentPageUntilItIsWithdrawn()
+    {
+        const string window = Session.Center + "AllianceJoinUI(Clone)/";
+        Assert.True(player.Click(Session.Bar + "Alliance"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "AllianceJoinTipUI(Clone)/JoinBtn"));
+        Assert.True(player.Click(Join + "AllianceJoinList(Clone)[2]/JoinBtn"));
+        player.Wait(2);
+        Assert.Contains("You applied to (RFS)Reef Sentinels.", player.Screen());
+        player.Tap(window + "Tabs/InvitesBtn");
+        player.Tap(window + "InvitesPage/SentBtn");
+        Assert.Equal("Withdraw", player.Find(window + "InvitesPage/Scroll/Table/AllianceJoinList(Clone)/JoinBtn/Label").GetComponent<UILabel>().text);
+        player.Tap(window + "InvitesPage/Scroll/Table/AllianceJoinList(Clone)/JoinBtn");
+        Assert.Equal("You have not applied to any alliance.", player.Find(window + "InvitesPage/Tip").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void TheRecommendationsAndTheMainScreensWindowsOpenCloseAndOpenAgain()
     {
         const string chat = "UIRoot/Camera/WorldUIMain/BottomUI/Chat/Tips/Pages/Alliance";
