@@ -198,6 +198,22 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The alliance channel opened: the client clears its own unread count, and the stand-in keeps
+        /// no read marks, so there is nothing to change and nothing to answer.
+        /// </summary>
+        public static void Read(Connection c, C2SReadChating msg)
+        {
+        }
+
+        /// <summary>
+        /// A room's members asked for as its manage dialog opens: no script shows them (the dialog's
+        /// own is not there), so the client waits for no answer, and asking changes nothing.
+        /// </summary>
+        public static void RoomMember(Connection c, C2SChatRoomMember msg)
+        {
+        }
+
         /// <summary>Puts a player of the world on the role's block list (not the role itself, not twice).</summary>
         public static void Block(Connection c, C2SFriendBlock msg)
         {

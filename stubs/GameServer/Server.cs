@@ -80,6 +80,8 @@ namespace GameServer
             On<C2SAllianceStatInfo>(Alliance.StatInfo);
             On<C2SFriendAccept>(Chat.Accept);
             On<C2SFriendReject>(Chat.Reject);
+            On<C2SReadChating>(Chat.Read);
+            On<C2SChatRoomMember>(Chat.RoomMember);
             On<C2SEventInfo>(Event.Info);
             On<C2SEventRank>(Event.Rank);
             On<C2SEventRecord>(Event.Records);
