@@ -26,7 +26,7 @@ public class CVMgr
     public Dictionary<int, List<PBIntKeyValue>> CVSkillAddDic = new Dictionary<int, List<PBIntKeyValue>>();
 
     /// <summary>
-    /// Finished carriers waiting to be received: key the CVData id, value the count.
+    /// Claims made of each carrier: key the CVData id, value the count.
     /// </summary>
     public List<PBIntKeyValue> CVReceiveList = new List<PBIntKeyValue>();
 
@@ -50,7 +50,7 @@ public class CVMgr
     }
 
     /// <summary>
-    /// Finished carriers of the CVData id waiting to be received.
+    /// How many times the carrier of the CVData id was claimed.
     /// </summary>
     public int GetCVReceiveCount(int infoId)
     {

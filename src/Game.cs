@@ -363,7 +363,7 @@ public class Game : Singleton<Game>
     public Action S2CCVBuyAndUpTimeEvt;
     /// <summary>Raised when the carrier pieces changed (Game.CVMgr.CVPieceList).</summary>
     public Action S2CCVPieceUpdateEvent;
-    /// <summary>Raised with the CVData id of a carrier that was received.</summary>
+    /// <summary>Raised with the CVData id of a carrier whose claims made (Game.CVMgr.CVReceiveList) changed.</summary>
     public Action<int> S2CCVReveiceEvent;
     /// <summary>Raised with a fight to show: arg1 the fight id.</summary>
     public Action<PBArg3> S2CFightScriptID;
@@ -1385,6 +1385,16 @@ public class Game : Singleton<Game>
             if (S2CGetCVEvent != null)
             {
                 S2CGetCVEvent(infoId);
+            }
+        }
+        else if (message is S2CCVReveice)
+        {
+            S2CCVReveice reveice = (S2CCVReveice)message;
+            CVMgr.CVReceiveList.RemoveAll(r => r.key == reveice.info_id);
+            CVMgr.CVReceiveList.Add(new PBIntKeyValue { key = reveice.info_id, value = reveice.num });
+            if (S2CCVReveiceEvent != null)
+            {
+                S2CCVReveiceEvent(reveice.info_id);
             }
         }
         else if (message is S2CCVSkills)

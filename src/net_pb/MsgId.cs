@@ -230,5 +230,6 @@ namespace net_pb
         S2CKingID = 3100,
         S2CQueueItemTime = 3200,
         S2CRoleBoosts = 3300,
+        S2CCVReveice = 3800,
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: the carrier base's requests (repair, sell) on the role's carriers.
+// Stand-in for the game's login and game server: the carrier base's requests (repair, sell, claim, buy) on the role's carriers.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -162,19 +162,84 @@ namespace GameServer
                 return;
             }
             held.value -= need;
+            SendPieces(c, fleet);
+            Join(c, fleet, msg.info_id);
+        }
+
+        /// <summary>
+        /// A new carrier of the CVData id, at level 1, whole and in no formation, joins the fleet; it
+        /// goes to the client with the S2CGetCV that tells of it.
+        /// </summary>
+        static void Join(Connection c, RoleFleet fleet, int infoId)
+        {
             int produceId = 1;
             foreach (S2CAirCraftCarrier other in fleet.carriers)
             {
                 produceId = Math.Max(produceId, other.produceId + 1);
             }
-            S2CAirCraftCarrier cv = new S2CAirCraftCarrier { produceId = produceId, infoId = msg.info_id, level = 1, state = 0, formationId = 0 };
+            S2CAirCraftCarrier cv = new S2CAirCraftCarrier { produceId = produceId, infoId = infoId, level = 1, state = 0, formationId = 0 };
             cv.currentHp = MaxHp(cv);
             cv.needTime = -1;
             SetSkillPoints(fleet, cv);
             fleet.carriers.Add(Deck(cv));
-            SendPieces(c, fleet);
             c.Send(cv);
-            c.Send(new S2CGetCV { info_id = msg.info_id });
+            c.Send(new S2CGetCV { info_id = infoId });
+        }
+
+        /// <summary>
+        /// Claims a carrier of the CVData id (BuyWay 1) for nothing: the claim after n claims made is
+        /// allowed while n is below GetNum and the base (lot 1) is at least at the n-th level of
+        /// BaseLevel; a new carrier joins the fleet (Join). The claims made are answered either way.
+        /// </summary>
+        public static void Claim(Connection c, C2SGetCV msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            var row = Tables.Row("CVData", msg.info_id);
+            if (row == null)
+            {
+                return;
+            }
+            PBIntKeyValue claims = fleet.claims.Find(k => k.key == msg.info_id);
+            if (claims == null)
+            {
+                claims = new PBIntKeyValue { key = msg.info_id };
+                fleet.claims.Add(claims);
+            }
+            int baseLevel = c.World.CityOf(c.role).buildings.Find(b => b.id == 1).level;
+            bool allowed = Tables.Int(row, "BuyWay") == 1 && claims.value < Tables.Int(row, "GetNum")
+                && baseLevel >= int.Parse(row["BaseLevel"].Split(',')[claims.value]);
+            if (allowed)
+            {
+                claims.value++;
+            }
+            c.Send(new S2CCVReveice { info_id = msg.info_id, num = claims.value });
+            if (allowed)
+            {
+                Join(c, fleet, msg.info_id);
+            }
+        }
+
+        /// <summary>
+        /// Buys a carrier of the CVData id (BuyWay 1) for its Price in gold: a new carrier joins the
+        /// fleet (Join). Refused when the gold is short.
+        /// </summary>
+        public static void Buy(Connection c, C2SBuyCV msg)
+        {
+            var row = Tables.Row("CVData", msg.info_id);
+            if (row == null || Tables.Int(row, "BuyWay") != 1)
+            {
+                return;
+            }
+            RoleCity city = c.World.CityOf(c.role);
+            int price = Tables.Int(row, "Price");
+            if (price > city.gold)
+            {
+                c.Send(new S2CError { text_id = Items.GoldNotEnough });
+                return;
+            }
+            city.gold -= price;
+            c.Send(City.RoleInfo(c.World, c.role));
+            Join(c, c.World.FleetOf(c.role.role_id), msg.info_id);
         }
 
         /// <summary>The item that resets a carrier's skills (CVSkillPanel offers it).</summary>

@@ -26,6 +26,10 @@ namespace GameServer
                 Carriers.SendSkills(c, fleet, cv);
             }
             Carriers.SendPieces(c, fleet);
+            foreach (PBIntKeyValue claim in fleet.claims)
+            {
+                c.Send(new S2CCVReveice { info_id = claim.key, num = claim.value });
+            }
             Carriers.SendAcademy(c, fleet);
             S2CWarShipFormations formations = new S2CWarShipFormations { alertFormationId = fleet.alertFormationId };
             formations.formations.AddRange(c.World.CityOf(role).formations);

@@ -16,6 +16,8 @@ namespace GameServer
         public Dictionary<int, List<PBIntKeyValue>> skills = new Dictionary<int, List<PBIntKeyValue>>();
         /// <summary>The carrier pieces held: key the piece id, value the count.</summary>
         public List<PBIntKeyValue> pieces = new List<PBIntKeyValue>();
+        /// <summary>The carriers claimed from the research list: key the CVData id, value the claims made.</summary>
+        public List<PBIntKeyValue> claims = new List<PBIntKeyValue>();
         /// <summary>The planes of the hangar, each known by its produce_id; a plane on a carrier's deck stays here too.</summary>
         public List<PBPlaneInfo> planes = new List<PBPlaneInfo>();
         /// <summary>The research lab's skills researched: key the SkillType id, value its level.</summary>

@@ -102,6 +102,8 @@ namespace GameServer
             On<C2SCureByMoney>(Carriers.Cure);
             On<C2SSellCV>(Carriers.Sell);
             On<C2SExchangeCV>(Carriers.Exchange);
+            On<C2SGetCV>(Carriers.Claim);
+            On<C2SBuyCV>(Carriers.Buy);
             On<C2SArrangePlane>(Carriers.ArrangePlane);
             On<C2SResetCVSkill>(Carriers.ResetSkills);
             On<C2SExpItemUSe>(Carriers.UseExpItem);

@@ -5,12 +5,12 @@ using Xunit;
 /// Job 17, carriers: touching the carrier base lists Captain Reed's carriers and shows the centred
 /// one; a damaged carrier is repaired for the gold its missing health costs, and a free carrier is
 /// sold for its price and leaves the list. The skill tree, a plane deployed on the deck, a carrier
-/// made from its pieces (with the get-success card, and a notice of it) and the research lab's
-/// researches show what the server holds; a carrier shows only its own deck; a skill reset buys its
-/// item for gold and gives the points back; experience items raise a carrier's level (a request no
-/// click sends: ItemCommon.InitExpProduceId has no caller). A repair beyond the player's gold, the
-/// sale of a carrier in a formation (the sell box closes and opens again) and a carrier asked for
-/// without enough pieces are refused.
+/// made from its pieces (with the get-success card, and a notice of it), one claimed once and one
+/// bought for gold, and the research lab's researches show what the server holds; a carrier shows
+/// only its own deck; a skill reset buys its item for gold and gives the points back; experience
+/// items raise a carrier's level (a request no click sends: ItemCommon.InitExpProduceId has no
+/// caller). A repair beyond the player's gold, the sale of a carrier in a formation (the sell box
+/// closes and opens again) and a carrier asked for without enough pieces are refused.
 /// </summary>
 [Collection("engine")]
 public class CarrierTests : IDisposable
@@ -120,6 +120,23 @@ public class CarrierTests : IDisposable
         Assert.Contains("Title \"New carrier!\"", got);
         Assert.Contains("Name \"Sea Hawk\"", got);
         Assert.Contains("Text \"A new carrier has joined your fleet.\"", got);
+
+        // Sea Hawk's one claim (base level 5) and its gold buy each bring one more carrier.
+        const string SeaHawk = Base + "Research/Scroll/Table/CVResearchList30001/GetBuy/";
+        OpenBase(0);
+        player.Tap(Base + "Tabs/ResearchTab");
+        player.Tap(SeaHawk + "GetBtn", 2);
+        OpenBase(0);
+        player.Tap(Base + "Tabs/ResearchTab");
+        Assert.False(player.Find(SeaHawk + "GetBtn").GetComponent<UIButton>().isEnabled);
+        player.Tap(SeaHawk + "BuyBtn");
+        Assert.Contains("Text \"Spend 500 gold?\"", player.Screen());
+        player.Tap(Session.Center + "MessageCase(Clone)/OkBtn", 2);
+        Assert.Equal("320", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);
+        OpenBase(0);
+        Assert.NotNull(player.Find(Base + "Base/CVPanel/Table/CVList[7]"));
+        Assert.Null(player.Find(Base + "Base/CVPanel/Table/CVList[8]"));
+        Assert.True(player.Click(Base + "CommonUITitle(Clone)/Close"));
 
         // The research lab is built on the free lot 12 (for 1 gold), then opened.
         Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building12/CityOutCityPrefab(Clone)"));
