@@ -1397,6 +1397,14 @@ public class Game : Singleton<Game>
                 S2CCVReveiceEvent(reveice.info_id);
             }
         }
+        else if (message is S2CGetPlane)
+        {
+            ClientRoleInfo.planeInfo = ((S2CGetPlane)message).planeInfo;
+            if (GetPlane != null)
+            {
+                GetPlane();
+            }
+        }
         else if (message is S2CCVSkills)
         {
             S2CCVSkills skills = (S2CCVSkills)message;

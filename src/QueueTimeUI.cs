@@ -55,6 +55,7 @@ public class QueueTimeUI : MonoBehaviour
         Singleton<Game>.Instance.QueueTimeUpdate += QueueTimeUpdate;
         Singleton<Game>.Instance.QueueTimeFinish += QueueTimeFinish;
         Singleton<Game>.Instance.QueueItemTimeUpdate += RefreshCity;
+        Singleton<Game>.Instance.GetPlane += RefreshCity;
         if (started)
         {
             RefreshCity();
@@ -66,6 +67,7 @@ public class QueueTimeUI : MonoBehaviour
         Singleton<Game>.Instance.QueueTimeUpdate -= QueueTimeUpdate;
         Singleton<Game>.Instance.QueueTimeFinish -= QueueTimeFinish;
         Singleton<Game>.Instance.QueueItemTimeUpdate -= RefreshCity;
+        Singleton<Game>.Instance.GetPlane -= RefreshCity;
     }
 
     /// <summary>

@@ -231,5 +231,6 @@ namespace net_pb
         S2CQueueItemTime = 3200,
         S2CRoleBoosts = 3300,
         S2CCVReveice = 3800,
+        S2CGetPlane = 3801,
     }
 }

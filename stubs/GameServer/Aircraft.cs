@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: the aircraft factory — a plane raised a level with materials or to its next quality, computed from the role's hangar and the game's plane tables.
+// Stand-in for the game's login and game server: the aircraft factory — a plane made claimed, a plane raised a level with materials or to its next quality, computed from the role's hangar and the game's plane tables.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -167,6 +167,29 @@ namespace GameServer
                 update.items.Add(new PBItem { item_id = planeItem.item_id, num = planeItem.num, plane = new PBPlaneInfo { produce_id = produceId, plane_id = planeItem.plane.plane_id, level = planeItem.plane.level, exp = planeItem.plane.exp } });
                 c.Send(update);
             }
+        }
+
+        /// <summary>
+        /// Claims the plane that the factory made (RoleFleet.made): it goes to the hangar and nothing
+        /// waits any more. Answers the hangar's new plane and the plane making.
+        /// </summary>
+        public static void GetPlane(Connection c, C2SGetPlane msg)
+        {
+            RoleFleet fleet = c.World.FleetOf(c.role.role_id);
+            PBHavePlaneInfo made = fleet.made;
+            if (made.opt == 0)
+            {
+                return;
+            }
+            PBPlaneInfo plane = new PBPlaneInfo { produce_id = made.produce_id, plane_id = made.plane_id, level = made.level };
+            PBItem item = new PBItem { item_id = plane.produce_id, num = 1, plane = plane };
+            fleet.planes.Add(plane);
+            c.World.CityOf(c.role).items.Add(item);
+            fleet.made = new PBHavePlaneInfo();
+            S2CItemUpdate update = new S2CItemUpdate();
+            update.items.Add(item);
+            c.Send(update);
+            c.Send(new S2CGetPlane { planeInfo = fleet.made });
         }
 
         /// <summary>The PlaneLevel row of the plane type at the level (the last one when several).</summary>

@@ -61,7 +61,7 @@ namespace GameServer
                 vip_point = city.vip_point,
                 vip_expire_time = city.vip_expire_time,
                 city_name = role.name,
-                planeInfo = new PBHavePlaneInfo(),
+                planeInfo = world.FleetOf(role.role_id).made,
                 point = new PBPoint { x = city.point.x, y = city.point.y },
                 level = city.hero_level,
                 avatar = city.avatar,

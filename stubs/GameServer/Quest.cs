@@ -39,17 +39,7 @@ namespace GameServer
             city.electric += def.electric > 0 ? def.electric : 0;
             city.oil += def.oil > 0 ? def.oil : 0;
             city.uranium += def.uranium > 0 ? def.uranium : 0;
-            c.Send(new S2CRoleInfo
-            {
-                role_id = c.role.role_id,
-                oil = city.oil,
-                electric = city.electric,
-                uranium = city.uranium,
-                gold = city.gold,
-                vip_level = city.vip_level,
-                city_name = c.role.name,
-                planeInfo = new PBHavePlaneInfo(),
-            });
+            c.Send(City.RoleInfo(world, c.role));
             if (def.item > 0 && def.num > 0)
             {
                 PBItem item = city.items.Find(i => i.item_id == def.item);

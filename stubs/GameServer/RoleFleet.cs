@@ -20,6 +20,8 @@ namespace GameServer
         public List<PBIntKeyValue> claims = new List<PBIntKeyValue>();
         /// <summary>The planes of the hangar, each known by its produce_id; a plane on a carrier's deck stays here too.</summary>
         public List<PBPlaneInfo> planes = new List<PBPlaneInfo>();
+        /// <summary>The plane the aircraft factory made, waiting to be claimed (opt 0: none).</summary>
+        public PBHavePlaneInfo made = new PBHavePlaneInfo();
         /// <summary>The research lab's skills researched: key the SkillType id, value its level.</summary>
         public List<PBIntKeyValue> academy = new List<PBIntKeyValue>();
 

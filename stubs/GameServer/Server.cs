@@ -99,6 +99,7 @@ namespace GameServer
             On<C2SAutoDefenceState>(DockAlert.AutoDefence);
             On<C2SPlaneLevelUp>(Aircraft.LevelUp);
             On<C2SPlaneQualityUp>(Aircraft.QualityUp);
+            On<C2SGetPlane>(Aircraft.GetPlane);
             On<C2SCureByMoney>(Carriers.Cure);
             On<C2SSellCV>(Carriers.Sell);
             On<C2SExchangeCV>(Carriers.Exchange);

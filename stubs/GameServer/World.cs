@@ -445,6 +445,9 @@ namespace GameServer
                         world.City(long.Parse(f[1])).items.Add(new PBItem { item_id = plane.produce_id, num = 1, plane = plane });
                         world.FleetOf(long.Parse(f[1])).planes.Add(plane);
                         break;
+                    case "planemade":
+                        world.FleetOf(long.Parse(f[1])).made = new PBHavePlaneInfo { opt = int.Parse(f[2]), produce_id = int.Parse(f[3]), plane_id = int.Parse(f[4]), level = int.Parse(f[5]) };
+                        break;
                     default:
                         throw new InvalidDataException(path + ":" + lineNo + ": unknown record '" + f[0] + "'");
                 }

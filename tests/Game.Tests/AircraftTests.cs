@@ -2,10 +2,10 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 18, aircraft: Captain Reed opens his aircraft factory (lot 13), lists its planes by type, opens a
-/// plane, levels it up with materials and starts raising its quality; a level-up without the materials
-/// is refused by the window, which sends the player to where materials come from; a plane put on a
-/// carrier's deck is listed once, as the carrier's.
+/// Job 18, aircraft: Captain Reed opens his aircraft factory (lot 13), claims the plane it made into the
+/// hangar, lists its planes by type, opens a plane, levels it up with materials and starts raising its
+/// quality; a level-up without the materials is refused by the window, which sends the player to where
+/// materials come from; a plane put on a carrier's deck is listed once, as the carrier's.
 /// </summary>
 [Collection("engine")]
 public class AircraftTests : IDisposable
@@ -30,8 +30,14 @@ public class AircraftTests : IDisposable
     public void TheFactoryListsPlanesByTypeAndLevelsOneUp()
     {
         OpenFactory();
+        Assert.Equal("Get planes", player.Find(Factory + "GetPlane/Label").GetComponent<UILabel>().text);
+        Assert.DoesNotContain("Icon 1202", player.Screen());
+        player.Tap(Factory + "GetPlane");
+        OpenFactory();
         string all = player.Screen();
-        Assert.Contains("Index003", all);
+        Assert.DoesNotContain("GetPlane", all);
+        Assert.Contains("Icon 1202", all);
+        Assert.Contains("Index004", all);
         Assert.Contains("Icon 1201", all);
         Assert.True(player.Click(Factory + "Filters/Type1"));
         player.Wait(1);
