@@ -230,5 +230,7 @@ namespace net_pb
         S2CKingID = 3100,
         S2CQueueItemTime = 3200,
         S2CRoleBoosts = 3300,
+        S2CCVReveice = 3800,
+        S2CGetPlane = 3801,
     }
 }

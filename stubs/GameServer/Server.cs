@@ -101,9 +101,12 @@ namespace GameServer
             On<C2SAutoDefenceState>(DockAlert.AutoDefence);
             On<C2SPlaneLevelUp>(Aircraft.LevelUp);
             On<C2SPlaneQualityUp>(Aircraft.QualityUp);
+            On<C2SGetPlane>(Aircraft.GetPlane);
             On<C2SCureByMoney>(Carriers.Cure);
             On<C2SSellCV>(Carriers.Sell);
             On<C2SExchangeCV>(Carriers.Exchange);
+            On<C2SGetCV>(Carriers.Claim);
+            On<C2SBuyCV>(Carriers.Buy);
             On<C2SArrangePlane>(Carriers.ArrangePlane);
             On<C2SResetCVSkill>(Carriers.ResetSkills);
             On<C2SExpItemUSe>(Carriers.UseExpItem);
