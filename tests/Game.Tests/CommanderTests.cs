@@ -42,6 +42,7 @@ public class CommanderTests : IDisposable
     [Fact]
     public void AFightThatFillsTheCarriersLevelOpensItsLevelUp()
     {
+        player = Session.EnterCity();
         const string box = Session.Center + "HeroLevelUpBox(Clone)/";
         BattleTests.Attack(player, "Land_310_189");
         Assert.Equal("[CEE9FF]Sea Hawk[-] [FD9530]Lv.6[-] ", player.Find(box + "Title").GetComponent<UILabel>().text);
