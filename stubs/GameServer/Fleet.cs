@@ -27,15 +27,35 @@ namespace GameServer
             }
             Carriers.SendPieces(c, fleet);
             Carriers.SendAcademy(c, fleet);
-            S2CWarShipFormations formations = new S2CWarShipFormations { alertFormationId = fleet.alertFormationId };
-            formations.formations.AddRange(c.World.CityOf(role).formations);
-            c.Send(formations);
+            c.Send(Formations(c.World, role));
             S2CBarrackTroops troops = new S2CBarrackTroops();
             foreach (S2CTroopInfo t in fleet.troops)
             {
                 troops.troops.Add(new S2CTroopInfo { id = t.id, count = t.count });
             }
             c.Send(troops);
+        }
+
+        /// <summary>The role's formations and the one that guards its base.</summary>
+        static S2CWarShipFormations Formations(World world, Role role)
+        {
+            S2CWarShipFormations formations = new S2CWarShipFormations { alertFormationId = world.FleetOf(role.role_id).alertFormationId };
+            formations.formations.AddRange(world.CityOf(role).formations);
+            return formations;
+        }
+
+        /// <summary>
+        /// Makes the formation the one that guards the base; a formation without a carrier (state 0)
+        /// cannot. The role gets its formations with the guard as it stands.
+        /// </summary>
+        public static void ChangeState(Connection c, C2SChangFormationState msg)
+        {
+            S2CWarShipFormation formation = c.World.CityOf(c.role).formations.Find(f => f.formationId == msg.formation_id);
+            if (formation != null && formation.state != 0)
+            {
+                c.World.FleetOf(c.role.role_id).alertFormationId = formation.formationId;
+            }
+            c.Send(Formations(c.World, c.role));
         }
 
         /// <summary>

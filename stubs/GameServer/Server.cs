@@ -112,6 +112,7 @@ namespace GameServer
             On<C2SGetKingID>(Wonder.KingID);
             On<C2SAddTrackingPosRoleId>(Watches.TrackPosRoleId);
             On<C2SAddTracking>(Watches.AddTracking);
+            On<C2SChangFormationState>(Fleet.ChangeState);
         }
 
         void On<T>(Action<Connection, T> handler)

@@ -3,8 +3,8 @@ using Xunit;
 
 /// <summary>
 /// Job 19, the fleet: the dock lists the formations with their carriers; a formation's window
-/// fills its slots from the barracks (auto fill, the ship picker) and changes its carrier, each
-/// through the server.
+/// fills its slots from the barracks (auto fill, the ship picker), changes its carrier and takes the
+/// base's guard, each through the server.
 /// </summary>
 [Collection("engine")]
 public class FleetTests : IDisposable
@@ -56,7 +56,7 @@ public class FleetTests : IDisposable
     }
 
     [Fact]
-    public void AFormationWithoutACarrierTakesNoShips()
+    public void AFormationWithoutACarrierTakesNoShipsAndWithOneGuardsTheBase()
     {
         Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building2/CityBuildingPrefab(Clone)"));
         player.Wait(2);
@@ -65,6 +65,20 @@ public class FleetTests : IDisposable
         string screen = player.Screen();
         Assert.Contains("Auto btn_blue [disabled]", screen);
         Assert.False(player.Click(Window + "Auto"));
+
+        // The free Storm Petrel (second in the carousel) joins it; then it takes the guard from formation 3.
+        Assert.True(player.Click(Window + "Arrows/Right"));
+        player.Wait(2);
+        Assert.True(player.Click(Window + "Arrows/Right"));
+        player.Wait(2);
+        Assert.True(player.Click(Window + "Ok"));
+        player.Wait(1);
+        Assert.True(player.Click(Window + "ChangeState"));
+        player.Wait(1);
+        Assert.Equal("Formation 4 guards the base", player.Find(Window + "Alert/Title").GetComponent<UILabel>().text);
+        const string rows = Session.Center + "Building_2(Clone)/Formations/Grid/";
+        Assert.NotNull(player.Find(rows + "Formation4/Alert"));
+        Assert.Null(player.Find(rows + "Formation3/Alert"));
     }
 
     [Fact]
