@@ -25,6 +25,7 @@ namespace GameServer
         const int BeingUpgraded = 3;
         const int BeingPulledDown = 4;
         const int DemolishItem = 33;        // pulls a building down at once
+        const int Base = 1;                 // the base's building type
         const int PowerData = 32;           // the role's total power (roledata)
 
         static readonly Dictionary<World, Timer> tickers = new Dictionary<World, Timer>();
@@ -125,6 +126,48 @@ namespace GameServer
             lot.state = BeingPulledDown;
             c.Send(lot);
             c.Send(StartQueue(city, lot, 0, seconds));
+        }
+
+        /// <summary>
+        /// Collects what the building made since its output was last collected (summary_time): the
+        /// production boosts of its upgrade row at its level (38 oil, 40 electric, 32 uranium, an
+        /// hour) for the time passed. The role gets its amounts and the lot with the new time.
+        /// </summary>
+        public static void Deliver(Connection c, C2SDeliverResource msg)
+        {
+            RoleCity city = c.World.CityOf(c.role);
+            S2CBuildingInfo lot = city.buildings.Find(b => b.id == msg.land_id);
+            if (lot == null || lot.is_empty)
+            {
+                Answer(c, lot);
+                return;
+            }
+            Dictionary<int, int> perHour = new Dictionary<int, int>();
+            RoleBoosts.Add(perHour, UpgradeRow(lot.type, lot.level), "Boosts_", "BoostsNum_");
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            long seconds = now - lot.summary_time;
+            int made;
+            city.oil += perHour.TryGetValue(38, out made) ? made * seconds / 3600 : 0;
+            city.electric += perHour.TryGetValue(40, out made) ? made * seconds / 3600 : 0;
+            city.uranium += perHour.TryGetValue(32, out made) ? made * seconds / 3600 : 0;
+            lot.summary_time = now;
+            c.Send(City.RoleInfo(c.World, c.role));
+            c.Send(lot);
+        }
+
+        /// <summary>
+        /// Unlocks the lot once the base stands at the level that its CitySpace row needs
+        /// (NeedBuildingLv); the lot is answered as it stands either way.
+        /// </summary>
+        public static void UnlockLand(Connection c, C2SUnlockLand msg)
+        {
+            RoleCity city = c.World.CityOf(c.role);
+            S2CBuildingInfo lot = city.buildings.Find(b => b.id == msg.land_id);
+            if (lot != null && HasBuilding(city, Base, Tables.Int(Tables.Row("CitySpace", lot.id), "NeedBuildingLv")))
+            {
+                lot.unlock = 1;
+            }
+            Answer(c, lot);
         }
 
         /// <summary>

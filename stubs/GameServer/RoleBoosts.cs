@@ -46,7 +46,7 @@ namespace GameServer
         }
 
         /// <summary>The row's boosts: the ids of the columns idColumn1, idColumn2, ... (-1 none) with the values of valueColumn1, ...</summary>
-        static void Add(Dictionary<int, int> totals, Dictionary<string, string> row, string idColumn, string valueColumn)
+        public static void Add(Dictionary<int, int> totals, Dictionary<string, string> row, string idColumn, string valueColumn)
         {
             for (int k = 1; row != null && row.ContainsKey(idColumn + k); k++)
             {

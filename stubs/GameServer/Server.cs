@@ -112,6 +112,8 @@ namespace GameServer
             On<C2SGetKingID>(Wonder.KingID);
             On<C2SAddTrackingPosRoleId>(Watches.TrackPosRoleId);
             On<C2SAddTracking>(Watches.AddTracking);
+            On<C2SDeliverResource>(Building.Deliver);
+            On<C2SUnlockLand>(Building.UnlockLand);
             On<C2SChangFormationState>(Fleet.ChangeState);
         }
 

@@ -140,6 +140,12 @@ namespace GameServer
                             summary_time = now,
                         });
                         break;
+                    case "locked":
+                        world.City(long.Parse(f[1])).buildings.Find(b => b.id == int.Parse(f[2])).unlock = 0;
+                        break;
+                    case "collected":
+                        world.City(long.Parse(f[1])).buildings.Find(b => b.id == int.Parse(f[2])).summary_time = now - long.Parse(f[3]);
+                        break;
                     case "item":
                         world.City(long.Parse(f[1])).items.Add(new PBItem { item_id = int.Parse(f[2]), num = int.Parse(f[3]) });
                         break;

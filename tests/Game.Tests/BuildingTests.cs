@@ -2,8 +2,8 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 5, buildings: the city's lots show the server's buildings; a free lot lists what it can
-/// take and builds one; a building's window upgrades it (for time, with its timer in the city and
+/// Job 5, buildings: the city's lots show the server's buildings; a resource building's output is
+/// collected, a locked lot unlocked, and a free lot lists what it can take and builds one; a building's window upgrades it (for time, with its timer in the city and
 /// the new level at the end), shows its levels' information and pulls it down; the dock shows the
 /// hospital's wounded (its repair button); refused upgrades and builds show the scripts' own reasons;
 /// the storehouse, barracks, marketplace, repair and speed-up windows close and open again.
@@ -27,9 +27,20 @@ public class BuildingTests : IDisposable
     }
 
     [Fact]
-    public void AFreeLotListsItsBuildingsAndBuildsOneForGold()
+    public void TheOilRigIsCollectedALotUnlockedAndAFreeLotBuildsForGold()
     {
         player = Session.EnterCity();
+        // The oil rig (900 an hour) was last collected two hours ago: its button brings the oil in.
+        Assert.Equal("ZY-oil", player.Find(City + "Building3/CityBuildingText(Clone)/State/Icon").GetComponent<UISprite>().spriteName);
+        Assert.True(player.Click(City + "Building3/CityBuildingText(Clone)/State"));
+        player.Wait(1);
+        Assert.Equal("66.3K", Label("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Oil/Value"));
+        Assert.Null(player.Find(City + "Building3/CityBuildingText(Clone)/State"));
+        Assert.Equal("Locked", Label(City + "Building6/CityBuildingText(Clone)/Level"));
+        Assert.True(player.Click(City + "Building6/CityOutCityPrefab(Clone)"));
+        player.Wait(1);
+        Assert.Equal("Free plot", Label(City + "Building6/CityBuildingText(Clone)/Level"));
+
         Assert.Equal("Lv.5", Label(City + "Building1/CityBuildingText(Clone)/Level"));
         Assert.True(player.Click(City + "Building7/CityOutCityPrefab(Clone)"));
         player.Wait(1);
