@@ -326,6 +326,26 @@ public class World
                 LandDatas[unit.x * 10000 + unit.y] = land;
             }
         }
+        ShowGuidePirate();
+    }
+
+    /// <summary>
+    /// A running guide step that leads to a pirate (GuideDetail type 12) points at the pirate once
+    /// the tiles around it are drawn.
+    /// </summary>
+    private static void ShowGuidePirate()
+    {
+        UIGuideMgr guide = UIGuideMgr.Instance;
+        ExlRow step = guide == null ? null : ExlDataMgr.GuideDetail.GetRowById(guide.GuidetailID);
+        if (step == null || !UIGuideMgr.gettype() || (int)step.GetRowField(ExlField_GuideDetail.DetailType) != 12)
+        {
+            return;
+        }
+        int reached;
+        if (!Game.FreshmanGuideMgr.GuideProgress.TryGetValue(guide.GuideId, out reached) || reached != -1)
+        {
+            guide.DetailPirate();
+        }
     }
 
     /// <summary>

@@ -58,23 +58,44 @@ namespace GameServer
             SendWanted(c);
         }
 
-        /// <summary>On entering the world the role gets the pirate each of its slots hunts (a slot it never set keeps the default).</summary>
+        /// <summary>
+        /// On entering the world the role gets the pirate bases of its server (S2CPirate type 0, a pirate
+        /// at rest on its tile: level and faction from the pirate id) and the pirate each of its slots
+        /// hunts (a slot it never set keeps the default).
+        /// </summary>
         public static void GetPirates(Connection c, C2SGetPirates msg)
         {
             if (c.role != null)
             {
+                foreach (int[] b in c.World.pirates.bases)
+                {
+                    if (b[0] == c.role.server_id)
+                    {
+                        PBPoint tile = new PBPoint { x = b[1], y = b[2] };
+                        c.Send(new S2CPirate { type = 0, origin = tile, targe = tile, level = (b[3] - 1) % 21 + 1, num = (b[3] - 1) / 21 });
+                    }
+                }
                 SendWanted(c);
             }
         }
 
-        /// <summary>Sends every slot of the role with the nearest base of its pirate.</summary>
+        /// <summary>
+        /// Sends every slot of the role with the nearest base of its pirate; a slot the role never set
+        /// hunts the WantedByDefault table's pirate of the slot.
+        /// </summary>
         static void SendWanted(Connection c)
         {
             Pirates pirates = c.World.pirates;
             PBPoint city = c.World.CityOf(c.role).point;
-            foreach (KeyValuePair<int, int> slot in pirates.WantedOf(c.role.role_id))
+            Dictionary<int, int> wanted = pirates.WantedOf(c.role.role_id);
+            for (int slot = 1; slot <= Slots; slot++)
             {
-                c.Send(new S2CPirateWanted { formation_id = slot.Key, pirate_id = slot.Value, point = pirates.Nearest(c.role.server_id, city, slot.Value) });
+                int pirateId;
+                if (!wanted.TryGetValue(slot, out pirateId))
+                {
+                    pirateId = Tables.Int(Tables.Row("WantedByDefault", slot), "PirateID");
+                }
+                c.Send(new S2CPirateWanted { formation_id = slot, pirate_id = pirateId, point = pirates.Nearest(c.role.server_id, city, pirateId) });
             }
         }
 

@@ -5,8 +5,9 @@ using Xunit;
 /// Job 22, the freshman guide: a new account (a device code the server has not seen) runs the
 /// guide's steps to the end: the officer's typed text, fingers with a tip, the city camera's
 /// moves, a building's finger and a building opened, ship tips, war tips, the base on the world
-/// map and a chat line typed in; the server keeps each guide's step, so a finished guide does not
-/// come back. A window's title shows the strategy help of the window.
+/// map, the nearest pirate, the base's upgrade and its running queue, the wanted pirate's base and
+/// a chat line typed in; the server keeps each guide's step, so a finished guide does not come
+/// back. A window's title shows the strategy help of the window.
 /// </summary>
 [Collection("engine")]
 public class GuideTests : IDisposable
@@ -75,8 +76,28 @@ public class GuideTests : IDisposable
         Assert.Contains("Label \"X:101 Y:61\"", world);
         Assert.True(player.Click(Center + "PriateFinger(Clone)/Btn"));
         player.Wait(2);
-        Assert.True(player.Click(Bottom + "BottomCityPanel/APanel/MainBtn"));
-        player.Wait(4);
+        // The map goes to the nearest level 10 pirate base, where the pirate finger points.
+        string pirate = player.Screen();
+        Assert.Contains("PriateFinger(Clone)", pirate);
+        Assert.Contains("Label \"X:105 Y:64\"", pirate);
+        // Home, the base's finger, its Upgrade page and the upgrade; the running build queue's step.
+        player.Tap(Bottom + "BottomCityPanel/MainBtn", 4);
+        Assert.Contains("QuestFinger(Clone) finger", player.Screen());
+        player.Tap("UIRoot/Camera/WorldUIMain/CityScene/Building1/CityBuildingPrefab(Clone)", 3);
+        player.Tap(Center + "Building_1(Clone)/Tabs/APanel/UpdateTab", 2);
+        player.Tap(Center + "Building_1(Clone)/Update/UpgradePanel/BuildingUpItemList(Clone)/Bottom/APanel/Upgrade", 3);
+        Assert.Contains("Des \"Your builders are at work.", player.Screen());
+        player.Tap(Center + "GuideFreshman(Clone)", 3);
+        Assert.Contains("Des \"The queue counts the upgrade down. Close the window.\"", player.Screen());
+        player.Tap(Center + "Building_1(Clone)/CommonUITitle(Clone)/APanel/Close", 3);
+        // Out again: the wanted list, Go, and the finger on the wanted pirate's base; then home.
+        player.Tap(Bottom + "BottomCityPanel/APanel/MainBtn", 4);
+        player.Tap("UIRoot/Camera/WorldUIMain/Top/TopWorldUI/APanel/FindPirate", 3);
+        player.Tap(Center + "PirateFindUI(Clone)/Scroll/Grid/PirateFindItem(Clone)[1]/APanel/GoBtn", 3);
+        string wanted = player.Screen();
+        Assert.Contains("PriateFinger(Clone)", wanted);
+        Assert.Contains("Label \"X:104 Y:63\"", wanted);
+        player.Tap(Bottom + "BottomCityPanel/MainBtn", 4);
         Assert.True(player.Click(Bottom + "Chat/Tips/Pages/APanel/Kingdom"));
         player.Wait(3);
         Assert.Contains("Input input_bg \"Hello, commanders!\"", player.Screen());
