@@ -595,12 +595,12 @@ public class GameSendMsg
     }
 
     /// <summary>
-    /// Speeds a march up with items.
+    /// Speeds the march up with the item.
     /// </summary>
-    public static void C2SMarchSpeedUp(int num, int itemId)
+    public static void C2SMarchSpeedUp(int marchId, int itemId)
     {
         C2SMarchSpeedUp msg = new C2SMarchSpeedUp();
-        msg.num = num;
+        msg.march_id = marchId;
         msg.item_id = itemId;
         Game.ClientNetWork.Send(msg);
     }
@@ -663,7 +663,7 @@ public class GameSendMsg
     /// <summary>
     /// Calls a march back from where it is.
     /// </summary>
-    public static void C2SRecall(long marchId, int x, int y, float pixelX, float pixelY)
+    public static void C2SRecall(int marchId, int x, int y, float pixelX, float pixelY)
     {
         C2SRecall msg = new C2SRecall();
         msg.march_id = marchId;

@@ -23,6 +23,27 @@ public class QueueTimeMarchInItem : MonoBehaviour
         Show();
     }
 
+    private void OnEnable()
+    {
+        Singleton<Game>.Instance.S2CPlayerMarchChangeEvt += MarchChange;
+    }
+
+    private void OnDisable()
+    {
+        Singleton<Game>.Instance.S2CPlayerMarchChangeEvt -= MarchChange;
+    }
+
+    /// <summary>
+    /// The server told a change of the march shown (a speed-up): its new time left shows.
+    /// </summary>
+    private void MarchChange(PBMarchInfo march)
+    {
+        if (March != null && march.marchId == March.marchId)
+        {
+            InitPBMarchInfo(march);
+        }
+    }
+
     private void Update()
     {
         Show();

@@ -60,16 +60,9 @@ public class World
     public long KingRoleId;
 
     /// <summary>
-    /// The marker the player clicked last, with its march or its pirate fleet (the other one null).
-    /// </summary>
-    public GameObject SelectedObj;
-
-    /// <summary>
     /// The map object that holds the name plates and the pop-ups over tiles.
     /// </summary>
     public GameObject WorldNameParent;
-    public PBMarchInfo SelectedMarch;
-    public S2CPirate SelectedPirate;
 
     /// <summary>
     /// A seen march of the type whose target is the tile (x, y), or null.
@@ -403,6 +396,16 @@ public class World
     /// </summary>
     private WorldResInfo OpenResInfo(WorldLandData land)
     {
+        WorldUnit point = TransformUnitToLand(land.xIndex, land.yIndex);
+        WorldUnit pixel = TransformLandToPixel(point.x, point.y);
+        return OpenResInfo(new Vector3(pixel.x, pixel.y, 0f));
+    }
+
+    /// <summary>
+    /// The tile window at the map pixel, made the first time.
+    /// </summary>
+    private WorldResInfo OpenResInfo(Vector3 pixel)
+    {
         if (ResInfo == null)
         {
             GameObject holder = new GameObject("WorldResInfoPlace");
@@ -410,9 +413,7 @@ public class World
             GameObject go = NGUITools.AddChild(holder, (GameObject)GameAssetCache.LoadPrefab("Prefabs/WorldUI/WorldResInfo", false, true, true));
             ResInfo = go.GetComponent<WorldResInfo>();
         }
-        WorldUnit point = TransformUnitToLand(land.xIndex, land.yIndex);
-        WorldUnit pixel = TransformLandToPixel(point.x, point.y);
-        ResInfo.transform.parent.localPosition = new Vector3(pixel.x, pixel.y, 0f);
+        ResInfo.transform.parent.localPosition = pixel;
         ResInfo.gameObject.SetActive(true);
         return ResInfo;
     }
@@ -567,22 +568,18 @@ public class World
     }
 
     /// <summary>
-    /// The player picked a march marker.
+    /// The player clicked a march's marker: the tile window opens over it for the march.
     /// </summary>
     public void AddMarchInfoObj(GameObject obj, PBMarchInfo march)
     {
-        SelectedObj = obj;
-        SelectedMarch = march;
-        SelectedPirate = null;
+        OpenResInfo(obj.transform.localPosition).StartInitMarch(march);
     }
 
     /// <summary>
-    /// The player picked a pirate fleet.
+    /// The player clicked a pirate fleet's marker: the tile window opens over it for the fleet.
     /// </summary>
     public void AddPVEAttackInfo(GameObject obj, S2CPirate pirate)
     {
-        SelectedObj = obj;
-        SelectedMarch = null;
-        SelectedPirate = pirate;
+        OpenResInfo(obj.transform.localPosition).StartInitPVEAttack(pirate);
     }
 }

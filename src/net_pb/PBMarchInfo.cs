@@ -11,7 +11,7 @@ namespace net_pb
         [ProtoMember(4)] public float targetTime;
         [ProtoMember(5)] public int marchType;
         [ProtoMember(6)] public PBPoint target;
-        [ProtoMember(7)] public long marchId;
+        [ProtoMember(7)] public int marchId;
         [ProtoMember(8)] public long roleId;
         [ProtoMember(9)] public string heroName;
         [ProtoMember(10)] public string originAllianceTag;

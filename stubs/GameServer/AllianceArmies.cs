@@ -13,7 +13,7 @@ namespace GameServer
         /// <summary>A fleet stationed at an ally's city: its id, the city's role, the sending role and its ships.</summary>
         public class Reinforcement
         {
-            public long id;
+            public int id;
             public long city;
             public long sender;
             public int shipId;
@@ -25,7 +25,7 @@ namespace GameServer
         /// <summary>reinforce &lt;id&gt; &lt;city's role&gt; &lt;sending role&gt; &lt;Ship id&gt; &lt;count&gt;</summary>
         public void Load(string[] f)
         {
-            reinforcements.Add(new Reinforcement { id = long.Parse(f[1]), city = long.Parse(f[2]), sender = long.Parse(f[3]), shipId = int.Parse(f[4]), count = int.Parse(f[5]) });
+            reinforcements.Add(new Reinforcement { id = int.Parse(f[1]), city = long.Parse(f[2]), sender = long.Parse(f[3]), shipId = int.Parse(f[4]), count = int.Parse(f[5]) });
         }
 
         /// <summary>

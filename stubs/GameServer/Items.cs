@@ -142,19 +142,40 @@ namespace GameServer
                 default:
                     return ItemNoEffect;
             }
-            owned.num -= num;
-            if (owned.num == 0)
-            {
-                city.items.Remove(owned);
-            }
-            SendItem(c, city, itemId);
-            c.Send(City.RoleInfo(c.World, c.role));
+            Take(c, city, owned, num);
             if (boost)
             {
                 c.Send(Boosts(city));
                 c.Send(RoleBoosts.Of(city, c.World.FleetOf(c.role.role_id)));
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Takes one of the item from the bag for an effect that the caller gives (a march's speed-up
+        /// or recall); with none held, one is bought for its gold price first. A Text id when refused.
+        /// </summary>
+        public static int UseOne(Connection c, RoleCity city, int itemId)
+        {
+            PBItem owned = city.items.Find(i => i.item_id == itemId);
+            int refused = owned != null && owned.num > 0 ? 0 : Pay(city, itemId);
+            if (refused == 0)
+            {
+                Take(c, city, city.items.Find(i => i.item_id == itemId), 1);
+            }
+            return refused;
+        }
+
+        /// <summary>Takes num of the held item from the bag; its new count and the role's amounts go to the client.</summary>
+        static void Take(Connection c, RoleCity city, PBItem owned, int num)
+        {
+            owned.num -= num;
+            if (owned.num == 0)
+            {
+                city.items.Remove(owned);
+            }
+            SendItem(c, city, owned.item_id);
+            c.Send(City.RoleInfo(c.World, c.role));
         }
 
         /// <summary>

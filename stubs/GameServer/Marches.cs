@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: the player's marches on the world map (a formation sent to a tile goes out, arrives after its time, fights what holds the tile or gathers a free resource tile, and comes home).
+// Stand-in for the game's login and game server: the player's marches on the world map (a formation sent to a tile goes out, arrives after its time, fights what holds the tile or gathers a free resource tile, and comes home; an item speeds it up or calls it home).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -22,6 +22,8 @@ namespace GameServer
         const int TileCollected = 7; // MarchState.MARCH_STATE_COLLECT1: a tile a role's march is gathering
         const int Attack = 1;       // PBMarchType.MARCH_TYPE_ATTACK
         const int Collection = 2;   // PBMarchType.MARCH_TYPE_COLLECTION
+        const int RecallItem = 11;  // the Item that a recall takes (ItemType.ItemType_RETREATMARCH)
+        const int SpeedUpItem = 202; // the Item table's type of a march speed-up (ItemBox 10)
 
         class Going
         {
@@ -39,7 +41,7 @@ namespace GameServer
         static readonly List<Going> marches = new List<Going>();
         static readonly Dictionary<World, Timer> tickers = new Dictionary<World, Timer>();
         static readonly Dictionary<long, S2CFightResult> fights = new Dictionary<long, S2CFightResult>();
-        static long lastId = 0;
+        static int lastId = 0;
 
         /// <summary>
         /// Sends a free formation from the role's city to the tile: the formation goes out and the
@@ -172,10 +174,7 @@ namespace GameServer
                 Collect(g, world.map.resources.Find(kv => kv.Key == role.server_id && kv.Value.point.x == rss.point.x && kv.Value.point.y == rss.point.y).Value, now);
                 return;
             }
-            g.march.state = Return;
-            g.start = now;
-            g.march.curTime = 0;
-            g.c.Send(new S2CPlayerMarchChange { march = g.march });
+            TurnHome(g, now);
         }
 
         /// <summary>
@@ -207,24 +206,89 @@ namespace GameServer
             g.c.Send(new S2CPlayerMarchChange { march = g.march });
         }
 
-        /// <summary>
-        /// Calls a gathering march home before it is done: it keeps what it has gathered so far (its
-        /// load times the share of the gathering time gone), and the tile keeps the rest.
-        /// </summary>
+        /// <summary>Calls a gathering march home from its tile's window (CallHome).</summary>
         public static void GoHome(Connection c, C2SMarchGoHome msg)
         {
-            Going g;
-            lock (marches)
-            {
-                g = marches.Find(m => m.march.marchId == msg.march_id && m.roleId == c.role.role_id);
-            }
+            Going g = Of(c, msg.march_id);
             if (g == null || g.march.state != Collecting)
             {
                 return;
             }
-            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            CallHome(g, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+        }
+
+        /// <summary>The role's march of the id under way, or null.</summary>
+        static Going Of(Connection c, int marchId)
+        {
+            lock (marches)
+            {
+                return marches.Find(m => m.march.marchId == marchId && m.roleId == c.role.role_id);
+            }
+        }
+
+        /// <summary>
+        /// Calls a gathering march home before it is done: it keeps what it has gathered so far (its
+        /// load times the share of the gathering time gone), and the tile keeps the rest.
+        /// </summary>
+        static void CallHome(Going g, long now)
+        {
             g.march.getCount = (int)(g.march.getCount * Math.Min(1f, (now - g.start) / 1000f / g.march.targetTime));
             Collected(g, now);
+        }
+
+        /// <summary>
+        /// Calls a march home with a recall item (bought with gold when none is held): a gathering
+        /// march as GoHome does; one on its way out turns back where it is (the tile x, y) and is home
+        /// after as long as it has been out.
+        /// </summary>
+        public static void Recall(Connection c, C2SRecall msg)
+        {
+            Going g = Of(c, msg.march_id);
+            if (g == null || (g.march.state != Running && g.march.state != Collecting))
+            {
+                return;
+            }
+            int refused = Items.UseOne(c, c.World.CityOf(c.role), RecallItem);
+            if (refused != 0)
+            {
+                c.Send(new S2CError { text_id = refused });
+                return;
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            if (g.march.state == Collecting)
+            {
+                CallHome(g, now);
+                return;
+            }
+            g.travel = Math.Max(1, (now - g.start) / 1000f);
+            g.march.target = new PBPoint { x = msg.x, y = msg.y };
+            TurnHome(g, now);
+        }
+
+        /// <summary>
+        /// Speeds a march up with an item (bought with gold when none is held): the time it still needs
+        /// on this way is cut by the item's share (Arg1, in percent), and it goes on from where it is.
+        /// </summary>
+        public static void SpeedUp(Connection c, C2SMarchSpeedUp msg)
+        {
+            Going g = Of(c, msg.march_id);
+            ItemTable item = ItemTable.Find(msg.item_id);
+            if (g == null || item == null || item.type != SpeedUpItem)
+            {
+                return;
+            }
+            int refused = Items.UseOne(c, c.World.CityOf(c.role), msg.item_id);
+            if (refused != 0)
+            {
+                c.Send(new S2CError { text_id = refused });
+                return;
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            float share = (100 - item.arg1) / 100f;
+            g.march.curTime = Math.Min(g.march.targetTime, (now - g.start) / 1000f) * share;
+            g.march.targetTime *= share;
+            g.start = now - (long)(g.march.curTime * 1000);
+            g.c.Send(new S2CPlayerMarchChange { march = g.march });
         }
 
         /// <summary>The gathering is done: the tile has that much less (an emptied tile is gone) and is free again, and the march turns home with its load.</summary>
@@ -237,6 +301,12 @@ namespace GameServer
             {
                 g.world.map.resources.RemoveAll(kv => kv.Value == g.tile);
             }
+            TurnHome(g, now);
+        }
+
+        /// <summary>The march turns home: it is there after its way's time.</summary>
+        static void TurnHome(Going g, long now)
+        {
             g.march.state = Return;
             g.march.curTime = 0;
             g.march.targetTime = g.travel;

@@ -10,7 +10,7 @@ namespace GameServer
         /// <summary>A rally: its id, the role that leads it, its target tile, when it was called and how long it gathers (unix seconds, seconds), and the ships of each march in it by march id.</summary>
         public class Rally
         {
-            public long id;
+            public int id;
             public long leader;
             public int x;
             public int y;
@@ -24,7 +24,7 @@ namespace GameServer
         /// <summary>rally &lt;id&gt; &lt;leading role&gt; &lt;x&gt; &lt;y&gt; &lt;seconds gathering&gt; &lt;seconds the gathering takes&gt; &lt;troop id&gt; &lt;count&gt;</summary>
         public void Load(string[] f, long now)
         {
-            Rally rally = new Rally { id = long.Parse(f[1]), leader = long.Parse(f[2]), x = int.Parse(f[3]), y = int.Parse(f[4]), start = now - long.Parse(f[5]), total = long.Parse(f[6]) };
+            Rally rally = new Rally { id = int.Parse(f[1]), leader = long.Parse(f[2]), x = int.Parse(f[3]), y = int.Parse(f[4]), start = now - long.Parse(f[5]), total = long.Parse(f[6]) };
             PBMarchTroops own = new PBMarchTroops { marchId = rally.id };
             own.troops.Add(new PBIntKeyValue { key = int.Parse(f[7]), value = int.Parse(f[8]) });
             rally.troops.Add(own);

@@ -111,6 +111,8 @@ namespace GameServer
             On<C2SResetCVSkill>(Carriers.ResetSkills);
             On<C2SExpItemUSe>(Carriers.UseExpItem);
             On<C2SMarchGoHome>(Marches.GoHome);
+            On<C2SRecall>(Marches.Recall);
+            On<C2SMarchSpeedUp>(Marches.SpeedUp);
             On<C2SAllianceReinforceDetail>(AllianceArmies.Detail);
             On<C2SShareLand>(WorldMap.ShareLand);
             On<C2SQuitWorld>(WorldMap.QuitWorld);

@@ -5,7 +5,9 @@ using Xunit;
 /// Job 25, marches: a tile's Attack opens the formation picker (the player has more than one
 /// formation); a formation at sea is refused, one in port sails: its fleet button counts the march
 /// down and opens its row, the map shows it sailing, the fight on arrival (its ships against the tile
-/// holder's) shows as a battle tip, and it comes home and leaves the map. A formation sent to gather
+/// holder's) shows as a battle tip; on its way home its marker opens its window, whose speed-up (an
+/// item held) halves the time left, and it comes home and leaves the map. Sent again and recalled on
+/// its way (the recall order bought with gold), it turns back without a fight. A formation sent to gather
 /// a free resource tile stays there while it gathers and brings home what it gathered; called home
 /// early, it brings what it has gathered so far.
 /// </summary>
@@ -15,6 +17,8 @@ public class MarchTests : IDisposable
     const string World = "UIRoot/Camera/WorldUIMain/";
     const string Picker = Session.Center + "WorldArmSendFormationUI(Clone)/Scroll/Parent/";
     const string Fleet3 = World + "Queuetime/Battle/Buttons/Fleet3/Bar";
+    const string ResInfo = World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/";
+    const string Marker = World + "WorldScene/Marches/WorldMarchItem(Clone)";
 
     Player player = Session.EnterCity();
 
@@ -30,7 +34,7 @@ public class MarchTests : IDisposable
         player.Wait(3);
         Assert.True(player.Click(World + "WorldScene/Lands/Land_310_189"));
         player.Wait(2);
-        Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Attack"));
+        Assert.True(player.Click(ResInfo + "Buttons/Attack"));
         player.Wait(2);
 
         Assert.True(player.Click(Picker + "Formation2/FormationListBtn2"));
@@ -47,7 +51,7 @@ public class MarchTests : IDisposable
         player.Wait(0.5f);
         Assert.Equal("Marching", player.Find(World + "Queuetime/Battle/Panels/Panel3/March/Running/Name").GetComponent<UILabel>().text);
         // On the map the fleet sails from the city (pixel x 7936) toward the tile (x 7744).
-        UnityEngine.Transform fleet = player.Find(World + "WorldScene/Marches/WorldMarchItem(Clone)").transform;
+        UnityEngine.Transform fleet = player.Find(Marker).transform;
         float x = fleet.localPosition.x;
         player.Wait(1);
         Assert.True(fleet.localPosition.x < x && fleet.localPosition.x > 7744, "the fleet sails: " + x + " to " + fleet.localPosition.x);
@@ -59,10 +63,53 @@ public class MarchTests : IDisposable
         }
         Assert.Contains("Result \"Victory\"", player.Screen());
 
-        player.Wait(6);
+        // The way home takes about five seconds; the speed-up held halves what is left of it.
+        Assert.True(player.Click(Marker));
+        player.Wait(0.5f);
+        Assert.Contains("Recall world_btn_recall [button]", player.Screen());
+        Assert.True(player.Click(ResInfo + "Buttons/SpeedUp"));
+        player.Wait(0.5f);
+        net_pb.PBMarchInfo home = Game.MyMarchListMgr.MarchList[0];
+        Assert.True(player.Click(Session.Center + "ItemCommon(Clone)/Scroll/Table/ItemList20012"));
+        player.Wait(0.3f);
+        net_pb.PBMarchInfo faster = Game.MyMarchListMgr.MarchList[0];
+        Assert.True(faster.targetTime - faster.curTime <= 0.5f * (home.targetTime - home.curTime), "time left: " + (home.targetTime - home.curTime) + " to " + (faster.targetTime - faster.curTime));
+        Assert.Equal("0", player.Find(Session.Center + "ItemCommon(Clone)/Scroll/Table/ItemList20012/Num").GetComponent<UILabel>().text);
+        Assert.True(player.Click(Session.Center + "ItemCommon(Clone)/CloseBtn"));
+
+        player.Wait(4);
         Assert.Equal(0f, player.Find(Fleet3).GetComponent<UISlider>().value);
         Assert.Empty(Game.MyMarchListMgr.MarchList);
         Assert.Equal(0, player.Find(World + "WorldScene/Marches").transform.childCount);
+
+        // Recalled a second out, for 100 gold, it turns back where it is and is home with no fight.
+        SendFleet3("Land_310_189", "Attack");
+        player.Wait(1);
+        Assert.True(player.Click(Marker));
+        player.Wait(0.5f);
+        Assert.True(player.Click(ResInfo + "Buttons/Recall"));
+        player.Wait(0.5f);
+        Assert.Equal("Recall Order", player.Find(Session.Center + "ItemSingle(Clone)/Name").GetComponent<UILabel>().text);
+        Assert.True(player.Click(Session.Center + "ItemSingle(Clone)/UseBtn"));
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
+        player.Wait(0.5f);
+        Assert.Equal(720, Singleton<Game>.Instance.ClientRoleInfo.gold);
+        Assert.Equal(4, Game.MyMarchListMgr.MarchList[0].state);
+        Assert.NotEqual(310, Game.MyMarchListMgr.MarchList[0].target.x);
+        WaitUntilHome();
+        Assert.Null(player.Find(World + "TopRight/WorldBattleTip(Clone)"));
+    }
+
+    /// <summary>Sends fleet 3 from the map to the tile with the tile window's button.</summary>
+    void SendFleet3(string land, string button)
+    {
+        Assert.True(player.Click(World + "WorldScene/Lands/" + land));
+        player.Wait(2);
+        Assert.True(player.Click(ResInfo + "Buttons/" + button));
+        player.Wait(2);
+        Assert.True(player.Click(Picker + "Formation3/FormationListBtn3"));
+        player.Wait(2);
+        Assert.True(player.Click(Session.Center + "DockFormationInfo(Clone)/Ok"));
     }
 
     /// <summary>Sends fleet 3 from the map to gather the tile and waits until it gathers there.</summary>
@@ -70,13 +117,7 @@ public class MarchTests : IDisposable
     {
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(3);
-        Assert.True(player.Click(World + "WorldScene/Lands/" + land));
-        player.Wait(2);
-        Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Occupy"));
-        player.Wait(2);
-        Assert.True(player.Click(Picker + "Formation3/FormationListBtn3"));
-        player.Wait(2);
-        Assert.True(player.Click(Session.Center + "DockFormationInfo(Clone)/Ok"));
+        SendFleet3(land, "Occupy");
         // Out about three seconds (server time), then it gathers.
         for (int i = 0; i < 200 && (Game.MyMarchListMgr.MarchList.Count == 0 || Game.MyMarchListMgr.MarchList[0].state != 5); i++)
         {
@@ -116,7 +157,7 @@ public class MarchTests : IDisposable
         player.Wait(1);
         Assert.True(player.Click(World + "WorldScene/Lands/Land_313_187"));
         player.Wait(1);
-        Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/GoHome"));
+        Assert.True(player.Click(ResInfo + "Buttons/GoHome"));
         WaitUntilHome();
         Assert.True(player.Click(World + "WorldScene/Lands/Land_313_187"));
         player.Wait(1);
