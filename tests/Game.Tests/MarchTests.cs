@@ -77,9 +77,8 @@ public class MarchTests : IDisposable
         Assert.Equal("0", player.Find(Session.Center + "ItemCommon(Clone)/Scroll/Table/ItemList20012/Num").GetComponent<UILabel>().text);
         Assert.True(player.Click(Session.Center + "ItemCommon(Clone)/CloseBtn"));
 
-        player.Wait(4);
+        WaitUntilHome();
         Assert.Equal(0f, player.Find(Fleet3).GetComponent<UISlider>().value);
-        Assert.Empty(Game.MyMarchListMgr.MarchList);
         Assert.Equal(0, player.Find(World + "WorldScene/Marches").transform.childCount);
 
         // Recalled a second out, for 100 gold, it turns back where it is and is home with no fight.
