@@ -291,6 +291,19 @@ namespace GameServer
             g.c.Send(new S2CPlayerMarchChange { march = g.march });
         }
 
+        /// <summary>The flag that the player picks for its march on the map (a MarchIcon id or the alliance's emblem); the march goes back with it.</summary>
+        public static void SetIcon(Connection c, C2SSetMarchIcon msg)
+        {
+            int id;
+            Going g = int.TryParse(msg.march_id, out id) ? Of(c, id) : null;
+            if (g == null)
+            {
+                return;
+            }
+            g.march.icon = msg.icon;
+            c.Send(new S2CPlayerMarchChange { march = g.march });
+        }
+
         /// <summary>The gathering is done: the tile has that much less (an emptied tile is gone) and is free again, and the march turns home with its load.</summary>
         static void Collected(Going g, long now)
         {

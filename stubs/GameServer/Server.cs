@@ -113,6 +113,7 @@ namespace GameServer
             On<C2SMarchGoHome>(Marches.GoHome);
             On<C2SRecall>(Marches.Recall);
             On<C2SMarchSpeedUp>(Marches.SpeedUp);
+            On<C2SSetMarchIcon>(Marches.SetIcon);
             On<C2SAllianceReinforceDetail>(AllianceArmies.Detail);
             On<C2SShareLand>(WorldMap.ShareLand);
             On<C2SQuitWorld>(WorldMap.QuitWorld);

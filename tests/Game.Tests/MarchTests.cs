@@ -67,6 +67,10 @@ public class MarchTests : IDisposable
         Assert.True(player.Click(Marker));
         player.Wait(0.5f);
         Assert.Contains("Recall world_btn_recall [button]", player.Screen());
+        // A flag picked in the window flies on the march.
+        Assert.True(player.Click(ResInfo + "MarchSelect/Icons/WorldMyMarchSelectItem(Clone)[1]"));
+        player.Wait(0.3f);
+        Assert.NotNull(player.Find(ResInfo + "MarchSelect/Icons/WorldMyMarchSelectItem(Clone)[1]/Selected"));
         Assert.True(player.Click(ResInfo + "Buttons/SpeedUp"));
         player.Wait(0.5f);
         net_pb.PBMarchInfo home = Game.MyMarchListMgr.MarchList[0];
