@@ -81,7 +81,10 @@ public static class Session
     public static void LogIn(Player player, string deviceCode)
     {
         const string login = "UIRoot/Camera/LoginMain/LoginUI/";
-        player.Wait(4);
+        for (int i = 0; i < 60 && player.Find(login + "LoginDeviceTestUI/DeviceCode") == null; i++)
+        {
+            player.Wait(0.1f);
+        }
         player.Type(login + "LoginDeviceTestUI/DeviceCode", deviceCode);
         player.Click(login + "LoginDeviceTestUI/EnterGameBtn");
         player.Wait(1);
