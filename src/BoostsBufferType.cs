@@ -4,7 +4,7 @@
 public class BoostsBufferType
 {
     /// <summary>
-    /// Seconds taken off every building queue.
+    /// Build speed, in ten-thousandths: a building queue takes its time / (1 + total / 10000).
     /// </summary>
-    public const int BUILDING_TIME_SECOND = 2;
+    public const int BUILDING_TIME_SECOND = 1;
 }
