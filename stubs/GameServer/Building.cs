@@ -27,6 +27,7 @@ namespace GameServer
         const int DemolishItem = 33;        // pulls a building down at once
         const int Base = 1;                 // the base's building type
         const int PowerData = 32;           // the role's total power (roledata)
+        const int BuildSpeed = 1;           // the build speed boost (RoleBoosts)
 
         static readonly Dictionary<World, Timer> tickers = new Dictionary<World, Timer>();
         static readonly Dictionary<World, Dictionary<long, Connection>> online = new Dictionary<World, Dictionary<long, Connection>>();
@@ -122,7 +123,7 @@ namespace GameServer
                 Answer(c, lot);
                 return;
             }
-            int seconds = Tables.Int(UpgradeRow(lot.type, lot.level), "OriginalTime");
+            int seconds = Boosted(c, city, Tables.Int(UpgradeRow(lot.type, lot.level), "OriginalTime"));
             lot.state = BeingPulledDown;
             c.Send(lot);
             c.Send(StartQueue(city, lot, 0, seconds));
@@ -236,7 +237,7 @@ namespace GameServer
             long uranium = Tables.Int(next, "NeedNum_3");
             int itemId = Tables.Int(next, "NeedItem");
             int itemNum = itemId == -1 ? 0 : Tables.Int(next, "NeedItemNum");
-            int seconds = Tables.Int(next, "OriginalTime");
+            int seconds = Boosted(c, city, Tables.Int(next, "OriginalTime"));
             PBItem item = city.items.Find(i => i.item_id == itemId);
             int itemOwned = item == null ? 0 : item.num;
             if (optType == 0)
@@ -323,6 +324,16 @@ namespace GameServer
             S2CQueueTimes queues = new S2CQueueTimes();
             queues.queues.Add(queue);
             return queues;
+        }
+
+        /// <summary>
+        /// The seconds of a building queue of the table's time: shortened by the role's build speed
+        /// total (ten-thousandths) as the client reckons it, 60 s at 3800 giving 43 s.
+        /// </summary>
+        static int Boosted(Connection c, RoleCity city, int seconds)
+        {
+            PBIntKeyValue boost = RoleBoosts.Of(city, c.World.FleetOf(c.role.role_id)).boosts.Find(b => b.key == BuildSpeed);
+            return (int)(seconds * 1f / (1f + (boost == null ? 0 : boost.value) / 10000f));
         }
 
         /// <summary>
