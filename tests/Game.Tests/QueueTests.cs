@@ -5,7 +5,7 @@ using Xunit;
 /// Job 6: the city's queue column shows the running queues with their timers; a queue is sped up
 /// with a speed-up item the player holds (also from a building's upgrade page), or with one bought
 /// with gold (refused when the gold is short); a queue whose time is used up finishes; the panel
-/// closes; an item opens the second builder.
+/// closes; an item opens the second builder; an upgrade's queue runs the time its page showed.
 /// </summary>
 [Collection("engine")]
 public class QueueTests : IDisposable
@@ -101,5 +101,13 @@ public class QueueTests : IDisposable
         player.Tap(Session.Center + "MessageCase(Clone)/OkBtn");
         Assert.Equal("520", Text(gold));
         Assert.Contains("Second builder:", Text(City + "BuildPanel/Table/A0001/Free/Text"));
+
+        // The oil rig's upgrade page shows its 960 s less the 38% build speed; its queue runs as long.
+        const string page = Session.Center + "Building_11(Clone)/UpgradePanel/BuildingUpItemList(Clone)/Bottom/";
+        player.Tap("UIRoot/Camera/WorldUIMain/CityScene/Building3/CityOutCityPrefab(Clone)");
+        Assert.Equal("11m 35s", Text(page + "Time/Real"));
+        player.Tap(page + "Upgrade");
+        player.Tap(Session.Bar + "MainBtn");
+        Assert.Matches("^00:11:3[2-5]$", Text(City + "BuildPanel/Table/A0000/Time"));
     }
 }
