@@ -9,11 +9,17 @@ public class UIRadioButton : MonoBehaviour
     /// <summary>The page shown while this button is checked and hidden while it is not; none when not set.</summary>
     public GameObject page;
 
-    /// <summary>Checks or unchecks this button; checking unchecks the rest of its group.</summary>
+    /// <summary>Checks or unchecks this button; checking unchecks the rest of its group, and turns on a
+    /// toggle on the same button (its toggle group then turns the others off).</summary>
     public void Set(bool state)
     {
         isChecked = state;
         ShowPage();
+        UIToggle toggle = GetComponent<UIToggle>();
+        if (state && toggle != null)
+        {
+            toggle.value = true;
+        }
         Transform root = radioButtonRoot != null ? radioButtonRoot : transform.parent;
         if (!state || root == null)
         {

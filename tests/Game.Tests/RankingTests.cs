@@ -31,6 +31,11 @@ public class RankingTests : IDisposable
         Color light = new Color(255 / 255f, 245 / 255f, 217 / 255f, 1);
         Assert.Equal(light, player.Find(Session.Center + "RankingPanel(Clone)/Tabs/WorldBtn/Label").GetComponent<UILabel>().color);
         Assert.NotEqual(light, player.Find(Session.Center + "RankingPanel(Clone)/Tabs/AllianceBtn/Label").GetComponent<UILabel>().color);
+        // Without an alliance the Alliances tab opens the join tip and the Commanders tab stays chosen.
+        Assert.True(player.Click(Session.Center + "RankingPanel(Clone)/Tabs/AllianceBtn"));
+        player.Wait(0.5f);
+        Assert.NotNull(player.Find(Session.Center + "AllianceJoinTipUI(Clone)"));
+        Assert.NotEqual(light, player.Find(Session.Center + "RankingPanel(Clone)/Tabs/AllianceBtn/Label").GetComponent<UILabel>().color);
         Assert.True(player.Click(table + "Item0"));
         player.Wait(1);
         string detail = player.Screen();
