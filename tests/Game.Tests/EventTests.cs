@@ -5,8 +5,9 @@ using Xunit;
 /// <summary>
 /// Job 13, events: the events window lists one card an event kind with its countdown; the
 /// kingdom event's detail shows the player's points and targets from the server, an info button's
-/// description while it is held, its ranking, the past events and every place's rewards. Each test
-/// opens the events by touching Captain Reed's event building (type 20, on CitySpace 10) in the city.
+/// description while it is held, its title's strategy help, its ranking, the past events and every
+/// place's rewards. Each test opens the events by touching Captain Reed's event building (type 20,
+/// on CitySpace 10) in the city.
 /// </summary>
 [Collection("engine")]
 public class EventTests : IDisposable
@@ -48,6 +49,12 @@ public class EventTests : IDisposable
         Assert.Contains("Content \"Build the strongest fleet: every warship you build counts.\"", player.Screen());
         info.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         Assert.DoesNotContain("Build the strongest fleet", player.Screen());
+        // The title's help (strategy id 0) opens the general strategy page.
+        Assert.True(player.Click(Detail + "CommonUITitleSmall(Clone)/Help"));
+        player.Wait(1);
+        Assert.Contains("Text \"Grow your base:", player.Screen());
+        Assert.True(player.Click(Session.Center + "StrategyPanel(Clone)/Title/CloseBtn"));
+        player.Wait(1);
         Assert.True(player.Click(Detail + "Tabs/RankBtn"));
         player.Wait(1);
         string ranking = player.Screen();

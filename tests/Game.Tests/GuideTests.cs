@@ -7,7 +7,8 @@ using Xunit;
 /// moves, a building's finger and a building opened, ship tips, war tips, the base on the world
 /// map, the nearest pirate, the base's upgrade and its running queue, the wanted pirate's base and
 /// a chat line typed in; the server keeps each guide's step, so a finished guide does not come
-/// back. A window's title shows the strategy help of the window.
+/// back. A window's title shows the strategy help of the window; the top bar's power opens its
+/// window.
 /// </summary>
 [Collection("engine")]
 public class GuideTests : IDisposable
@@ -148,5 +149,17 @@ public class GuideTests : IDisposable
         Assert.True(player.Click(Center + "RoleAttrbute(Clone)/CommonUITitleSmall(Clone)/Help"));
         player.Wait(1);
         Assert.NotNull(player.Find(Center + "StrategyPanel(Clone)"));
+        // The top bar's power opens the power window, whose title closes it, and opens it again.
+        Assert.True(player.Click(Session.Bar + "MainBtn"));
+        player.Wait(1);
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Power"));
+            player.Wait(1);
+            Assert.Contains("PowerUI(Clone)", player.Screen());
+            Assert.True(player.Click(Center + "PowerUI(Clone)/Title/CloseBtn"));
+            player.Wait(1);
+            Assert.DoesNotContain("PowerUI(Clone)", player.Screen());
+        }
     }
 }
