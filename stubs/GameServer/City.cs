@@ -7,8 +7,8 @@ namespace GameServer
     {
         /// <summary>
         /// Sent right after S2CEnterGame: the role's guide progress first (the city scene, which the
-        /// loading opens once the role's amounts are in, judges its guides as it starts), the role's
-        /// amounts, its counters, the city's buildings, the running queues, the items, the boosts and their totals, the
+        /// loading opens once the role's amounts are in, judges its guides as it starts), the days its
+        /// server has been open, the role's amounts, its counters, the city's buildings, the running queues, the items, the boosts and their totals, the
         /// server's kingdom chat (less the lines of players the role blocked), then its friends, block
         /// list, chat rooms and mail.
         /// </summary>
@@ -16,6 +16,7 @@ namespace GameServer
         {
             RoleCity city = c.World.CityOf(role);
             Guide.Enter(c, role);
+            Event.Enter(c, role);
             c.Send(RoleInfo(c.World, role));
             S2CRoleData data = new S2CRoleData();
             data.datas.AddRange(city.datas);

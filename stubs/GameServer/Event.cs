@@ -1,4 +1,5 @@
-// Stand-in for the game's login and game server: the events window's points, targets, ranking and history.
+// Stand-in for the game's login and game server: the days since the server opened, the events window's points, targets, ranking and history.
+using System;
 using System.Collections.Generic;
 using net_pb;
 
@@ -8,7 +9,20 @@ namespace GameServer
     {
         const int AllianceKind = 3;
 
-        /// <summary>The role's points in the event of the kind, its alliance's points in the alliance event, then the kind's targets.</summary>
+        /// <summary>Sent on entering the game: the days since the role's server opened.</summary>
+        public static void Enter(Connection c, Role role)
+        {
+            long opened;
+            if (c.World.serverOpened.TryGetValue(role.server_id, out opened))
+            {
+                c.Send(new S2CGameStartDays { days = (int)((DateTimeOffset.UtcNow.ToUnixTimeSeconds() - opened) / 86400) });
+            }
+        }
+
+        /// <summary>
+        /// The role's points in the event of the kind that runs now, its alliance's points in the running
+        /// alliance event (none while no such event runs), then the kind's targets.
+        /// </summary>
         public static void Info(Connection c, C2SEventInfo msg)
         {
             if (c.role == null)
@@ -19,8 +33,8 @@ namespace GameServer
             PBAlliance alliance = world.allianceState.AllianceOf(world, c.role.role_id);
             c.Send(new S2CEventInfo
             {
-                user_point = Points(world, msg.type, c.role.role_id),
-                alliance_point = alliance != null ? Points(world, AllianceKind, alliance.id) : 0,
+                user_point = Points(world, Running(world, msg.type), c.role.role_id),
+                alliance_point = alliance != null ? Points(world, Running(world, AllianceKind), alliance.id) : 0,
             });
             S2CEventRewards rewards = new S2CEventRewards();
             List<PBEventTarget> targets;
@@ -31,7 +45,7 @@ namespace GameServer
             c.Send(rewards);
         }
 
-        /// <summary>The ranking of the event's kind on the role's server: everyone with points, most first.</summary>
+        /// <summary>The event's ranking on the role's server: everyone with points in it, most first.</summary>
         public static void Rank(Connection c, C2SEventRank msg)
         {
             S2CEventRanking answer = new S2CEventRanking();
@@ -39,7 +53,7 @@ namespace GameServer
             if (c.role != null && ev != null)
             {
                 Dictionary<long, long> points;
-                if (c.World.eventPoints.TryGetValue(ev.kind, out points))
+                if (c.World.eventPoints.TryGetValue(ev.id, out points))
                 {
                     foreach (KeyValuePair<long, long> p in points)
                     {
@@ -79,11 +93,18 @@ namespace GameServer
             c.Send(answer);
         }
 
-        static long Points(World world, int kind, long owner)
+        /// <summary>The event of the kind that runs at this hour of the server's day (UTC); null when none does.</summary>
+        static WorldEvent Running(World world, int kind)
+        {
+            int hour = DateTime.UtcNow.Hour;
+            return world.events.Find(e => e.kind == kind && hour >= e.startHour && hour < e.overHour);
+        }
+
+        static long Points(World world, WorldEvent ev, long owner)
         {
             Dictionary<long, long> points;
             long value;
-            return world.eventPoints.TryGetValue(kind, out points) && points.TryGetValue(owner, out value) ? value : 0;
+            return ev != null && world.eventPoints.TryGetValue(ev.id, out points) && points.TryGetValue(owner, out value) ? value : 0;
         }
 
         /// <summary>A ranking row of a role (an alliance for the alliance kind) of the server; null for one of another server.</summary>

@@ -57,10 +57,12 @@ namespace GameServer
         public AllianceState allianceState = new AllianceState();
         /// <summary>The events of every server, in world.txt order.</summary>
         public List<WorldEvent> events = new List<WorldEvent>();
-        /// <summary>Points in the running event of each kind: by kind, then by role id (alliance id for kind 3).</summary>
+        /// <summary>Points in each event: by Event id, then by role id (alliance id for the alliance event).</summary>
         public Dictionary<int, Dictionary<long, long>> eventPoints = new Dictionary<int, Dictionary<long, long>>();
         /// <summary>The targets of each kind's event, lowest first.</summary>
         public Dictionary<int, List<PBEventTarget>> eventTargets = new Dictionary<int, List<PBEventTarget>>();
+        /// <summary>When each server opened (Unix seconds), by server id.</summary>
+        public Dictionary<int, long> serverOpened = new Dictionary<int, long>();
         /// <summary>The past events, newest first.</summary>
         public List<WorldEventRecord> eventRecords = new List<WorldEventRecord>();
         /// <summary>The step that each guide reached (-1 done), by role id; a new role has none.</summary>
@@ -223,12 +225,15 @@ namespace GameServer
                         world.events.Add(new WorldEvent { id = int.Parse(f[1]), kind = int.Parse(f[2]), eventType = int.Parse(f[3]), startHour = int.Parse(f[4]), overHour = int.Parse(f[5]) });
                         break;
                     case "eventpoint":
-                        int pointKind = int.Parse(f[1]);
-                        if (!world.eventPoints.ContainsKey(pointKind))
+                        int pointEvent = int.Parse(f[1]);
+                        if (!world.eventPoints.ContainsKey(pointEvent))
                         {
-                            world.eventPoints[pointKind] = new Dictionary<long, long>();
+                            world.eventPoints[pointEvent] = new Dictionary<long, long>();
                         }
-                        world.eventPoints[pointKind][long.Parse(f[2])] = long.Parse(f[3]);
+                        world.eventPoints[pointEvent][long.Parse(f[2])] = long.Parse(f[3]);
+                        break;
+                    case "opened":
+                        world.serverOpened[int.Parse(f[1])] = now - long.Parse(f[2]) * 86400;
                         break;
                     case "eventtarget":
                         int targetKind = int.Parse(f[1]);

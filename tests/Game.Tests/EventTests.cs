@@ -4,10 +4,10 @@ using Xunit;
 
 /// <summary>
 /// Job 13, events: the events window lists one card an event kind with its countdown; the
-/// kingdom event's detail shows the player's points and targets from the server, an info button's
-/// description while it is held, its title's strategy help, its ranking, the past events and every
-/// place's rewards. Each test opens the events by touching Captain Reed's event building (type 20,
-/// on CitySpace 10) in the city.
+/// kingdom event's detail shows the player's points in that event and targets from the server, an
+/// info button's description while it is held, its title's strategy help, its ranking, the past
+/// events and every place's rewards. Each test opens the events by touching Captain Reed's event
+/// building (type 20, on CitySpace 10) in the city.
 /// </summary>
 [Collection("engine")]
 public class EventTests : IDisposable
@@ -40,15 +40,19 @@ public class EventTests : IDisposable
         Assert.True(player.Click(Events + "Item1"));
         player.Wait(1);
         string detail = player.Screen();
-        Assert.Contains("MyPoint \"3,400\"", detail);
+        // The kingdom event of the hour (the Shipbuilder Contest until noon UTC, then the Harvest
+        // Contest) shows the player's points in that contest.
+        bool harvest = detail.Contains("Title \"Harvest Contest\"");
+        Assert.Contains(harvest ? "MyPoint \"1,250\"" : "MyPoint \"3,400\"", detail);
         Assert.Contains("Target3 \"6,000\"", detail);
         Assert.Contains("Prize2 \"Production Boost *1\"", detail);
         // Holding an info button shows its description until it is let go.
+        string des = harvest ? "Gather as much as you can from the seas." : "Build the strongest fleet: every warship you build counts.";
         GameObject info = player.Find(Detail + "EventDetail/TypeDesBtn");
         info.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-        Assert.Contains("Content \"Build the strongest fleet: every warship you build counts.\"", player.Screen());
+        Assert.Contains("Content \"" + des + "\"", player.Screen());
         info.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-        Assert.DoesNotContain("Build the strongest fleet", player.Screen());
+        Assert.DoesNotContain(des, player.Screen());
         // The title's help (strategy id 0) opens the general strategy page.
         Assert.True(player.Click(Detail + "CommonUITitleSmall(Clone)/Help"));
         player.Wait(1);
@@ -81,22 +85,46 @@ public class EventTests : IDisposable
         }
     }
 
-    [Fact]
-    public void AnEventNotOpenToThePlayerAndTheAllianceEventWithoutAnAlliance()
+    /// <summary>The events window's card of that kind, touched from the city: the screen then.</summary>
+    string OpenEvent(int kind)
     {
         OpenEvents();
-        // The personal event needs a few days of the server and some power: its detail says it is not open.
-        Assert.True(player.Click(Events + "Item2"));
-        player.Wait(1);
-        Assert.Contains("None \"This event has not started yet.\"", player.Screen());
-        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/BottomUI/BottomCityPanel/MainBtn"));
-        player.Wait(1);
-        OpenEvents();
+        player.Tap(Events + "Item" + kind);
+        return player.Screen();
+    }
+
+    /// <summary>Holding the detail's "how to earn" button shows that tip.</summary>
+    void AssertWayTip(string tip)
+    {
+        GameObject way = player.Find(Detail + "EventDetail/GetWayDesBtn");
+        way.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        Assert.Contains("Content \"" + tip + "\"", player.Screen());
+        way.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+    }
+
+    [Fact]
+    public void ThePersonalEventOnTheServersFourthDayAndTheAllianceEventAfterJoining()
+    {
+        // The server has been open four days: the personal event (from day 3, with some power) shows
+        // its own points (none of the player's) and how to earn them.
+        string personal = OpenEvent(2);
+        Assert.Contains("Title \"Power Race\"", personal);
+        Assert.DoesNotContain("This event has not started yet.", personal);
+        Assert.Contains("MyPoint \"0\"", personal);
+        Assert.Contains("Target3 \"3,000\"", personal);
+        AssertWayTip("Raise your power during the event to earn points.");
+        player.Tap(Session.Bar + "MainBtn");
         // The player is in no alliance: the alliance event offers to join one instead of its detail.
-        Assert.True(player.Click(Events + "Item3"));
-        player.Wait(1);
-        string screen = player.Screen();
+        string screen = OpenEvent(3);
         Assert.Contains("AllianceJoinTipUI(Clone)", screen);
         Assert.DoesNotContain("ActivityDetail(Clone)", screen);
+        // Joined, the alliance event's detail lists its own way to earn points.
+        player.Tap(Session.Center + "AllianceJoinTipUI(Clone)/JoinBtn");
+        player.Tap(Session.Center + "AllianceJoinRecommendUI(Clone)/Scroll/Table/AllianceJoinRecommendList(Clone)[1]/JoinBtn", 2);
+        player.Tap(Session.Bar + "MainBtn");
+        string hunt = OpenEvent(3);
+        Assert.Contains("Title \"Defeat a pirate fleet\"", hunt);
+        Assert.DoesNotContain("Build a warship", hunt);
+        AssertWayTip("Defeat pirates together with your alliance to earn points.");
     }
 }
