@@ -5,10 +5,10 @@ using Xunit;
 /// Job 22, the freshman guide: a new account (a device code the server has not seen) runs the
 /// guide's steps to the end: the officer's typed text, fingers with a tip, the city camera's
 /// moves, a building's finger and a building opened, ship tips, war tips, the base on the world
-/// map, the nearest pirate, the base's upgrade and its running queue, the wanted pirate's base and
-/// a chat line typed in; the server keeps each guide's step, so a finished guide does not come
-/// back. A window's title shows the strategy help of the window; the top bar's power opens its
-/// window.
+/// map, the nearest pirate, the base's upgrade and its running queue sped up with an item, the
+/// wanted pirate's base and a chat line typed in; the server keeps each guide's step, so a finished
+/// guide does not come back. A window's title shows the strategy help of the window; the top bar's
+/// power opens its window.
 /// </summary>
 [Collection("engine")]
 public class GuideTests : IDisposable
@@ -89,7 +89,15 @@ public class GuideTests : IDisposable
         player.Tap(Center + "Building_1(Clone)/Update/UpgradePanel/BuildingUpItemList(Clone)/Bottom/APanel/Upgrade", 3);
         Assert.Contains("Des \"Your builders are at work.", player.Screen());
         player.Tap(Center + "GuideFreshman(Clone)", 3);
-        Assert.Contains("Des \"The queue counts the upgrade down. Close the window.\"", player.Screen());
+        Assert.Contains("Des \"The queue counts the upgrade down. Tap Get more to speed it up.\"", player.Screen());
+        // The speed-up window; the new player's 5-minute speed-up finishes the upgrade and closes it.
+        player.Tap(Center + "Building_1(Clone)/Update/UpgradePanel/BuildingUpItemList(Clone)/UnMax/Table/UpItem121/APanel/GetMore", 2);
+        Assert.Contains("Des \"Use your 5-minute speed-up: it finishes the upgrade at once.\"", player.Screen());
+        player.Tap(Center + "QueueTimeSpeedUp(Clone)/Scroll/Table/APanel/ItemList20001", 3);
+        string done = player.Screen();
+        Assert.DoesNotContain("QueueTimeSpeedUp(Clone)", done);
+        Assert.Contains("Title \"Carrier Base Lv.2\"", done);
+        Assert.Contains("Des \"The upgrade is done. Close the window.\"", done);
         player.Tap(Center + "Building_1(Clone)/CommonUITitle(Clone)/APanel/Close", 3);
         // Out again: the wanted list, Go, and the finger on the wanted pirate's base; then home.
         player.Tap(Bottom + "BottomCityPanel/APanel/MainBtn", 4);
