@@ -4,9 +4,10 @@ using Xunit;
 /// <summary>
 /// Job 11, chat: the chat window from the city's chat tips line with the kingdom's lines (less a
 /// blocked player's), a line sent comes back from the server; rooms, a friend invitation accepted,
-/// private chat, the blocked players window; the create-room, join-room and blocked players windows
-/// close and open again; and the rules: an empty line is refused, no alliance shows the join tip, a
-/// commander who never chose a name gets the change-name tip.
+/// private chat, the blocked players window; the create-room, join-room, blocked players, room's
+/// manage and contact's remove windows close and open again; and the rules: an empty line is
+/// refused, no alliance shows the join tip, a commander who never chose a name gets the
+/// change-name tip.
 /// </summary>
 [Collection("engine")]
 public class ChatTests : IDisposable
@@ -106,7 +107,21 @@ public class ChatTests : IDisposable
             player.Wait(1);
             Assert.Null(player.Find(Session.Center + window + "(Clone)"));
         }
-        player.Click(Chat + "Title/CloseBtn");
+        player.Tap(Chat + "Rooms/Scroll/Table/ChatRoomName(Clone)");
+        for (int i = 0; i < 4; i++)
+        {
+            if (i == 2)
+            {
+                player.Tap(Session.Bar + "MainBtn");
+                player.Tap(Tips + "Contact");
+                player.Tap(Session.Center + "ChatManage(Clone)/Scroll/Grid/RowTemplate(Clone)[2]");
+            }
+            string window = Session.Center + (i < 2 ? "ChatRoomManage(Clone)" : "ChatDeleteContact(Clone)");
+            player.Tap(Session.Center + "ChatRoomChat(Clone)/Title/ManageBtn");
+            player.Tap(window + "/Title/CloseBtn");
+            Assert.Null(player.Find(window));
+        }
+        player.Tap(Session.Bar + "MainBtn");
         player.Wait(1);
         for (int i = 0; i < 2; i++)
         {
