@@ -7,7 +7,7 @@ using net_pb;
 /// </summary>
 public class MailGroupInfo
 {
-    public S2CGroupMail GroupMail;
+    public S2CGroupMail GroupMail = new S2CGroupMail();
     public S2CMaillInfo CurShowInfo;
     public int InGroupCount;
     public int InGrouNoReadCount;

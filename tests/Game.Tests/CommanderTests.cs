@@ -5,8 +5,9 @@ using Xunit;
 /// Job 9, the commander: the More menu's Commander window shows the player's name, power and
 /// kills from the server, and its tabs switch between the statistics and the boosts, the totals of
 /// his buildings, research, VIP and boost items; a ranking's row opens another player's profile
-/// and hero; the base's new level shows its level-up rewards; a fight that fills his carrier's
-/// level opens the carrier's level-up box.
+/// and hero; a profile's Manage window closes and opens again, and its Mail starts a thread; the
+/// base's new level shows its level-up rewards; a fight that fills his carrier's level opens the
+/// carrier's level-up box.
 /// </summary>
 [Collection("engine")]
 public class CommanderTests : IDisposable
@@ -76,7 +77,7 @@ public class CommanderTests : IDisposable
     }
 
     [Fact]
-    public void AMembersProfileShowsHisAllianceAndTheCountersHeHasNotYet()
+    public void AMembersProfileShowsHisAllianceAndTheCountersHeHasNotYetAndTakesAMail()
     {
         // Lt. Mara Quinn, a member of Pacific Vanguard whom the world gives no battles, from her city's tile.
         player = Session.EnterCity();
@@ -86,6 +87,21 @@ public class CommanderTests : IDisposable
         player.Tap("UIRoot/Camera/WorldUIMain/WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Info", 2);
         Assert.Equal("(PAV)Pacific Vanguard", player.Find(profile + "Info/Alliance").GetComponent<UILabel>().text);
         Assert.Equal("0", player.Find(profile + "Stats/Table/Stats103/Num").GetComponent<UILabel>().text);
+        for (int i = 0; i < 2; i++)
+        {
+            player.Tap(profile + "Buttons/ManageBtn");
+            Assert.Equal("[PAV]Lt. Mara Quinn", player.Find(Session.Center + "ChatFriendManage(Clone)/Name").GetComponent<UILabel>().text);
+            player.Tap(Session.Center + "ChatFriendManage(Clone)/CloseBtn");
+            Assert.Null(player.Find(Session.Center + "ChatFriendManage(Clone)"));
+        }
+        const string talk = Session.Center + "MailPlayerInboxPlayer(Clone)/";
+        player.Tap(profile + "Buttons/MailBtn");
+        player.Type(talk + "Input", "Meet at the harbour.");
+        player.Tap(talk + "SendBtn");
+        Assert.Contains("Text \"Meet at the harbour.\"", player.Screen());
+        player.Tap(talk + "CloseBtn");
+        player.Tap(Session.Bar + "Mail");
+        Assert.Contains("Title \"Lt. Mara Quinn\"\n                Count \"1\"", player.Screen());
     }
 
     [Fact]
