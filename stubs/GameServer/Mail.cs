@@ -241,15 +241,15 @@ namespace GameServer
             SendCounts(c, new List<long[]>());
         }
 
-        /// <summary>A mail's reward taken: its items go to the bag once; a mail without a reward (or taken) is refused.</summary>
+        /// <summary>A mail's reward taken: its items go to the bag once; a mail with none (or taken) is answered with nothing given.</summary>
         public static void DeliverReward(Connection c, C2SMailDeliverReward msg)
         {
             S2CMaillInfo mail = Find(c, msg.mail_id);
-            if (mail == null || !mail.have_reward)
+            if (mail == null)
             {
                 return;
             }
-            List<PBReward> rewards = mail.accessory.miniWonder != null ? mail.accessory.miniWonder.rewards : mail.accessory.rewards.rewards;
+            List<PBReward> rewards = !mail.have_reward ? new List<PBReward>() : mail.accessory.miniWonder != null ? mail.accessory.miniWonder.rewards : mail.accessory.rewards.rewards;
             RoleCity city = c.World.CityOf(c.role);
             S2CItemUpdate update = new S2CItemUpdate();
             foreach (PBReward r in rewards)
@@ -314,41 +314,53 @@ namespace GameServer
         /// <summary>
         /// A player mail (type 1) to a role of the player's server: it arrives in that role's box
         /// (group 11 with the sender) and the sender keeps a copy (group 11 with the receiver). An
-        /// empty text, an unknown role, the player itself and alliance mail (the player is in no
-        /// alliance) are refused.
+        /// alliance mail (type 2) arrives in the box of every other member of the player's alliance
+        /// (group 12 with the alliance), and the sender keeps a copy there. An empty text, an unknown
+        /// role, the player itself and alliance mail from a player in no alliance are refused.
         /// </summary>
         public static void Send(Connection c, C2SMailSend msg)
         {
             World world = c.World;
             string text = msg.content == null ? string.Empty : msg.content.Trim();
-            Role target = world.roles.Find(r => r.role_id == msg.to_role_id);
-            if (c.role == null || msg.type != 1 || text.Length == 0 || target == null || target.server_id != c.role.server_id || target.role_id == c.role.role_id)
+            if (c.role == null || text.Length == 0)
+            {
+                return;
+            }
+            PBAlliance alliance = msg.type == 2 ? world.allianceState.AllianceOf(world, c.role.role_id) : null;
+            List<Role> targets = world.roles.FindAll(r => r.role_id != c.role.role_id && (alliance != null ? alliance.members.Exists(m => m.role_id == r.role_id) : msg.type == 1 && r.role_id == msg.to_role_id && r.server_id == c.role.server_id));
+            if (alliance == null && targets.Count == 0)
             {
                 return;
             }
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            S2CMaillInfo received = PlayerMail(world, c.role, target, text, now, c.role.role_id, 0);
-            S2CMaillInfo kept = PlayerMail(world, c.role, target, text, now, target.role_id, 1);
-            BoxOf(world, target.role_id).Add(received);
+            string to = alliance != null ? alliance.name : targets[0].name;
+            long toId = alliance != null ? 0 : targets[0].role_id;
+            int group = alliance != null ? 12 : 11;
+            S2CMaillInfo kept = PlayerMail(world, c.role, to, toId, text, now, group, alliance != null ? alliance.id : toId, 1);
             BoxOf(world, c.role.role_id).Add(kept);
             c.Send(new S2CMailSent { mail = kept });
             SendCounts(c, new List<long[]>());
-            foreach (Connection other in c.server.Connections())
+            foreach (Role target in targets)
             {
-                if (other.role != null && other.role.role_id == target.role_id)
+                S2CMaillInfo received = PlayerMail(world, c.role, to, toId, text, now, group, alliance != null ? alliance.id : c.role.role_id, 0);
+                BoxOf(world, target.role_id).Add(received);
+                foreach (Connection other in c.server.Connections())
                 {
-                    other.Send(received);
+                    if (other.role != null && other.role.role_id == target.role_id)
+                    {
+                        other.Send(received);
+                    }
                 }
             }
         }
 
-        static S2CMaillInfo PlayerMail(World world, Role from, Role to, string text, long now, long arg, int state)
+        static S2CMaillInfo PlayerMail(World world, Role from, string to, long toId, string text, long now, int group, long arg, int state)
         {
             return new S2CMaillInfo
             {
                 id = world.nextMailId++,
                 type = 1,
-                group = 11,
+                group = group,
                 arg = arg,
                 branch_type = 1,
                 state = state,
@@ -359,8 +371,8 @@ namespace GameServer
                 from_alliance = string.Empty,
                 from_avatar = string.Empty,
                 fromer_id = from.role_id,
-                to = to.name,
-                to_id = to.role_id,
+                to = to,
+                to_id = toId,
                 reportType = string.Empty,
                 accessory = new PBMailAccessory { rewards = new PBMailRewards() },
             };

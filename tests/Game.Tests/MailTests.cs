@@ -4,10 +4,12 @@ using Xunit;
 /// <summary>
 /// Job 12, mail: the inbox lists the server's mail groups with their counts; a system mail's reward
 /// is collected once (the bag gains it) and the mail is deleted; a notice shows its own text; a
-/// battle report (the sides at their cities) and a wonder mail open; a report shared in the
-/// alliance chat opens from its line, and its city link goes to the map; the conversation with a
-/// player is read and a mail sent to him arrives; and the rules: an uncollected reward's mail is
-/// not deleted, an empty mail is not sent, a player in no alliance shares no report.
+/// battle report (the sides at their cities) and a wonder mail open; each mail's window closes
+/// back to the inbox and opens again, and a wonder mail with nothing to collect is collected and
+/// deleted; a report shared in the alliance chat opens from its line, and its city link goes to the
+/// map; the conversation with a player is read and a mail sent to him arrives; a Mail All reaches
+/// the alliance's members; and the rules: an uncollected reward's mail is not deleted, an empty
+/// mail is not sent, a player in no alliance shares no report.
 /// </summary>
 [Collection("engine")]
 public class MailTests : IDisposable
@@ -33,6 +35,9 @@ public class MailTests : IDisposable
         player.Wait(1);
         Assert.True(player.Click(Mails + "[1]"));
         player.Wait(1);
+        player.Tap(mail + "Frame/CloseBtn");
+        Assert.Null(player.Find(mail.TrimEnd('/')));
+        player.Tap(Mails + "[1]");
         Assert.Contains("\"Supplies from headquarters are waiting for you.\"", player.Screen());
         player.Click(mail + "DeleteBtn");
         player.Wait(0.5f);
@@ -54,8 +59,8 @@ public class MailTests : IDisposable
         Assert.Contains("Title \"Server maintenance\"", notice);
         Assert.Contains("Text \"Maintenance finished, thank you for waiting.\"", notice);
         Assert.DoesNotContain("GetBtn", notice);
-        player.Click(Session.Bar + "MainBtn");
-        player.Wait(1);
+        player.Tap(Session.Center + "MailPlayerInboxSystem(Clone)/Frame/CloseBtn");
+        player.Tap(Inbox + "Title/CloseBtn");
         player.Click(Session.Bar + "Items");
         player.Wait(1);
         Assert.Contains("Dec \"Adds the gold to your account.\"\n                  Num \"5\"", player.Screen());
@@ -80,16 +85,27 @@ public class MailTests : IDisposable
         Assert.True(player.Click(War + "Buttons/ShareBtn"));
         player.Wait(0.5f);
         Assert.Contains("\"Join an alliance to share a report.\"", player.Screen());
-        player.Click(Session.Bar + "MainBtn");
-        player.Wait(1);
-        player.Click(Session.Bar + "Mail");
-        player.Wait(1);
+        player.Tap(War + "Frame/CloseBtn");
         Assert.Contains("Title \"Battle at the reef\"\n                Count \"2\"\n                NoRead \"0\"", player.Screen());
+        player.Tap(Mails + "[1]");
+        player.Tap(War + "Frame/CloseBtn");
         player.Click(Groups + "[3]");
         player.Wait(1);
         player.Click(Mails + "[2]");
         player.Wait(1);
         Assert.Contains("\"Sea Fortress [u]X:120 Y:80[/u]\"", player.Screen());
+        // "Wonder held" holds no reward: Collect is answered, and the mail is deleted.
+        const string wonder = Session.Center + "MailPlayerInboxMinMiracle(Clone)/";
+        player.Tap(wonder + "GetBtn");
+        Assert.Contains("GetBtn btn_yellow [disabled] [button]", player.Screen());
+        player.Tap(wonder + "Frame/CloseBtn");
+        player.Tap(Mails + "[2]");
+        player.Tap(wonder + "DeleteBtn");
+        player.Tap(Session.Center + "MessageCase(Clone)/OkBtn");
+        Assert.Contains("Title \"Wonder reward\"\n                Count \"1\"", player.Screen());
+        player.Tap(Inbox + "Title/CloseBtn");
+        player.Tap(Session.Bar + "Mail");
+        Assert.NotNull(player.Find(Groups + "[3]"));
     }
 
     [Fact]
@@ -124,6 +140,9 @@ public class MailTests : IDisposable
         string shared = player.Screen();
         Assert.Contains("SubTitle \"VS. Admiral Hart\"", shared);
         Assert.DoesNotContain("ShareBtn", shared);
+        player.Tap(War + "Frame/CloseBtn");
+        Assert.True(UICamera.Click(line.MailBtn));
+        player.Wait(1);
         Assert.True(player.Click(War + "Scroll/Table/Enemy/Point"));
         player.Wait(3);
         Assert.Equal("X:140 Y:96", player.Find("UIRoot/Camera/WorldUIMain/BottomUI/WorldPosition/Label").GetComponent<UILabel>().text);
@@ -148,5 +167,35 @@ public class MailTests : IDisposable
         player.Click(talk + "CloseBtn");
         player.Wait(1);
         Assert.Contains("Title \"Admiral Hart\"\n                Count \"2\"\n                NoRead \"0\"", player.Screen());
+    }
+
+    [Fact]
+    public void MailAllReachesTheAlliancesMembers()
+    {
+        const string talk = Session.Center + "MailPlayerInboxPlayer(Clone)/";
+        // Captain Reed and Engineer Vale join the Pacific Vanguard; Vale mails all its members.
+        JoinTheFirstAlliance(player);
+        Player vale = Player.Start(false);
+        Session.LogIn(vale, "dev-city");
+        JoinTheFirstAlliance(vale);
+        vale.Tap(Session.Bar + "MainBtn");
+        vale.Tap(Session.Bar + "Alliance");
+        vale.Tap(Session.Center + "AllianceMainUI(Clone)/Buttons/MailBtn");
+        vale.Type(talk + "Input", "All hands to the reef.");
+        vale.Tap(talk + "SendBtn");
+        Assert.Contains("Text \"All hands to the reef.\"", vale.Screen());
+        Player reed = Player.Start(false);
+        Session.LogIn(reed, "dev-001");
+        reed.Tap(Session.Bar + "Mail");
+        Assert.Contains("Title \"Engineer Vale\"\n                Count \"1\"\n                NoRead \"1\"", reed.Screen());
+        reed.Tap(Groups + "[6]");
+        Assert.Contains("Text \"All hands to the reef.\"", reed.Screen());
+    }
+
+    static void JoinTheFirstAlliance(Player player)
+    {
+        player.Tap(Session.Bar + "Alliance");
+        player.Tap(Session.Center + "AllianceJoinTipUI(Clone)/JoinBtn");
+        player.Tap(Session.Center + "AllianceJoinUI(Clone)/JoinPage/Scroll/Table/AllianceJoinList(Clone)[1]/JoinBtn", 2);
     }
 }
