@@ -58,12 +58,19 @@ public class MyMarchListMgr
     }
 
     /// <summary>
-    /// Takes a watch tower entry that came or changed (same id and type replaced).
+    /// Takes a watch tower entry that came, or the news of one that changed (its times), into the
+    /// entry already held, which open windows read.
     /// </summary>
     public void UpdateWatchTowerInfo(S2CWatchInfo watch)
     {
-        WatchTowerInfoList.RemoveAll(w => w.id == watch.id && w.type == watch.type);
-        WatchTowerInfoList.Add(watch);
+        S2CWatchInfo known = GetWatchTowerInfoByIdAndType(watch.id, watch.type);
+        if (known == null)
+        {
+            WatchTowerInfoList.Add(watch);
+            return;
+        }
+        known.hint = watch.hint;
+        known.track = watch.track;
     }
 
     /// <summary>

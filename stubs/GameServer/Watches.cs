@@ -1,6 +1,7 @@
 // Stand-in for the game's login and game server: the marches heading for each role's city, which its radar sees, and the cities each role tracks.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using net_pb;
 
 namespace GameServer
@@ -34,14 +35,48 @@ namespace GameServer
         /// <summary>The item that a tracking takes (its Arg1: the seconds it tracks).</summary>
         const int TrackingItem = 150;
 
+        static readonly Dictionary<World, Timer> tickers = new Dictionary<World, Timer>();
+
         /// <summary>watch &lt;id&gt; &lt;target role&gt; &lt;sending role&gt; &lt;intent: 1 attack, 2 transport, 3 scout, 4 reinforce&gt; &lt;seconds on the way&gt; &lt;seconds the way takes&gt;</summary>
         public void Load(string[] f, long now)
         {
             incoming.Add(new Incoming { id = long.Parse(f[1]), target = long.Parse(f[2]), owner = long.Parse(f[3]), intent = int.Parse(f[4]), start = now - long.Parse(f[5]), total = long.Parse(f[6]) });
         }
 
-        /// <summary>On entering the game the radar gets every march still on its way to the role's city, and the role's trackings still running.</summary>
+        /// <summary>
+        /// On entering the game, and every second after while the role is in the game, the radar gets
+        /// every march still on its way to the role's city, and the role's trackings still running,
+        /// with the time they have run.
+        /// </summary>
         public static void Enter(Connection c, Role role)
+        {
+            lock (tickers)
+            {
+                if (!tickers.ContainsKey(c.World))
+                {
+                    tickers[c.World] = new Timer(Tick, c.World, 1000, 1000);
+                }
+            }
+            Send(c, role);
+        }
+
+        static void Tick(object state)
+        {
+            World world = (World)state;
+            lock (world)
+            {
+                foreach (Role role in world.roles)
+                {
+                    Connection c = Building.OnlineConnection(world, role.role_id);
+                    if (c != null)
+                    {
+                        Send(c, role);
+                    }
+                }
+            }
+        }
+
+        static void Send(Connection c, Role role)
         {
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             foreach (Incoming march in c.World.watches.incoming)

@@ -465,10 +465,11 @@ namespace GameServer
             }
             // A city holds every slot of the CitySpace table; a slot that the file leaves out is empty.
             // Every role has the commander window's counters (1 battles won, 2 lost, 9 kills, 10-12 the
-            // other counts); a counter that the file leaves out is 0.
+            // other counts) and the asks before spending gold (209) and buying an item (210); a counter
+            // that the file leaves out is 0.
             foreach (RoleCity city in world.cities.Values)
             {
-                foreach (int type in new int[] { 1, 2, 9, 10, 11, 12 })
+                foreach (int type in new int[] { 1, 2, 9, 10, 11, 12, 209, 210 })
                 {
                     if (!city.datas.Exists(d => d.type == type))
                     {
