@@ -32,10 +32,7 @@ namespace GameServer
                     answer.allianceTag = alliance.tag;
                 }
                 answer.role_datas.AddRange(city.datas);
-                foreach (PBIntKeyValue place in Ranking.Places(c.World, role))
-                {
-                    answer.rankings.Add(new PBIntKeyValue { key = place.key, value = place.value - 1 });
-                }
+                answer.rankings.AddRange(Ranking.Places(c.World, role));
             }
             c.Send(answer);
         }
@@ -56,7 +53,8 @@ namespace GameServer
             c.Send(answer);
         }
 
-        static long Data(RoleCity city, int type)
+        /// <summary>The city's counter of the type, 0 when it has none.</summary>
+        public static long Data(RoleCity city, int type)
         {
             PBRoleData data = city.datas.Find(d => d.type == type);
             return data != null ? data.data : 0;

@@ -1,4 +1,5 @@
 // Stand-in for the game's login and game server: the player and alliance rankings of a server, computed from the world.
+using System;
 using System.Collections.Generic;
 using net_pb;
 
@@ -10,8 +11,8 @@ namespace GameServer
         const int MaxRankers = 100;
 
         /// <summary>
-        /// The rankers of one statistic on the server, best first (type flag 1 the roles, 2 the
-        /// alliances); only those that have an amount of it. Equal amounts keep the lower id first.
+        /// The rankers of one statistic on the server, best first (type flag 1 the roles that have
+        /// fought a battle, 2 the alliances that have an amount of it). Equal amounts keep the lower id first.
         /// </summary>
         public static List<PBRanker> Rankers(World world, int serverId, int typeFlag, int statId)
         {
@@ -20,9 +21,10 @@ namespace GameServer
             {
                 foreach (Role role in world.roles)
                 {
-                    long value;
-                    if (role.server_id == serverId && TryStat(world.roleStats, role.role_id, statId, out value))
+                    RoleCity city;
+                    if (role.server_id == serverId && world.cities.TryGetValue(role.role_id, out city) && Profiles.Data(city, 1) + Profiles.Data(city, 2) > 0)
                     {
+                        long value = RoleStat(city, statId);
                         PBAlliance alliance = world.allianceState.AllianceOf(world, role.role_id);
                         list.Add(new PBRanker
                         {
@@ -67,14 +69,16 @@ namespace GameServer
             return list;
         }
 
-        /// <summary>The first of each statistic that someone of the kind (1 roles, 2 alliances) on the server has, by statistic id.</summary>
+        /// <summary>The first of each player ranking (type flag 1), or of each statistic that an alliance has (2), on the server, by statistic id.</summary>
         public static List<S2CRanking> Tops(World world, int serverId, int typeFlag)
         {
-            SortedSet<int> statIds = new SortedSet<int>();
-            Dictionary<long, Dictionary<int, long>> stats = typeFlag == 1 ? world.roleStats : world.allianceStats;
-            foreach (Dictionary<int, long> owned in stats.Values)
+            SortedSet<int> statIds = typeFlag == 1 ? RoleStatIds() : new SortedSet<int>();
+            if (typeFlag == 2)
             {
-                statIds.UnionWith(owned.Keys);
+                foreach (Dictionary<int, long> owned in world.allianceStats.Values)
+                {
+                    statIds.UnionWith(owned.Keys);
+                }
             }
             List<S2CRanking> tops = new List<S2CRanking>();
             foreach (int statId in statIds)
@@ -113,22 +117,16 @@ namespace GameServer
             return detail;
         }
 
-        /// <summary>The role's place in each player ranking that it is in, by statistic id.</summary>
+        /// <summary>The role's place in each player ranking that it is in, by statistic id (0 the first).</summary>
         public static List<PBIntKeyValue> Places(World world, Role role)
         {
             List<PBIntKeyValue> places = new List<PBIntKeyValue>();
-            Dictionary<int, long> owned;
-            if (role == null || !world.roleStats.TryGetValue(role.role_id, out owned))
+            foreach (int statId in RoleStatIds())
             {
-                return places;
-            }
-            foreach (int statId in new SortedSet<int>(owned.Keys))
-            {
-                List<PBRanker> rankers = Rankers(world, role.server_id, 1, statId);
-                int place = rankers.FindIndex(r => r.role_id == role.role_id);
+                int place = role == null ? -1 : Rankers(world, role.server_id, 1, statId).FindIndex(r => r.role_id == role.role_id);
                 if (place >= 0)
                 {
-                    places.Add(new PBIntKeyValue { key = statId, value = place + 1 });
+                    places.Add(new PBIntKeyValue { key = statId, value = place });
                 }
             }
             return places;
@@ -159,6 +157,40 @@ namespace GameServer
             S2CUserRanking answer = new S2CUserRanking();
             answer.rankings.AddRange(Places(c.World, role != null ? role : c.role));
             c.Send(answer);
+        }
+
+        /// <summary>The statistics that the player rankings rank: the Stats table's rows with If_Rank 1.</summary>
+        static SortedSet<int> RoleStatIds()
+        {
+            SortedSet<int> statIds = new SortedSet<int>();
+            foreach (Dictionary<string, string> row in Tables.Load("Stats"))
+            {
+                if (Tables.Int(row, "If_Rank") == 1)
+                {
+                    statIds.Add(Tables.Int(row, "StatsID"));
+                }
+            }
+            return statIds;
+        }
+
+        /// <summary>
+        /// A role's amount of a statistic from the counters that its commander window shows: 7 the win
+        /// rate in percent of the battles won (1) and lost (2), 0 before any; 13 the kill ratio
+        /// (9 + 10) / (11 + 12), 1 while the second is 0; any other the counter of its id.
+        /// </summary>
+        static long RoleStat(RoleCity city, int statId)
+        {
+            long fought = Profiles.Data(city, 1) + Profiles.Data(city, 2);
+            long lost = Profiles.Data(city, 11) + Profiles.Data(city, 12);
+            if (statId == 7)
+            {
+                return fought == 0 ? 0 : (long)Math.Round(100.0 * Profiles.Data(city, 1) / fought);
+            }
+            if (statId == 13)
+            {
+                return lost == 0 ? 1 : (long)Math.Round((double)(Profiles.Data(city, 9) + Profiles.Data(city, 10)) / lost);
+            }
+            return Profiles.Data(city, statId);
         }
 
         static bool TryStat(Dictionary<long, Dictionary<int, long>> stats, long owner, int statId, out long value)

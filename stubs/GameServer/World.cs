@@ -18,8 +18,6 @@ namespace GameServer
         public Dictionary<int, List<PBChatMessage>> chat = new Dictionary<int, List<PBChatMessage>>();
         /// <summary>The alliances of every server (PBAlliance.country_id is the server id), in world.txt order.</summary>
         public List<PBAlliance> alliances = new List<PBAlliance>();
-        /// <summary>Each role's amount of each statistic (a Stats table id) by role id: what the player rankings sort by.</summary>
-        public Dictionary<long, Dictionary<int, long>> roleStats = new Dictionary<long, Dictionary<int, long>>();
         /// <summary>Each alliance's amount of each statistic by alliance id: what the alliance rankings sort by.</summary>
         public Dictionary<long, Dictionary<int, long>> allianceStats = new Dictionary<long, Dictionary<int, long>>();
         /// <summary>How many times each role changed its name, by role id (a role that never did cannot chat yet).</summary>
@@ -185,9 +183,8 @@ namespace GameServer
                             name = Rest(f, 11),
                         });
                         break;
-                    case "rolestat":
                     case "alliancestat":
-                        Dictionary<long, Dictionary<int, long>> stats = f[0] == "rolestat" ? world.roleStats : world.allianceStats;
+                        Dictionary<long, Dictionary<int, long>> stats = world.allianceStats;
                         long owner = long.Parse(f[1]);
                         if (!stats.ContainsKey(owner))
                         {

@@ -29,6 +29,9 @@ public class CommanderTests : IDisposable
         Assert.Equal("23,840", player.Find(window + "Info/Power").GetComponent<UILabel>().text);
         Assert.Equal("1,350", player.Find(window + "Info/Kills").GetComponent<UILabel>().text);
         Assert.Contains("\"Battles won\"", player.Screen());
+        // His places in the rankings: fourth in battles won, third in win rate.
+        Assert.Equal("4", player.Find(window + "AttributePanel/Table/Stats201/Num").GetComponent<UILabel>().text);
+        Assert.Equal("3", player.Find(window + "AttributePanel/Table/Stats207/Num").GetComponent<UILabel>().text);
         Assert.True(player.Click(window + "Buttons/BoostsBtn"));
         player.Wait(1);
         string boosts = player.Screen();
@@ -66,7 +69,7 @@ public class CommanderTests : IDisposable
         player.Wait(1);
         Assert.Equal("Commodore Vance", player.Find(profile + "Info/Name").GetComponent<UILabel>().text);
         Assert.Equal("(PAV)Pacific Vanguard", player.Find(profile + "Info/Alliance").GetComponent<UILabel>().text);
-        Assert.Equal("152,300", player.Find(profile + "Info/Power").GetComponent<UILabel>().text);
+        Assert.Equal("412,000", player.Find(profile + "Info/Power").GetComponent<UILabel>().text);
         Assert.Equal("76%", player.Find(profile + "Stats/Table/Stats103/Num").GetComponent<UILabel>().text);
         Assert.Equal("1", player.Find(profile + "Stats/Table/Stats201/Num").GetComponent<UILabel>().text);
         Assert.True(player.Click(profile + "Buttons/HeroBtn"));
@@ -85,6 +88,8 @@ public class CommanderTests : IDisposable
         player.Tap("UIRoot/Camera/WorldUIMain/WorldScene/Lands/Land_314_190");
         player.Tap("UIRoot/Camera/WorldUIMain/WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Info", 2);
         Assert.Equal("(PAV)Pacific Vanguard", player.Find(profile + "Info/Alliance").GetComponent<UILabel>().text);
+        // The power that her alliance's member list shows.
+        Assert.Equal("268,000", player.Find(profile + "Info/Power").GetComponent<UILabel>().text);
         Assert.Equal("0", player.Find(profile + "Stats/Table/Stats103/Num").GetComponent<UILabel>().text);
     }
 

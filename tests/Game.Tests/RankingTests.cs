@@ -41,5 +41,7 @@ public class RankingTests : IDisposable
         string detail = player.Screen();
         Assert.Contains("\"My rank 4\"", detail);
         Assert.Contains("\"Captain Reed\"", detail);
+        // The battles won that his Commander window shows.
+        Assert.Equal("42", player.Find(Session.Center + "RankingItemMsgPanel(Clone)/Scroll/Table/Item3/Value").GetComponent<UILabel>().text);
     }
 }
