@@ -10,6 +10,8 @@ namespace GameServer
     {
         /// <summary>The Text id of a march of a formation that is not free to go.</summary>
         public const int FormationBusy = -120015;
+        /// <summary>The Text id of a recall of a march that is on its way home already.</summary>
+        const int HomeBound = -127021;
         /// <summary>Map tiles a march goes in a second: a 120-knot carrier at the client's knots-to-tiles
         /// factor (GameConfig 17, 0.004).</summary>
         const float Speed = 0.48f;
@@ -239,13 +241,18 @@ namespace GameServer
         /// <summary>
         /// Calls a march home with a recall item (bought with gold when none is held): a gathering
         /// march as GoHome does; one on its way out turns back where it is (the tile x, y) and is home
-        /// after as long as it has been out.
+        /// after as long as it has been out; one on its way home already is refused.
         /// </summary>
         public static void Recall(Connection c, C2SRecall msg)
         {
             Going g = Of(c, msg.march_id);
-            if (g == null || (g.march.state != Running && g.march.state != Collecting))
+            if (g == null)
             {
+                return;
+            }
+            if (g.march.state != Running && g.march.state != Collecting)
+            {
+                c.Send(new S2CError { text_id = HomeBound });
                 return;
             }
             int refused = Items.UseOne(c, c.World.CityOf(c.role), RecallItem);

@@ -3,10 +3,11 @@ using Xunit;
 
 /// <summary>
 /// Job 25, marches: a tile's Attack opens the formation picker (the player has more than one
-/// formation); a formation at sea is refused, one in port sails: its fleet button counts the march
-/// down and opens its row, the map shows it sailing, the fight on arrival (its ships against the tile
-/// holder's) shows as a battle tip; on its way home its marker opens its window, whose speed-up (an
-/// item held) halves the time left, and it comes home and leaves the map. Sent again and recalled on
+/// formation), which closes and opens again; a formation at sea is refused, one in port sails: its
+/// fleet button counts the march down and opens its row, the map shows it sailing, the fight on
+/// arrival (its ships against the tile holder's) shows as a battle tip; on its way home a recall is
+/// refused, its marker opens its window, whose speed-up (an item held) halves the time left, and it
+/// comes home and leaves the map. Sent again and recalled on
 /// its way (the recall order bought with gold), it turns back without a fight. A formation sent to gather
 /// a free resource tile stays there while it gathers and brings home what it gathered; called home
 /// early, it brings what it has gathered so far.
@@ -40,6 +41,14 @@ public class MarchTests : IDisposable
         Assert.True(player.Click(Picker + "Formation2/FormationListBtn2"));
         Assert.Contains("Text \"That fleet is not free to sail.\"", player.Screen());
         Assert.DoesNotContain("DockFormationInfo(Clone)", player.Screen());
+        // The picker closes, and the tile's Attack opens it again.
+        Assert.True(player.Click(Session.Center + "WorldArmSendFormationUI(Clone)/CloseBtn"));
+        player.Wait(1);
+        Assert.Null(player.Find(Session.Center + "WorldArmSendFormationUI(Clone)"));
+        Assert.True(player.Click(World + "WorldScene/Lands/Land_310_189"));
+        player.Wait(2);
+        Assert.True(player.Click(ResInfo + "Buttons/Attack"));
+        player.Wait(2);
 
         Assert.True(player.Click(Picker + "Formation3/FormationListBtn3"));
         player.Wait(2);
@@ -63,7 +72,17 @@ public class MarchTests : IDisposable
         }
         Assert.Contains("Result \"Victory\"", player.Screen());
 
-        // The way home takes about five seconds; the speed-up held halves what is left of it.
+        // The way home takes about five seconds; a recall on it is refused (no gold spent), and the
+        // speed-up held halves what is left of it.
+        Assert.True(player.Click(Marker));
+        player.Wait(0.5f);
+        Assert.True(player.Click(ResInfo + "Buttons/Recall"));
+        player.Wait(0.3f);
+        Assert.True(player.Click(Session.Center + "ItemSingle(Clone)/UseBtn"));
+        Assert.True(player.Click(Session.Center + "MessageCase(Clone)/OkBtn"));
+        player.Wait(0.3f);
+        Assert.Contains("Text \"That fleet is on its way home already.\"", player.Screen());
+        Assert.True(player.Click(Session.Center + "ItemSingle(Clone)/CloseBtn"));
         Assert.True(player.Click(Marker));
         player.Wait(0.5f);
         Assert.Contains("Recall world_btn_recall [button]", player.Screen());
