@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: a fight between two roles' formations (more ships win; the loser loses all its ships, the winner as many as the loser had), played out in rounds.
+// Stand-in for the game's login and game server: a fight between two roles' formations (more ships win; the loser loses all its ships, the winner as many as the loser had), played out in rounds, and the battle report each side gets.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -43,11 +43,7 @@ namespace GameServer
         static S2CFightRole Side(World world, long roleId, List<S2CWarShipFormation> formations, int ships, int loss)
         {
             S2CFightRole side = new S2CFightRole { roleId = roleId, hp = ships, currentHp = ships - loss, addExp = loss };
-            S2CAirCraftCarrier cv = null;
-            foreach (S2CWarShipFormation f in formations)
-            {
-                cv = cv ?? world.FleetOf(roleId).carriers.Find(a => a.formationId == f.formationId);
-            }
+            S2CAirCraftCarrier cv = Carrier(world, roleId, formations);
             if (cv != null)
             {
                 Carriers.AddExp(world.FleetOf(roleId), cv, loss);
@@ -60,6 +56,93 @@ namespace GameServer
                 side.member.Add(new S2CFightMember { pos = g.gridId, num = g.num, troopId = g.warShipId });
             }
             return side;
+        }
+
+        /// <summary>The carrier of the side's first formation that has one, or null.</summary>
+        static S2CAirCraftCarrier Carrier(World world, long roleId, List<S2CWarShipFormation> formations)
+        {
+            S2CAirCraftCarrier cv = null;
+            foreach (S2CWarShipFormation f in formations)
+            {
+                cv = cv ?? world.FleetOf(roleId).carriers.Find(a => a.formationId == f.formationId);
+            }
+            return cv;
+        }
+
+        /// <summary>
+        /// Each side gets the fight's battle report (group 3; branch 11 when its side won, 12 when it
+        /// lost), with the fight's id for the replay: both sides' commanders and their places (the
+        /// attacker's city, the tile fought for), their carriers (kind, formation, level, experience gained, health) and their ships sent and
+        /// lost by kind.
+        /// </summary>
+        public static void Report(Connection c, long fightId, S2CFightResult fight, List<S2CWarShipFormation> attacking, List<S2CWarShipFormation> defending, PBPoint tile)
+        {
+            S2CFightScript last = fight.script[fight.script.Count - 1];
+            S2CTeam attacker = new S2CTeam { leader = Leader(c.World, fight.attaker, last.attacker, attacking, c.World.cities[fight.attaker.roleId].point) };
+            S2CTeam defender = new S2CTeam { leader = Leader(c.World, fight.defender, last.defender, defending, tile) };
+            foreach (S2CFightLeader mine in new S2CFightLeader[] { attacker.leader, defender.leader })
+            {
+                bool attacked = mine == attacker.leader;
+                S2CFightLeader other = attacked ? defender.leader : attacker.leader;
+                Mail.Arrive(c, new S2CMaillInfo
+                {
+                    id = c.World.nextMailId++,
+                    type = 2,
+                    group = 3,
+                    branch_type = attacked == fight.result.result ? 11 : 12,
+                    time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                    title = string.Empty,
+                    content = string.Empty,
+                    fromer_id = other.roleId,
+                    from = other.name,
+                    from_alliance = other.allanceTag,
+                    from_avatar = string.Empty,
+                    to = mine.name,
+                    to_id = mine.roleId,
+                    reportType = "MailReportBattle",
+                    accessory = new PBMailAccessory { rewards = new PBMailRewards(), fightMail = new PBFightMail { fightId = fightId, attackOrdefen = attacked ? 1 : 0, attacker = attacker, defenser = defender } },
+                });
+            }
+        }
+
+        /// <summary>A side's commander in a battle report: its ships as they began (total) and as many lost as the last round left short.</summary>
+        static S2CFightLeader Leader(World world, S2CFightRole side, List<S2CFightMember> left, List<S2CWarShipFormation> formations, PBPoint at)
+        {
+            Role role = world.roles.Find(r => r.role_id == side.roleId);
+            PBAlliance alliance = world.allianceState.AllianceOf(world, side.roleId);
+            S2CAirCraftCarrier cv = Carrier(world, side.roleId, formations);
+            S2CFightLeader leader = new S2CFightLeader
+            {
+                roleId = side.roleId,
+                name = role.name,
+                allanceTag = alliance == null ? string.Empty : alliance.tag,
+                airCraftId = (int)side.member[0].troopId,
+                formationId = cv == null ? 0 : cv.formationId,
+                level = side.level,
+                exp = side.addExp,
+                currentHp = cv == null ? 0 : cv.currentHp,
+                point = new PBPoint { x = at.x, y = at.y },
+                rewards = new PBRewardList(),
+            };
+            for (int i = 1; i < side.member.Count; i++)
+            {
+                Count(leader.total, (int)side.member[i].troopId, side.member[i].num);
+                Count(leader.lost, (int)side.member[i].troopId, side.member[i].num - left[i - 1].num);
+            }
+            return leader;
+        }
+
+        static void Count(List<PBIntKeyValue> ships, int troop, int n)
+        {
+            PBIntKeyValue kind = ships.Find(k => k.key == troop);
+            if (kind == null)
+            {
+                ships.Add(new PBIntKeyValue { key = troop, value = n });
+            }
+            else
+            {
+                kind.value += n;
+            }
         }
 
         /// <summary>Each grid's share of the side's loss (the rest of the division goes to the first grids).</summary>

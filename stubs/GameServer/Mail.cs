@@ -365,5 +365,19 @@ namespace GameServer
                 accessory = new PBMailAccessory { rewards = new PBMailRewards() },
             };
         }
+
+        /// <summary>A mail that the server writes (a battle report) goes into its role's box; the role, when in the game, gets it and the counts at once.</summary>
+        public static void Arrive(Connection c, S2CMaillInfo mail)
+        {
+            BoxOf(c.World, mail.to_id).Add(mail);
+            foreach (Connection other in c.server.Connections())
+            {
+                if (other.role != null && other.role.role_id == mail.to_id)
+                {
+                    other.Send(mail);
+                    SendCounts(other, new List<long[]>());
+                }
+            }
+        }
     }
 }

@@ -144,7 +144,7 @@ namespace GameServer
         /// <summary>
         /// The march reaches its tile: against a city or a held tile the two sides' ships fight (more
         /// ships win; the winner keeps the difference), the result is kept for the player to see (a tip
-        /// tells of it), and the march turns home over the same time.
+        /// tells of it, a battle report to each side keeps it), and the march turns home over the same time.
         /// </summary>
         static void Arrive(Going g, long now)
         {
@@ -162,6 +162,7 @@ namespace GameServer
                 {
                     fights[fightId] = fight;
                 }
+                Fights.Report(g.c, fightId, fight, new List<S2CWarShipFormation> { g.formation }, defending, g.march.target);
                 g.march.state = Fighting;
                 g.c.Send(new S2CPlayerMarchChange { march = g.march });
                 S2CAirCraftCarrier cv = world.FleetOf(g.roleId).carriers.Find(a => a.formationId == g.formation.formationId);

@@ -5,7 +5,8 @@ using Xunit;
 /// tips about the player's battles off and on as the server answers; a march's battle tip's "go to
 /// see" plays the fight the server kept, round by round, then shows its result, and returns to the city;
 /// the fleet comes home with its lost ships gone. A fleet that meets more ships loses them all and
-/// the result shows the defeat, whose Power up opens the power-up panel (closed, it opens again).
+/// the result shows the defeat, whose Power up opens the power-up panel (closed, it opens again); the
+/// fight's battle report tells of the defeat and its Replay plays the fight again.
 /// </summary>
 [Collection("engine")]
 public class BattleTests
@@ -116,6 +117,23 @@ public class BattleTests
             Assert.True(player.Click(Result + "PowerUpUI(Clone)/CloseBtn"));
             Assert.DoesNotContain("PowerUpUI", player.Screen());
         }
+
+        // The fight left its report among the battle reports, whose Replay plays it again.
+        Assert.True(player.Click(Result + "Return"));
+        player.Wait(3);
+        Assert.True(player.Click(Session.Bar + "Mail"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MailGroupUI(Clone)/Scroll/Grid/RowTemplate(Clone)[2]"));
+        player.Wait(1);
+        Assert.True(player.Click(Session.Center + "MailGroupUI(Clone)/Mails/Grid/MailTemplate(Clone)[1]"));
+        player.Wait(1);
+        screen = player.Screen();
+        Assert.Contains("SubTitle \"VS. (PAV)Commodore Vance\"", screen);
+        Assert.Contains("Lost \"Defeat\"", screen);
+        Assert.Contains("Total \"100\"\n                    Lost \"-100\"", screen);
+        Assert.True(player.Click(Session.Center + "MailInfoWar(Clone)/Buttons/Play"));
+        player.Wait(2);
+        Assert.Contains("Round \"Round 1/3\"", player.Screen());
         player.Stop();
     }
 }
