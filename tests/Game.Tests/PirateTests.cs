@@ -5,7 +5,7 @@ using Xunit;
 /// Job 24, pirates: the world map's find-pirate button lists the fleet slots with the pirate each
 /// hunts (as the server sends them on entering the world); from base level 8 holding a slot opens
 /// the picker, where a pirate kind and level are chosen, and the server answers with the nearest
-/// base of that pirate.
+/// base of that pirate; every level offered has its pirate.
 /// </summary>
 [Collection("engine")]
 public class PirateTests : IDisposable
@@ -55,16 +55,20 @@ public class PirateTests : IDisposable
         // The slots hunt the pirates the server keeps for the Admiral.
         Assert.Equal("Corsair reef", Label(Find + "PirateFindItem(Clone)[2]/Title"));
         Assert.Equal("Lv.10", Label(Find + "PirateFindItem(Clone)[4]/Lv"));
-        Assert.True(player.Click(Find + "PirateFindItem(Clone)[1]"));
-        player.Wait(1);
-        Assert.Equal("Fleet 1", Label(Edit + "Title"));
-        Assert.Equal("Black Flag Raiders", Label(Edit + "Left/Table/Kind1/Label"));
-        Assert.True(player.Click(Edit + "Right/Table/RightobjLV3"));
-        player.Wait(1);
-        Assert.True(player.Click(Edit + "OkBtn"));
-        player.Wait(1);
-        Assert.Equal("Lv.3", Label(Find + "PirateFindItem(Clone)[1]/Lv"));
-        Assert.Equal("Raider cove", Label(Find + "PirateFindItem(Clone)[1]/Title"));
+        // Every level offered has its pirate.
+        for (int level = 2; level <= 3; level++)
+        {
+            Assert.True(player.Click(Find + "PirateFindItem(Clone)[1]"));
+            player.Wait(1);
+            Assert.Equal("Fleet 1", Label(Edit + "Title"));
+            Assert.Equal("Black Flag Raiders", Label(Edit + "Left/Table/Kind1/Label"));
+            Assert.True(player.Click(Edit + "Right/Table/RightobjLV" + level));
+            player.Wait(1);
+            Assert.True(player.Click(Edit + "OkBtn"));
+            player.Wait(1);
+            Assert.Equal("Lv." + level, Label(Find + "PirateFindItem(Clone)[1]/Lv"));
+            Assert.Equal("Raider cove", Label(Find + "PirateFindItem(Clone)[1]/Title"));
+        }
         Assert.Equal("Distance:10", Label(Find + "PirateFindItem(Clone)[1]/Dis"));
         Assert.Equal("Corsair reef", Label(Find + "PirateFindItem(Clone)[2]/Title"));
         // The picker opens again for another slot, and Cancel closes it.
