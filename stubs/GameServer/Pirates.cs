@@ -72,7 +72,7 @@ namespace GameServer
                     if (b[0] == c.role.server_id)
                     {
                         PBPoint tile = new PBPoint { x = b[1], y = b[2] };
-                        c.Send(new S2CPirate { type = 0, origin = tile, targe = tile, level = (b[3] - 1) % 21 + 1, num = (b[3] - 1) / 21 });
+                        c.Send(new S2CPirate { type = 0, origin = tile, targe = tile, level = Level(b[3]), num = (b[3] - 1) / 21 });
                     }
                 }
                 SendWanted(c);
@@ -97,6 +97,12 @@ namespace GameServer
                 }
                 c.Send(new S2CPirateWanted { formation_id = slot, pirate_id = pirateId, point = pirates.Nearest(c.role.server_id, city, pirateId) });
             }
+        }
+
+        /// <summary>The level (1 to 21) of a pirate id.</summary>
+        public static int Level(int pirateId)
+        {
+            return (pirateId - 1) % 21 + 1;
         }
 
         PBPoint Nearest(int serverId, PBPoint from, int pirateId)

@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: the world map's tiles (cities from the roles' points, resource tiles from world.txt).
+// Stand-in for the game's login and game server: the world map's tiles (cities from the roles' points, resource tiles and pirate bases from world.txt).
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -33,7 +33,7 @@ namespace GameServer
             resources.Add(new KeyValuePair<int, PBRss>(int.Parse(f[1]), rss));
         }
 
-        /// <summary>What stands on the tile (x, y) of the server now: a role's city, a resource tile, or null.</summary>
+        /// <summary>What stands on the tile (x, y) of the server now: a role's city, a resource tile, a pirate base (type 11, MapType.Pirate), or null.</summary>
         public PBRss At(World world, int serverId, int x, int y)
         {
             foreach (Role role in world.roles)
@@ -62,6 +62,13 @@ namespace GameServer
                         Owner(world, rss, owner);
                     }
                     return rss;
+                }
+            }
+            foreach (int[] b in world.pirates.bases)
+            {
+                if (b[0] == serverId && b[1] == x && b[2] == y)
+                {
+                    return new PBRss { point = new PBPoint { x = x, y = y }, type = 11, level = Pirates.Level(b[3]) };
                 }
             }
             return null;

@@ -5,7 +5,7 @@ using Xunit;
 /// Job 24, pirates: the world map's find-pirate button lists the fleet slots with the pirate each
 /// hunts (as the server sends them on entering the world); from base level 8 holding a slot opens
 /// the picker, where a pirate kind and level are chosen, and the server answers with the nearest
-/// base of that pirate; every level offered has its pirate.
+/// base of that pirate (every level offered has its pirate), which stands on the map as a tile of its own.
 /// </summary>
 [Collection("engine")]
 public class PirateTests : IDisposable
@@ -71,6 +71,15 @@ public class PirateTests : IDisposable
         }
         Assert.Equal("Distance:10", Label(Find + "PirateFindItem(Clone)[1]/Dis"));
         Assert.Equal("Corsair reef", Label(Find + "PirateFindItem(Clone)[2]/Title"));
+        // Go centres the map on that base, which stands on its tile with its level.
+        Assert.True(player.Click(Find + "PirateFindItem(Clone)[1]/GoBtn"));
+        player.Wait(2);
+        Assert.Equal("Lv.3", Label("UIRoot/Camera/WorldUIMain/WorldScene/Lands/Land_131_90/Name"));
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/WorldScene/Lands/Land_131_90"));
+        player.Wait(2);
+        Assert.DoesNotContain("Label \"Relocate\"", player.Screen());
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Top/TopWorldUI/FindPirate"));
+        player.Wait(1);
         // The picker opens again for another slot, and Cancel closes it.
         Assert.True(player.Click(Find + "PirateFindItem(Clone)[2]"));
         player.Wait(1);
