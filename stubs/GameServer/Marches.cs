@@ -10,6 +10,8 @@ namespace GameServer
     {
         /// <summary>The Text id of a march of a formation that is not free to go.</summary>
         public const int FormationBusy = -120015;
+        /// <summary>The Text id of a recall of a march that is on its way home already.</summary>
+        const int HomeBound = -127021;
         /// <summary>Map tiles a march goes in a second: a 120-knot carrier at the client's knots-to-tiles
         /// factor (GameConfig 17, 0.004).</summary>
         const float Speed = 0.48f;
@@ -142,7 +144,7 @@ namespace GameServer
         /// <summary>
         /// The march reaches its tile: against a city or a held tile the two sides' ships fight (more
         /// ships win; the winner keeps the difference), the result is kept for the player to see (a tip
-        /// tells of it), and the march turns home over the same time.
+        /// tells of it, a battle report to each side keeps it), and the march turns home over the same time.
         /// </summary>
         static void Arrive(Going g, long now)
         {
@@ -160,6 +162,7 @@ namespace GameServer
                 {
                     fights[fightId] = fight;
                 }
+                Fights.Report(g.c, fightId, fight, new List<S2CWarShipFormation> { g.formation }, defending, g.march.target);
                 g.march.state = Fighting;
                 g.c.Send(new S2CPlayerMarchChange { march = g.march });
                 S2CAirCraftCarrier cv = world.FleetOf(g.roleId).carriers.Find(a => a.formationId == g.formation.formationId);
@@ -239,13 +242,18 @@ namespace GameServer
         /// <summary>
         /// Calls a march home with a recall item (bought with gold when none is held): a gathering
         /// march as GoHome does; one on its way out turns back where it is (the tile x, y) and is home
-        /// after as long as it has been out.
+        /// after as long as it has been out; one on its way home already is refused.
         /// </summary>
         public static void Recall(Connection c, C2SRecall msg)
         {
             Going g = Of(c, msg.march_id);
-            if (g == null || (g.march.state != Running && g.march.state != Collecting))
+            if (g == null)
             {
+                return;
+            }
+            if (g.march.state != Running && g.march.state != Collecting)
+            {
+                c.Send(new S2CError { text_id = HomeBound });
                 return;
             }
             int refused = Items.UseOne(c, c.World.CityOf(c.role), RecallItem);
