@@ -350,6 +350,7 @@ public class BufferBtnState : MonoBehaviour {
     {
         // Passes the march time stamp on, so the list can compute the same elapsed offset.
         GameObject go = WorldUIMain.Instance.OpenWindows("Prefabs/BufferUI/BufferUI", false);
+        if (go == null) return;
         BufferUI buff = go.GetComponent<BufferUI>();
         buff.PriOldTime = PriOldTime;
         AudioClip _ShowMusicList = GameAssetCache.LoadAudioClip("Musics/gnmusic/fsmail", false, true, true);

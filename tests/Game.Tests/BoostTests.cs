@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 8, boosts: the boost button on the city's top bar opens the boosts window with the time left
 /// of each boost that is on; a boost row's item, used through the count picker, turns its boost on;
-/// the pirate hunt row lists its item too.
+/// the pirate hunt row lists its item too; a tap on the boost button while the window is open leaves
+/// it open, and it closes and opens again.
 /// </summary>
 [Collection("engine")]
 public class BoostTests : IDisposable
@@ -22,8 +23,10 @@ public class BoostTests : IDisposable
         const string rows = Session.Center + "BufferUI(Clone)/Scroll/Table/";
         const string items = Session.Center + "ItemCommon(Clone)/Scroll/Table/";
         const string picker = Session.Center + "ItemUseMoreUI(Clone)/";
-        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Buff"));
+        const string buff = "UIRoot/Camera/WorldUIMain/Top/TopCityUI/Buff";
+        Assert.True(player.Click(buff));
         player.Wait(1);
+        player.Tap(buff); // while the window is open
         Assert.Equal("Time left:1h 29m", player.Find(rows + "Item101(Clone)/Bar/Label").GetComponent<UILabel>().text);
         Assert.Null(player.Find(rows + "Item100(Clone)/Bar"));
         Assert.True(player.Click(rows + "Item102(Clone)"));
@@ -42,5 +45,10 @@ public class BoostTests : IDisposable
         player.Wait(1);
         Assert.Matches("^Time left:(23h 59m|1d 0h)$", player.Find(rows + "Item100(Clone)/Bar/Label").GetComponent<UILabel>().text); // 24 hours from the server's clock, read on the client's
         Assert.Equal("1", player.Find(items + "ItemList30001/Num").GetComponent<UILabel>().text);
+        player.Tap(Session.Center + "ItemCommon(Clone)/CloseBtn");
+        player.Tap(Session.Center + "BufferUI(Clone)/CloseBtn");
+        Assert.Null(player.Find(rows + "Item100(Clone)"));
+        player.Tap(buff);
+        Assert.NotNull(player.Find(rows + "Item100(Clone)"));
     }
 }
