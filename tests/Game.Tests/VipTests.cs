@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>
 /// Job 15, VIP: the top bar's VIP badge opens the VIP window with the player's tier, points and
 /// VIP time from the server, and the privileges of the centred tier; the arrows show the detail of
-/// the next tier and stop at the lowest one.
+/// the next tier and stop at the lowest one; Get points and Activate list their items.
 /// </summary>
 [Collection("engine")]
 public class VipTests : IDisposable
@@ -48,5 +48,11 @@ public class VipTests : IDisposable
         Assert.True(player.Click(Window + "Left"));
         player.Wait(2);
         Assert.Equal("5m 0s", Text(Detail + "Line01/Value"));
+
+        player.Tap(Window + "Points/AddBtn");
+        Assert.Equal("Production Boost", Text(Session.Center + "ItemCommon(Clone)/Scroll/Table/ItemList30001/Name"));
+        player.Tap(Session.Center + "ItemCommon(Clone)/CloseBtn");
+        player.Tap(Window + "Active/Btn");
+        Assert.Equal("1-Hour Speed-Up", Text(Session.Center + "ItemCommon(Clone)/Scroll/Table/ItemList20002/Name"));
     }
 }
