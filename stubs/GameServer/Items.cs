@@ -91,8 +91,8 @@ namespace GameServer
 
         /// <summary>
         /// Takes num of the item from the bag and gives their effect: a resource item (101 gold, 102
-        /// uranium, 103 electricity, 104 oil) adds its count to the resource, a boost item (301) turns
-        /// on its boost (Arg2) at its count (Arg3) for Arg1 seconds each, added to what is left of
+        /// uranium, 103 electricity, 104 oil) adds its count to the resource, a boost item (301, or 401 the
+        /// base's shield) turns on its boost (Arg2) at its count (Arg3) for Arg1 seconds each, added to what is left of
         /// the same boost, a speed-up item (201) speeds the building queue that ends first up by
         /// Arg1 seconds each, a builder item (603) keeps the second builder Arg1 seconds longer.
         /// Then the new count, the role's amounts and the boosts with their totals go to the client.
@@ -126,6 +126,7 @@ namespace GameServer
                     city.oil += num;
                     break;
                 case 301:
+                case 401:
                     AddBoost(city, item.arg2, item.arg3, (long)item.arg1 * num);
                     boost = true;
                     break;

@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>
 /// Job 7, the bag: the Items tab lists the player's items from the server by tab; an item used
 /// gives what it holds and leaves the bag, an item bought costs the gold its store row shows, and a
-/// purchase beyond the player's gold is refused.
+/// purchase beyond the player's gold is refused; the truce shield used puts its shield on the base.
 /// </summary>
 [Collection("engine")]
 public class ItemTests : IDisposable
@@ -70,5 +70,13 @@ public class ItemTests : IDisposable
         Assert.Contains("\"Not enough gold.\"", player.Screen());
         Assert.Equal("320", player.Find(Top + "Gold/Value").GetComponent<UILabel>().text);
         Assert.Equal("1", player.Find(Bag + "Scroll/Table/Item031/Item1/Num").GetComponent<UILabel>().text);
+
+        // The truce shield bought, used from My Items, shields the base for its 8 hours.
+        player.Tap(Bag + "Switch/MyItemsBtn");
+        player.Tap(Bag + "Tabs/Tab4");
+        player.Tap(Bag + "Scroll/Table/Item031/Item1");
+        player.Tap(Bag + "Title/CloseBtn");
+        player.Tap(Top + "Buff");
+        Assert.Matches("^Time left:(7h 59m|8h 0m)$", player.Find(Session.Center + "BufferUI(Clone)/Scroll/Table/Item103(Clone)/Bar/Label").GetComponent<UILabel>().text);
     }
 }
