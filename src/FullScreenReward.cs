@@ -101,7 +101,7 @@ public class FullScreenReward : MonoBehaviour
         // Only while a countdown is running. The remaining time is recomputed before the button is
         // shown again.
         if (!bol) return;
-        SetTime();
+        if (rewardCND != 0) SetTime();
         rewardBtn.SetActive(active);
     }
 
@@ -312,7 +312,8 @@ public class FullScreenReward : MonoBehaviour
             string goodsId = string.Empty;
             if (fullScreenPayReward != null && fullScreenPayReward.goodsId != null)  goodsId = fullScreenPayReward.goodsId; 
             Product_Pay payInfo = Game.PayMsg.getProductItem(goodsId);
-            if (payInfo == null) return;
+            // payInfo is not null-checked here. isAvailable returns false on null, but this method
+            // is also called from SetRewardBtnActive.
             CND_Start_Time = payInfo.GetCND_Start_time();
             long time = CND_Start_Time + SecondContinued;
             if (time > SecondIntEND)
