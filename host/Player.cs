@@ -28,6 +28,7 @@ public class Player
         // A new start holds no session of an earlier start in this process (the tests start many).
         Singleton<Game>.Instance.ClearLocalData_bw();
         World.Instance = new World();
+        SdkforWin.isPoped = false;
         if (withServer)
         {
             player.server = GameServer.Server.Start(0);

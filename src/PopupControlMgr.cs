@@ -46,12 +46,28 @@ public class PopupControlMgr
     }
 
     /// <summary>
-    /// The player closed the window that opened by itself: it is no longer on screen. True when
-    /// no other window waits, so the caller may go on to the window the player asked for.
+    /// The player closed the window that opened by itself: it is no longer on screen, and the
+    /// oldest waiting window of the first kind shows and leaves the queue (4: the pay offer's
+    /// full-screen window). True when no other window waits, so the caller may go on to the
+    /// window the player asked for.
     /// </summary>
     public bool IsGoOn()
     {
         NowOpen = false;
+        foreach (KeyValuePair<int, List<object[]>> waiting in PopupDic)
+        {
+            object[] info = waiting.Value[0];
+            waiting.Value.RemoveAt(0);
+            if (waiting.Value.Count == 0)
+            {
+                PopupDic.Remove(waiting.Key);
+            }
+            if (waiting.Key == 4)
+            {
+                WorldUIMain.Instance.OpenCommonUIPanel("Prefabs/Pay/PayPopupPayUIFullScreen", 0).GetComponent<FullScreenPop>().InitData((int)info[1]);
+            }
+            break;
+        }
         return PopupDic.Count == 0;
     }
 

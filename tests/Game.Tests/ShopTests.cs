@@ -5,7 +5,8 @@ using Xunit;
 /// Job 14, shop: the top bar's gold opens the store with the server's offers whose products the
 /// payment SDK reports and the gold packs of the Pay table; a purchase goes to the server and on to
 /// billing, which stays unpaid: no gold is added. The city's full-screen offer button shows the
-/// server's offer, whose purchase stays unpaid too.
+/// server's offer, whose purchase stays unpaid too; it hides on the world map, and the offer that
+/// waits since login shows once the carrier's level-up box is left for its skills.
 /// </summary>
 [Collection("engine")]
 public class ShopTests : IDisposable
@@ -78,5 +79,19 @@ public class ShopTests : IDisposable
         screen = player.Screen();
         Assert.Contains(Unpaid, screen);
         Assert.Contains("Value \"820\"", screen);
+    }
+
+    [Fact]
+    public void TheOfferWaitingSinceLoginShowsUnderTheCarriersSkills()
+    {
+        const string offer = Session.Center + "PayPopupPayUIFullScreen(Clone)";
+        BattleTests.Attack(player, "Land_310_189");
+        player.Wait(1);
+        Assert.Null(player.Find("UIRoot/Camera/WorldUIMain/PayColumn/FullScreenOffer/Btn"));
+        player.Tap(Session.Center + "HeroLevelUpBox(Clone)/SkillBtn");
+        Assert.NotNull(player.Find(offer));
+        player.Tap(Session.Center + "CVSkillPanel(Clone)/Close");
+        Assert.Null(player.Find(Session.Center + "CVSkillPanel(Clone)"));
+        Assert.Equal("Battle fleet pack", player.Find(offer + "/Title").GetComponent<UILabel>().text);
     }
 }
