@@ -5,7 +5,8 @@ using Xunit;
 /// Job 18, aircraft: Captain Reed opens his aircraft factory (lot 13), claims the plane it made into the
 /// hangar, lists its planes by type, opens a plane, levels it up with materials and starts raising its
 /// quality; a level-up without the materials is refused by the window, which sends the player to where
-/// materials come from; a plane put on a carrier's deck is listed once, as the carrier's.
+/// materials come from; a plane put on a carrier's deck is listed once, as the carrier's. The idle-queue
+/// panel's "Make planes" and the factory's text button open the factory on its parts and parts shop.
 /// </summary>
 [Collection("engine")]
 public class AircraftTests : IDisposable
@@ -71,6 +72,25 @@ public class AircraftTests : IDisposable
         Assert.DoesNotContain("AirInfoUI(Clone)", raising);
         int wildcat = raising.IndexOf("Index001");
         Assert.Contains("Effect", raising.Substring(wildcat, raising.IndexOf("Right", wildcat) - wildcat));
+    }
+
+    [Fact]
+    public void TheQueuePanelAndTheTextButtonOpenTheFactorysPartsAndItsShop()
+    {
+        const string Window = Session.Center + "FactoryUI(Clone)/";
+        const string State = "UIRoot/Camera/WorldUIMain/CityScene/Building13/CityBuildingText(Clone)/State";
+        player.Tap("UIRoot/Camera/WorldUIMain/Queuetime/City/Making");
+        player.Tap("UIRoot/Camera/WorldUIMain/Queuetime/City/MakingPanel/Table/A0003/Free/Btn", 2);
+        Assert.Equal("2", player.Find(Window + "Chips/Grid/AirChipItemList(Clone)/Num").GetComponent<UILabel>().text);
+        Assert.Contains("Name \"Wildcat Parts\"", player.Screen());
+        player.Tap(Window + "Tabs/Shop");
+        Assert.Equal("Avenger Parts", player.Find(Window + "Shop/Grid/AirChipItemList(Clone)[3]/Name").GetComponent<UILabel>().text);
+        player.Tap(Window + "CommonUITitle(Clone)/Close");
+        Assert.Null(player.Find(Window + "Tabs"));
+        // The factory's text button first claims the plane made, then opens the window on its parts.
+        player.Tap(State, 2);
+        player.Tap(State, 2);
+        Assert.NotNull(player.Find(Window + "Chips/Grid/AirChipItemList(Clone)"));
     }
 
     [Fact]
