@@ -105,8 +105,8 @@ public class DockChooseShip : MonoBehaviour
         {
             if (item.ShipID != id)
             {
-                // Rows already at 0 are skipped. Setting the slider fires SliderChanged on that
-                // row, and skipping avoids a needless redraw.
+                // Rows already at 0 are skipped. Setting the slider fires no SliderChanged on that
+                // row while this row's runs, so its count and labels are set here.
                 if (item.NumSlider.value != 0)
                 {
                     item.NumSlider.value = 0;

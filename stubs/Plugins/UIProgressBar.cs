@@ -8,6 +8,15 @@ public class UIProgressBar : MonoBehaviour
 
     [SerializeField] float mValue = 1f;
 
+    /// <summary>The bar whose onChange runs; a change that it makes to another bar runs none.</summary>
+    static UIProgressBar current;
+
+    /// <summary>Runs onChange once as the bar starts, so that its listeners show the first value.</summary>
+    void Start()
+    {
+        Notify();
+    }
+
     /// <summary>The fill, kept within 0..1; a change runs onChange.</summary>
     public float value
     {
@@ -20,7 +29,24 @@ public class UIProgressBar : MonoBehaviour
                 return;
             }
             mValue = v;
+            Notify();
+        }
+    }
+
+    void Notify()
+    {
+        if (current != null)
+        {
+            return;
+        }
+        current = this;
+        try
+        {
             EventDelegate.Execute(onChange);
+        }
+        finally
+        {
+            current = null;
         }
     }
 }

@@ -39,10 +39,15 @@ public class FleetTests : IDisposable
         Assert.True(player.Click(Window + "Slots/Slot6"));
         player.Wait(1);
         const string row = Session.Center + "DockChooseShip(Clone)/Scroll/Table/DockChooseShipList(Clone)[1]/";
+        const string other = Session.Center + "DockChooseShip(Clone)/Scroll/Table/DockChooseShipList(Clone)[3]/";
         Assert.Contains("Name \"Battleship II\"", player.Screen());
+        Assert.Equal("+300", player.Find(row + "Free").GetComponent<UILabel>().text);
+        // Ships added to one row take those of another row back.
+        player.Click(other + "Add");
         player.Click(row + "Add");
         player.Click(row + "Add");
         player.Click(row + "Add");
+        Assert.Equal("0", player.Find(other + "Chosen").GetComponent<UILabel>().text);
         Assert.True(player.Click(row + "Ok"));
         player.Wait(1);
         Assert.Contains("Num \"3/140\"", player.Screen());
