@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using net_pb;
 using UnityEngine;
 
@@ -151,20 +152,25 @@ public class CVMgr
     }
 
     /// <summary>
-    /// Takes a carrier that the server changed (replaced by produceId, or added); a carrier whose
-    /// level rose opens the level-up box with the carrier before and after.
+    /// Takes a carrier that the server changed (copied into the one held of its produceId, which
+    /// the windows keep, or added); a carrier whose level rose opens the level-up box with a copy
+    /// of the carrier before and the carrier after.
     /// </summary>
     public void UpdateCV(S2CAirCraftCarrier info)
     {
         IsDeleteCV = false;
-        int i = CVInfoList.FindIndex(cv => cv.produceId == info.produceId);
-        if (i >= 0)
+        S2CAirCraftCarrier held = GetCV(info.produceId);
+        if (held != null)
         {
-            S2CAirCraftCarrier old = CVInfoList[i];
-            CVInfoList[i] = info;
-            if (info.level > old.level)
+            S2CAirCraftCarrier old = new S2CAirCraftCarrier();
+            foreach (FieldInfo field in typeof(S2CAirCraftCarrier).GetFields())
             {
-                HeroLevelUpBox.OpenHeroLevelBox(old, info);
+                field.SetValue(old, field.GetValue(held));
+                field.SetValue(held, field.GetValue(info));
+            }
+            if (held.level > old.level)
+            {
+                HeroLevelUpBox.OpenHeroLevelBox(old, held);
             }
         }
         else

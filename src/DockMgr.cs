@@ -225,11 +225,11 @@ public class DockMgr
     }
 
     /// <summary>
-    /// Writes the state of a formation (or of the carrier in it) on the label, from the
-    /// translation "FormationState_" + state; 3 is damaged.
+    /// Writes the state of a formation on the label, from the translation "FormationState_" +
+    /// state; formation 0 stands for a carrier, whose state the carriers' list words; 3 is damaged.
     /// </summary>
     public void GetState(int state, int formationId, UILabel label)
     {
-        label.text = ExlDataMgr.GetTranslation("FormationState_" + state);
+        label.text = formationId == 0 ? Game.CVMgr.GetStateLabelText(state) : ExlDataMgr.GetTranslation("FormationState_" + state);
     }
 }

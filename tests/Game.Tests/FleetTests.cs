@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>
 /// Job 19, the fleet: the dock lists the formations with their carriers; a formation's window
 /// fills its slots from the barracks (auto fill, the ship picker), changes its carrier and takes the
-/// base's guard, each through the server.
+/// base's guard, each through the server; the window shows a carrier saved at once.
 /// </summary>
 [Collection("engine")]
 public class FleetTests : IDisposable
@@ -76,14 +76,23 @@ public class FleetTests : IDisposable
         player.Wait(2);
         Assert.True(player.Click(Window + "Arrows/Right"));
         player.Wait(2);
+        Assert.Equal("Free", player.Find(Window + "Carriers/Grid/ACList002/State").GetComponent<UILabel>().text);
         Assert.True(player.Click(Window + "Ok"));
         player.Wait(1);
+        Assert.Equal("In port", player.Find(Window + "Carriers/Grid/ACList002/State").GetComponent<UILabel>().text);
+        Assert.Equal("OK", player.Find(Window + "Ok/Label").GetComponent<UILabel>().text);
+        Assert.True(player.Find(Window + "Auto").GetComponent<UIButton>().isEnabled);
         Assert.True(player.Click(Window + "ChangeState"));
         player.Wait(1);
         Assert.Equal("Formation 4 guards the base", player.Find(Window + "Alert/Title").GetComponent<UILabel>().text);
         const string rows = Session.Center + "Building_2(Clone)/Formations/Grid/";
         Assert.NotNull(player.Find(rows + "Formation4/Alert"));
         Assert.Null(player.Find(rows + "Formation3/Alert"));
+        // Saved, the window closes without asking and opens again.
+        player.Tap(Window + "Close");
+        Assert.Null(player.Find(Window + "Close"));
+        player.Tap(rows + "Formation4/FormationListBtn4", 2);
+        Assert.NotNull(player.Find(Window + "Close"));
     }
 
     [Fact]
