@@ -65,7 +65,7 @@ public class QueueTimeCPanel : MonoBehaviour
     private void SetState(int index, S2CWarShipFormation formation)
     {
         if (StateLabs == null || index >= StateLabs.Length || StateLabs[index] == null) return;
-        StateLabs[index].text = string.Format(ExlDataMgr.GetText(6052), formation.formationId);
+        Game.DockMgr.GetState(formation.state, formation.formationId, StateLabs[index]);
     }
 
     /// <summary>

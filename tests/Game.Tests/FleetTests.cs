@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 19, the fleet: the dock lists the formations with their carriers; a formation's window
 /// fills its slots from the barracks (auto fill, the ship picker), changes its carrier and takes the
-/// base's guard, each through the server; the window shows a carrier saved at once.
+/// base's guard, each through the server; the window shows a carrier saved at once. The queue column names
+/// each fleet, and its panel says what the fleet does.
 /// </summary>
 [Collection("engine")]
 public class FleetTests : IDisposable
@@ -93,6 +94,17 @@ public class FleetTests : IDisposable
         Assert.Null(player.Find(Window + "Close"));
         player.Tap(rows + "Formation4/FormationListBtn4", 2);
         Assert.NotNull(player.Find(Window + "Close"));
+    }
+
+    [Fact]
+    public void TheQueueColumnNamesEachFleetAndItsPanelSaysWhatTheFleetDoes()
+    {
+        const string Column = "UIRoot/Camera/WorldUIMain/Queuetime/Battle/";
+        Assert.Equal("Fleet 2", player.Find(Column + "Buttons/Fleet2/Name").GetComponent<UILabel>().text);
+        player.Tap(Column + "Buttons/Fleet3");
+        Assert.Equal("In port", player.Find(Column + "Panels/Panel3/State").GetComponent<UILabel>().text);
+        player.Tap(Column + "Buttons/Fleet2");
+        Assert.Equal("In a rally", player.Find(Column + "Panels/Panel2/State").GetComponent<UILabel>().text);
     }
 
     [Fact]
