@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 19, the fleet: the dock lists the formations with their carriers; a formation's window
 /// fills its slots from the barracks (auto fill, the ship picker), changes its carrier and takes the
-/// base's guard, each through the server.
+/// base's guard, each through the server; the window shows a carrier saved at once. The queue column names
+/// each fleet, and its panel says what the fleet does.
 /// </summary>
 [Collection("engine")]
 public class FleetTests : IDisposable
@@ -39,10 +40,15 @@ public class FleetTests : IDisposable
         Assert.True(player.Click(Window + "Slots/Slot6"));
         player.Wait(1);
         const string row = Session.Center + "DockChooseShip(Clone)/Scroll/Table/DockChooseShipList(Clone)[1]/";
+        const string other = Session.Center + "DockChooseShip(Clone)/Scroll/Table/DockChooseShipList(Clone)[3]/";
         Assert.Contains("Name \"Battleship II\"", player.Screen());
+        Assert.Equal("+300", player.Find(row + "Free").GetComponent<UILabel>().text);
+        // Ships added to one row take those of another row back.
+        player.Click(other + "Add");
         player.Click(row + "Add");
         player.Click(row + "Add");
         player.Click(row + "Add");
+        Assert.Equal("0", player.Find(other + "Chosen").GetComponent<UILabel>().text);
         Assert.True(player.Click(row + "Ok"));
         player.Wait(1);
         Assert.Contains("Num \"3/140\"", player.Screen());
@@ -71,14 +77,34 @@ public class FleetTests : IDisposable
         player.Wait(2);
         Assert.True(player.Click(Window + "Arrows/Right"));
         player.Wait(2);
+        Assert.Equal("Free", player.Find(Window + "Carriers/Grid/ACList002/State").GetComponent<UILabel>().text);
         Assert.True(player.Click(Window + "Ok"));
         player.Wait(1);
+        Assert.Equal("In port", player.Find(Window + "Carriers/Grid/ACList002/State").GetComponent<UILabel>().text);
+        Assert.Equal("OK", player.Find(Window + "Ok/Label").GetComponent<UILabel>().text);
+        Assert.True(player.Find(Window + "Auto").GetComponent<UIButton>().isEnabled);
         Assert.True(player.Click(Window + "ChangeState"));
         player.Wait(1);
         Assert.Equal("Formation 4 guards the base", player.Find(Window + "Alert/Title").GetComponent<UILabel>().text);
         const string rows = Session.Center + "Building_2(Clone)/Formations/Grid/";
         Assert.NotNull(player.Find(rows + "Formation4/Alert"));
         Assert.Null(player.Find(rows + "Formation3/Alert"));
+        // Saved, the window closes without asking and opens again.
+        player.Tap(Window + "Close");
+        Assert.Null(player.Find(Window + "Close"));
+        player.Tap(rows + "Formation4/FormationListBtn4", 2);
+        Assert.NotNull(player.Find(Window + "Close"));
+    }
+
+    [Fact]
+    public void TheQueueColumnNamesEachFleetAndItsPanelSaysWhatTheFleetDoes()
+    {
+        const string Column = "UIRoot/Camera/WorldUIMain/Queuetime/Battle/";
+        Assert.Equal("Fleet 2", player.Find(Column + "Buttons/Fleet2/Name").GetComponent<UILabel>().text);
+        player.Tap(Column + "Buttons/Fleet3");
+        Assert.Equal("In port", player.Find(Column + "Panels/Panel3/State").GetComponent<UILabel>().text);
+        player.Tap(Column + "Buttons/Fleet2");
+        Assert.Equal("In a rally", player.Find(Column + "Panels/Panel2/State").GetComponent<UILabel>().text);
     }
 
     [Fact]
