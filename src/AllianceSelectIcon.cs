@@ -52,11 +52,16 @@ public class AllianceSelectIcon : MonoBehaviour
     }
 
     /// <summary>
-    /// The OK button: hands the symbol picked to the window that opened the picker.
+    /// The OK button: hands the symbol picked to the window that opened the picker. No request
+    /// changes the symbol of an alliance, so in mode 1 it only closes the picker.
     /// </summary>
     public void ClickOK()
     {
-        if (Opener != null && IconName != string.Empty)
+        if (Mode == 1)
+        {
+            WorldUIMain.Instance.CloseWindows(gameObject);
+        }
+        else if (Opener != null && IconName != string.Empty)
         {
             Opener.SendMessage("AcceptIcon", IconName, SendMessageOptions.DontRequireReceiver);
         }
