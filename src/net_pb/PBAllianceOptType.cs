@@ -4,7 +4,7 @@
 /// </summary>
 public enum PBAllianceOptType
 {
-    ALLIANCE_OPT_INVITE = 3,
+    ALLIANCE_OPT_INVITE = 2,
     ALLIANCEOPT_ACCEPT = 4,
     ALLIANCEOPT_REJECT = 5,
     ALLIANCE_OPT_UP_RANK = 6,

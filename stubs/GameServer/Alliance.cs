@@ -15,6 +15,7 @@ namespace GameServer
         public const int ErrorLoyalty = 1503;        // not enough alliance points
         public const int ErrorNotSold = 1504;        // the store does not sell it
         public const int ErrorName = -120000;        // a name or tag that its pattern refuses
+        public const int ErrorRefused = -11126;      // a member's operation that the ranks do not allow
 
         const int RankMember = 1;
         const int RankOfficer = 4;
@@ -126,12 +127,19 @@ namespace GameServer
         /// <summary>
         /// A player outside an alliance on one of the alliances of its Applications page: a sent
         /// application (OPT_CHECKAPPLY) is withdrawn, and the answer is the applications left; an
-        /// invitation's answer (OPT_DENYINVITE) finds none, as the world keeps no invitations.
+        /// invitation (OPT_DENYINVITE) is taken (arg "1": the player joins) or refused, and the
+        /// answer is the invitations left.
         /// </summary>
         public static void NoPlayerOpt(Connection c, C2SAllianceNoPlayerOpt msg)
         {
             if (msg.opt_type != (int)PBAllianceNoPlayerOptType.OPT_CHECKAPPLY)
             {
+                PBAlliance a = c.World.alliances.Find(x => x.id == msg.alliance_id);
+                if (c.role != null && AllianceState.ListOf(c.World.allianceState.invitations, msg.alliance_id).Remove(c.role.role_id) && msg.arg == "1" && a != null)
+                {
+                    AddMember(c.World, a, c.role.role_id, c.role.name, PowerOf(c.World, c.role));
+                    SendOwn(c, a);
+                }
                 InvitedMyApplyList(c, null);
                 return;
             }
@@ -142,10 +150,22 @@ namespace GameServer
             MyApplyList(c, null);
         }
 
-        /// <summary>The alliances that invited the player (type 2): the world keeps no invitations, so none.</summary>
+        /// <summary>The alliances that invited the player (type 2).</summary>
         public static void InvitedMyApplyList(Connection c, C2SAllianceGetInvitedMyApplyList msg)
         {
-            c.Send(new S2CAllianceMyApplyList { type = 2 });
+            S2CAllianceMyApplyList answer = new S2CAllianceMyApplyList { type = 2 };
+            if (c.role != null)
+            {
+                foreach (KeyValuePair<long, List<long>> invited in c.World.allianceState.invitations)
+                {
+                    PBAlliance a = c.World.alliances.Find(x => x.id == invited.Key);
+                    if (a != null && invited.Value.Contains(c.role.role_id))
+                    {
+                        answer.alliances.Add(a);
+                    }
+                }
+            }
+            c.Send(answer);
         }
 
         /// <summary>
@@ -233,7 +253,7 @@ namespace GameServer
             return power == null ? 0 : power.data;
         }
 
-        /// <summary>A new member of the lowest rank; its applications to other alliances are dropped.</summary>
+        /// <summary>A new member of the lowest rank; its applications to other alliances and its invitations are dropped.</summary>
         static void AddMember(World world, PBAlliance a, long roleId, string name, long power)
         {
             a.members.Add(new PBAllianceMember { role_id = roleId, role_name = name, rank = RankMember, power = power });
@@ -242,6 +262,10 @@ namespace GameServer
             foreach (List<PBPlayerInfo> waiting in world.allianceState.applications.Values)
             {
                 waiting.RemoveAll(p => p.role_id == roleId);
+            }
+            foreach (List<long> invited in world.allianceState.invitations.Values)
+            {
+                invited.Remove(roleId);
             }
         }
 
@@ -285,10 +309,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// What a member does in the alliance. Officers (rank 4) and the leader answer applications,
-        /// change ranks below their own, remove members below them and open or close recruiting; the
-        /// leader hands over the lead and dismisses an alliance that has no other member; any other
-        /// member leaves. A refused operation only sends the alliance again.
+        /// What a member does in the alliance. Members from rank 3 invite players outside any alliance;
+        /// officers (rank 4) and the leader answer applications, change ranks below their own within
+        /// ranks 1 to 4, remove members below them and open or close recruiting; the leader hands over
+        /// the lead and dismisses an alliance that has no other member; any other member leaves. A
+        /// refused operation is answered with ErrorRefused, and the alliance is sent again.
         /// </summary>
         public static void Operate(Connection c, C2SAllianceOperate msg)
         {
@@ -307,6 +332,14 @@ namespace GameServer
             bool done = true;
             switch ((PBAllianceOptType)msg.opt_type)
             {
+                case PBAllianceOptType.ALLIANCE_OPT_INVITE:
+                    List<long> invited = AllianceState.ListOf(world.allianceState.invitations, own.id);
+                    done = self.rank >= 3 && world.roles.Exists(r => r.role_id == msg.target_id) && world.allianceState.AllianceOf(world, msg.target_id) == null;
+                    if (done && !invited.Contains(msg.target_id))
+                    {
+                        invited.Add(msg.target_id);
+                    }
+                    break;
                 case PBAllianceOptType.ALLIANCEOPT_ACCEPT:
                     done = officer && applicant != null;
                     if (done)
@@ -366,6 +399,7 @@ namespace GameServer
                     {
                         world.alliances.Remove(own);
                         world.allianceState.applications.Remove(own.id);
+                        world.allianceState.invitations.Remove(own.id);
                         c.Send(new S2CAllianceOperate { opt_type = msg.opt_type, be_opt_role_id = own.id });
                         SendOwn(c, null);
                         return;
@@ -391,6 +425,10 @@ namespace GameServer
             if (done)
             {
                 c.Send(new S2CAllianceOperate { opt_type = msg.opt_type, be_opt_role_id = msg.target_id });
+            }
+            else
+            {
+                c.Send(new S2CError { text_id = ErrorRefused });
             }
             SendOwn(c, own);
             if (done && (msg.opt_type == (int)PBAllianceOptType.ALLIANCEOPT_ACCEPT || msg.opt_type == (int)PBAllianceOptType.ALLIANCEOPT_REJECT))

@@ -10,6 +10,8 @@ namespace GameServer
     {
         /// <summary>The players waiting for an answer to their application, by alliance id.</summary>
         public Dictionary<long, List<PBPlayerInfo>> applications = new Dictionary<long, List<PBPlayerInfo>>();
+        /// <summary>The players that an alliance invited and that have not answered yet, by alliance id.</summary>
+        public Dictionary<long, List<long>> invitations = new Dictionary<long, List<long>>();
         /// <summary>Each alliance's board by alliance id, oldest comment first.</summary>
         public Dictionary<long, List<PBAllianceComment>> boards = new Dictionary<long, List<PBAllianceComment>>();
         /// <summary>The gifts that every member of an alliance gets, by alliance id.</summary>
