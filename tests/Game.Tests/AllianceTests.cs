@@ -3,7 +3,9 @@ using Xunit;
 
 /// <summary>
 /// Job 10, finding an alliance: the Alliance tab of a player with no alliance lists the server's
-/// alliances; a search filters them and a too-short name is refused; the player creates an alliance.
+/// alliances, whose statistics open from their profile; a search filters them and a too-short name
+/// is refused; the player creates an alliance. Also the close buttons of the windows that the alliance
+/// issues named: mails, chat dialogs and the fleet picker.
 /// </summary>
 [Collection("engine")]
 public class AllianceTests : IDisposable
@@ -25,6 +27,13 @@ public class AllianceTests : IDisposable
         Assert.Contains("(PAV)Pacific Vanguard", list);
         Assert.Contains("(RFS)Reef Sentinels", list);
         Assert.DoesNotContain("Ice Wardens", list);
+
+        // Another alliance's statistics open from its profile, close and open again.
+        Assert.True(player.Click(page + "Scroll/Table/AllianceJoinList(Clone)[1]/ViewBtn"));
+        player.Wait(1);
+        OpenCloseTwice(Session.Center + "AllianceInformation(Clone)/StatsBtn", "CloseBtn", "AllianceSummaryStatsOther", "Name \"Win rate\"\n                Num \"0.76\"");
+        Assert.True(player.Click(Session.Center + "AllianceInformation(Clone)/CloseBtn"));
+        player.Wait(1);
 
         Assert.True(player.Type(page + "Search", "reef"));
         Assert.True(player.Click(page + "SearchBtn"));
@@ -112,9 +121,7 @@ public class AllianceTests : IDisposable
         ReopenMain();
         Assert.True(player.Click(Main + "Buttons/RanksBtn"));
         player.Wait(1);
-        Assert.True(player.Click(Session.Center + "AllianceViewRank(Clone)/Rank1"));
-        player.Wait(1);
-        Assert.Contains("Caption \"Rank 1 members may:\"", player.Screen());
+        OpenCloseTwice(Session.Center + "AllianceViewRank(Clone)/Rank1", "AllianceViewPermissions", "Caption \"Rank 1 members may:\"");
 
         // A member's alliance is found by its members too: the alliance event counts the alliance's points.
         Assert.True(player.Click(Session.Bar + "MainBtn"));
@@ -126,17 +133,62 @@ public class AllianceTests : IDisposable
         Assert.Contains("MyPoint \"64,000\"", player.Screen());
     }
 
-    /// <summary>Opens a window by its button (it shows what it must), closes it, and does both again.</summary>
+    /// <summary>Opens a window by its button (it shows what it must), closes it by its title's close button, and does both again.</summary>
     void OpenCloseTwice(string button, string window, string shows)
+    {
+        OpenCloseTwice(button, "Title/CloseBtn", window, shows);
+    }
+
+    /// <summary>Clicks a button that opens a window (it shows what it must), closes it by its close button, twice.</summary>
+    void OpenCloseTwice(string button, string close, string window, string shows)
     {
         for (int i = 0; i < 2; i++)
         {
             Assert.True(player.Click(button));
             player.Wait(1);
             Assert.Contains(shows, player.Screen());
-            Assert.True(player.Click(Session.Center + window + "(Clone)/Title/CloseBtn"));
+            Assert.True(player.Click(Session.Center + window + "(Clone)/" + close));
             player.Wait(1);
             Assert.DoesNotContain(window + "(Clone)", player.Screen());
+        }
+    }
+
+    [Fact]
+    public void TheMailsTheChatDialogsAndTheFleetPickerHaveAWayOut()
+    {
+        const string mails = Session.Center + "MailGroupUI(Clone)/";
+        player.Tap(Session.Bar + "Mail");
+        player.Tap(mails + "Scroll/Grid/RowTemplate(Clone)[2]");
+        OpenCloseTwice(mails + "Mails/Grid/MailTemplate(Clone)[1]", "Frame/CloseBtn", "MailInfoWar", "Type \"Battle report\"");
+        player.Tap(mails + "Scroll/Grid/RowTemplate(Clone)[1]");
+        OpenCloseTwice(mails + "Mails/Grid/MailTemplate(Clone)[1]", "Frame/CloseBtn", "MailPlayerInboxGet", "Title \"Supplies\"");
+        OpenCloseTwice(mails + "Mails/Grid/MailTemplate(Clone)[2]", "Frame/CloseBtn", "MailPlayerInboxSystem", "Title \"Server maintenance\"");
+        player.Tap(mails + "Scroll/Grid/RowTemplate(Clone)[3]");
+        OpenCloseTwice(mails + "Mails/Grid/MailTemplate(Clone)[1]", "Frame/CloseBtn", "MailPlayerInboxMinMiracle", "Title \"Wonder reward\"");
+
+        const string chat = Session.Center + "ChatRoomChat(Clone)/Title/ManageBtn";
+        player.Tap(mails + "Title/CloseBtn");
+        player.Tap("UIRoot/Camera/WorldUIMain/BottomUI/Chat/Tips/Pages/Kingdom");
+        player.Tap(Session.Center + "ChatRoom(Clone)/Tabs/Rooms");
+        player.Tap(Session.Center + "ChatRoom(Clone)/Rooms/Scroll/Table/ChatRoomName(Clone)");
+        OpenCloseTwice(chat, "Title/CloseBtn", "ChatRoomManage", "Label \"Room members\"");
+        player.Tap(Session.Bar + "MainBtn");
+        player.Tap("UIRoot/Camera/WorldUIMain/BottomUI/Chat/Contact");
+        player.Tap(Session.Center + "ChatManage(Clone)/Scroll/Grid/RowTemplate(Clone)[2]");
+        OpenCloseTwice(chat, "Title/CloseBtn", "ChatDeleteContact", "Label \"Remove contact\"");
+
+        // The fleet picker of an attack closes, also after a fleet at sea was refused.
+        const string world = "UIRoot/Camera/WorldUIMain/WorldScene/";
+        player.Tap(Session.Bar + "MainBtn");
+        player.Tap(Session.Bar + "MainBtn", 3);
+        for (int i = 0; i < 2; i++)
+        {
+            player.Tap(world + "Lands/Land_310_189", 2);
+            player.Tap(world + "WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Attack", 2);
+            Assert.True(player.Click(Session.Center + "WorldArmSendFormationUI(Clone)/Scroll/Parent/Formation2/FormationListBtn2"));
+            Assert.Contains("Text \"That fleet is not free to sail.\"", player.Screen());
+            player.Tap(Session.Center + "WorldArmSendFormationUI(Clone)/CloseBtn");
+            Assert.DoesNotContain("WorldArmSendFormationUI(Clone)", player.Screen());
         }
     }
 
@@ -328,7 +380,8 @@ public class AllianceTests : IDisposable
 
 /// <summary>
 /// Job 10 as the leader of Harbor Watch (world file device code dev-002), alone in the alliance with
-/// two applicants: answering applicants, promoting, and disbanding.
+/// two applicants: answering applicants, promoting and demoting, the manage entries, inviting a player
+/// from his profile, and disbanding.
 /// </summary>
 [Collection("engine")]
 public class AllianceLeaderTests : IDisposable
@@ -347,6 +400,14 @@ public class AllianceLeaderTests : IDisposable
     public void Dispose()
     {
         player.Stop();
+    }
+
+    /// <summary>Clicks the manage screen's entry of that name, wherever the permissions put it.</summary>
+    void Entry(string name)
+    {
+        UILabel entry = Array.Find(player.Find(Session.Center + "AllianceLimit(Clone)/Scroll/Table").GetComponentsInChildren<UILabel>(), l => l.text == name);
+        Assert.True(UICamera.Click(entry.transform.parent.gameObject), name);
+        player.Wait(1);
     }
 
     void Disband()
@@ -392,6 +453,17 @@ public class AllianceLeaderTests : IDisposable
         Assert.Contains("\"Cadet Lin Wei\"", promoted);
         Assert.Contains("Rank \"2\"", promoted);
 
+        // Demoted to rank 1, the lowest, he cannot be demoted again: the server says so.
+        Assert.True(player.Click(Session.Center + "AllianceManageMember(Clone)/Title/CloseBtn"));
+        player.Wait(1);
+        Entry("Demote");
+        player.Tap(Session.Center + "AllianceManageMember(Clone)/Scroll/Grid/Row(Clone)");
+        player.Tap(Session.Center + "AllianceManageMember(Clone)/Scroll/Grid/Row(Clone)");
+        string demoted = player.Screen();
+        Assert.Contains("Rank \"1\"", demoted);
+        Assert.Contains("\"Your rank does not allow that, or the member's rank can go no further.\"", demoted);
+        Assert.DoesNotContain("LittleLoading", demoted);
+
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(1);
         Assert.True(player.Click(Session.Bar + "Alliance"));
@@ -400,6 +472,61 @@ public class AllianceLeaderTests : IDisposable
         string refused = player.Screen();
         Assert.Contains("Other members are still in the alliance", refused);
         Assert.DoesNotContain("AllianceLeaveOrDismissB(Clone)", refused);
+    }
+
+    [Fact]
+    public void TheManageEntriesWithoutAScriptOpenAndCloseAndTheFlagPickersOkClosesIt()
+    {
+        Assert.True(player.Click(Main + "Buttons/ManageBtn"));
+        player.Wait(1);
+        foreach (string[] entry in new[]
+        {
+            new[] { "Recruitment", "AllianceOpenRecruitment", "Title/CloseBtn" },
+            new[] { "Change Name", "AllianceChangeName", "CloseBtn" },
+            new[] { "Blacklist", "AllianceBlackManage", "Title/CloseBtn" },
+            new[] { "Description", "AllianceDescription", "CloseBtn" },
+            new[] { "View Permissions", "AllianceViewPerTotal", "CloseBtn" },
+            new[] { "Change Flag", "AllianceSelectIcon", "OkBtn" },
+        })
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                Entry(entry[0]);
+                Assert.Contains(entry[1] + "(Clone)", player.Screen());
+                Assert.True(player.Click(Session.Center + entry[1] + "(Clone)/" + entry[2]));
+                player.Wait(1);
+                string closed = player.Screen();
+                Assert.DoesNotContain(entry[1] + "(Clone)", closed);
+                Assert.Contains("AllianceLimit(Clone)", closed);
+            }
+        }
+    }
+
+    [Fact]
+    public void APlayerInvitedFromHisProfileSeesTheInvitationAndAcceptsIt()
+    {
+        player.Tap(Session.Bar + "MainBtn");
+        player.Tap("UIRoot/Camera/WorldUIMain/BottomUI/Chat/Tips/Pages/Kingdom");
+        Chating reed = Array.Find(player.Find(Session.Center + "ChatRoom(Clone)/KingdomChat/Scroll/Table").GetComponentsInChildren<Chating>(), c => c.Person.text == "Captain Reed");
+        Assert.True(UICamera.Click(reed.gameObject));
+        player.Wait(1);
+        player.Tap(Session.Center + "RoleOtherAttrbute(Clone)/Buttons/InviteBtn");
+
+        // Captain Reed logs in: the invitation waits on his Applications page, and he accepts it.
+        player.Tap(Session.Bar + "MainBtn");
+        Session.OpenMore(player, "Account");
+        player.Wait(1);
+        player.Tap(Session.Center + "AccountUI(Clone)/SwitchBtn", 4);
+        Session.LogIn(player, "dev-001");
+        const string page = Session.Center + "AllianceJoinUI(Clone)/InvitesPage/Scroll/Table/AllianceJoinList(Clone)/";
+        player.Tap(Session.Bar + "Alliance");
+        Assert.True(player.Click(Session.Center + "AllianceJoinTipUI(Clone)/JoinBtn"));
+        player.Tap(Session.Center + "AllianceJoinUI(Clone)/Tabs/InvitesBtn");
+        Assert.Equal("(HBW)Harbor Watch", player.Find(page + "Name").GetComponent<UILabel>().text);
+        player.Tap(page + "JoinBtn", 2);
+        string main = player.Screen();
+        Assert.Contains("Name \"(HBW)Harbor Watch\"", main);
+        Assert.Contains("Value \"2\"", main);
     }
 
     [Fact]
