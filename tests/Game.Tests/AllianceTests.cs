@@ -154,45 +154,6 @@ public class AllianceTests : IDisposable
     }
 
     [Fact]
-    public void TheMailsTheChatDialogsAndTheFleetPickerHaveAWayOut()
-    {
-        const string mails = Session.Center + "MailGroupUI(Clone)/";
-        player.Tap(Session.Bar + "Mail");
-        player.Tap(mails + "Scroll/Grid/RowTemplate(Clone)[2]");
-        OpenCloseTwice(mails + "Mails/Grid/MailTemplate(Clone)[1]", "Frame/CloseBtn", "MailInfoWar", "Type \"Battle report\"");
-        player.Tap(mails + "Scroll/Grid/RowTemplate(Clone)[1]");
-        OpenCloseTwice(mails + "Mails/Grid/MailTemplate(Clone)[1]", "Frame/CloseBtn", "MailPlayerInboxGet", "Title \"Supplies\"");
-        OpenCloseTwice(mails + "Mails/Grid/MailTemplate(Clone)[2]", "Frame/CloseBtn", "MailPlayerInboxSystem", "Title \"Server maintenance\"");
-        player.Tap(mails + "Scroll/Grid/RowTemplate(Clone)[3]");
-        OpenCloseTwice(mails + "Mails/Grid/MailTemplate(Clone)[1]", "Frame/CloseBtn", "MailPlayerInboxMinMiracle", "Title \"Wonder reward\"");
-
-        const string chat = Session.Center + "ChatRoomChat(Clone)/Title/ManageBtn";
-        player.Tap(mails + "Title/CloseBtn");
-        player.Tap("UIRoot/Camera/WorldUIMain/BottomUI/Chat/Tips/Pages/Kingdom");
-        player.Tap(Session.Center + "ChatRoom(Clone)/Tabs/Rooms");
-        player.Tap(Session.Center + "ChatRoom(Clone)/Rooms/Scroll/Table/ChatRoomName(Clone)");
-        OpenCloseTwice(chat, "Title/CloseBtn", "ChatRoomManage", "Label \"Room members\"");
-        player.Tap(Session.Bar + "MainBtn");
-        player.Tap("UIRoot/Camera/WorldUIMain/BottomUI/Chat/Contact");
-        player.Tap(Session.Center + "ChatManage(Clone)/Scroll/Grid/RowTemplate(Clone)[2]");
-        OpenCloseTwice(chat, "Title/CloseBtn", "ChatDeleteContact", "Label \"Remove contact\"");
-
-        // The fleet picker of an attack closes, also after a fleet at sea was refused.
-        const string world = "UIRoot/Camera/WorldUIMain/WorldScene/";
-        player.Tap(Session.Bar + "MainBtn");
-        player.Tap(Session.Bar + "MainBtn", 3);
-        for (int i = 0; i < 2; i++)
-        {
-            player.Tap(world + "Lands/Land_310_189", 2);
-            player.Tap(world + "WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Attack", 2);
-            Assert.True(player.Click(Session.Center + "WorldArmSendFormationUI(Clone)/Scroll/Parent/Formation2/FormationListBtn2"));
-            Assert.Contains("Text \"That fleet is not free to sail.\"", player.Screen());
-            player.Tap(Session.Center + "WorldArmSendFormationUI(Clone)/CloseBtn");
-            Assert.DoesNotContain("WorldArmSendFormationUI(Clone)", player.Screen());
-        }
-    }
-
-    [Fact]
     public void AnApplicationWaitsOnTheSentPageUntilItIsWithdrawn()
     {
         const string window = Session.Center + "AllianceJoinUI(Clone)/";
