@@ -6,17 +6,16 @@ namespace GameServer
     public static class City
     {
         /// <summary>
-        /// Sent right after S2CEnterGame: the role's guide progress first (the city scene, which the
-        /// loading opens once the role's amounts are in, judges its guides as it starts), the role's
-        /// amounts, its counters, the city's buildings, the running queues, the items, the boosts and their totals, the
-        /// server's kingdom chat (less the lines of players the role blocked), then its friends, block
-        /// list, chat rooms and mail.
+        /// Sent right after S2CEnterGame: the role's guide progress first, its counters, the city's
+        /// buildings, the running queues, the items, the boosts and their totals, then the role's amounts
+        /// (the city scene, which the loading opens once the role's amounts are in, reads all these as it
+        /// starts), the server's kingdom chat (less the lines of players the role blocked), then its
+        /// friends, block list, chat rooms and mail.
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
             RoleCity city = c.World.CityOf(role);
             Guide.Enter(c, role);
-            c.Send(RoleInfo(c.World, role));
             S2CRoleData data = new S2CRoleData();
             data.datas.AddRange(city.datas);
             c.Send(data);
@@ -31,6 +30,7 @@ namespace GameServer
             c.Send(items);
             c.Send(Items.Boosts(city));
             c.Send(RoleBoosts.Of(city, c.World.FleetOf(role.role_id)));
+            c.Send(RoleInfo(c.World, role));
             foreach (PBChatMessage line in c.World.ChatOf(role.server_id))
             {
                 if (!Chat.Hidden(c.World, role.role_id, line.role_id))
