@@ -3,5 +3,5 @@
 /// </summary>
 public enum Achivement_Type
 {
-    TroopSpeedBoost = 13,
+    TroopSpeedBoost = 1,
 }

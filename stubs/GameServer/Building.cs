@@ -25,6 +25,7 @@ namespace GameServer
         const int BeingUpgraded = 3;
         const int BeingPulledDown = 4;
         const int DemolishItem = 33;        // pulls a building down at once
+        const int BuilderBusy = -10110;     // the refusal text while no builder is free
         const int Base = 1;                 // the base's building type
         const int PowerData = 32;           // the role's total power (roledata)
         const int BuildSpeed = 1;           // the build speed boost (RoleBoosts)
@@ -81,7 +82,8 @@ namespace GameServer
         /// <summary>
         /// opt_type 0 pulls the building down at once with the item (33), bought for its price when
         /// the bag holds none (refused when the gold is short); opt_type 1 for the time of its level,
-        /// in the building queue. The lot is free afterwards.
+        /// in the building queue (refused while no builder is free), whose level is the building's. The
+        /// lot is free afterwards.
         /// </summary>
         public static void Destroy(Connection c, C2SDestroy msg)
         {
@@ -120,13 +122,14 @@ namespace GameServer
             }
             if (FreeBuilder(city) == null)
             {
+                c.Send(new S2CError { text_id = BuilderBusy });
                 Answer(c, lot);
                 return;
             }
             int seconds = Boosted(c, city, Tables.Int(UpgradeRow(lot.type, lot.level), "OriginalTime"));
             lot.state = BeingPulledDown;
             c.Send(lot);
-            c.Send(StartQueue(city, lot, 0, seconds));
+            c.Send(StartQueue(city, lot, lot.level, seconds));
         }
 
         /// <summary>
@@ -303,8 +306,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A building queue for the lot, args: lot, building type, level reached, gate (the builder
-        /// that takes it: 1 the first, 2 the second).
+        /// A building queue for the lot, args: lot, building type, level reached (the level pulled
+        /// down for a demolition), gate (the builder that takes it: 1 the first, 2 the second).
         /// </summary>
         static S2CQueueTimes StartQueue(RoleCity city, S2CBuildingInfo lot, int level, int seconds)
         {

@@ -6,7 +6,9 @@ using Xunit;
 /// collected, a locked lot unlocked, and a free lot lists what it can take and builds one; a building's window upgrades it (for time, with its timer in the city and
 /// the new level at the end), shows its levels' information and pulls it down; the dock shows the
 /// hospital's wounded (its repair button); refused upgrades and builds show the scripts' own reasons;
-/// the storehouse, barracks, marketplace, repair and speed-up windows close and open again.
+/// the storehouse, barracks, marketplace, repair and speed-up windows close and open again; the
+/// upgrade window's time counts the build speed, a demolition waits for a free builder and its queue
+/// names the building's level.
 /// </summary>
 [Collection("engine")]
 public class BuildingTests : IDisposable
@@ -40,6 +42,13 @@ public class BuildingTests : IDisposable
         Assert.True(player.Click(City + "Building6/CityOutCityPrefab(Clone)"));
         player.Wait(1);
         Assert.Equal("Free plot", Label(City + "Building6/CityBuildingText(Clone)/Level"));
+        // The nuclear reactor that the lot offers rewards uranium production.
+        const string window = Session.Center + "BuildingRequirementUI (Clone)/";
+        player.Tap(City + "Building6/CityOutCityPrefab(Clone)");
+        player.Tap(Session.Center + "BuildingListUI(Clone)/Scroll/Grid/BuildingItem0");
+        Assert.Equal("Nuclear Reactor", Label(window + "Name"));
+        Assert.Contains("\"Uranium production\"", player.Screen());
+        player.Tap(window + "Close");
 
         Assert.Equal("Lv.5", Label(City + "Building1/CityBuildingText(Clone)/Level"));
         Assert.True(player.Click(City + "Building7/CityOutCityPrefab(Clone)"));
@@ -48,7 +57,6 @@ public class BuildingTests : IDisposable
         Assert.Contains("\"Storehouse\"", list);
         Assert.Contains("\"Barracks\"", list);
 
-        const string window = Session.Center + "BuildingRequirementUI (Clone)/";
         Assert.True(player.Click(Session.Center + "BuildingListUI(Clone)/Scroll/Grid/BuildingItem1"));
         player.Wait(1);
         Assert.Equal("Research Lab", Label(window + "Name"));
@@ -65,6 +73,25 @@ public class BuildingTests : IDisposable
 
         // The hospital holds 130 wounded ships: the dock shows its repair button.
         Assert.Equal("DL-weixiu_01", player.Find(City + "Building2/CityBuildingText(Clone)/State/Icon").GetComponent<UISprite>().spriteName);
+
+        // The oil rig's upgrade window takes its 16 minutes less the 38% build speed; while the
+        // power plant's upgrade holds the only builder, pulling the rig down for time is refused.
+        const string rig = Session.Center + "Building_11(Clone)/CommonUITitle(Clone)/";
+        const string upgrade = Session.Center + "BuildingRequirementList(Clone)/Header/";
+        for (int open = 0; open < 2; open++)
+        {
+            player.Tap(City + "Building3/CityOutCityPrefab(Clone)");
+            player.Tap(rig + "Upgrade");
+            Assert.Equal("16m 0s", Label(upgrade + "OriginalTime"));
+            Assert.Equal("11m 35s", Label(upgrade + "RealTime"));
+            player.Tap(upgrade + "CommonUITitleSmall(Clone)/CloseBtn");
+            Assert.Null(player.Find(upgrade.TrimEnd('/')));
+        }
+        player.Tap(City + "Building3/CityOutCityPrefab(Clone)");
+        player.Tap(rig + "Remove");
+        player.Tap(Session.Center + "BuildingDeconstructUI(Clone)/Demolish", 0.5f);
+        Assert.Contains("\"Every builder is busy.\"", player.Screen());
+
     }
 
     [Fact]
@@ -77,6 +104,10 @@ public class BuildingTests : IDisposable
         player.Wait(1);
         Assert.Equal("Power Plant Lv.1", Label(window + "CommonUITitle(Clone)/Title"));
         Assert.Contains("\"20,000/3,200\"", player.Screen());
+        // Its levels show the bonus of each.
+        player.Tap(page + "UnMax/Info");
+        Assert.Equal("2%", Label(Session.Center + "InfoUI(Clone)/Scroll/Objs/InfoItem1/Label3"));
+        player.Tap(Session.Center + "InfoUI(Clone)/Close");
         Assert.True(player.Click(page + "Bottom/Upgrade"));
         player.Wait(1);
         Assert.Equal("Building", Label(page + "QueueTimeBottomUI(Clone)/Name"));
@@ -89,6 +120,13 @@ public class BuildingTests : IDisposable
         Assert.Equal("Lv.2", Label(City + "Building4/CityBuildingText(Clone)/Level"));
         Assert.Null(player.Find(City + "Building4/ComBuildingTimeList(Clone)"));
         Assert.Equal("5,600", Label(Power));
+
+        // Pulled down for time, the power plant's queue names the level it stands at.
+        player.Tap(City + "Building4/CityBuildingPrefab(Clone)");
+        player.Tap(window + "CommonUITitle(Clone)/Remove");
+        player.Tap(Session.Center + "BuildingDeconstructUI(Clone)/Demolish");
+        player.Tap("UIRoot/Camera/WorldUIMain/Queuetime/City/Build");
+        Assert.Equal("Power Plant Lv.2", Label("UIRoot/Camera/WorldUIMain/Queuetime/City/BuildPanel/Table/A0000/Name"));
     }
 
     [Fact]
