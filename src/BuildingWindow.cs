@@ -13,12 +13,30 @@ public class BuildingWindow : MonoBehaviour
 
     public S2CBuildingInfo Building;
 
+    private void Awake()
+    {
+        Game.Instance.MainCityDataEvt += Show;
+    }
+
+    private void OnDestroy()
+    {
+        Game.Instance.MainCityDataEvt -= Show;
+    }
+
     protected void ShowBuilding(S2CBuildingInfo building)
     {
         Building = building;
-        ExlRow row = ExlDataMgr.Building.GetRowById(building.type);
+        Show();
+    }
+
+    /// <summary>
+    /// The building's name and level; shown again whenever the city's buildings change (its upgrade ended).
+    /// </summary>
+    protected virtual void Show()
+    {
+        ExlRow row = ExlDataMgr.Building.GetRowById(Building.type);
         NameLab.text = row == null ? string.Empty : ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Building.BuildingName).ToString());
-        LevelLab.text = ExlDataMgr.GetText(2000173) + building.level;
+        LevelLab.text = ExlDataMgr.GetText(2000173) + Building.level;
     }
 
     /// <summary>

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The bar at the bottom of a building's window while its queue runs: the queue's name, the
-/// time left counted down and a bar filling up. Once the queue is over the bar hides.
+/// time left counted down and a bar filling up, as Game.QueTimeMgr holds the queue now (a speed-up
+/// moves its end). Once the queue is over or has left the manager the bar hides.
 /// </summary>
 public class QueueTimeBuildList : MonoBehaviour
 {
@@ -62,12 +63,14 @@ public class QueueTimeBuildList : MonoBehaviour
         {
             return;
         }
-        long left = Info.finalTime - Game.GetServerTimeSeconds() / 1000;
+        PBQueueTimeInfo running = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)Info.type, Info.index);
+        long left = running == null ? 0 : running.finalTime - Game.GetServerTimeSeconds() / 1000;
         if (left <= 0)
         {
             Close();
             return;
         }
+        Info = running;
         TimeLab.text = ((int)left).ToSmartTimeFormatString();
         long total = Info.finalTime - Info.beginTime;
         TimeBar.value = total <= 0 ? 1f : 1f - (float)left / total;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// The window of a resource building: what the player's buildings of its kind make an hour (the
 /// sum of the production, Info_1, of their levels in the building's upgrade table). Like the
 /// other building windows it adds the building title (upgrade, demolish) and the upgrade page
-/// under UpgradePanel.
+/// under UpgradePanel. The production is shown again when the city's buildings change.
 /// </summary>
 public class ResourceBuildingMgr : BuildingWindow
 {
@@ -15,11 +15,16 @@ public class ResourceBuildingMgr : BuildingWindow
     {
         ShowBuilding(building);
         AddTitleAndUpgradePage(building);
-        ExlData upgrade = ExlDataMgr.GetDataByName(ExlDataMgr.Building.GetField(building.type, ExlField_Building.Upgrade).ToString());
+    }
+
+    protected override void Show()
+    {
+        base.Show();
+        ExlData upgrade = ExlDataMgr.GetDataByName(ExlDataMgr.Building.GetField(Building.type, ExlField_Building.Upgrade).ToString());
         long produce = 0;
         foreach (S2CBuildingInfo same in Game.CityMgr.MainCityInfo.building_info)
         {
-            ExlRow level = same.type == building.type ? upgrade.GetRowById(same.level) : null;
+            ExlRow level = same.type == Building.type ? upgrade.GetRowById(same.level) : null;
             if (level != null)
             {
                 produce += (int)level.GetRowField(ExlField_BuildingUpgradeCommon.Info_1);

@@ -8,7 +8,7 @@ using Xunit;
 /// hospital's wounded (its repair button); refused upgrades and builds show the scripts' own reasons;
 /// the storehouse, barracks, marketplace, repair and speed-up windows close and open again; the
 /// upgrade window's time counts the build speed, a demolition waits for a free builder and its queue
-/// names the building's level.
+/// names the building's level, and an open window follows the end of its building's upgrade.
 /// </summary>
 [Collection("engine")]
 public class BuildingTests : IDisposable
@@ -92,6 +92,18 @@ public class BuildingTests : IDisposable
         player.Tap(Session.Center + "BuildingDeconstructUI(Clone)/Demolish", 0.5f);
         Assert.Contains("\"Every builder is busy.\"", player.Screen());
 
+        // The 1-hour speed-up ends the power plant's upgrade: its open window shows the new level
+        // and production, and its queue bar goes.
+        const string plant = Session.Center + "Building_12(Clone)/";
+        const string bar = plant + "UpgradePanel/BuildingUpItemList(Clone)/QueueTimeBottomUI(Clone)";
+        player.Tap(City + "Building4/CityBuildingPrefab(Clone)");
+        Assert.NotNull(player.Find(bar));
+        player.Tap("UIRoot/Camera/WorldUIMain/Queuetime/City/Build");
+        player.Tap("UIRoot/Camera/WorldUIMain/Queuetime/City/BuildPanel/Table/A0000/SpeedBtn");
+        player.Tap(Session.Center + "QueueTimeSpeedUp(Clone)/Scroll/Table/ItemList20002", 2);
+        Assert.Equal("Lv.3", Label(plant + "Level"));
+        Assert.Equal("900/h", Label(plant + "Produce"));
+        Assert.Null(player.Find(bar));
     }
 
     [Fact]
