@@ -104,7 +104,7 @@ public class FleetTests : IDisposable
         player.Tap(Column + "Buttons/Fleet3");
         Assert.Equal("In port", player.Find(Column + "Panels/Panel3/State").GetComponent<UILabel>().text);
         player.Tap(Column + "Buttons/Fleet2");
-        Assert.Equal("In a rally", player.Find(Column + "Panels/Panel2/State").GetComponent<UILabel>().text);
+        Assert.Equal("No carrier", player.Find(Column + "Panels/Panel2/State").GetComponent<UILabel>().text);
     }
 
     [Fact]

@@ -38,18 +38,6 @@ public class MarchTests : IDisposable
         Assert.True(player.Click(ResInfo + "Buttons/Attack"));
         player.Wait(2);
 
-        Assert.True(player.Click(Picker + "Formation2/FormationListBtn2"));
-        Assert.Contains("Text \"That fleet is not free to sail.\"", player.Screen());
-        Assert.DoesNotContain("DockFormationInfo(Clone)", player.Screen());
-        // The picker closes, and the tile's Attack opens it again.
-        Assert.True(player.Click(Session.Center + "WorldArmSendFormationUI(Clone)/CloseBtn"));
-        player.Wait(1);
-        Assert.Null(player.Find(Session.Center + "WorldArmSendFormationUI(Clone)"));
-        Assert.True(player.Click(World + "WorldScene/Lands/Land_310_189"));
-        player.Wait(2);
-        Assert.True(player.Click(ResInfo + "Buttons/Attack"));
-        player.Wait(2);
-
         Assert.True(player.Click(Picker + "Formation3/FormationListBtn3"));
         player.Wait(2);
         Assert.True(player.Click(Session.Center + "DockFormationInfo(Clone)/Ok"));
@@ -176,7 +164,20 @@ public class MarchTests : IDisposable
     {
         // 24,000 oil: the fleet's 4,580 cargo would take many seconds to fill.
         GatherWithFleet3("Land_313_187");
-        player.Wait(1);
+        // A fleet at sea is not free to sail: the picker says so, closes, and the tile's Attack opens it again.
+        Assert.True(player.Click(World + "WorldScene/Lands/Land_310_189"));
+        player.Wait(2);
+        Assert.True(player.Click(ResInfo + "Buttons/Attack"));
+        player.Wait(2);
+        Assert.True(player.Click(Picker + "Formation3/FormationListBtn3"));
+        Assert.Contains("Text \"That fleet is not free to sail.\"", player.Screen());
+        Assert.DoesNotContain("DockFormationInfo(Clone)", player.Screen());
+        player.Tap(Session.Center + "WorldArmSendFormationUI(Clone)/CloseBtn");
+        Assert.Null(player.Find(Session.Center + "WorldArmSendFormationUI(Clone)"));
+        player.Tap(World + "WorldScene/Lands/Land_310_189", 2);
+        player.Tap(ResInfo + "Buttons/Attack", 2);
+        Assert.NotNull(player.Find(Session.Center + "WorldArmSendFormationUI(Clone)"));
+        player.Tap(Session.Center + "WorldArmSendFormationUI(Clone)/CloseBtn");
         Assert.True(player.Click(World + "WorldScene/Lands/Land_313_187"));
         player.Wait(1);
         Assert.True(player.Click(ResInfo + "Buttons/GoHome"));
