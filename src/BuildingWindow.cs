@@ -15,12 +15,21 @@ public class BuildingWindow : MonoBehaviour
 
     private void Awake()
     {
-        Game.Instance.MainCityDataEvt += Show;
+        Game.Instance.MainCityDataEvt += Refresh;
     }
 
     private void OnDestroy()
     {
-        Game.Instance.MainCityDataEvt -= Show;
+        Game.Instance.MainCityDataEvt -= Refresh;
+    }
+
+    /// <summary>The city's buildings changed: the building is shown again unless it was pulled down.</summary>
+    private void Refresh()
+    {
+        if (!Building.is_empty)
+        {
+            Show();
+        }
     }
 
     protected void ShowBuilding(S2CBuildingInfo building)
