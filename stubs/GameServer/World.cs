@@ -466,12 +466,13 @@ namespace GameServer
                 Mail.Load(world, mail, now);
             }
             // A city holds every slot of the CitySpace table; a slot that the file leaves out is empty.
-            // Every role has the commander window's counters (1 battles won, 2 lost, 9 kills, 10-12 the
-            // other counts) and the asks before spending gold (209) and buying an item (210); a counter
-            // that the file leaves out is 0.
+            // Every role has the counters that the client reads: the commander window's (1 battles won,
+            // 2 lost, 9 kills, 10-12 the other counts), the first peace (30, 114), power (32), the city's
+            // (101, 107, 110), the login streak (115), the battle sound (208) and the asks before spending
+            // gold (209) and buying an item (210); a counter that the file leaves out is 0.
             foreach (RoleCity city in world.cities.Values)
             {
-                foreach (int type in new int[] { 1, 2, 9, 10, 11, 12, 209, 210 })
+                foreach (int type in new int[] { 1, 2, 9, 10, 11, 12, 30, 32, 101, 107, 110, 114, 115, 208, 209, 210 })
                 {
                     if (!city.datas.Exists(d => d.type == type))
                     {
