@@ -84,7 +84,7 @@ namespace GameServer
             {
                 bool attacked = mine == attacker.leader;
                 S2CFightLeader other = attacked ? defender.leader : attacker.leader;
-                Mail.Arrive(c, new S2CMaillInfo
+                Mail.Arrive(c.World, new S2CMaillInfo
                 {
                     id = c.World.nextMailId++,
                     type = 2,

@@ -344,13 +344,7 @@ namespace GameServer
             {
                 S2CMaillInfo received = PlayerMail(world, c.role, to, toId, text, now, group, alliance != null ? alliance.id : c.role.role_id, 0);
                 BoxOf(world, target.role_id).Add(received);
-                foreach (Connection other in c.server.Connections())
-                {
-                    if (other.role != null && other.role.role_id == target.role_id)
-                    {
-                        other.Send(received);
-                    }
-                }
+                Building.OnlineConnection(world, target.role_id)?.Send(received);
             }
         }
 
@@ -379,16 +373,14 @@ namespace GameServer
         }
 
         /// <summary>A mail that the server writes (a battle report) goes into its role's box; the role, when in the game, gets it and the counts at once.</summary>
-        public static void Arrive(Connection c, S2CMaillInfo mail)
+        public static void Arrive(World world, S2CMaillInfo mail)
         {
-            BoxOf(c.World, mail.to_id).Add(mail);
-            foreach (Connection other in c.server.Connections())
+            BoxOf(world, mail.to_id).Add(mail);
+            Connection c = Building.OnlineConnection(world, mail.to_id);
+            if (c != null)
             {
-                if (other.role != null && other.role.role_id == mail.to_id)
-                {
-                    other.Send(mail);
-                    SendCounts(other, new List<long[]>());
-                }
+                c.Send(mail);
+                SendCounts(c, new List<long[]>());
             }
         }
     }

@@ -4,8 +4,7 @@ using Xunit;
 /// <summary>
 /// Job 10, finding an alliance: the Alliance tab of a player with no alliance lists the server's
 /// alliances, whose statistics open from their profile; a search filters them and a too-short name
-/// is refused; the player creates an alliance. Also the close buttons of the windows that the alliance
-/// issues named: mails, chat dialogs and the fleet picker.
+/// is refused; the player creates an alliance.
 /// </summary>
 [Collection("engine")]
 public class AllianceTests : IDisposable

@@ -119,14 +119,10 @@ public class BattleTests
         }
 
         // The fight left its report among the battle reports, whose Replay plays it again.
-        Assert.True(player.Click(Result + "Return"));
-        player.Wait(3);
-        Assert.True(player.Click(Session.Bar + "Mail"));
-        player.Wait(1);
-        Assert.True(player.Click(Session.Center + "MailGroupUI(Clone)/Scroll/Grid/RowTemplate(Clone)[2]"));
-        player.Wait(1);
-        Assert.True(player.Click(Session.Center + "MailGroupUI(Clone)/Mails/Grid/MailTemplate(Clone)[1]"));
-        player.Wait(1);
+        player.Tap(Result + "Return", 3);
+        player.Tap(Session.Bar + "Mail");
+        player.Tap(Session.Center + "MailGroupUI(Clone)/Scroll/Grid/RowTemplate(Clone)[2]");
+        player.Tap(Session.Center + "MailGroupUI(Clone)/Mails/Grid/MailTemplate(Clone)[1]");
         screen = player.Screen();
         Assert.Contains("SubTitle \"VS. (PAV)Commodore Vance\"", screen);
         Assert.Contains("Lost \"Defeat\"", screen);
