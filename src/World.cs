@@ -450,7 +450,8 @@ public class World
 
     /// <summary>
     /// The server's answer about the tile picked: it is kept on the tile (and its name plate), and
-    /// the tile's window opens over it: the wonder's with its holder, or the tile's own.
+    /// the tile's window opens over it: the wonder's with its holder, or the tile's own; on a
+    /// pirate base the fleet picker opens.
     /// </summary>
     public void AddWorldRseInfoObj(WorldLandData land, PBRss res, S2CWonderInfo wonder = null)
     {
@@ -467,6 +468,12 @@ public class World
         else
         {
             info.InitResInfo(land, res);
+        }
+        if (wonder == null && res != null && res.type == (int)MapType.Pirate)
+        {
+            // a pirate base's window has no buttons (WorldResInfo.InitResInfo): the tap sends a
+            // fleet against it, as WorldUIMain.OnWorldAttack lets type 11 through
+            WorldUIMain.Instance.OnWorldAttack(res, land.xIndex, land.yIndex);
         }
     }
 

@@ -71,17 +71,23 @@ namespace GameServer
 
         /// <summary>
         /// Each side gets the fight's battle report (group 3; branch 11 when its side won, 12 when it
-        /// lost), with the fight's id for the replay: both sides' commanders and their places (the
+        /// lost), with the fight's id for the replay (a pirate side gets none, and its pirate id tells
+        /// the client of it): both sides' commanders and their places (the
         /// attacker's city, the tile fought for), their carriers (kind, formation, level, experience gained, health) and their ships sent and
         /// lost by kind.
         /// </summary>
-        public static void Report(Connection c, long fightId, S2CFightResult fight, List<S2CWarShipFormation> attacking, List<S2CWarShipFormation> defending, PBPoint tile)
+        public static void Report(Connection c, long fightId, S2CFightResult fight, List<S2CWarShipFormation> attacking, List<S2CWarShipFormation> defending, PBPoint tile, int pirateId = 0)
         {
             S2CFightScript last = fight.script[fight.script.Count - 1];
             S2CTeam attacker = new S2CTeam { leader = Leader(c.World, fight.attaker, last.attacker, attacking, c.World.cities[fight.attaker.roleId].point) };
             S2CTeam defender = new S2CTeam { leader = Leader(c.World, fight.defender, last.defender, defending, tile) };
+            defender.leader.pirateId = pirateId;
             foreach (S2CFightLeader mine in new S2CFightLeader[] { attacker.leader, defender.leader })
             {
+                if (mine.roleId == 0)
+                {
+                    continue;
+                }
                 bool attacked = mine == attacker.leader;
                 S2CFightLeader other = attacked ? defender.leader : attacker.leader;
                 Mail.Arrive(c.World, new S2CMaillInfo
@@ -114,7 +120,7 @@ namespace GameServer
             S2CFightLeader leader = new S2CFightLeader
             {
                 roleId = side.roleId,
-                name = role.name,
+                name = role == null ? string.Empty : role.name,
                 allanceTag = alliance == null ? string.Empty : alliance.tag,
                 airCraftId = (int)side.member[0].troopId,
                 formationId = cv == null ? 0 : cv.formationId,

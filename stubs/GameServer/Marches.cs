@@ -142,7 +142,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The march reaches its tile: against a city or a held tile the two sides' ships fight (more
+        /// The march reaches its tile: against a city, a held tile or a pirate base (its fleet from
+        /// PirateData) the two sides' ships fight (more
         /// ships win; the winner keeps the difference), the result is kept for the player to see (a tip
         /// tells of it, a battle report to each side keeps it), and the march turns home over the same time.
         /// </summary>
@@ -151,18 +152,24 @@ namespace GameServer
             World world = g.world;
             Role role = world.roles.Find(r => r.role_id == g.roleId);
             PBRss rss = role == null ? null : world.map.At(world, role.server_id, g.march.target.x, g.march.target.y);
-            if (rss != null && rss.roleId != 0 && rss.roleId != g.roleId)
+            int pirate = rss == null || rss.type != 11 ? 0 : world.pirates.IdAt(role.server_id, rss.point.x, rss.point.y);
+            if (rss != null && (pirate != 0 || rss.roleId != 0 && rss.roleId != g.roleId))
             {
                 RoleCity held;
-                List<S2CWarShipFormation> defending = world.cities.TryGetValue(rss.roleId, out held) ? held.formations : new List<S2CWarShipFormation>();
+                List<S2CWarShipFormation> defending = pirate != 0 ? new List<S2CWarShipFormation> { Pirates.Fleet(pirate) }
+                    : world.cities.TryGetValue(rss.roleId, out held) ? held.formations : new List<S2CWarShipFormation>();
                 S2CFightResult fight = Fights.Fight(world, g.roleId, new List<S2CWarShipFormation> { g.formation }, rss.roleId, defending);
+                if (pirate != 0)
+                {
+                    Pirates.Lead(fight.defender, pirate);
+                }
                 bool win = fight.result.result;
                 long fightId = g.march.marchId;
                 lock (marches)
                 {
                     fights[fightId] = fight;
                 }
-                Fights.Report(g.c, fightId, fight, new List<S2CWarShipFormation> { g.formation }, defending, g.march.target);
+                Fights.Report(g.c, fightId, fight, new List<S2CWarShipFormation> { g.formation }, defending, g.march.target, pirate);
                 g.march.state = Fighting;
                 g.c.Send(new S2CPlayerMarchChange { march = g.march });
                 S2CAirCraftCarrier cv = world.FleetOf(g.roleId).carriers.Find(a => a.formationId == g.formation.formationId);

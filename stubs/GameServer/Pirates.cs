@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: the pirate bases on the world map and the pirate each fleet slot of a role hunts.
+// Stand-in for the game's login and game server: the pirate bases on the world map, the fleet each base fights with, and the pirate each fleet slot of a role hunts.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -97,6 +97,42 @@ namespace GameServer
                 }
                 c.Send(new S2CPirateWanted { formation_id = slot, pirate_id = pirateId, point = pirates.Nearest(c.role.server_id, city, pirateId) });
             }
+        }
+
+        /// <summary>The pirate id of the base on the tile (x, y) of the server, or 0 when none is there.</summary>
+        public int IdAt(int serverId, int x, int y)
+        {
+            int[] b = bases.Find(p => p[0] == serverId && p[1] == x && p[2] == y);
+            return b == null ? 0 : b[3];
+        }
+
+        /// <summary>
+        /// A pirate's fleet as PirateData gives it: each of its Troops (ship:count) in the grid whose
+        /// Cell_ column holds that ship.
+        /// </summary>
+        public static S2CWarShipFormation Fleet(int pirateId)
+        {
+            Dictionary<string, string> row = Tables.Row("PirateData", pirateId);
+            S2CWarShipFormation fleet = new S2CWarShipFormation();
+            foreach (string troop in row["Troops"].Split(','))
+            {
+                string[] kv = troop.Split(':');
+                int grid = 1;
+                while (grid < 9 && row["Cell_" + grid] != kv[0])
+                {
+                    grid++;
+                }
+                fleet.ship.Add(new S2CGridWarShip { gridId = grid, warShipId = int.Parse(kv[0]), num = int.Parse(kv[1]) });
+            }
+            return fleet;
+        }
+
+        /// <summary>The pirate's side of a fight leads with its own carrier (CV_ID) at its level (CV_LV).</summary>
+        public static void Lead(S2CFightRole side, int pirateId)
+        {
+            Dictionary<string, string> row = Tables.Row("PirateData", pirateId);
+            side.member[0].troopId = Tables.Int(row, "CV_ID");
+            side.level = Tables.Int(row, "CV_LV");
         }
 
         /// <summary>The level (1 to 21) of a pirate id.</summary>
