@@ -31,6 +31,7 @@ namespace GameServer
         }
 
         public List<Tracking> trackings = new List<Tracking>();
+        long lastTrackingId = 0;
 
         /// <summary>The item that a tracking takes (its Arg1: the seconds it tracks).</summary>
         const int TrackingItem = 150;
@@ -46,7 +47,8 @@ namespace GameServer
         /// <summary>
         /// On entering the game, and every second after while the role is in the game, the radar gets
         /// every march still on its way to the role's city, and the role's trackings still running,
-        /// with the time they have run.
+        /// with the time they have run; a march that has arrived or a tracking that has run out is
+        /// taken off (S2CWatchInfoRemove).
         /// </summary>
         public static void Enter(Connection c, Role role)
         {
@@ -79,18 +81,28 @@ namespace GameServer
         static void Send(Connection c, Role role)
         {
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            foreach (Incoming march in c.World.watches.incoming)
+            foreach (Incoming march in c.World.watches.incoming.FindAll(m => m.target == role.role_id))
             {
-                if (march.target == role.role_id && now - march.start < march.total)
+                if (now - march.start < march.total)
                 {
                     c.Send(Info(c.World, march, now));
                 }
+                else
+                {
+                    c.World.watches.incoming.Remove(march);
+                    c.Send(new S2CWatchInfoRemove { id = march.id, type = 1 });
+                }
             }
-            foreach (Tracking tracking in c.World.watches.trackings)
+            foreach (Tracking tracking in c.World.watches.trackings.FindAll(t => t.tracker == role.role_id))
             {
-                if (tracking.tracker == role.role_id && now - tracking.start < tracking.track.totalTime)
+                if (now - tracking.start < tracking.track.totalTime)
                 {
                     c.Send(Track(tracking, now));
+                }
+                else
+                {
+                    c.World.watches.trackings.Remove(tracking);
+                    c.Send(new S2CWatchInfoRemove { id = tracking.id, type = 2 });
                 }
             }
         }
@@ -128,7 +140,7 @@ namespace GameServer
             if (tracking == null)
             {
                 PBWatchTrack track = new PBWatchTrack { trackRoleId = msg.track_role_id, name = msg.name, point = msg.point, countryId = msg.country_id, allianceName = msg.alliance_name ?? string.Empty, allianceTag = msg.alliance_tag ?? string.Empty };
-                tracking = new Tracking { id = world.watches.trackings.Count + 1, tracker = c.role.role_id, track = track, start = now };
+                tracking = new Tracking { id = ++world.watches.lastTrackingId, tracker = c.role.role_id, track = track, start = now };
                 world.watches.trackings.Add(tracking);
             }
             tracking.track.totalTime += ItemTable.Find(TrackingItem).arg1;
