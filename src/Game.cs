@@ -2168,6 +2168,7 @@ public class Game : Singleton<Game>
         else if (message is S2CLandResChange)
         {
             LittleLoading.Close();
+            World.Instance.SetLand(((S2CLandResChange)message).rss);
             if (S2CLandResChangeEvt != null)
             {
                 S2CLandResChangeEvt(((S2CLandResChange)message).rss);

@@ -19,19 +19,15 @@ public class MessageCase
     }
 
     /// <summary>
-    /// A box with OK and Cancel. okText, when not empty, replaces the OK button's label;
-    /// cancelTextId, when not 0, is the Text table id of the Cancel button's label.
+    /// A box with OK and Cancel. okText, when not empty, replaces the OK button's label; cost, when
+    /// not 0, is the gold that OK spends, asked under the text.
     /// </summary>
-    public void Show(string text, GameObject parent, OnOK onOK, OnOK onCancel = null, object okObj = null, object cancelObj = null, string okText = "", int cancelTextId = 0)
+    public void Show(string text, GameObject parent, OnOK onOK, OnOK onCancel = null, object okObj = null, object cancelObj = null, string okText = "", int cost = 0)
     {
-        GameObject box = Open(text, parent);
+        GameObject box = Open(cost == 0 ? text : text + "\n" + string.Format(ExlDataMgr.GetText(222), cost), parent);
         if (!string.IsNullOrEmpty(okText))
         {
             box.transform.Find("OkBtn/Label").GetComponent<UILabel>().text = okText;
-        }
-        if (cancelTextId != 0)
-        {
-            box.transform.Find("CancelBtn/Label").GetComponent<UILabel>().text = ExlDataMgr.GetText(cancelTextId);
         }
         SetButton(box, "OkBtn", onOK, okObj);
         SetButton(box, "CancelBtn", onCancel, cancelObj);

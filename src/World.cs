@@ -269,6 +269,24 @@ public class World
     }
 
     /// <summary>
+    /// What stands on one tile changed (S2CLandResChange): a drawn tile keeps it (type 0: nothing)
+    /// and its name plate shows it.
+    /// </summary>
+    public void SetLand(PBRss rss)
+    {
+        WorldUnit unit = TransformLandToUnit(rss.point.x, rss.point.y);
+        WorldLandData land = GetWorldLandData(unit.x, unit.y);
+        if (land != null)
+        {
+            land.res = rss.type == 0 ? null : rss;
+            if (land.worldLandObj != null)
+            {
+                land.worldLandObj.Init(land);
+            }
+        }
+    }
+
+    /// <summary>
     /// Draws the tiles of the server's answer: every tile of the asked square, with what stands on
     /// it (a tile the answer does not name is empty sea).
     /// </summary>

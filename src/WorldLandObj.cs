@@ -13,7 +13,7 @@ public class WorldLandObj : MonoBehaviour
     public WorldLandData Land;
 
     /// <summary>
-    /// Shows the tile: a city's owner ((tag)name), a resource tile's or the wonder's level, nothing
+    /// Shows the tile: a city's owner ((tag)name), an alliance tower's (tag), a resource tile's or the wonder's level, nothing
     /// on an empty tile.
     /// </summary>
     public void Init(WorldLandData land)
@@ -24,7 +24,7 @@ public class WorldLandObj : MonoBehaviour
         {
             NameLab.text = string.Empty;
         }
-        else if (res.type == (int)WorldResType.RESTYPE_ACITY || res.type == (int)WorldResType.RESTYPE_STATIONED)
+        else if (res.type == (int)WorldResType.RESTYPE_ACITY || res.type == (int)WorldResType.RESTYPE_STATIONED || res.type == (int)WorldResType.RESTYPE_ALLBUILDING)
         {
             NameLab.text = string.IsNullOrEmpty(res.allianceTag) ? res.roleName : "(" + res.allianceTag + ")" + res.roleName;
         }

@@ -20,6 +20,9 @@ namespace GameServer
         const int RankMember = 1;
         const int RankOfficer = 4;
         const int RankLeader = 5;
+        const int MoveTower = 3;    // NetClientOpType.ALLIANCE_MOVE_TOWER
+        const int BuildTower = 14;  // NetClientOpType.ALLIANCE_BUILD_TOWER
+        const int MoveLimit = 18;   // the AllianceLimit row of moving an alliance building: who may, and its gold
 
         static long Now()
         {
@@ -312,7 +315,9 @@ namespace GameServer
         /// What a member does in the alliance. Members from rank 3 invite players outside any alliance;
         /// officers (rank 4) and the leader answer applications, change ranks below their own within
         /// ranks 1 to 4, remove members below them and open or close recruiting; the leader hands over
-        /// the lead and dismisses an alliance that has no other member; any other member leaves. A
+        /// the lead and dismisses an alliance that has no other member; any other member leaves;
+        /// officers and the leader place the alliance's tower on a free tile, or move it there for
+        /// the gold of AllianceLimit row 18. A
         /// refused operation is answered with ErrorRefused, and the alliance is sent again.
         /// </summary>
         public static void Operate(Connection c, C2SAllianceOperate msg)
@@ -418,6 +423,29 @@ namespace GameServer
                 case PBAllianceOptType.ALLIANCE_OPT_EXTRACT_GIFT:
                     ExtractGift(c, own, (int)msg.target_id, msg.arg1);
                     return;
+                case (PBAllianceOptType)BuildTower:
+                case (PBAllianceOptType)MoveTower:
+                    RoleCity city = world.CityOf(c.role);
+                    int cost = msg.opt_type == MoveTower ? Tables.Int(Tables.Row("AllianceLimit", MoveLimit), "Cost") : 0;
+                    done = self.rank >= RankOfficer && msg.point != null && world.map.At(world, c.role.server_id, msg.point.x, msg.point.y) == null;
+                    if (done && city.gold < cost)
+                    {
+                        c.Send(new S2CError { text_id = Items.GoldNotEnough });
+                        return;
+                    }
+                    if (done)
+                    {
+                        city.gold -= cost;
+                        PBPoint before = own.towerPoint;
+                        own.towerPoint = new PBPoint { x = msg.point.x, y = msg.point.y };
+                        c.Send(City.RoleInfo(world, c.role));
+                        if (before != null)
+                        {
+                            c.Send(new S2CLandResChange { rss = new PBRss { point = before } });
+                        }
+                        c.Send(new S2CLandResChange { rss = world.map.At(world, c.role.server_id, msg.point.x, msg.point.y) });
+                    }
+                    break;
                 default:
                     done = false;
                     break;

@@ -33,7 +33,7 @@ namespace GameServer
             resources.Add(new KeyValuePair<int, PBRss>(int.Parse(f[1]), rss));
         }
 
-        /// <summary>What stands on the tile (x, y) of the server now: a role's city, a resource tile, a pirate base (type 11, MapType.Pirate), or null.</summary>
+        /// <summary>What stands on the tile (x, y) of the server now: a role's city, a resource tile, an alliance's tower (type 13, WorldResType.RESTYPE_ALLBUILDING), a pirate base (type 11, MapType.Pirate), or null.</summary>
         public PBRss At(World world, int serverId, int x, int y)
         {
             foreach (Role role in world.roles)
@@ -63,6 +63,11 @@ namespace GameServer
                     }
                     return rss;
                 }
+            }
+            PBAlliance towered = world.alliances.Find(a => a.towerPoint != null && a.towerPoint.x == x && a.towerPoint.y == y && world.roles.Exists(r => r.role_id == a.role_id && r.server_id == serverId));
+            if (towered != null)
+            {
+                return new PBRss { point = new PBPoint { x = x, y = y }, type = 13, allianceId = towered.id, allianceTag = towered.tag, allianceName = towered.name };
             }
             foreach (int[] b in world.pirates.bases)
             {

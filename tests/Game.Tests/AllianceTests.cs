@@ -341,7 +341,7 @@ public class AllianceTests : IDisposable
 /// <summary>
 /// Job 10 as the leader of Harbor Watch (world file device code dev-002), alone in the alliance with
 /// two applicants: answering applicants, promoting and demoting, the manage entries, inviting a player
-/// from his profile, and disbanding.
+/// from his profile, placing the alliance's tower, and disbanding.
 /// </summary>
 [Collection("engine")]
 public class AllianceLeaderTests : IDisposable
@@ -487,6 +487,30 @@ public class AllianceLeaderTests : IDisposable
         string main = player.Screen();
         Assert.Contains("Name \"(HBW)Harbor Watch\"", main);
         Assert.Contains("Value \"2\"", main);
+    }
+
+    [Fact]
+    public void TheLeaderPlacesTheTowerOnAFreeTileButHasTooLittleGoldToMoveIt()
+    {
+        const string lands = "UIRoot/Camera/WorldUIMain/WorldScene/Lands/";
+        const string place = "UIRoot/Camera/WorldUIMain/WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/AllianceBuilding";
+        player.Tap(Main + "Title/CloseBtn");
+        player.Tap(Session.Bar + "MainBtn", 3);
+        player.Tap(lands + "Land_2_2", 2);
+        player.Tap(place);
+        player.Tap(Session.Center + "MessageCase(Clone)/OkBtn", 2);
+        Assert.Equal("(HBW)", player.Find(lands + "Land_2_2/Name").GetComponent<UILabel>().text);
+        // Moving it costs 500 gold; Captain Morrow has 300.
+        player.Tap(lands + "Land_1_2", 2);
+        player.Tap(place);
+        Assert.Contains("Spend 500 gold?", player.Screen());
+        player.Tap(Session.Center + "MessageCase(Clone)/OkBtn");
+        Assert.Contains("\"Not enough gold.\"", player.Screen());
+        player.Wait(1);
+        Assert.Equal(string.Empty, player.Find(lands + "Land_1_2/Name").GetComponent<UILabel>().text);
+        player.Tap(Session.Bar + "Alliance");
+        player.Tap(Main + "Buttons/TowerBtn");
+        Assert.Contains("AllianceTowerUI(Clone)", player.Screen());
     }
 
     [Fact]
