@@ -64,7 +64,7 @@ namespace GameServer
                     return rss;
                 }
             }
-            PBAlliance towered = world.alliances.Find(a => a.towerPoint != null && a.towerPoint.x == x && a.towerPoint.y == y && world.roles.Exists(r => r.role_id == a.role_id && r.server_id == serverId));
+            PBAlliance towered = world.alliances.Find(a => a.country_id == serverId && a.towerPoint != null && a.towerPoint.x == x && a.towerPoint.y == y);
             if (towered != null)
             {
                 return new PBRss { point = new PBPoint { x = x, y = y }, type = 13, allianceId = towered.id, allianceTag = towered.tag, allianceName = towered.name };

@@ -34,15 +34,18 @@ public class BattleTests
     const string World = "UIRoot/Camera/WorldUIMain/";
     const string Result = "UIRoot/Camera/BattleResultUI/";
 
-    /// <summary>Sends fleet 3 (Sea Hawk, 20 experience short of its level's 1,800) from the map against the tile and waits for the battle tip.</summary>
-    internal static void Attack(Player player, string land)
+    /// <summary>Sends fleet 3 (Sea Hawk, 20 experience short of its level's 1,800) from the map against the tile and waits for the battle tip; a pirate base's tap opens the fleet picker itself.</summary>
+    internal static void Attack(Player player, string land, bool pirateBase = false)
     {
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(3);
         Assert.True(player.Click(World + "WorldScene/Lands/" + land));
         player.Wait(2);
-        Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Attack"));
-        player.Wait(2);
+        if (!pirateBase)
+        {
+            Assert.True(player.Click(World + "WorldScene/WorldResInfoPlace/WorldResInfo(Clone)/Buttons/Attack"));
+            player.Wait(2);
+        }
         Assert.True(player.Click(Session.Center + "WorldArmSendFormationUI(Clone)/Scroll/Parent/Formation3/FormationListBtn3"));
         player.Wait(2);
         Assert.True(player.Click(Session.Center + "DockFormationInfo(Clone)/Ok"));
@@ -55,12 +58,22 @@ public class BattleTests
     }
 
     /// <summary>Logs in, attacks the tile and clicks the battle tip's "go to see".</summary>
-    Player AttackAndSee(string land)
+    internal static Player AttackAndSee(string land, bool pirateBase = false)
     {
         Player player = Session.EnterCity();
-        Attack(player, land);
+        Attack(player, land, pirateBase);
         Assert.True(player.Click(World + "TopRight/WorldBattleTip(Clone)/See"));
         return player;
+    }
+
+    /// <summary>Returns from the battle's result to the city and opens the newest battle report; the screen then.</summary>
+    internal static string OpenNewestReport(Player player)
+    {
+        player.Tap(Result + "Return", 3);
+        player.Tap(Session.Bar + "Mail");
+        player.Tap(Session.Center + "MailGroupUI(Clone)/Scroll/Grid/RowTemplate(Clone)[2]");
+        player.Tap(Session.Center + "MailGroupUI(Clone)/Mails/Grid/MailTemplate(Clone)[1]");
+        return player.Screen();
     }
 
     [Fact]
@@ -119,11 +132,7 @@ public class BattleTests
         }
 
         // The fight left its report among the battle reports, whose Replay plays it again.
-        player.Tap(Result + "Return", 3);
-        player.Tap(Session.Bar + "Mail");
-        player.Tap(Session.Center + "MailGroupUI(Clone)/Scroll/Grid/RowTemplate(Clone)[2]");
-        player.Tap(Session.Center + "MailGroupUI(Clone)/Mails/Grid/MailTemplate(Clone)[1]");
-        screen = player.Screen();
+        screen = OpenNewestReport(player);
         Assert.Contains("SubTitle \"VS. (PAV)Commodore Vance\"", screen);
         Assert.Contains("Lost \"Defeat\"", screen);
         Assert.Contains("Total \"100\"\n                    Lost \"-100\"", screen);

@@ -94,25 +94,12 @@ public class PirateTests : IDisposable
     public void AFleetSentAgainstAPirateBaseFightsItsFleetAndGetsTheReport()
     {
         // Captain Reed's fleet 3 (160 ships) against the Lv.1 base beside his city (PirateData 1: 40 ships).
-        player = Session.EnterCity();
-        Assert.True(player.Click(Session.Bar + "MainBtn"));
-        player.Wait(3);
-        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/WorldScene/Lands/Land_314_187"));
-        player.Wait(2);
-        Assert.True(player.Click(Session.Center + "WorldArmSendFormationUI(Clone)/Scroll/Parent/Formation3/FormationListBtn3"));
-        player.Wait(2);
-        Assert.True(player.Click(Session.Center + "DockFormationInfo(Clone)/Ok"));
-        player.Wait(7);
-        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/TopRight/WorldBattleTip(Clone)/See"));
+        player = BattleTests.AttackAndSee("Land_314_187", true);
         player.Wait(5);
         string screen = player.Screen();
         Assert.Contains("Win \"Victory\"", screen);
         Assert.Contains("Num \"-40\"", screen);
-        player.Tap("UIRoot/Camera/BattleResultUI/Return", 3);
-        player.Tap(Session.Bar + "Mail");
-        player.Tap(Session.Center + "MailGroupUI(Clone)/Scroll/Grid/RowTemplate(Clone)[2]");
-        player.Tap(Session.Center + "MailGroupUI(Clone)/Mails/Grid/MailTemplate(Clone)[1]");
-        screen = player.Screen();
+        screen = BattleTests.OpenNewestReport(player);
         Assert.Contains("SubTitle \"VS. Black Flag Raiders\"", screen);
         Assert.Contains("Name \"Pirate Captain Lv.1\"", screen);
     }
