@@ -22,8 +22,9 @@ public class AccountTests : IDisposable
     [Fact]
     public void TheAccountWindowShowsTheBindStateAndOpensTheBindWindow()
     {
+        // The window's request and the server's answer can both come within OpenMore's frame, so
+        // only the spinner's closing is asserted.
         Session.OpenMore(player, "Account");
-        Assert.NotNull(player.Find("UIRoot/Camera/LittleLoading(Clone)/Spinner"));
         player.Wait(1);
         Assert.Null(player.Find("UIRoot/Camera/LittleLoading(Clone)/Spinner"));
         // The device account dev-001 is not bound: Bind is enabled.
