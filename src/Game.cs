@@ -2305,6 +2305,14 @@ public class Game : Singleton<Game>
             {
                 GoldUpdate();
             }
+            if (old.vip_point != msg.vip_point && VIPPoint != null)
+            {
+                VIPPoint();
+            }
+            if (old.vip_expire_time != msg.vip_expire_time && VIPTime != null)
+            {
+                VIPTime();
+            }
             if (OnResourceUpdate != null)
             {
                 if (old.oil != msg.oil)

@@ -3,9 +3,9 @@
 /// </summary>
 public enum ItemBox
 {
-    ResourcesStone = 1,
-    ResourcesWood = 2,
-    ResourcesSilver = 3,
+    ResourcesStone = 11,
+    ResourcesWood = 12,
+    ResourcesSilver = 13,
     BuffGain = 4,
     BuffRes = 5,
     BuffTime = 6,

@@ -94,7 +94,8 @@ namespace GameServer
         /// uranium, 103 electricity, 104 oil) adds its count to the resource, a boost item (301, or 401 the
         /// base's shield) turns on its boost (Arg2) at its count (Arg3) for Arg1 seconds each, added to what is left of
         /// the same boost, a speed-up item (201) speeds the building queue that ends first up by
-        /// Arg1 seconds each, a builder item (603) keeps the second builder Arg1 seconds longer.
+        /// Arg1 seconds each, a builder item (603) keeps the second builder Arg1 seconds longer, a VIP
+        /// item adds Arg1 VIP points (1001, up to the VIPLimit tiers they reach) or Arg1 seconds of VIP time (1002).
         /// Then the new count, the role's amounts and the boosts with their totals go to the client.
         /// A Text id when refused.
         /// </summary>
@@ -135,6 +136,16 @@ namespace GameServer
                     {
                         return ItemNoEffect;
                     }
+                    break;
+                case 1001:
+                    city.vip_point += item.arg1 * num;
+                    while (Tables.Row("VIPLimit", city.vip_level + 1) != null && Tables.Int(Tables.Row("VIPLimit", city.vip_level + 1), "NeedPt") <= city.vip_point)
+                    {
+                        city.vip_level++;
+                    }
+                    break;
+                case 1002:
+                    city.vip_expire_time = Math.Max(city.vip_expire_time, DateTimeOffset.UtcNow.ToUnixTimeSeconds()) + (long)item.arg1 * num;
                     break;
                 case 603:
                     city.queue_item_time = Math.Max(city.queue_item_time, DateTimeOffset.UtcNow.ToUnixTimeSeconds()) + (long)item.arg1 * num;

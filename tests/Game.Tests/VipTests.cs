@@ -4,7 +4,8 @@ using Xunit;
 /// <summary>
 /// Job 15, VIP: the top bar's VIP badge opens the VIP window with the player's tier, points and
 /// VIP time from the server, and the privileges of the centred tier; the arrows show the detail of
-/// the next tier and stop at the lowest one; Get points and Activate list their items.
+/// the next tier and stop at the lowest one; Get points and Activate list the VIP items, and a VIP
+/// points item used shows its points in the open window.
 /// </summary>
 [Collection("engine")]
 public class VipTests : IDisposable
@@ -49,10 +50,25 @@ public class VipTests : IDisposable
         player.Wait(2);
         Assert.Equal("5m 0s", Text(Detail + "Line01/Value"));
 
-        player.Tap(Window + "Points/AddBtn");
-        Assert.Equal("Production Boost", Text(Session.Center + "ItemCommon(Clone)/Scroll/Table/ItemList30001/Name"));
-        player.Tap(Session.Center + "ItemCommon(Clone)/CloseBtn");
         player.Tap(Window + "Active/Btn");
-        Assert.Equal("1-Hour Speed-Up", Text(Session.Center + "ItemCommon(Clone)/Scroll/Table/ItemList20002/Name"));
+        Assert.Equal("VIP Time (24h)", Text(Items + "ItemList70002/Name"));
+        player.Tap(Items.Replace("Scroll/Table/", "CloseBtn"));
+    }
+
+    const string Items = Session.Center + "ItemCommon(Clone)/Scroll/Table/";
+
+    [Fact]
+    public void AVipPointsItemBoughtAndUsedRaisesThePointsInTheOpenWindow()
+    {
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Top/TopCityUI/VIP"));
+        player.Wait(2);
+        player.Tap(Window + "Points/AddBtn", 2);
+        player.Tap(Items + "ItemList70001");
+        player.Tap(Session.Center + "MessageCase(Clone)/OkBtn", 2);
+        player.Tap(Items.Replace("Scroll/Table/", "CloseBtn"));
+        player.Tap(Window + "Points/AddBtn", 2);
+        player.Tap(Items + "ItemList70001", 2);
+        Assert.Equal("420 points", Text(Window + "Points/Total"));
+        Assert.Equal("0", Text(Items + "ItemList70001/Num"));
     }
 }
