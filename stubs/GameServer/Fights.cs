@@ -71,7 +71,7 @@ namespace GameServer
 
         /// <summary>
         /// Each side gets the fight's battle report (group 3; branch 11 when its side won, 12 when it
-        /// lost), with the fight's id for the replay (a pirate side gets none, and its pirate id tells
+        /// lost, titled by the branch's Mail_Title_ text), with the fight's id for the replay (a pirate side gets none, and its pirate id tells
         /// the client of it): both sides' commanders and their places (the
         /// attacker's city, the tile fought for), their carriers (kind, formation, level, experience gained, health) and their ships sent and
         /// lost by kind.
@@ -90,14 +90,15 @@ namespace GameServer
                 }
                 bool attacked = mine == attacker.leader;
                 S2CFightLeader other = attacked ? defender.leader : attacker.leader;
+                int branch = attacked == fight.result.result ? 11 : 12;
                 Mail.Arrive(c.World, new S2CMaillInfo
                 {
                     id = c.World.nextMailId++,
                     type = 2,
                     group = 3,
-                    branch_type = attacked == fight.result.result ? 11 : 12,
+                    branch_type = branch,
                     time = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
-                    title = string.Empty,
+                    title = Tables.Load("Translation").Find(r => r[""] == "Mail_Title_" + branch)["English"],
                     content = string.Empty,
                     fromer_id = other.roleId,
                     from = other.name,

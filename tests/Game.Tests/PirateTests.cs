@@ -102,6 +102,8 @@ public class PirateTests : IDisposable
         screen = BattleTests.OpenNewestReport(player);
         Assert.Contains("SubTitle \"VS. Black Flag Raiders\"", screen);
         Assert.Contains("Name \"Pirate Captain Lv.1\"", screen);
+        player.Tap(Session.Center + "MailInfoWar(Clone)/Frame/CloseBtn");
+        Assert.Contains("Title \"Battle report\"\n                From \"\"", player.Screen());
     }
 
     [Fact]
