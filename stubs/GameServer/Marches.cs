@@ -319,7 +319,7 @@ namespace GameServer
             c.Send(new S2CPlayerMarchChange { march = g.march });
         }
 
-        /// <summary>The gathering is done: the tile has that much less (an emptied tile is gone) and is free again, and the march turns home with its load.</summary>
+        /// <summary>The gathering is done: the tile has that much less (an emptied tile is gone) and is free again, which the player's map is told, and the march turns home with its load.</summary>
         static void Collected(Going g, long now)
         {
             g.tile.leftCount -= g.march.getCount;
@@ -329,6 +329,7 @@ namespace GameServer
             {
                 g.world.map.resources.RemoveAll(kv => kv.Value == g.tile);
             }
+            g.c.Send(new S2CLandResChange { rss = g.tile.leftCount <= 0 ? new PBRss { point = g.tile.point } : g.tile });
             TurnHome(g, now);
         }
 

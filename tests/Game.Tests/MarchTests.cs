@@ -151,9 +151,10 @@ public class MarchTests : IDisposable
         GatherWithFleet3("Land_311_189");
         Assert.Equal(300, Game.MyMarchListMgr.MarchList[0].getCount);
         WaitUntilHome();
+        Assert.Equal("", player.Find(World + "WorldScene/Lands/Land_311_189/Name").GetComponent<UILabel>().text);
         Assert.True(player.Click(World + "WorldScene/Lands/Land_311_189"));
         player.Wait(1);
-        Assert.DoesNotContain("Label \"Gather\"", player.Screen()); // the field is gathered up
+        Assert.Contains("Label \"Relocate\"", player.Screen()); // the field is gathered up: open sea
         Assert.True(player.Click(Session.Bar + "MainBtn"));
         player.Wait(2);
         Assert.Equal("64.8K", player.Find("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Oil/Value").GetComponent<UILabel>().text);
