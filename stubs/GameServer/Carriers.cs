@@ -116,16 +116,17 @@ namespace GameServer
             c.Send(cv);
         }
 
-        /// <summary>Sends the carrier's skills, when it has any.</summary>
+        /// <summary>Sends the carrier's skills; a carrier with none yet has each of the CVSkill table's at level 0.</summary>
         public static void SendSkills(Connection c, RoleFleet fleet, S2CAirCraftCarrier cv)
         {
             List<PBIntKeyValue> skills;
-            if (fleet.skills.TryGetValue(cv.produceId, out skills))
+            if (!fleet.skills.TryGetValue(cv.produceId, out skills))
             {
-                S2CCVSkills msg = new S2CCVSkills { produceId = cv.produceId };
-                msg.skills.AddRange(skills);
-                c.Send(msg);
+                skills = fleet.skills[cv.produceId] = Tables.Load("CVSkill").ConvertAll(r => new PBIntKeyValue { key = int.Parse(r[""]) });
             }
+            S2CCVSkills msg = new S2CCVSkills { produceId = cv.produceId };
+            msg.skills.AddRange(skills);
+            c.Send(msg);
         }
 
         /// <summary>The carrier pieces the role holds.</summary>
@@ -183,6 +184,7 @@ namespace GameServer
             SetSkillPoints(fleet, cv);
             fleet.carriers.Add(Deck(cv));
             c.Send(cv);
+            SendSkills(c, fleet, cv);
             c.Send(new S2CGetCV { info_id = infoId });
         }
 

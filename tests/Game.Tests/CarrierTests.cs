@@ -6,7 +6,7 @@ using Xunit;
 /// one; a damaged carrier is repaired for the gold its missing health costs, and a free carrier is
 /// sold for its price and leaves the list. The skill tree, a plane deployed on the deck, a carrier
 /// made from its pieces (with the get-success card, and a notice of it), one claimed once and one
-/// bought for gold, and the research lab's researches show what the server holds; a carrier shows
+/// bought for gold (a new carrier with the skill table's skills at level 0), and the research lab's researches show what the server holds; a carrier shows
 /// only its own deck; a skill reset buys its item for gold and gives the points back; experience
 /// items raise a carrier's level (a request no click sends: ItemCommon.InitExpProduceId has no
 /// caller). A repair beyond the player's gold, the sale of a carrier in a formation (the sell box
@@ -136,6 +136,16 @@ public class CarrierTests : IDisposable
         OpenBase(0);
         Assert.NotNull(player.Find(Base + "Base/CVPanel/Table/CVList[7]"));
         Assert.Null(player.Find(Base + "Base/CVPanel/Table/CVList[8]"));
+        // A new carrier has the skill table's skills at level 0.
+        for (int i = 0; i < 4; i++)
+        {
+            player.Tap(Base + "Base/Right", 2);
+        }
+        player.Tap(Base + "Base/Info/StrengthenBtn");
+        skills = player.Screen();
+        Assert.Contains("Points \"2\"", skills);
+        Assert.Contains("Name \"Deck Crew Drill\"\n                Level \"0/5\"", skills);
+        player.Tap(Session.Center + "CVSkillPanel(Clone)/Close");
         Assert.True(player.Click(Base + "CommonUITitle(Clone)/Close"));
 
         // The research lab is built on the free lot 12 (for 1 gold), then opened.
