@@ -56,6 +56,8 @@ public class QueueTimeUI : MonoBehaviour
         Singleton<Game>.Instance.QueueTimeFinish += QueueTimeFinish;
         Singleton<Game>.Instance.QueueItemTimeUpdate += RefreshCity;
         Singleton<Game>.Instance.GetPlane += RefreshCity;
+        Singleton<Game>.Instance.S2CWoundEvt += RefreshCity;
+        Singleton<Game>.Instance.AllianceJoinOrCreate += RefreshCity;
         if (started)
         {
             RefreshCity();
@@ -68,10 +70,14 @@ public class QueueTimeUI : MonoBehaviour
         Singleton<Game>.Instance.QueueTimeFinish -= QueueTimeFinish;
         Singleton<Game>.Instance.QueueItemTimeUpdate -= RefreshCity;
         Singleton<Game>.Instance.GetPlane -= RefreshCity;
+        Singleton<Game>.Instance.S2CWoundEvt -= RefreshCity;
+        Singleton<Game>.Instance.AllianceJoinOrCreate -= RefreshCity;
     }
 
     /// <summary>
     /// The first fill waits for Start: the column's rows are made in CityTimeInfoControl's Awake.
+    /// It fills again when the queues, the wounded ships (the Dock row) or the alliance (its quests
+    /// row) arrive, which may be after the city starts.
     /// </summary>
     void Start()
     {

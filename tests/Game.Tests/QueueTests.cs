@@ -53,6 +53,19 @@ public class QueueTests : IDisposable
     }
 
     [Fact]
+    public void TheColumnTakesInTheWoundedShipsAndAnAllianceThatComeAfterItStarts()
+    {
+        // The hospital's 130 wounded ships give the Dock row; joining an alliance its quests row.
+        Assert.Equal("0/5", Text(City + "Making/Num"));
+        player.Tap(Session.Bar + "Alliance");
+        player.Tap(Session.Center + "AllianceJoinTipUI(Clone)/JoinBtn");
+        player.Tap(Session.Center + "AllianceJoinUI(Clone)/JoinPage/Scroll/Table/AllianceJoinList(Clone)[1]/JoinBtn", 2);
+        player.Tap(Session.Bar + "MainBtn");
+        player.Tap(City + "Task");
+        Assert.Equal("Alliance quests", Text(City + "TaskPanel/Table/A0004/Name"));
+    }
+
+    [Fact]
     public void GoldBuysTheItemOnlyWhenThereIsEnough()
     {
         const string gold = "UIRoot/Camera/WorldUIMain/Top/TopCityUI/Gold/Value";
