@@ -128,8 +128,8 @@ namespace GameServer
             }
             int seconds = Boosted(c, city, Tables.Int(UpgradeRow(lot.type, lot.level), "OriginalTime"));
             lot.state = BeingPulledDown;
-            c.Send(lot);
             c.Send(StartQueue(city, lot, lot.level, seconds));
+            c.Send(lot);
         }
 
         /// <summary>
@@ -289,8 +289,8 @@ namespace GameServer
                 {
                     lot.state = BeingUpgraded;
                 }
-                c.Send(lot);
                 c.Send(StartQueue(city, lot, level, seconds));
+                c.Send(lot);
                 return;
             }
             S2CRoleData power = AddPower(city, Power(type, level) - Power(type, lot.level));
@@ -307,7 +307,8 @@ namespace GameServer
 
         /// <summary>
         /// A building queue for the lot, args: lot, building type, level reached (the level pulled
-        /// down for a demolition), gate (the builder that takes it: 1 the first, 2 the second).
+        /// down for a demolition), gate (the builder that takes it: 1 the first, 2 the second). Sent
+        /// before the lot, whose arrival sets every lot's upgrade arrow from the queues.
         /// </summary>
         static S2CQueueTimes StartQueue(RoleCity city, S2CBuildingInfo lot, int level, int seconds)
         {

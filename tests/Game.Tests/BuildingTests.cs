@@ -8,7 +8,8 @@ using Xunit;
 /// hospital's wounded (its repair button); refused upgrades and builds show the scripts' own reasons;
 /// the storehouse, barracks, marketplace, repair and speed-up windows close and open again; the
 /// upgrade window's time counts the build speed, a demolition waits for a free builder and its queue
-/// names the building's level, and an open window follows the end of its building's upgrade.
+/// names the building's level, and an open window follows the end of its building's upgrade; a build
+/// that takes the last builder takes every lot's upgrade arrow.
 /// </summary>
 [Collection("engine")]
 public class BuildingTests : IDisposable
@@ -26,6 +27,14 @@ public class BuildingTests : IDisposable
     string Label(string path)
     {
         return player.Find(path).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>The 1-hour speed-up ends the running build (Captain Reed's power plant) and frees its builder.</summary>
+    void EndTheBuild()
+    {
+        player.Tap("UIRoot/Camera/WorldUIMain/Queuetime/City/Build");
+        player.Tap("UIRoot/Camera/WorldUIMain/Queuetime/City/BuildPanel/Table/A0000/SpeedBtn");
+        player.Tap(Session.Center + "QueueTimeSpeedUp(Clone)/Scroll/Table/ItemList20002", 2);
     }
 
     [Fact]
@@ -98,9 +107,7 @@ public class BuildingTests : IDisposable
         const string bar = plant + "UpgradePanel/BuildingUpItemList(Clone)/QueueTimeBottomUI(Clone)";
         player.Tap(City + "Building4/CityBuildingPrefab(Clone)");
         Assert.NotNull(player.Find(bar));
-        player.Tap("UIRoot/Camera/WorldUIMain/Queuetime/City/Build");
-        player.Tap("UIRoot/Camera/WorldUIMain/Queuetime/City/BuildPanel/Table/A0000/SpeedBtn");
-        player.Tap(Session.Center + "QueueTimeSpeedUp(Clone)/Scroll/Table/ItemList20002", 2);
+        EndTheBuild();
         Assert.Equal("Lv.3", Label(plant + "Level"));
         Assert.Equal("900/h", Label(plant + "Produce"));
         Assert.Null(player.Find(bar));
@@ -232,5 +239,17 @@ public class BuildingTests : IDisposable
         player.Tap(Session.Center + "BuildingDeconstructUI(Clone)/Item/Get", 2);
         Assert.NotNull(player.Find(City + "Building7/CityOutCityPrefab(Clone)"));
         Assert.Equal("600", Label("UIRoot/Camera/WorldUIMain/Top/TopCityUI/Gold/Value"));
+    }
+
+    [Fact]
+    public void ABuildThatTakesTheLastBuilderTakesEveryUpgradeArrow()
+    {
+        player = Session.EnterCity();
+        EndTheBuild();
+        Assert.NotNull(player.Find(City + "Building4/CityBuildingText(Clone)/Upgrade"));
+        player.Tap(City + "Building7/CityOutCityPrefab(Clone)");
+        player.Tap(Session.Center + "BuildingListUI(Clone)/Scroll/Grid/BuildingItem0");
+        player.Tap(Session.Center + "BuildingRequirementUI (Clone)/Bottom/Build");
+        Assert.DoesNotContain("city_upgrade_arrow", player.Screen());
     }
 }

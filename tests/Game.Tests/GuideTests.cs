@@ -91,7 +91,7 @@ public class GuideTests : IDisposable
         player.Tap(Center + "GuideFreshman(Clone)", 3);
         Assert.Contains("Des \"The queue counts the upgrade down. Tap Get more to speed it up.\"", player.Screen());
         // The speed-up window; the new player's 5-minute speed-up finishes the upgrade and closes it.
-        player.Tap(Center + "Building_1(Clone)/Update/UpgradePanel/BuildingUpItemList(Clone)/UnMax/Table/UpItem121/APanel/GetMore", 2);
+        player.Tap(Center + "Building_1(Clone)/Update/UpgradePanel/BuildingUpItemList(Clone)/UnMax/Table/UpItem122/APanel/GetMore", 2);
         Assert.Contains("Des \"Use your 5-minute speed-up: it finishes the upgrade at once.\"", player.Screen());
         player.Tap(Center + "QueueTimeSpeedUp(Clone)/Scroll/Table/APanel/ItemList20001", 3);
         string done = player.Screen();
