@@ -14,7 +14,8 @@ namespace GameServer
     /// a speed-up moves its end to now), and then the lot takes its new level. At once for gold
     /// (opt_type 1) only the needed buildings must stand: what is owned is taken, the rest and the
     /// time (beyond the VIP free time) are paid in gold (the ItemInstantCost rates, an item at its
-    /// Cost). A request that is refused is answered with the lot as it stands. A building that
+    /// Cost). A request that is refused is answered with the lot as it stands (an upgrade for time
+    /// while no builder is free first with the notice that every builder is busy). A building that
     /// reaches a level puts the items of its LevelupReward row into the bag.
     /// </summary>
     public static class Building
@@ -70,6 +71,10 @@ namespace GameServer
             Online(c);
             RoleCity city = c.World.CityOf(c.role);
             S2CBuildingInfo lot = city.buildings.Find(b => b.id == msg.land_id);
+            if (msg.opt_type == 0 && FreeBuilder(city) == null)
+            {
+                c.Send(new S2CError { text_id = BuilderBusy });
+            }
             if (lot == null || lot.is_empty || lot.state != Normal
                 || lot.level >= Tables.Int(Tables.Row("GameConfig", 11), "Arg1"))
             {

@@ -9,7 +9,7 @@ using Xunit;
 /// the storehouse, barracks, marketplace, repair and speed-up windows close and open again; the
 /// upgrade window's time counts the build speed, a demolition waits for a free builder and its queue
 /// names the building's level, and an open window follows the end of its building's upgrade; a build
-/// that takes the last builder takes every lot's upgrade arrow.
+/// that takes the last builder takes every lot's upgrade arrow, and an upgrade with none free says every builder is busy.
 /// </summary>
 [Collection("engine")]
 public class BuildingTests : IDisposable
@@ -251,5 +251,19 @@ public class BuildingTests : IDisposable
         player.Tap(Session.Center + "BuildingListUI(Clone)/Scroll/Grid/BuildingItem0");
         player.Tap(Session.Center + "BuildingRequirementUI (Clone)/Bottom/Build");
         Assert.DoesNotContain("city_upgrade_arrow", player.Screen());
+    }
+
+    [Fact]
+    public void ASecondUpgradeWithNoFreeBuilderSaysEveryBuilderIsBusy()
+    {
+        player = Session.EnterCity();
+        EndTheBuild();
+        const string upgrade = Session.Center + "BuildingRequirementList(Clone)/Header/Upgrade";
+        player.Tap(City + "Building3/CityOutCityPrefab(Clone)");
+        player.Tap(Session.Center + "Building_11(Clone)/CommonUITitle(Clone)/Upgrade");
+        player.Tap(upgrade);
+        Assert.DoesNotContain("\"Every builder is busy.\"", player.Screen());
+        player.Tap(upgrade, 0.5f);
+        Assert.Contains("\"Every builder is busy.\"", player.Screen());
     }
 }
