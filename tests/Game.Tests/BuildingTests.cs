@@ -3,7 +3,8 @@ using Xunit;
 
 /// <summary>
 /// Job 5, buildings: the city's lots show the server's buildings; a resource building's output is
-/// collected, a locked lot unlocked, and a free lot lists what it can take and builds one; a building's window upgrades it (for time, with its timer in the city and
+/// collected, a locked lot unlocked, and a free lot lists what it can take and builds one (the
+/// reactor then opens its window); a building's window upgrades it (for time, with its timer in the city and
 /// the new level at the end), shows its levels' information and pulls it down; the dock shows the
 /// hospital's wounded (its repair button); refused upgrades and builds show the scripts' own reasons;
 /// the storehouse, barracks, marketplace, repair and speed-up windows close and open again; the
@@ -57,7 +58,12 @@ public class BuildingTests : IDisposable
         player.Tap(Session.Center + "BuildingListUI(Clone)/Scroll/Grid/BuildingItem0");
         Assert.Equal("Nuclear Reactor", Label(window + "Name"));
         Assert.Contains("\"Uranium production\"", player.Screen());
-        player.Tap(window + "Close");
+        // Built for gold, it opens its own window.
+        player.Tap(window + "Bottom/Gold");
+        player.Tap(Session.Center + "MessageCase(Clone)/OkBtn", 2);
+        player.Tap(City + "Building6/CityBuildingPrefab(Clone)");
+        Assert.Equal("300/h", Label(Session.Center + "Building_10(Clone)/Produce"));
+        player.Tap(Session.Center + "Building_10(Clone)/CommonUITitle(Clone)/Close");
 
         Assert.Equal("Lv.5", Label(City + "Building1/CityBuildingText(Clone)/Level"));
         Assert.True(player.Click(City + "Building7/CityOutCityPrefab(Clone)"));
@@ -78,7 +84,7 @@ public class BuildingTests : IDisposable
         player.Wait(2);
         Assert.Null(player.Find(window.TrimEnd('/')));
         Assert.Equal("Lv.1", Label(City + "Building7/CityBuildingText(Clone)/Level"));
-        Assert.Equal("24,140", Label(Power));
+        Assert.Equal("24,440", Label(Power));
 
         // The hospital holds 130 wounded ships: the dock shows its repair button.
         Assert.Equal("DL-weixiu_01", player.Find(City + "Building2/CityBuildingText(Clone)/State/Icon").GetComponent<UISprite>().spriteName);
