@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>
 /// Job 10, finding an alliance: the Alliance tab of a player with no alliance lists the server's
 /// alliances, whose statistics open from their profile; a search filters them and a too-short name
-/// is refused; the player creates an alliance.
+/// is refused; the player creates an alliance; the join tip closes without joining.
 /// </summary>
 [Collection("engine")]
 public class AllianceTests : IDisposable
@@ -75,6 +75,22 @@ public class AllianceTests : IDisposable
         Assert.Contains("Icon AllianceSymbol4", main);
         Assert.Contains("Value \"Captain Reed\"", main);
         Assert.DoesNotContain("AllianceJoinUI(Clone)", main);
+    }
+
+    [Fact]
+    public void TheJoinTipClosesWithoutJoining()
+    {
+        // The alliance event, tapped twice without an alliance, puts up a join tip each time; each
+        // closes on its own and the event list stays.
+        const string tip = Session.Center + "AllianceJoinTipUI(Clone)";
+        Assert.True(player.Click("UIRoot/Camera/WorldUIMain/CityScene/Building10/CityActivityPrefab(Clone)"));
+        player.Wait(1);
+        player.Tap(Session.Center + "ActivityUI(Clone)/Scroll/Grid/Item3");
+        player.Tap(Session.Center + "ActivityUI(Clone)/Scroll/Grid/Item3");
+        player.Tap(tip + "[1]/CloseBtn");
+        player.Tap(tip + "/CloseBtn");
+        Assert.Null(player.Find(tip));
+        Assert.Contains("TypeName \"Alliance Pirate Hunt\"", player.Screen());
     }
 
     const string Join = Session.Center + "AllianceJoinUI(Clone)/JoinPage/Scroll/Table/";

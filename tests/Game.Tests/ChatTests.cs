@@ -5,7 +5,8 @@ using Xunit;
 /// Job 11, chat: the chat window from the city's chat tips line with the kingdom's lines (less a
 /// blocked player's), a line sent comes back from the server; rooms, a friend invitation accepted,
 /// private chat, the blocked players window; the create-room, join-room, blocked players, room's
-/// manage and contact's remove windows close and open again; and the rules: an empty line is
+/// manage and contact's remove windows close and open again; a room's or a friend's chat goes back to
+/// the rooms list or the contacts; and the rules: an empty line is
 /// refused, no alliance shows the join tip, a commander who never chose a name gets the
 /// change-name tip.
 /// </summary>
@@ -132,6 +133,25 @@ public class ChatTests : IDisposable
             player.Wait(1);
             Assert.Null(player.Find(Session.Center + "ChatBlockManage(Clone)"));
         }
+    }
+
+    [Fact]
+    public void TheChatsBackButtonReturnsToTheRoomsListOrTheContacts()
+    {
+        const string chat = Session.Center + "ChatRoomChat(Clone)";
+        player = Session.EnterCity();
+        player.Tap(Tips + "Tips/Pages/Kingdom");
+        player.Tap(Chat + "Tabs/Rooms");
+        player.Tap(Chat + "Rooms/Scroll/Table/ChatRoomName(Clone)");
+        player.Tap(chat + "/Title/BackBtn");
+        Assert.Null(player.Find(chat));
+        Assert.True(player.Find(Chat + "Rooms/Scroll/Table/ChatRoomName(Clone)").activeInHierarchy);
+
+        player.Tap(Tips + "Contact");
+        player.Tap(Session.Center + "ChatManage(Clone)/Scroll/Grid/RowTemplate(Clone)[2]");
+        player.Tap(chat + "/Title/BackBtn");
+        Assert.Null(player.Find(chat));
+        Assert.True(player.Find(Session.Center + "ChatManage(Clone)/Scroll/Grid/RowTemplate(Clone)[2]").activeInHierarchy);
     }
 
     [Fact]
