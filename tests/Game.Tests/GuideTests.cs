@@ -33,7 +33,7 @@ public class GuideTests : IDisposable
     {
         const string Bottom = "UIRoot/Camera/WorldUIMain/BottomUI/";
         LogIn(player, "guide-device-1");
-        Assert.Contains("Des \"Welcome aboard, Commander. The Pacific fleet is yours now.\"", player.Screen());
+        Assert.Contains("Des \"Welcome aboard, Commander. The fleet is yours now.\"", player.Screen());
         Assert.True(player.Click(Center + "GuideFreshman(Clone)"));
         player.Wait(1);
         Assert.Contains("Des \"Pirates roam these waters: we must grow strong fast.\"", player.Screen());
@@ -135,7 +135,7 @@ public class GuideTests : IDisposable
         again.Wait(2);
         Player third = Player.Start(false);
         LogIn(third, "guide-device-2");
-        Assert.Contains("Des \"Welcome aboard, Commander. The Pacific fleet is yours now.\"", third.Screen());
+        Assert.Contains("Des \"Welcome aboard, Commander. The fleet is yours now.\"", third.Screen());
         Assert.Equal(601, Game.FreshmanGuideMgr.GuideProgress[6]);
     }
 
