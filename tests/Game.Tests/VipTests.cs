@@ -12,6 +12,8 @@ public class VipTests : IDisposable
 {
     const string Window = Session.Center + "VIPUI(Clone)/";
     const string Detail = Window + "Detail/Panel1/Scroll/Grid/";
+    const string ItemWindow = Session.Center + "ItemCommon(Clone)/";
+    const string Items = ItemWindow + "Scroll/Table/";
 
     Player player = Session.EnterCity();
 
@@ -52,10 +54,8 @@ public class VipTests : IDisposable
 
         player.Tap(Window + "Active/Btn");
         Assert.Equal("VIP Time (24h)", Text(Items + "ItemList70002/Name"));
-        player.Tap(Items.Replace("Scroll/Table/", "CloseBtn"));
+        player.Tap(ItemWindow + "CloseBtn");
     }
-
-    const string Items = Session.Center + "ItemCommon(Clone)/Scroll/Table/";
 
     [Fact]
     public void AVipPointsItemBoughtAndUsedRaisesThePointsInTheOpenWindow()
@@ -65,7 +65,7 @@ public class VipTests : IDisposable
         player.Tap(Window + "Points/AddBtn", 2);
         player.Tap(Items + "ItemList70001");
         player.Tap(Session.Center + "MessageCase(Clone)/OkBtn", 2);
-        player.Tap(Items.Replace("Scroll/Table/", "CloseBtn"));
+        player.Tap(ItemWindow + "CloseBtn");
         player.Tap(Window + "Points/AddBtn", 2);
         player.Tap(Items + "ItemList70001", 2);
         Assert.Equal("420 points", Text(Window + "Points/Total"));
