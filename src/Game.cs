@@ -2313,6 +2313,10 @@ public class Game : Singleton<Game>
             {
                 VIPTime();
             }
+            if (old.vip_level != msg.vip_level && VIPLevel != null)
+            {
+                VIPLevel();
+            }
             if (OnResourceUpdate != null)
             {
                 if (old.oil != msg.oil)

@@ -8,7 +8,7 @@ namespace GameServer
         /// <summary>
         /// Sent right after S2CEnterGame: the role's guide progress first, the days its server has been
         /// open, its counters, the city's buildings, the running queues, the items, the boosts and their
-        /// totals, then the role's amounts (the city scene, which the loading opens once the role's amounts
+        /// totals, the fleet (carriers, formations, the barracks' ships), then the role's amounts (the city scene, which the loading opens once the role's amounts
         /// are in, reads all these as it starts), the server's kingdom chat (less the lines of players the
         /// role blocked), then its friends, block list, chat rooms and mail.
         /// </summary>
@@ -31,6 +31,7 @@ namespace GameServer
             c.Send(items);
             c.Send(Items.Boosts(city));
             c.Send(RoleBoosts.Of(city, c.World.FleetOf(role.role_id)));
+            Fleet.Enter(c, role);
             c.Send(RoleInfo(c.World, role));
             foreach (PBChatMessage line in c.World.ChatOf(role.server_id))
             {
@@ -44,7 +45,6 @@ namespace GameServer
             Quest.Enter(c, role);
             Queue.Formations(c, role);
             Building.Enter(c, role);
-            Fleet.Enter(c, role);
         }
 
         /// <summary>The role's amounts, its city's tile and its hero, as the client keeps them; sent again whenever they change.</summary>

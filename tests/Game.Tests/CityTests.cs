@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// Job 4: after entering the game the city screen shows the player's resources, gold and power
-/// from the server, the bottom bar and the chat tips; the "more" menu opens and the main button
+/// from the server, the bottom bar, the chat tips and the barracks' ships in the harbour; the "more" menu opens and the main button
 /// closes it.
 /// </summary>
 [Collection("engine")]
@@ -32,6 +32,8 @@ public class CityTests : IDisposable
         string screen = player.Screen();
         Assert.Contains("[Kingdom]Admiral Hart: Welcome to the Pacific, commanders.", screen);
         Assert.Contains("Mail", screen);
+        // The harbour draws the barracks' ships as the city scene starts (16 for this role).
+        Assert.Equal(16, screen.Split("Res Ship").Length - 1);
 
         Assert.True(player.Click(Session.Bar + "More"));
         player.Wait(1);

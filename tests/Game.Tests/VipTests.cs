@@ -5,7 +5,7 @@ using Xunit;
 /// Job 15, VIP: the top bar's VIP badge opens the VIP window with the player's tier, points and
 /// VIP time from the server, and the privileges of the centred tier; the arrows show the detail of
 /// the next tier and stop at the lowest one; Get points and Activate list the VIP items, and a VIP
-/// points item used shows its points in the open window.
+/// points item used shows its points in the open window and a new tier on the top bar's badge.
 /// </summary>
 [Collection("engine")]
 public class VipTests : IDisposable
@@ -58,17 +58,23 @@ public class VipTests : IDisposable
     }
 
     [Fact]
-    public void AVipPointsItemBoughtAndUsedRaisesThePointsInTheOpenWindow()
+    public void AVipPointsItemBoughtAndUsedRaisesThePointsInTheOpenWindowAndTheTierOnTheBadge()
     {
         Assert.True(player.Click("UIRoot/Camera/WorldUIMain/Top/TopCityUI/VIP"));
         player.Wait(2);
-        player.Tap(Window + "Points/AddBtn", 2);
-        player.Tap(Items + "ItemList70001");
-        player.Tap(Session.Center + "MessageCase(Clone)/OkBtn", 2);
-        player.Tap(ItemWindow + "CloseBtn");
-        player.Tap(Window + "Points/AddBtn", 2);
-        player.Tap(Items + "ItemList70001", 2);
-        Assert.Equal("420 points", Text(Window + "Points/Total"));
-        Assert.Equal("0", Text(Items + "ItemList70001/Num"));
+        foreach (string total in new[] { "420 points", "520 points" })
+        {
+            player.Tap(Window + "Points/AddBtn", 2);
+            player.Tap(Items + "ItemList70001");
+            player.Tap(Session.Center + "MessageCase(Clone)/OkBtn", 2);
+            player.Tap(ItemWindow + "CloseBtn");
+            player.Tap(Window + "Points/AddBtn", 2);
+            player.Tap(Items + "ItemList70001", 2);
+            Assert.Equal(total, Text(Window + "Points/Total"));
+            Assert.Equal("0", Text(Items + "ItemList70001/Num"));
+            player.Tap(ItemWindow + "CloseBtn");
+        }
+        // 520 points reach tier 2, and the top bar's badge shows it at once.
+        Assert.Equal("VIP-2", player.Find("UIRoot/Camera/WorldUIMain/Top/TopCityUI/VIP/Level").GetComponent<UISprite>().spriteName);
     }
 }
