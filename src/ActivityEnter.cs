@@ -116,6 +116,7 @@ public class ActivityEnter : MonoBehaviour
         // Rebuilt from scratch each call; Update reads Count right away, so this must never be
         // left null.
         activitys = new Dictionary<int, ActivityEffectData>();
+        typeList.Clear();
         int endtime = Game.ActivityMgr.GetTime(GameTime.CurActivityTime);
         int countdown = Game.ActivityMgr.GetTime(GameTime.TimeNext);
 
@@ -144,7 +145,7 @@ public class ActivityEnter : MonoBehaviour
                 // exclusive. For example, 10 and 14 match hours 10 to 13.
                 if (endtime >= endMax && endtime < endMin && eventDatas.ContainsKey(type))
                 {
-                    // Appended on every refresh without clearing, so typeList can hold repeats;
+                    // Cleared at the start of each refresh, though one refresh can still add a type twice;
                     // the rotation skips types that are no longer in activitys.
                     typeList.Add(objtype);
                     List<ExlRow> vles = eventDatas[type];
