@@ -211,7 +211,7 @@ public class AirUpgrade : MonoBehaviour
 
     /// <summary>
     /// Static check: false for an unknown plane, max level, a null level row, or missing materials
-    /// or fuel. If no level row matches, temp stays null and Split throws.
+    /// or fuel. If no level row matches, it returns false.
     /// </summary>
     public static bool CanUpgraade(net_pb.PBItem airitem)
     {
@@ -249,6 +249,11 @@ public class AirUpgrade : MonoBehaviour
                         temp2 = currrow.GetRowField(ExlField_PlaneLevel.Material_Num).ToString();
                         Oil = (int)currrow.GetRowField(ExlField_PlaneLevel.NeedUranium);
                     }
+                }
+
+                if (temp == null || temp2 == null)
+                {
+                    return false;
                 }
 
                 string[] Material = temp.Split(',');
