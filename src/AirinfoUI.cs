@@ -473,7 +473,7 @@ public class AirInfoUI : MonoBehaviour
         {
             /*UI*/
             int curAttack = ExlField_AirPlane.GetAirPlaneAttack((int)AirRow.GetRowField(ExlField_AirPlane.PlaneID), airItem.plane.level);
-            int nextAttack = ExlField_AirPlane.GetAirPlaneAttack((int)AirRow.GetRowField(ExlField_AirPlane.PlaneID + 1), airItem.plane.level);
+            int nextAttack = ExlField_AirPlane.GetAirPlaneAttack((int)AirRow.GetRowField(ExlField_AirPlane.PlaneID) + 1, airItem.plane.level);
             PlaneAtkLabel.text = GameCoinUtil.ToQianFenHaoString(curAttack) + "[3DDB29]+" + GameCoinUtil.ToQianFenHaoString(nextAttack - curAttack);
             int curNum = ExlField_AirPlane.GetAirPlaneNum(airItem.plane.plane_id, airItem.plane.level);
             int nextNum = ExlField_AirPlane.GetAirPlaneNum(airItem.plane.plane_id + 1, airItem.plane.level);
