@@ -227,7 +227,7 @@ public class AllianceGiftsList : MonoBehaviour
             CleanStateBtnLab.text = ExlDataMgr.GetText(4812);
             CleanStateBtnLab.color = new Color(100f / 255f, 100f / 255f, 100f / 255f);
             string Icon = ExlField_Item.GetItemRes(GiftInfo.got_item_id);
-            ItemIcon.mainTexture = GameAssetCache.LoadPrefab(Icon, false, true, true) as Texture;
+            ItemIcon.mainTexture = GameAssetCache.LoadTexture(Icon, false, true, true);
             if (GiftInfo.got_item_id > 0)
             {
                 ExlRow row = ExlDataMgr.Item.GetRowById(GiftInfo.got_item_id);
