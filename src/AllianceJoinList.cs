@@ -76,7 +76,7 @@ public class AllianceJoinList : MonoBehaviour
 		}
 		AllianListType = Type;
 		// Must be set before BtnState, which compares it with the member limit.
-		allianceMemberCount = allianList.members.Count;
+		allianceMemberCount = (int)allianList.members_num;
 		BtnState(AllianListType, allianList.recruit_state);
 		Id = allianList.id;
 		CityId = allianList.country_id;
