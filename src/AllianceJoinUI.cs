@@ -330,7 +330,7 @@ public class AllianceJoinUI : MonoBehaviour
 			}
 			if(AllicesApplyList.Count != 0)
 			{
-				AllicesApplyList.Clear();
+				AllicesApplyList = new List<net_pb.PBAlliance>();
 			}
 			AllicesApplyList = AllianceMyApplyList;
 			ClearInvitesList();
@@ -349,7 +349,7 @@ public class AllianceJoinUI : MonoBehaviour
 		}
 		if(AllicesApplyList.Count != 0)
 		{
-			AllicesApplyList.Clear();
+			AllicesApplyList = new List<net_pb.PBAlliance>();
 		}
 		AllicesApplyList = AllianceInvitedMyApplyList;
 		ClearInvitesList();
