@@ -84,10 +84,11 @@ public class AllianceLeaveMessage : MonoBehaviour
 	{
 		// Integer division: 45 comments with 20 per page give 2 pages.
 		int alliancePage = Game.AlliancesMgr.AllianceInfo.total_comment_count / Game.AlliancesMgr.CommentOnceCount;
-		if(alliancePage > 0 && alliancePage < index )
+		if(alliancePage > 0 && alliancePage > index )
 		{	
 			index++;
 			LittleLoading.Open(10f);
+			GameSendMsg.AllianceGetCommentList(AllianceId, index);
 		}
 		GameDebug.Log("%%%%%%%%%%%%%%%%%GetAllianceCommentList%%%%%%%%%%%%%%%%%" + index, "MyDebug=");
 	}
