@@ -98,6 +98,9 @@ public class AllianceStore : MonoBehaviour
     {
         LoyaltyNum.text = ExlDataMgr.GetText(137) + " " + Singleton<Game>.Instance.ClientRoleInfo.loyalty.ToQianFenHaoString();
 
+        ResetItemGroups(totalSpeItemList);
+        ResetItemGroups(totalItemList);
+
         int index = 1;
         // The loop runs to the row count inclusive and relies on GetRowByIndex returning null for
         // indexes with no row.
@@ -139,6 +142,22 @@ public class AllianceStore : MonoBehaviour
         // Reposition is needed after reusing or adding children so the table lays them out again
         // in name order.
         StoreListParents.GetComponent<UITable>().Reposition();
+    }
+
+    /// <summary>
+    /// Marks every pooled group as free so the next build reuses it.
+    /// </summary>
+    private void ResetItemGroups(List<ItemInfoGroup> groups)
+    {
+        foreach (ItemInfoGroup group in groups)
+        {
+            if (group != null)
+            {
+                group.ItemId[0] = 0;
+                group.ItemId[1] = 0;
+                group.gameObject.SetActive(false);
+            }
+        }
     }
 
     /// <summary>
