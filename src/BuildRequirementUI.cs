@@ -41,9 +41,9 @@ public class BuildRequirementUI : MonoBehaviour
     private int curInfo2Num = 0;
     private int curInfo3Num = 0;
     private int curPower = 0;
-    private int needItemId1;
-    private int needItemId2;
-    private int needItemId3;
+    private int needItemId1 = -1;
+    private int needItemId2 = -1;
+    private int needItemId3 = -1;
     private int needItemNum1;
     private int needItemNum2;
     private int needItemNum3;
@@ -457,10 +457,12 @@ public class BuildRequirementUI : MonoBehaviour
                 }
 
                 int needItem = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedItem);
+                needItemId1 = needItem;
                 var nreedType = ResourceType.RallyBook;
                 if (needItem != -1)
                 {
                     int needItemNum = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedItemNum);
+                    needItemNum1 = needItemNum;
                     GetFreeItem().InitItemRequire(needItem, needItemNum, nreedType);
                     goldTemp = goldTemp + CityBuildNeedChecker.GetNeedItemGold(needItem, needItemNum);
                 }
@@ -478,8 +480,8 @@ public class BuildRequirementUI : MonoBehaviour
                 int info2Num = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_2);
                 int info3Num = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_3);
 
-                // At level 0 or with no current row, the cur* fields keep their values from the
-                // previous call.
+                // At level 0 or with no current row, the cur* fields are zero.
+                curInfo1Num = curInfo2Num = curInfo3Num = this.curPower = 0;
                 if (curLine != null)
                 {
                     curInfo1Num = (int)curLine.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_1);
@@ -670,18 +672,25 @@ public class BuildRequirementUI : MonoBehaviour
         {
             goldTemp = goldTemp + CityBuildNeedChecker.GetNeedItemGold(needItemId3, needItemNum3);
         }
-        int resStone = (int)line.GetRowField(ExlField_UpgradeCommon.NeedStone);
+        ExlField_BuildingUpgradeCommon.Init(upgradeDataName);
+        int resStone = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
         if (resStone != 0)
         {
 
             goldTemp = goldTemp + CityBuildNeedChecker.GetNeedResGold(ResourceType.EStone, resStone);
         }
 
-        int resWood = (int)line.GetRowField(ExlField_UpgradeCommon.NeedWood);
+        int resWood = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
         if (resWood != 0)
         {
 
             goldTemp = goldTemp + CityBuildNeedChecker.GetNeedResGold(ResourceType.EWood, resWood);
+        }
+
+        int resSilver = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_3);
+        if (resSilver != 0)
+        {
+            goldTemp = goldTemp + CityBuildNeedChecker.GetNeedResGold(ResourceType.ESilver, resSilver);
         }
 
         goldTemp = goldTemp + CityBuildNeedChecker.GetNeedQueueTimeGold(buildinginfo);
