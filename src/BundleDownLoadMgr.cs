@@ -163,9 +163,8 @@ public class BundleDownLoadMgr : MonoBehaviour
             CurrentAssetList.Remove(asset);
         }
 
-        // Stops every coroutine on this component, not only this one, so other slots may stop
-        // before they clear their loading flags.
-        StopAllCoroutines();
+        // Only this slot ends here; other slots keep running until they clear their own loading
+        // flags.
         _CurrentThreadCount--;
         _threadIndownList[threadId]._inLoading = false;
 
@@ -203,6 +202,8 @@ public class BundleDownLoadMgr : MonoBehaviour
             return bundle.mainAsset;
 
         bundle = AssetBundle.LoadFromFile(BundleConfig.LOCAL_RESOURCE_PATH + assetName + ".ab");
+        if (bundle == null)
+            return null;
         if (!_dictLocalCatchs.ContainsKey(assetName))
             _dictLocalCatchs.Add(assetName, bundle);
 
