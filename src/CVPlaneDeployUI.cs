@@ -349,6 +349,7 @@ public class CVPlaneDeployUI : MonoBehaviour
             // Attack is shown as a fraction of MaxNum; for example 30 out of 120 gives a slider
             // target of 0.25. A MaxNum of 0 gives a float infinity or NaN instead of throwing.
             atkValue = (float)atkNum / (float)maxNum;
+            isChange = true;
             detailStr = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_AirPlane.EquipTip).ToString());
             int planeAtkPosId = (int)line.GetRowField(ExlField_AirPlane.AttackWay);
             ExlRow atkPosLine = ExlDataMgr.AttackType.GetRowById(planeAtkPosId);
