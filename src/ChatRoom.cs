@@ -431,13 +431,14 @@ public class ChatRoom : MonoBehaviour
     }
 
     /// <summary>
-    /// The row is destroyed but the id stays in ChatRoomsList until InitChatRoom2 clears it.
+    /// The row is destroyed and its id is removed from ChatRoomsList.
     /// </summary>
     void ChatRoomDelete(PBLong info)
     {
         if (this.ChatRoomsList.ContainsKey(info.value))
         {
             GameObject.Destroy(this.ChatRoomsList[info.value]);
+            this.ChatRoomsList.Remove(info.value);
             roomtable.GetComponent<UITable>().RepositionLate();
         }
     }
