@@ -184,8 +184,11 @@ public class ChatRoomChat : MonoBehaviour {
             }
         }
 
-        // Clears the input for every incoming message, not only the player's own.
-        input.value = string.Empty;
+        // Clears the input only for the player's own message.
+        if (info.role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id)
+        {
+            input.value = string.Empty;
+        }
         if (info.type == _type)
         {
             // A match can be the room id, the sender, or the recipient, which covers both
