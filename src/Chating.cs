@@ -83,6 +83,7 @@ public class Chating : MonoBehaviour
         }
         else
         {
+            Titleicon.gameObject.SetActive(false);
             Vip.leftAnchor.absolute = 0;
             Person.leftAnchor.absolute = 62;
         }
