@@ -142,6 +142,13 @@ public class CityBuildingListUIMgr : MonoBehaviour {
     /// </summary>
     void CreateUI()
     {
+        for (int i = 0; i < childrenList.Count; i++)
+        {
+            if (childrenList[i] != null)
+            {
+                Destroy(childrenList[i]);
+            }
+        }
         childrenList.Clear();
         GameObject item = (GameObject)GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingItem");
         UIGrid uiGrid = grid.GetComponent<UIGrid>();
