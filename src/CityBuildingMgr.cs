@@ -110,6 +110,7 @@ public class CityBuildingMgr: ComponentBase
         Singleton<Game>.Instance.ShipFactoryEvt -= new Game.OnShipFactoryDel(shipUpdate);
         Singleton<Game>.Instance.RoleDataUpdateTo -= new Game.OnRoleDataUpdate(UpdateRoleData);//玩家信息更新
         Singleton<Game>.Instance.MainCityDataEvt -= new Game.OnS2CMainCityDel(UpdateRoleData);
+        Singleton<Game>.Instance.ResUpdateEvt -= new Game.OnS2CResUpdate(updateResStateButton);
     }
 
     void OnDisable()
@@ -1095,7 +1096,7 @@ public class CityBuildingMgr: ComponentBase
         {
             this.info = info;
         }
-        else if (info.type == this.info.type)
+        else if (info.id == this.info.id)
         {
             this.info = info;
         }
