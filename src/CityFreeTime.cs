@@ -37,6 +37,7 @@ public class CityFreeTime : MonoBehaviour
             {
                 return;
             }
+            noLock = true;
             //判断科技研究自动开启 6020 已经开启
             foreach (var building in Game.CityMgr.MainCityInfo.building_info)
             {
@@ -46,8 +47,8 @@ public class CityFreeTime : MonoBehaviour
                     break;
                 }
             }
-            // noLock is only ever set to false, never back to true. Once an unlocked building has
-            // been seen, later inits on this component keep treating it as unlocked.
+            // noLock is reset to true before each scan, so an earlier init on this component does
+            // not carry its result over.
             if (!noLock)
             {
                 _BuildingText.text = ExlDataMgr.GetText(6020);
@@ -87,6 +88,7 @@ public class CityFreeTime : MonoBehaviour
         //飞机工厂
         if (type == 9)
         {
+            noLock = true;
             foreach (var building in Game.CityMgr.MainCityInfo.building_info)
             {
                 if (building.type == 9 && (int)building.unlock == 1)
