@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -20,14 +21,23 @@ public class CitySetPlanelRenderer : MonoBehaviour {
 
     private float Dvalue;
     private readonly int InitHeight = 960;
+    private readonly Dictionary<UIPanel, Vector4> _baseClips = new Dictionary<UIPanel, Vector4>();
 
     public void ResetMarchPanel()
     {
         // Dvalue of 0 means the screen is no taller than the design, so clips keep their authored
         // size.
         if(Dvalue !=0 && _chachePanel!=null)
-            MarchPanelTwo.baseClipRegion = new Vector4(_chachePanel.baseClipRegion.x,
-            _chachePanel.baseClipRegion.y - Dvalue / 2, _chachePanel.baseClipRegion.z, _chachePanel.baseClipRegion.w + Dvalue);
+        {
+            Vector4 clip;
+            if (!_baseClips.TryGetValue(_chachePanel, out clip))
+            {
+                clip = _chachePanel.baseClipRegion;
+                _baseClips[_chachePanel] = clip;
+            }
+            _chachePanel.baseClipRegion = new Vector4(clip.x,
+            clip.y - Dvalue / 2, clip.z, clip.w + Dvalue);
+        }
     }
 	void Awake () 
 	{
