@@ -428,6 +428,7 @@ public class EmpireQuestListMgr : MonoBehaviour
             if (RecommendQuest != null)
             {
                 RecommendQuest.Init(this, mainRecommondQuest, true);
+                SetItemName(RecommendQuest.gameObject, 0);
             }
         }
         else
@@ -449,10 +450,15 @@ public class EmpireQuestListMgr : MonoBehaviour
     /// <summary>
     /// Shrinks the item to zero height, then RefreshOtherQuest2 swaps its content and grows it
     /// back. The target index is held in temp and the tween in Ts, so a second call before the
-    /// first finishes overwrites both.
+    /// first finishes completes the first at once before reusing both.
     /// </summary>
     void RefreshOtherQuest(int i)
     {
+        // A shrink still pending for an earlier call is completed now, before temp and Ts are reused.
+        if (tweenEvtList != null && Ts != null && Ts.onFinished.Contains(tweenEvtList[0]))
+        {
+            RefreshOtherQuest2();
+        }
         // A fresh delegate list each time, so RemoveOnFinished in RefreshOtherQuest2 removes
         // exactly the delegate added here.
         tweenEvtList = new List<EventDelegate>();
@@ -687,6 +693,15 @@ public class EmpireQuestListMgr : MonoBehaviour
                 }
             }
 
+            if (num == 0 && Quest[i] != null)
+            {
+                if (unfinishedQuest.Count == 0 && (i + 1) < CategoryItemList.Length && CategoryItemList[i + 1] != null)
+                {
+                    Destroy(CategoryItemList[i + 1]);
+                }
+                Destroy(Quest[i].gameObject);
+                Grid.GetComponent<UITable>().Reposition();
+            }
         }
         else
         {
