@@ -196,6 +196,8 @@ public class FreshmanGuide : MonoBehaviour
 		// Pages are separated by '#' and kept in order in AllDes; the slots after the last page
 		// stay null, which the paging logic uses as the end marker.
 		string[] Text1 = Text.Split(new char[]{'#'});
+		if(Text1.Length >= AllDes.Length)
+			AllDes = new string[Text1.Length + 1];
 		for(int i=0; i<Text1.Length; i++)
 		{
 			AllDes[i] = Text1[i];
@@ -261,7 +263,7 @@ public class FreshmanGuide : MonoBehaviour
 				twe.Finish();
 				return;
 			}
-			else if(AllDes[i] != null && AllDes[i] != string.Empty && AllDes[i] == Des.text && AllDes[i+1] != null)
+			else if(AllDes[i] != null && AllDes[i] != string.Empty && AllDes[i] == Des.text && i+1 < AllDes.Length && AllDes[i+1] != null)
 			{
 				ShowDes(AllDes[i+1]);
 				return;
