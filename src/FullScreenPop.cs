@@ -1,5 +1,6 @@
 using UnityEngine;
 using net_pb;
+using System.Globalization;
 
 /// <summary>
 /// Full-screen offer popup. InitData fills it from one S2CPayReward, Update runs its countdown, and
@@ -129,7 +130,7 @@ public class FullScreenPop : MonoBehaviour
             }
             // The store price is multiplied by payShould and divided by 1,000,000. If GetPrice is
             // in micros, 4990000 × 2 / 1e6 gives "9.98".
-            oldPriceText.text = _savePrice + string.Format("{0:f2}", payItemInfo.GetPrice() * float.Parse(fullScreenPayReward.payShould) / 1000000);
+            oldPriceText.text = _savePrice + string.Format("{0:f2}", payItemInfo.GetPrice() * float.Parse(fullScreenPayReward.payShould, CultureInfo.InvariantCulture) / 1000000);
         }
         else
         {
@@ -143,8 +144,8 @@ public class FullScreenPop : MonoBehaviour
                     continue;
                 _savePrice += price[i];
             }
-            float oldPriceF = float.Parse(fullScreenPayReward.pay);
-            float shouldpay = float.Parse(fullScreenPayReward.payShould);
+            float oldPriceF = float.Parse(fullScreenPayReward.pay, CultureInfo.InvariantCulture);
+            float shouldpay = float.Parse(fullScreenPayReward.payShould, CultureInfo.InvariantCulture);
             // In this branch pay is already in whole currency units, so there is no micros
             // division. For example, 4.99 × 2 shows "US$9.98".
             oldPriceText.text = _savePrice + string.Format("{0:f2}", oldPriceF * shouldpay);
@@ -216,9 +217,9 @@ public class FullScreenPop : MonoBehaviour
                 GUIDebugger.AddDebugString("=======FullScreenPop=====");
                 Product_Pay payInfo = Game.PayMsg.getProductItem(fullScreenPayReward.goodsId);
 
-                // payInfo is not null-checked here, unlike the price block above.
-                int CND_Start_Time = payInfo.GetCND_Start_time();
-                long time = CND_Start_Time + rewardHour;
+                // Without a store product, the countdown runs to the offer end.
+                int CND_Start_Time = payInfo != null ? payInfo.GetCND_Start_time() : 0;
+                long time = payInfo != null ? CND_Start_Time + rewardHour : curEnd;
                 if (time > curEnd)
                 {
                     Times = curEnd - nowTimeSecond;
