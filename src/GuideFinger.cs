@@ -72,6 +72,12 @@ public class GuideFinger : MonoBehaviour
         UpdateFingerPosition();
     }
 
+    void OnDestroy()
+    {
+        Singleton<Game>.Instance.QueueTimeUpdate -= OnS2CQueueTimeUpdate;
+        Singleton<Game>.Instance.QueueTimeFinish -= QueueFinish;
+    }
+
     // 飞行动画
     public void ShowLandAnimation()
     {
@@ -211,6 +217,7 @@ public class GuideFinger : MonoBehaviour
                     // value is compared, as text, with each building's type.
                     if (int.Parse(thisline.GetRowField(ExlField_GuideDetail.Param_2).ToString()) != -1)
                     {
+                        target = null;
                         foreach (CityBuildingMgr one in CityMainManager.Instance.BuildingList.Values)
                         {
                             if (one.BuildingInfo.type.ToString() == thisline.GetRowField(ExlField_GuideDetail.Param_2).ToString())
@@ -220,8 +227,8 @@ public class GuideFinger : MonoBehaviour
                                 break;
                             }
                         }
-                        // target can still hold the object from an earlier step, and this null
-                        // check only notices when it is null. It is not reset before the loop.
+                        // target is cleared before the loop, so this null check notices when no
+                        // building matched.
                         if (target == null)
                         {
                             Skip();
@@ -282,8 +289,10 @@ public class GuideFinger : MonoBehaviour
             return;
         }
         //监听时间队列更新消息
+        Singleton<Game>.Instance.QueueTimeUpdate -= OnS2CQueueTimeUpdate;
         Singleton<Game>.Instance.QueueTimeUpdate += OnS2CQueueTimeUpdate;
         //监听时间队列结束消息
+        Singleton<Game>.Instance.QueueTimeFinish -= QueueFinish;
         Singleton<Game>.Instance.QueueTimeFinish += QueueFinish;
 
         // State 0 keeps only the finish subscription. The update listener is dropped because there
