@@ -39,7 +39,7 @@ public class GuideShipTips : MonoBehaviour
                     twffect.Finish();
                 return;
             }
-            else if (AllDes[i] != null && AllDes[i] != String.Empty && AllDes[i] == Guidetip.Des.text && AllDes[i + 1] != null) {
+            else if (AllDes[i] != null && AllDes[i] != String.Empty && AllDes[i] == Guidetip.Des.text && i + 1 < AllDes.Length && AllDes[i + 1] != null) {
                 Guidetip.InitGuideTips(line.GetRowField(ExlField_GuideDetail.BodyRes).ToString(), title, AllDes[i + 1],true);
                 return;
             }
