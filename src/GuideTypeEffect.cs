@@ -151,7 +151,7 @@ public class GuideTypeEffect : MonoBehaviour
                 twe.Finish();
                 return;
             }
-            else if (AllDes[i] != null && AllDes[i] != String.Empty && AllDes[i] == Des.text && AllDes[i + 1] != null)
+            else if (AllDes[i] != null && AllDes[i] != String.Empty && AllDes[i] == Des.text && i + 1 < AllDes.Length && AllDes[i + 1] != null)
             {
                 if (UIGuideMgr.Instance.GuideId == 2 && UIGuideMgr.Instance.GuidetailID == 14)
                 {
