@@ -519,9 +519,9 @@ public class ItemCommon : MonoBehaviour
     {
         if (function != null)
         {
-            // The delegate is combined with +=, so reopening the panel with a new function keeps
-            // the earlier ones too.
-            ItemFunctionEvt += function;
+            // The delegate is replaced, so reopening the panel with a new function drops the
+            // earlier one.
+            ItemFunctionEvt = function;
         }
     }
     //刷新资源显示
@@ -643,6 +643,9 @@ public class ItemCommon : MonoBehaviour
              values = values1.Split(','); 
             ItemParents.GetComponent<UITable>().sorting = UITable.Sorting.None;
             int boxRule = (int)itemboxRow.GetRowField(ExlField_ItemBox.BoxRule);
+            isLoadPerZ = false;
+            loadPerJS = 0;
+            loadperIndex = 0;
             // More than loadPerNumSwith (6) entries are built over frames by Update; 6 or fewer
             // are built at once.
             if (values.Length > loadPerNumSwith)
