@@ -37,9 +37,7 @@ public class ItemSingle : MonoBehaviour
     public delegate void ItemUseFunction(object msg);
     void Start()
     {
-		// The subscription is added in Start but removed in OnDisable. After re-enabling, no
-		// ItemUpdate subscription remains, and Start does not run again.
-		Singleton<Game>.Instance.ItemUpdate += ItemS2CUpdate;
+		// The ItemUpdate subscription is added in OnEnable and removed in OnDisable.
     }
     void Update()
     {
@@ -96,6 +94,7 @@ public class ItemSingle : MonoBehaviour
         // This is paired with the removal in OnDisable, so march changes are only handled while
         // the entry is enabled.
         Singleton<Game>.Instance.S2CPlayerMarchChangeEvt += Instance_S2CPlayerMarchChangeEvt;
+		Singleton<Game>.Instance.ItemUpdate += ItemS2CUpdate;
     }
 
     void OnDisable()
@@ -334,6 +333,7 @@ public class ItemSingle : MonoBehaviour
     private void InitItemCount(ExlRow line)
     {
         // Only the first stack with a matching id is counted.
+        ItemState = 0;
         foreach (PBItem item in Game.ItemsMgr.ItemAllList)
         {
             if (item.item_id == ItemId)
@@ -396,6 +396,11 @@ public class ItemSingle : MonoBehaviour
         {
             this.march = march;
             isUpdate = true;
+        }
+        else
+        {
+            this.march = null;
+            isUpdate = false;
         }
     }
     private void SetBtn(bool Buy)
