@@ -47,7 +47,7 @@ public class ItemUseMoreUI : MonoBehaviour
 
         // Slider position is (count-1)/(max-1); with max 5 and count 3 that is 0.5. When max is 1
         // the divisor is zero.
-        ScrollBar.value = (float)(_CurrCount - 1) / (float)(_MaxCount - 1);
+        ScrollBar.value = _MaxCount > 1 ? (float)(_CurrCount - 1) / (float)(_MaxCount - 1) : 0f;
 
         _OnSubmit = submit;
     }
@@ -60,7 +60,7 @@ public class ItemUseMoreUI : MonoBehaviour
             _CurrCount = _MaxCount;
         }
 
-        ScrollBar.value = (float)(_CurrCount - 1) / (float)(_MaxCount - 1);
+        ScrollBar.value = _MaxCount > 1 ? (float)(_CurrCount - 1) / (float)(_MaxCount - 1) : 0f;
     }
 
     public void OnClickReduce()
@@ -71,7 +71,7 @@ public class ItemUseMoreUI : MonoBehaviour
             _CurrCount = _MinCount;
         }
 
-        ScrollBar.value = (float)(_CurrCount - 1) / (float)(_MaxCount - 1);
+        ScrollBar.value = _MaxCount > 1 ? (float)(_CurrCount - 1) / (float)(_MaxCount - 1) : 0f;
     }
 
     public void OnClickSubmit()
