@@ -412,6 +412,8 @@ public class LevelDiffInfo : MonoBehaviour
 		ColoseElevenTroopSuppInfo();
 		ColseelevenResourceSupppInfo();
 		CloseAddTraceTime();
+		elevenAimName.gameObject.SetActive(true);
+		elevenAimNameInfo.gameObject.SetActive(true);
 		elevenTitleInfo.text = _titleInfo;
 		elevenTitleInfo.text = _titleInfo;
 		fiveTitleInfo.color = fontColor;
