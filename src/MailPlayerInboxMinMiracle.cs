@@ -29,6 +29,8 @@ public class MailPlayerInboxMinMiracle : MonoBehaviour
     private int mailState;
     private int MailMark;
     private int MailChildType;
+    private bool waitingReward;
+    private bool waitingDelete;
 
     private GameObject labelListPrefab;
     private int MinMiracleUnitX;
@@ -54,6 +56,11 @@ public class MailPlayerInboxMinMiracle : MonoBehaviour
     /// </summary>
     private void S2CMailGetReward()
     {
+        if (!waitingReward)
+        {
+            return;
+        }
+        waitingReward = false;
         LittleLoading.Close();
         Game.MailMgr.GetRewardUpdateState(curGroupId, curArgId, MailId);
         mailState = 1;
@@ -309,11 +316,17 @@ public class MailPlayerInboxMinMiracle : MonoBehaviour
         {
             MailGroupUI.Instance.DeleteClickAfter(curGroupId, curArgId);
         }
+        waitingDelete = true;
         Game.MailMgr.MailOnceDelete(MailId);
     }
 
     void S2CMailDeleteOnceSuccess(PBLongs ays)
     {
+        if (!waitingDelete)
+        {
+            return;
+        }
+        waitingDelete = false;
         LittleLoading.Close();
         WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.NO_CLOSE_EFFECT);
     }
@@ -324,8 +337,9 @@ public class MailPlayerInboxMinMiracle : MonoBehaviour
     public void OnClickGetBtn()
     {
         LittleLoading.Open(20);
+        waitingReward = true;
         GameSendMsg.MailDeliverReward(MailId);
-        if (MailInfo.accessory.miniWonder.rewards != null && MailInfo.accessory.miniWonder.rewards.Count > 0)
+        if (MailInfo.accessory.miniWonder != null && MailInfo.accessory.miniWonder.rewards != null && MailInfo.accessory.miniWonder.rewards.Count > 0)
         {
             Game.Instance.IsOpenByLevelUp = false;
             GetResAndGoosMgr.Instance.ItemUpDate(MailInfo.accessory.miniWonder.rewards);
