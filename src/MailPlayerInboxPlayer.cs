@@ -235,6 +235,7 @@ public class MailPlayerInboxPlayer : MonoBehaviour
     void InitPlayerMail()
     {
         ClearTransformParents();
+        PlayerMInfoList.Clear();
         int canloop = 1;
         List<S2CMaillInfo> GetMailList = null;
         foreach (KeyValuePair<MailGroupKey, MailGroupInfo> key in Game.MailMgr.MailGroupList)
