@@ -33,6 +33,7 @@ public class MailRewardItem : MonoBehaviour
         string name = (string)ExlDataMgr.GetTranslation(Materialrow.GetRowField(ExlField_Material.Name).ToString());
         int pinzhi = int.Parse(Materialrow.GetRowField(ExlField_Material.MaterialLevel).ToString());
         SetName(name, pinzhi);
+        SetBgIcon(pinzhi);
         SetCount(count);
     }
 
