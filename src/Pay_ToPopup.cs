@@ -103,12 +103,12 @@ public class Pay_ToPopup : MonoBehaviour {
 
         if (payItemInfo == null) {//假数据测试
                 // Without store data, the original price is pay multiplied by payShould.
-                float nowPrice = float.Parse(payReward.pay);
-                float getOutPrice = float.Parse(payReward.payShould);
+                float nowPrice = float.Parse(payReward.pay, System.Globalization.CultureInfo.InvariantCulture);
+                float getOutPrice = float.Parse(payReward.payShould, System.Globalization.CultureInfo.InvariantCulture);
             oldPriceTxt.text = oldprice + string.Format("{0:f2}", nowPrice * getOutPrice);
         } else {
             //原价  是 价格为${0}美金   {0:f2}保留两位小数
-            oldPriceTxt.text = oldprice + string.Format("{0:f2}", payItemInfo.GetPrice() * float.Parse(payReward.payShould) / 1000000);
+            oldPriceTxt.text = oldprice + string.Format("{0:f2}", payItemInfo.GetPrice() * float.Parse(payReward.payShould, System.Globalization.CultureInfo.InvariantCulture) / 1000000);
         }
         //时间计算 在 主界面显示
         int TimesType = payReward.rewardCnd;
@@ -131,8 +131,8 @@ public class Pay_ToPopup : MonoBehaviour {
                 GUIDebugger.AddDebugString("------Pay_Topopup-----");
                 //购买非月卡非尊贵礼包
                 Product_Pay itemInfo = Game.PayMsg.getProductItem(payReward.goodsId);
-                // getProductItem must return a product here, or this line fails.
-                int StartTimes = itemInfo.GetCND_Start_time();
+                // Without store data, the reward's own starting time is used.
+                long StartTimes = itemInfo != null ? itemInfo.GetCND_Start_time() : StartDates;
 
                 long activityEndTime = StartTimes + hours;
                 //判断是下面的时间哪一个结束亏短 ，如果是 活动结束时间是永久的 确定为下面
