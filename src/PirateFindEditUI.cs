@@ -65,6 +65,7 @@ public class PirateFindEditUI : MonoBehaviour
     void InitType()
     {
         // Falls back to type 1 when nothing is centered or no name matches.
+        int oldType = PirateType;
         PirateType = 1;
         if (LeftTable.centeredObject != null)
         {
@@ -77,7 +78,7 @@ public class PirateFindEditUI : MonoBehaviour
             }
         }
         // Changing the type rebuilds the level list, so the previously chosen level is not kept.
-        InitPirateFindEditUI2(0);
+        InitPirateFindEditUI2(PirateType == oldType ? PirateLV : 0);
 
     }
     float LastY;
@@ -130,9 +131,22 @@ public class PirateFindEditUI : MonoBehaviour
         Title.text = ExlDataMgr.GetText(2000225 + formationid).ToString();
         FormationID = formationid;
 
-        // The PirateType and Piratelv arguments shadow the fields and are not applied; the list is
-        // rebuilt for the current type.
         InitPirateFindEditUI2(0);
+        // Both tables recenter on their nearest row when they start, so the passed selection (a
+        // zero-based type, as PirateFindItem.num, and a level) is applied a frame later.
+        if (Piratelv > 0)
+        {
+            StartCoroutine(SetSelection(PirateType + 1, Piratelv));
+        }
+    }
+
+    System.Collections.IEnumerator SetSelection(int type, int lv)
+    {
+        yield return null;
+        PirateType = type;
+        PirateLV = lv;
+        InitPirateFindEditUI2(lv);
+        SetSenter();
     }
 
     void SetSenter()
