@@ -190,7 +190,7 @@ public class QuestDetailMgr : MonoBehaviour
             SetItem(prefab, name, "*" + RewardNum, ExlField_Item.GetItemRes(rewardItem), string.Empty, true);
         }
         
-        if (quest.state == EmpireQuestState.Finished)
+        if (quest.state == EmpireQuestState.Finished || ProgressSlider.value == 1.0f)
         {
             collectBtn.GetComponent<UIButton>().isEnabled = true;
             collectBtnLabel.color = Color.white;
