@@ -176,8 +176,8 @@ public class QueueTimeMarchInfo : MonoBehaviour
 
     private void ShowLoadRes()
     {
-        // Non-resource tiles only move the camera and keep ifShowData set, so this branch repeats
-        // every frame; resource tiles clear it after opening the info view.
+        // Non-resource tiles only move the camera; resource tiles also open the info view. Both
+        // clear ifShowData so this runs once per click.
         if (data.res == null || (data.res.type != (int)EWorldArea.RESOURCE_LAND && data.res.type != (int)EWorldArea.RESOURCE_WOOD && data.res.type != (int)EWorldArea.RESOURCE_MINE && data.res.type != (int)EWorldArea.RESOURCE_FOOD))
         {
             if (WorldUIMain.Instance.isInWorld)
@@ -193,6 +193,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
             {
                 GotoWorld();
             }
+            ifShowData = false;
         }
         else if (data.res.type >= (int)EWorldArea.RESOURCE_LAND && data.res.type <= (int)EWorldArea.RESOURCE_FOOD)
         {
