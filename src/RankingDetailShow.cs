@@ -80,7 +80,7 @@ public class RankingDetailShow : MonoBehaviour
 				TopMyLabel.text = ExlDataMgr.GetText(3404) + " " + rankDetail.myRanking;
             }
         }
-        if (rankDetail != null)
+        if (rankDetail != null && (typeFlag == 1 || typeFlag == 2))
         {
             for (var i = 0; i < Game.RankingMgr.RankerList.Count; i++)
             {
