@@ -339,7 +339,12 @@ public class ShipFactoryUI : MonoBehaviour
         // During the guide flow, or when the caller asks for no positioning, centering runs at
         // once. Otherwise it waits 0.05 s so the rebuilt table has settled before CenterOn
         // measures child positions.
-        if (isSetPos && !UIGuideMgr.gettype())
+        int shipKey = GetInitIndexById(shipId) + 1;
+        if (shipId > 0 && Children.ContainsKey(shipKey) && totalShipList[shipKey - 1].warShipId == shipId)
+        {
+            SetInitPosition(shipKey);
+        }
+        else if (isSetPos && !UIGuideMgr.gettype())
         {
             Invoke("InitPosition", 0.05f);
         }
