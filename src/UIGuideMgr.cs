@@ -528,7 +528,7 @@ public class UIGuideMgr : MonoBehaviour
 					if(GuideId==21 && ExlDataMgr.GuideDetail.GetRowById(GuidetailID)!=null 
 					   && ExlDataMgr.GuideDetail.GetRowById(GuidetailID+1)!=null
 					   && ExlDataMgr.GuideDetail.GetRowById(GuidetailID).GetRowField(ExlField_GuideDetail.Param_1).ToString()=="SpeedUpBtn"
-					   && ExlDataMgr.GuideDetail.GetRowById(GuidetailID).ToString()=="SpeedUpBtn")
+					   && ExlDataMgr.GuideDetail.GetRowById(GuidetailID).GetRowField(ExlField_GuideDetail.Param_1).ToString()=="SpeedUpBtn")
 					{
 							if(!Game.AlliancesMgr.AllianceState)
 							{
@@ -1110,8 +1110,8 @@ public class UIGuideMgr : MonoBehaviour
 	bool HavenoPoint = false;
 
 	/// <summary>
-	/// Reads thisline for the tip text, so it expects the current row to be set. A text of "0" or
-	/// empty closes the tips instead.
+	/// Reads thisline, or else the row of GuidetailID, for the tip text. A missing row, a text of
+	/// "0" or empty closes the tips instead.
 	/// </summary>
 	public void GoToMyPosition2()
 	{
@@ -1123,14 +1123,15 @@ public class UIGuideMgr : MonoBehaviour
 			PriateFinger.OpenPirateFinger(landData.worldLandObj.transform.parent.gameObject, true);
 			Box.SetActive(false);
 			
-			string tip=ExlDataMgr.GetTranslation(thisline.GetRowField(ExlField_GuideDetail.Text).ToString());
+			ExlRow tipLine = thisline != null ? thisline : ExlDataMgr.GuideDetail.GetRowById(GuidetailID);
+			string tip=tipLine != null ? ExlDataMgr.GetTranslation(tipLine.GetRowField(ExlField_GuideDetail.Text).ToString()) : string.Empty;
 			if(tip !="0"&&tip!=string.Empty)
 			{
-				float temppositiony = (float)thisline.GetRowField(ExlField_GuideDetail.TextPositionY);
+				float temppositiony = (float)tipLine.GetRowField(ExlField_GuideDetail.TextPositionY);
 				GuideTips.OpenGuideTips(Vector3.zero,temppositiony);
-				GuideTips.Instance.InitGuideTips(thisline.GetRowField(ExlField_GuideDetail.BodyRes).ToString(),
-				                                 thisline.GetRowField(ExlField_GuideDetail.Title).ToString(),
-				                                 ExlDataMgr.GetTranslation(thisline.GetRowField(ExlField_GuideDetail.Text).ToString()),false);
+				GuideTips.Instance.InitGuideTips(tipLine.GetRowField(ExlField_GuideDetail.BodyRes).ToString(),
+				                                 tipLine.GetRowField(ExlField_GuideDetail.Title).ToString(),
+				                                 ExlDataMgr.GetTranslation(tipLine.GetRowField(ExlField_GuideDetail.Text).ToString()),false);
 			}
 			else
 			{
