@@ -78,8 +78,11 @@ public class WatchTowerDetailTroop : MonoBehaviour
                             CVHead.mainTexture = GameAssetCache.LoadTexture(cvHead);
                         }
 
-                        // Unlike the other widgets, Icons is not null-checked here.
-                        Icons.spriteName = Game.DockMgr.GetqualityIcon(qualitys);
+                        // Like the other widgets, Icons is null-checked here.
+                        if (Icons != null)
+                        {
+                            Icons.spriteName = Game.DockMgr.GetqualityIcon(qualitys);
+                        }
                         
                         int curentBlood = cv.currentHp;
                         long sumBlood = ExlField_CVData.GetHpRealValue(cv.infoId,  cv.level);
