@@ -179,9 +179,10 @@ public class WatchTowerMain : MonoBehaviour
             return;
         }
 
-        // Children are cleared but itemList is not, so a rebuild adds keys again; WatchTowerKey
-        // has no equality override, so duplicates are never found by the dictionary.
+        // Children and itemList are cleared together, so a rebuild starts from an empty list;
+        // WatchTowerKey has no equality override, so duplicates would never be found by the dictionary.
         NGUITools.ClearChildren(Grid.transform, false);
+        itemList.Clear();
 
         int id = 0;
         foreach (PirateAnimationData tempdata in Game.PirateMgr.GetPirateAttackList())
@@ -352,15 +353,6 @@ public class WatchTowerMain : MonoBehaviour
     {
         EmptyLable.gameObject.SetActive(true);
         EmptyLable.text = ExlDataMgr.GetText(4314);
-        int id = 0;
-        foreach (PirateAnimationData tempdata in Game.PirateMgr.GetPirateAttackList())
-        {
-            if (tempdata.GetType() == 1)
-            {
-                InitItem(tempdata, id);
-            }
-            id++;
-        }
         if (watch != null)
         {
             foreach (KeyValuePair<WatchTowerKey, WatchTowerItemAndObj> item in itemList)
@@ -378,6 +370,17 @@ public class WatchTowerMain : MonoBehaviour
 
 
         NGUITools.ClearChildren(Grid.transform, false);
+        itemList.Clear();
+
+        int id = 0;
+        foreach (PirateAnimationData tempdata in Game.PirateMgr.GetPirateAttackList())
+        {
+            if (tempdata.GetType() == 1)
+            {
+                InitItem(tempdata, id);
+            }
+            id++;
+        }
 
         foreach (S2CWatchInfo watch2 in Game.MyMarchListMgr.WatchTowerInfoList)
         {
