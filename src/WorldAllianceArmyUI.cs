@@ -191,6 +191,8 @@ public class WorldAllianceArmyUI : MonoBehaviour
         }
         foreach(HallRallyItemList H in rallylist)
         {
+            if(!H.gameObject.activeSelf)
+                continue;
             // Rows containing a carrier count toward the defended total. Other rows count as
             // reinforcement.
             if(H.ContainAC)
