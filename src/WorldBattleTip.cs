@@ -231,9 +231,8 @@ public class WorldBattleTip : MonoBehaviour
         TP.RemoveOnFinished(tweenEvtList[0]);
         this.gameObject.SetActive(false);
 
-        // UIGuideMgr.Instance is read here without a null check, even though the next condition
-        // checks it.
-        if (UIGuideMgr.Instance.GuideId == (int)FreshmanGuideEnum.DockBaseLvlUpOpen)
+        // UIGuideMgr.Instance is checked here, as in the next condition.
+        if (UIGuideMgr.Instance != null && UIGuideMgr.Instance.GuideId == (int)FreshmanGuideEnum.DockBaseLvlUpOpen)
         {
             Game.FreshmanGuideMgr.judge(GuideTouchTypeEnum.FINISH_QUEST);
         }
