@@ -396,10 +396,9 @@ public class WorldMarchItem : MonoBehaviour
             }
         }
 
-        if (roleName != null)
+        if (roleName == null)
         {
 
-            roleName.gameObject.SetActive(false);
             return;
         }
 
