@@ -1554,7 +1554,7 @@ public class WorldResInfo : MonoBehaviour
 				WorldUnit landPos = World.TransformLandToUnit(Res.point.x, Res.point.y);
 				// && binds before ||: the ruin path is taken when the land type matches, or when
 				// Res itself is a ruin. Protection is checked only when Res is a city.
-				if (myData.Data != null && myData.Data.landType == (int)WorldResType.RESTYPE_RUIN || Res.type == (int)WorldResType.RESTYPE_RUIN)
+				if (myData.Data != null && myData.Data.landType == (int)WorldLandType.LAND_TYPE_RUIN || Res.type == (int)WorldResType.RESTYPE_RUIN)
 				{
 					//废墟
 					WorldUIMain.Instance.OnWorldScout(landPos.x, landPos.y, true, Res.level, Res.roleId);
