@@ -97,8 +97,8 @@ public class payInfo : MonoBehaviour
         ExlRow temp = ExlDataMgr.Pay.GetRowById(payId);
         if (temp != null)
         {
-            // Reads the Goods_ID column index from PayReward while the row comes from Pay.
-            payItemInfo = Game.PayMsg.getProductItem(temp.GetRowField(ExlField_PayReward.Goods_ID).ToString());
+            // Reads the Goods_ID column of the Pay row.
+            payItemInfo = Game.PayMsg.getProductItem(temp.GetRowField(ExlField_Pay.Goods_ID).ToString());
             IconSpr.mainTexture = GameAssetCache.LoadTexture(ExlField_Pay.Get_Res(payId), false, true, true);
             if ("1" == temp.GetRowField(ExlField_Pay.Hot).ToString())
             {
