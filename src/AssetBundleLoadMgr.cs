@@ -39,6 +39,8 @@ public class AssetBundleLoadMgr : MonoBehaviour
         }
 
         AssetBundle ab = AssetBundle.LoadFromFile(BundleConfig.LOCAL_RESOURCE_PATH + assetName + ".ab");
+        if (ab == null)
+            return null;
         localBundle = ab.mainAsset;
 
         if (!_dictLocalCatchs.ContainsKey(assetName))
