@@ -312,9 +312,8 @@ public class FullScreenReward : MonoBehaviour
             string goodsId = string.Empty;
             if (fullScreenPayReward != null && fullScreenPayReward.goodsId != null)  goodsId = fullScreenPayReward.goodsId; 
             Product_Pay payInfo = Game.PayMsg.getProductItem(goodsId);
-            // payInfo is not null-checked here. isAvailable returns false on null, but this method
-            // is also called from SetRewardBtnActive.
-            CND_Start_Time = payInfo.GetCND_Start_time();
+            // Without a store product, the condition counts from 0.
+            CND_Start_Time = payInfo != null ? payInfo.GetCND_Start_time() : 0;
             long time = CND_Start_Time + SecondContinued;
             if (time > SecondIntEND)
             {
