@@ -132,7 +132,7 @@ public class PayMonthRewardUI : MonoBehaviour
             {
                 GUIDebugger.AddDebugString("=======FullScreenPop=====");
                 var payInfo = Game.PayMsg.getProductItem(mothRewardInfo.goodsId);
-                int cNDSTime1 = payInfo.GetCND_Start_time();
+                int cNDSTime1 = payInfo != null ? payInfo.GetCND_Start_time() : 0;
                 long endTime = cNDSTime1+timeStamp;
                 if (endTime > rewardTs)
                 {
