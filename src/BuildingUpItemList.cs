@@ -416,6 +416,7 @@ public class BuildingUpItemList : MonoBehaviour
             if (NeedItem != -1)
             {//需要物品
                 int NeedItemNum = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedItemNum);
+                needItemId1 = NeedItem; needItemNum1 = NeedItemNum;
                 CityBUildingRequireItemMgr re = GetFreeItem();
                 SetName(re.gameObject, 1);
                 re.InitItemRequire(NeedItem, NeedItemNum, GType, 0, true);
@@ -637,7 +638,7 @@ public class BuildingUpItemList : MonoBehaviour
 
 
     /// <summary>
-    /// Works out the premium cost from the three stored item ids and the UpgradeCommon stone and
+    /// Works out the premium cost from the three stored item ids and the UpgradeCommon stone, silver and
     /// wood columns, then writes the total to the gold label.
     /// </summary>
     private void RefreshGold()
@@ -670,6 +671,7 @@ public class BuildingUpItemList : MonoBehaviour
             {
                 needGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EWood, needWood);
             }
+            needGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.ESilver, (int)line.GetRowField(ExlField_UpgradeCommon.NeedOre));
 
             needGold += CityBuildNeedChecker.GetNeedQueueTimeGold(buildinginfo, line);
 
