@@ -624,6 +624,7 @@ public class MailPlayerInbox : MonoBehaviour {
         Game.MailMgr.MailOnceDelete(MailId);
     }
     void S2CMailDeleteOnceSuccess(net_pb.PBLongs ays) {
+        if (!ays.ids.Contains(MailId)) return;
         LittleLoading.Close();
         // The panel closes only after the server confirms, which also ends the loading overlay.
         WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.NO_CLOSE_EFFECT);
