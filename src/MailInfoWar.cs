@@ -825,6 +825,7 @@ public class MailInfoWar : MonoBehaviour {
 
 	void S2CMailDeleteOnceSuccess (PBLongs ays)
 	{
+		if (!ays.ids.Contains (MailId)) return;
 		LittleLoading.Close ();
 		WorldUIMain.Instance.CloseLastUIPanel (ClosePanelEnum.NO_CLOSE_EFFECT);
 	}
