@@ -56,6 +56,12 @@ public class PirateTests : IDisposable
         // The slots hunt the pirates the server keeps for the Admiral.
         Assert.Equal("Corsair reef", Label(Find + "PirateFindItem(Clone)[2]/Title"));
         Assert.Equal("Lv.10", Label(Find + "PirateFindItem(Clone)[4]/Lv"));
+        // A slot's picker opens on the slot's pirate, so OK without a change keeps it.
+        Assert.True(player.Click(Find + "PirateFindItem(Clone)[4]"));
+        player.Wait(1);
+        Assert.True(player.Click(Edit + "OkBtn"));
+        player.Wait(1);
+        Assert.Equal("Lv.10", Label(Find + "PirateFindItem(Clone)[4]/Lv"));
         // Every level offered has its pirate.
         for (int level = 2; level <= 3; level++)
         {
