@@ -77,7 +77,7 @@ namespace GameServer
         public Watches watches = new Watches();
         /// <summary>The rallies that the alliances' members lead.</summary>
         public Rallies rallies = new Rallies();
-        /// <summary>The fleets that alliance members keep stationed at each other's cities (h21).</summary>
+        /// <summary>The fleets that alliance members keep stationed at each other's cities.</summary>
         public AllianceArmies allianceArmies = new AllianceArmies();
 
         public static World Load(string path)
@@ -266,7 +266,7 @@ namespace GameServer
                         break;
                     case "formation":
                         S2CWarShipFormation formation = new S2CWarShipFormation { formationId = int.Parse(f[2]), state = int.Parse(f[3]) };
-                        // optional (h10): <carrier produceId> <grid:Ship id:count ...>
+                        // optional: <carrier produceId> <grid:Ship id:count ...>
                         formation.airCraft = f.Length > 4 ? int.Parse(f[4]) : 0;
                         for (int i = 5; i < f.Length; i++)
                         {

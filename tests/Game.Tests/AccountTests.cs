@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 16, account: the More menu's Account tile opens the account window, which asks the server
+/// Account: the More menu's Account tile opens the account window, which asks the server
 /// whether the account is bound; Bind opens the bind window; Switch account logs out through the
 /// sign-in SDK and goes back to the login screen.
 /// </summary>

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 18, aircraft: Captain Reed opens his aircraft factory (lot 13), claims the plane it made into the
+/// Aircraft: Captain Reed opens his aircraft factory (lot 13), claims the plane it made into the
 /// hangar, lists its planes by type, opens a plane, levels it up with materials and starts raising its
 /// quality; a level-up without the materials is refused by the window, which sends the player to where
 /// materials come from; a plane put on a carrier's deck is listed once, as the carrier's. The idle-queue

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 25, alliance armies: a member of Pacific Vanguard picks an ally's city on the world map and its
+/// Alliance armies: a member of Pacific Vanguard picks an ally's city on the world map and its
 /// Reinforce shows the city's defence from the server: its carrier, the allies' fleets stationed there
 /// and its room, in a window that closes and opens again; a city without a hall of war takes no
 /// reinforcements.

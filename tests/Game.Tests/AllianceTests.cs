@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 10, finding an alliance: the Alliance tab of a player with no alliance lists the server's
+/// Finding an alliance: the Alliance tab of a player with no alliance lists the server's
 /// alliances, whose statistics open from their profile; a search filters them and a too-short name
 /// is refused; the player creates an alliance; the join tip closes without joining.
 /// </summary>
@@ -355,7 +355,7 @@ public class AllianceTests : IDisposable
 }
 
 /// <summary>
-/// Job 10 as the leader of Harbor Watch (world file device code dev-002), alone in the alliance with
+/// Finding an alliance as the leader of Harbor Watch (world file device code dev-002), alone in the alliance with
 /// two applicants: answering applicants, promoting and demoting, the manage entries, inviting a player
 /// from his profile, placing the alliance's tower, and disbanding.
 /// </summary>

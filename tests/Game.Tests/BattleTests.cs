@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Job 29, battle: the More menu's battle tip switch (BattleVolumeControl, role data 208) turns the
+/// Battle: the More menu's battle tip switch (BattleVolumeControl, role data 208) turns the
 /// tips about the player's battles off and on as the server answers; a march's battle tip's "go to
 /// see" plays the fight the server kept, round by round, then shows its result, and returns to the city;
 /// the fleet comes home with its lost ships gone. A fleet that meets more ships loses them all and

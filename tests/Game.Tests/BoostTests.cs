@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 8, boosts: the boost button on the city's top bar opens the boosts window with the time left
+/// Boosts: the boost button on the city's top bar opens the boosts window with the time left
 /// of each boost that is on; a boost row's item, used through the count picker, turns its boost on;
 /// the pirate hunt row lists its item too; a tap on the boost button while the window is open leaves
 /// it open, and it closes and opens again.

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 5, buildings: the city's lots show the server's buildings; a resource building's output is
+/// Buildings: the city's lots show the server's buildings; a resource building's output is
 /// collected, a locked lot unlocked, and a free lot lists what it can take and builds one (the
 /// reactor then opens its window); a building's window upgrades it (for time, with its timer in the city and
 /// the new level at the end), shows its levels' information and pulls it down; the dock shows the

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 17, carriers: touching the carrier base lists Captain Reed's carriers and shows the centred
+/// Carriers: touching the carrier base lists Captain Reed's carriers and shows the centred
 /// one; a damaged carrier is repaired for the gold its missing health costs, and a free carrier is
 /// sold for its price and leaves the list. The skill tree, a plane deployed on the deck, a carrier
 /// made from its pieces (with the get-success card, and a notice of it), one claimed once and one

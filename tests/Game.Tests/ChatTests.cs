@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 11, chat: the chat window from the city's chat tips line with the kingdom's lines (less a
+/// Chat: the chat window from the city's chat tips line with the kingdom's lines (less a
 /// blocked player's), a line sent comes back from the server; rooms, a friend invitation accepted,
 /// private chat, the blocked players window; the create-room, join-room, blocked players, room's
 /// manage and contact's remove windows close and open again; a room's or a friend's chat goes back to

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 4, the common window frame: the close button of a window's title frame closes the window,
+/// The common window frame: the close button of a window's title frame closes the window,
 /// and the bottom bar's tab opens it again.
 /// </summary>
 [Collection("engine")]

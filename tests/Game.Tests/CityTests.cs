@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 4: after entering the game the city screen shows the player's resources, gold and power
+/// After entering the game the city screen shows the player's resources, gold and power
 /// from the server, the bottom bar, the chat tips and the barracks' ships in the harbour; the "more" menu opens and the main button
 /// closes it.
 /// </summary>

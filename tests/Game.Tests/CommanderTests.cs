@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 9, the commander: the More menu's Commander window shows the player's name, power and
+/// The commander: the More menu's Commander window shows the player's name, power and
 /// kills from the server, and its tabs switch between the statistics and the boosts, the totals of
 /// his buildings, research, VIP and boost items; a ranking's row opens another player's profile
 /// and hero; a profile's Manage window closes and opens again, and its Mail starts a thread; the

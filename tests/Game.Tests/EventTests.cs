@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 13, events: the events window lists one card an event kind with its countdown; the
+/// Events: the events window lists one card an event kind with its countdown; the
 /// kingdom event's detail shows the player's points in that event and targets from the server, an
 /// info button's description while it is held, its title's strategy help, its ranking, the past
 /// events and every place's rewards. Each test opens the events by touching Captain Reed's event

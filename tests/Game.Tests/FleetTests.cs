@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 19, the fleet: the dock lists the formations with their carriers; a formation's window
+/// The fleet: the dock lists the formations with their carriers; a formation's window
 /// fills its slots from the barracks (auto fill, the ship picker), changes its carrier and takes the
 /// base's guard, each through the server; the window shows a carrier saved at once. The queue column names
 /// each fleet, and its panel says what the fleet does.

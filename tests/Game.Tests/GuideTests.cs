@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 22, the freshman guide: a new account (a device code the server has not seen) runs the
+/// The freshman guide: a new account (a device code the server has not seen) runs the
 /// guide's steps to the end: the officer's typed text, fingers with a tip, the city camera's
 /// moves, a building's finger and a building opened, ship tips, war tips, the base on the world
 /// map, the nearest pirate, the base's upgrade and its running queue sped up with an item, the

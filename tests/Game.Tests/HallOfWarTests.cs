@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 28, the hall of war: a member of an alliance opens its war window from the alliance screen and
+/// The hall of war: a member of an alliance opens its war window from the alliance screen and
 /// sees the rallies that the alliance's members lead (not those of another alliance).
 /// </summary>
 [Collection("engine")]

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 7, the bag: the Items tab lists the player's items from the server by tab; an item used
+/// The bag: the Items tab lists the player's items from the server by tab; an item used
 /// gives what it holds and leaves the bag, an item bought costs the gold its store row shows, and a
 /// purchase beyond the player's gold is refused; the truce shield used puts its shield on the base.
 /// </summary>

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 2, login, in the account window: a device account's sign-in options go through the
+/// Login, in the account window: a device account's sign-in options go through the
 /// warning to the sign-in and sign-up forms, each of which closes and opens again; a bound
 /// account's Switch account goes back to the login screen.
 /// </summary>

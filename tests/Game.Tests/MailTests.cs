@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 12, mail: the inbox lists the server's mail groups with their counts; a system mail's reward
+/// Mail: the inbox lists the server's mail groups with their counts; a system mail's reward
 /// is collected once (the bag gains it) and the mail is deleted; a notice shows its own text; a
 /// battle report (the sides at their cities) and a wonder mail open; each mail's window closes
 /// back to the inbox and opens again, and a wonder mail with nothing to collect is collected and

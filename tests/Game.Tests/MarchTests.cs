@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 25, marches: a tile's Attack opens the formation picker (the player has more than one
+/// Marches: a tile's Attack opens the formation picker (the player has more than one
 /// formation), which closes and opens again; a formation at sea is refused, one in port sails: its
 /// fleet button counts the march down and opens its row, the map shows it sailing, the fight on
 /// arrival (its ships against the tile holder's) shows as a battle tip; on its way home a recall is

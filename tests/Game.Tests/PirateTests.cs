@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 24, pirates: the world map's find-pirate button lists the fleet slots with the pirate each
+/// Pirates: the world map's find-pirate button lists the fleet slots with the pirate each
 /// hunts (as the server sends them on entering the world); from base level 8 holding a slot opens
 /// the picker, where a pirate kind and level are chosen, and the server answers with the nearest
 /// base of that pirate (every level offered has its pirate), which stands on the map as a tile of its own.

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 21, quests: the city shows the recommended quest and its finger; the Quests tab lists the
+/// Quests: the city shows the recommended quest and its finger; the Quests tab lists the
 /// empire quests by category; a finished quest's detail collects its reward from the server once.
 /// </summary>
 [Collection("engine")]

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 6: the city's queue column shows the running queues with their timers; a queue is sped up
+/// The city's queue column shows the running queues with their timers; a queue is sped up
 /// with a speed-up item the player holds (also from a building's upgrade page), or with one bought
 /// with gold (refused when the gold is short); a queue whose time is used up finishes; the panel
 /// closes; an item opens the second builder; an upgrade's queue runs the time its page showed.

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 23, rankings: the More menu's Rankings list the first commander of each statistic from
+/// Rankings: the More menu's Rankings list the first commander of each statistic from
 /// the server's world, and one entry's detail ranks the players with the player's own place.
 /// </summary>
 [Collection("engine")]

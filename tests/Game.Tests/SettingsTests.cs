@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Job 30, settings: the music switch of the More menu's Music panel turns the music off, and
+/// Settings: the music switch of the More menu's Music panel turns the music off, and
 /// the choice is still there after the program starts again; the confirm switch turns the
 /// asking before gold is spent off and on, each time as the server answers.
 /// </summary>

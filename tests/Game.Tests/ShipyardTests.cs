@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 20, the shipyard: each yard lists the warships of its type with how many the player has,
+/// The shipyard: each yard lists the warships of its type with how many the player has,
 /// and a ship that is not unlocked shows the research that unlocks it.
 /// </summary>
 [Collection("engine")]

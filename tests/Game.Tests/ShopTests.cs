@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 14, shop: the top bar's gold opens the store with the server's offers whose products the
+/// Shop: the top bar's gold opens the store with the server's offers whose products the
 /// payment SDK reports and the gold packs of the Pay table; a purchase goes to the server and on to
 /// billing, which stays unpaid: no gold is added. The city's full-screen offer button shows the
 /// server's offer, whose purchase stays unpaid too; it hides on the world map, and the offer that

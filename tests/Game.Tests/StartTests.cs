@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 1-3: launch, log in and enter the game, through the host as a player drives it, with the
+/// Launch, log in and enter the game, through the host as a player drives it, with the
 /// game-server stand-in over loopback.
 /// </summary>
 [Collection("engine")]

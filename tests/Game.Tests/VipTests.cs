@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 15, VIP: the top bar's VIP badge opens the VIP window with the player's tier, points and
+/// VIP: the top bar's VIP badge opens the VIP window with the player's tier, points and
 /// VIP time from the server, and the privileges of the centred tier; the arrows show the detail of
 /// the next tier and stop at the lowest one; Get points and Activate list the VIP items, and a VIP
 /// points item used shows its points in the open window and a new tier on the top bar's badge.

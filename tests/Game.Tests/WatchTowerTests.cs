@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 27, the watchtower: touching the radar lists the marches heading for the city, as the server
+/// The watchtower: touching the radar lists the marches heading for the city, as the server
 /// sends them on entering the game; a row opens the level-difference window, which shows only what
 /// the radar's level lets the player see (above level 10, the coming fleet's carrier and ships), and
 /// its base position goes to the sender's city on the map. The times left count down with the times

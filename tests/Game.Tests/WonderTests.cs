@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 26, the wonder: the world map's Wonder button brings the view to the wonder in the middle of the map; a
+/// The wonder: the world map's Wonder button brings the view to the wonder in the middle of the map; a
 /// click on its tile opens the wonder's window, filled from the server's tile change (its holder, its buttons),
 /// whose Rewards button opens the reward tiers with the player's score, and whose Titles button the honorary titles.
 /// </summary>

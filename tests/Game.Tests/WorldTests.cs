@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 25, the world map: the main button turns the city into the world map, which shows the tiles
+/// The world map: the main button turns the city into the world map, which shows the tiles
 /// around the player's city as the server has them; a clicked tile's window shows what the server
 /// says stands on it, with the deeds that apply to it: a shared tile shows in the chat, and a
 /// holder's profile tracks him on the radar. The map's clouds and the windows that its deeds open show
