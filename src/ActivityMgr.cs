@@ -9,7 +9,7 @@ public class ActivityMgr
     /// </summary>
     public int GetTime(GameTime which)
     {
-        long secondsOfDay = (Game.GetServerTimeSeconds() / 1000) % 86400;
+        long secondsOfDay = (Game.GetServerTimeMs() / 1000) % 86400;
         if (secondsOfDay < 0)
         {
             secondsOfDay += 86400;

@@ -47,7 +47,7 @@ public class AllianceGifts : MonoBehaviour
         {
             GameObject row = NGUITools.AddChild(GiftTable.gameObject, RowPrefab);
             row.GetComponent<AllianceGiftsList>().InitAllianceGiftsList(gift);
-            if (gift.state != (int)AllianceGiftState.INIT || gift.expire_time < Game.GetServerTimeSeconds() / 1000)
+            if (gift.state != (int)AllianceGiftState.INIT || gift.expire_time < Game.GetServerTimeMs() / 1000)
             {
                 SetClearBtnState(true);
             }

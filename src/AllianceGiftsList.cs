@@ -157,7 +157,7 @@ public class AllianceGiftsList : MonoBehaviour
         {
             // Divided by 1000 before being compared with expire_time, so the two values are on the
             // same scale. For example, 1700000000000 gives 1700000000.
-            long ServerTime = Game.GetServerTimeSeconds() / 1000;
+            long ServerTime = Game.GetServerTimeMs() / 1000;
             // A remaining time of exactly zero still counts as claimable; Update then expires the
             // row on its first frame.
             if (GiftInfo.expire_time - ServerTime >= 0)
@@ -165,7 +165,7 @@ public class AllianceGiftsList : MonoBehaviour
                 GiftState = 0;
                 StateBtn.gameObject.SetActive(true);
                 CleanStateBtn.gameObject.SetActive(false);
-                overPlus = GiftInfo.expire_time - (Game.GetServerTimeSeconds() / 1000);
+                overPlus = GiftInfo.expire_time - (Game.GetServerTimeMs() / 1000);
                 ItemIcon.mainTexture = GameAssetCache.LoadTexture(GiftIcon, false, true, true);
                 bol = true;
             }

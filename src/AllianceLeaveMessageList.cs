@@ -88,7 +88,7 @@ public class AllianceLeaveMessageList : MonoBehaviour
 
         // The server time is divided by 1000 to get seconds, e.g. 1,700,000,000,000 becomes
         // 1,700,000,000.
-        long space = Game.GetServerTimeSeconds() / 1000 - CreatLeaveTime;
+        long space = Game.GetServerTimeMs() / 1000 - CreatLeaveTime;
         // Below 60 s, "seconds" text is used; 0 or a negative gap (client clock behind) shows the
         // singular text with 0.
         if (space < 60)

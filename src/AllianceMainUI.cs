@@ -153,7 +153,7 @@ public class AllianceMainUI : MonoBehaviour
 
     /// <summary>
     /// This counts gifts still in INIT state whose expire_time is later than now.
-    /// GetServerTimeSeconds is divided by 1000 for the comparison, so expire_time must use that
+    /// GetServerTimeMs is divided by 1000 for the comparison, so expire_time must use that
     /// same scale. Counts above 99 show as "99+".
     /// </summary>
     private void AllianceGiftTexState()
@@ -162,7 +162,7 @@ public class AllianceMainUI : MonoBehaviour
         int count=0;
         foreach (PBAllianceGift gift in Game.AlliancesMgr.AllianceInfo.gifts)
         {
-            if (gift.state == (byte)AllianceGiftState.INIT && gift.expire_time > Game.GetServerTimeSeconds() / 1000)
+            if (gift.state == (byte)AllianceGiftState.INIT && gift.expire_time > Game.GetServerTimeMs() / 1000)
             {
                 count++;
             }
@@ -251,7 +251,7 @@ public class AllianceMainUI : MonoBehaviour
         foreach (PBAllianceHelpInfo helpInfo in Game.AlliancesMgr.AllianceInfo.helps)
         {
             if (helpInfo.role_id != Singleton<Game>.Instance.ClientRoleInfo.role_id &&
-                helpInfo.end_time > Game.GetServerTimeSeconds() / 1000)
+                helpInfo.end_time > Game.GetServerTimeMs() / 1000)
             {
                 count++;
             }
@@ -291,7 +291,7 @@ public class AllianceMainUI : MonoBehaviour
         for (int i = 0; i < Game.AlliancesMgr.AllianceResOptInfoList.Count; i++)
         {
             if (Game.AlliancesMgr.AllianceResOptInfoList[i].roleId != Singleton<Game>.Instance.ClientRoleInfo.role_id
-                && Game.AlliancesMgr.AllianceResOptInfoList[i].endTime > Game.GetServerTimeSeconds() / 1000
+                && Game.AlliancesMgr.AllianceResOptInfoList[i].endTime > Game.GetServerTimeMs() / 1000
                 && Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Count < Game.AlliancesMgr.MaxResHelpCount
                 && !Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Contains(Singleton<Game>.Instance.ClientRoleInfo.role_id)
                 && Game.AlliancesMgr.AllianceResOptInfoList[i].state == (int)PBAllianceResHelperOptState.PBAR_DOING)

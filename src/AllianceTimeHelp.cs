@@ -154,7 +154,7 @@ public class AllianceTimeHelp : MonoBehaviour
         {
             // Server time is divided by 1000 before it is compared with end_time, so only requests
             // that have not expired get a row.
-            long curTimer = Game.GetServerTimeSeconds() / 1000;
+            long curTimer = Game.GetServerTimeMs() / 1000;
             if (timeHelp.end_time > curTimer)
             {
                 CreatHelpTimeObj(timeHelp);

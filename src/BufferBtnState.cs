@@ -65,7 +65,7 @@ public class BufferBtnState : MonoBehaviour {
             tempUi.begin_time = (int)buffMarch.curTime;
             tempUi.end_time = (int)buffMarch.targetTime;
             PriOldTime = 0;
-            PriOldTime = Game.GetServerTimeSeconds() / 1000;
+            PriOldTime = Game.GetServerTimeMs() / 1000;
             tempUi.id = -1;
             bool bol = false;
             if (buffState.Count > 0)
@@ -157,7 +157,7 @@ public class BufferBtnState : MonoBehaviour {
             PriOldTime = 0;
             // Server time is divided by 1000 here and elsewhere to get seconds, so the stamp is in
             // the same unit as begin_time and end_time.
-            PriOldTime = Game.GetServerTimeSeconds()/1000;
+            PriOldTime = Game.GetServerTimeMs()/1000;
             tempUi.id = -1;
             buffState.Add(tempUi);
         
@@ -333,7 +333,7 @@ public class BufferBtnState : MonoBehaviour {
             float boloffTime = 0;
             if (PriOldTime >0)
             {
-                boloffTime = Game.GetServerTimeSeconds() / 1000 - PriOldTime;
+                boloffTime = Game.GetServerTimeMs() / 1000 - PriOldTime;
             }
            
             nowTime = (bufferInfo.end_time - bufferInfo.begin_time) - boloffTime;
@@ -341,7 +341,7 @@ public class BufferBtnState : MonoBehaviour {
         else
         {
 
-            nowTime = Mathf.Abs((float)(bufferInfo.end_time - Game.GetServerTimeSeconds()/1000));
+            nowTime = Mathf.Abs((float)(bufferInfo.end_time - Game.GetServerTimeMs()/1000));
             totalTime =  (bufferInfo.end_time - bufferInfo.begin_time );
         }
     }

@@ -92,7 +92,7 @@ public class BufferItem : MonoBehaviour
                 long boloffTime = 0;
                 if (PirateTime > 0)
                 {
-                    boloffTime = Game.GetServerTimeSeconds() / 1000 - PirateTime;
+                    boloffTime = Game.GetServerTimeMs() / 1000 - PirateTime;
                 }
                 totalTime = (nowTime) + boloffTime;
 
@@ -156,7 +156,7 @@ public class BufferItem : MonoBehaviour
             else
             {
                 IsPirate = false;
-                  nowTime = Mathf.Abs((float)(pb.end_time - Game.GetServerTimeSeconds()/1000));
+                  nowTime = Mathf.Abs((float)(pb.end_time - Game.GetServerTimeMs()/1000));
                    totalTime = (pb.end_time - pb.begin_time );
                 _strctText = ExlDataMgr.GetText(1036);
             }
@@ -183,7 +183,7 @@ public class BufferItem : MonoBehaviour
         {
             slider.SetActive(true);
 
-            nowTime =  Mathf.Abs((float)(buffers[(int)row.GetRowField(ExlField_Buff.BoostsID)].end_time - Game.GetServerTimeSeconds()/1000));
+            nowTime =  Mathf.Abs((float)(buffers[(int)row.GetRowField(ExlField_Buff.BoostsID)].end_time - Game.GetServerTimeMs()/1000));
 
             totalTime = (buffers[(int)row.GetRowField(ExlField_Buff.BoostsID)].end_time - buffers[(int)row.GetRowField(ExlField_Buff.BoostsID)].begin_time );
 

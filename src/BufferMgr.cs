@@ -18,7 +18,7 @@ public class BufferMgr
     /// </summary>
     public bool IsMyCityInProtect()
     {
-        long now = Game.GetServerTimeSeconds() / 1000;
+        long now = Game.GetServerTimeMs() / 1000;
         foreach (PBBoostsLimitCount buff in BuffList)
         {
             if (buff.id == (int)BuffItemID.CityProtect && now < buff.end_time)
@@ -34,7 +34,7 @@ public class BufferMgr
     /// </summary>
     public bool IsContainsBuff(BoostsEnum boost)
     {
-        long now = Game.GetServerTimeSeconds() / 1000;
+        long now = Game.GetServerTimeMs() / 1000;
         foreach (PBBoostsLimitCount buff in BuffList)
         {
             if (buff.id == (int)boost && now < buff.end_time)

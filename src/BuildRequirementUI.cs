@@ -614,7 +614,7 @@ public class BuildRequirementUI : MonoBehaviour
 
         // True while Game.QueTimeMgr.ItemTime is later than server time in seconds; the server
         // time value is divided by 1000 to compare.
-        if (Game.QueTimeMgr.ItemTime > Game.GetServerTimeSeconds() / 1000)
+        if (Game.QueTimeMgr.ItemTime > Game.GetServerTimeMs() / 1000)
         {
             return true;
         }

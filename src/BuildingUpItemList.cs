@@ -612,7 +612,7 @@ public class BuildingUpItemList : MonoBehaviour
     {
         // Server time is divided by 1000 before comparing, so it is treated as milliseconds
         // against ItemTime in seconds.
-        if(Game.QueTimeMgr.ItemTime > Game.GetServerTimeSeconds()/1000)
+        if(Game.QueTimeMgr.ItemTime > Game.GetServerTimeMs()/1000)
         {
             return true;
         }

@@ -6,7 +6,7 @@ using net_pb;
 public class ChatCacheStruct
 {
     /// <summary>
-    /// Server time (Game.GetServerTimeSeconds) when it was written.
+    /// Server time (Game.GetServerTimeMs) when it was written.
     /// </summary>
     public long BeginTime;
     public PBChatMessage Message;

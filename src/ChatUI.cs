@@ -113,7 +113,7 @@ public class ChatUI : MonoBehaviour
 
         string strValue = ExlField_GameConfig.GetArg1(113);
         // float.Parse throws if the config text is not a number, and the rest of Start has already
-        // run by then. The result is compared against Game.GetServerTimeSeconds() minus BeginTime,
+        // run by then. The result is compared against Game.GetServerTimeMs() minus BeginTime,
         // so both must be in the same unit.
         _TransMsgTime = (float.Parse(strValue)) * 1000;
     }
@@ -308,7 +308,7 @@ public class ChatUI : MonoBehaviour
 
             // The message is kept until its age reaches _TransMsgTime. For example, with BeginTime
             // 10000 and a delay of 1500, it is sent from server time 11500 on.
-            if (Game.GetServerTimeSeconds() - _ChatCacheMsg.BeginTime < _TransMsgTime)
+            if (Game.GetServerTimeMs() - _ChatCacheMsg.BeginTime < _TransMsgTime)
             {
                 continue;
             }

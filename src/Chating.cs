@@ -124,9 +124,9 @@ public class Chating : MonoBehaviour
         this._time = info.time;
 
         this.gameObject.name = _time.ToString();
-        // GetServerTimeSeconds is divided by 1000 here, so it is treated as milliseconds despite
+        // GetServerTimeMs is divided by 1000 here, so it is treated as milliseconds despite
         // its name; info.time is compared as seconds.
-        long timego = (Game.GetServerTimeSeconds() / 1000) - _time;
+        long timego = (Game.GetServerTimeMs() / 1000) - _time;
         TimeGone(timego);
         Message.text = info.content;
         RoleID = info.role_id;
@@ -280,7 +280,7 @@ public class Chating : MonoBehaviour
     {
         this.Person.text = system;
         this.Message.text = content;
-        long timego = (Game.GetServerTimeSeconds() / 1000) - jointime;
+        long timego = (Game.GetServerTimeMs() / 1000) - jointime;
         TimeGone(timego);
         Vip.text = string.Empty;
         Person.leftAnchor.absolute = 0;
@@ -290,7 +290,7 @@ public class Chating : MonoBehaviour
     /// </summary>
     public void InitTime()
     {
-        long timego = (Game.GetServerTimeSeconds() / 1000) - this._time;
+        long timego = (Game.GetServerTimeMs() / 1000) - this._time;
         TimeGone(timego);
     }
     /// <summary>

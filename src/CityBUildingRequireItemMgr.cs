@@ -889,7 +889,7 @@ public class CityBuildNeedChecker
             }
             else if (int.Parse(queueTimeInfoList[0].args.values[ExlData_args.CityJianGold]) == (int)QueuTimeGates.PreparOpenGate)
             {
-                if (Game.QueTimeMgr.ItemTime > Game.GetServerTimeSeconds() / 1000)
+                if (Game.QueTimeMgr.ItemTime > Game.GetServerTimeMs() / 1000)
                 {
                     return true;
                 }

@@ -1128,7 +1128,7 @@ public class CityBuildingMgr: ComponentBase
     /// </summary>
     public void reSetInfoTime()
     {
-        info.summary_time = (int)(Game.GetServerTimeSeconds() / 1000);
+        info.summary_time = (int)(Game.GetServerTimeMs() / 1000);
     }
     /// <summary>
     /// 获取矿区资源奖励状态
@@ -1139,7 +1139,7 @@ public class CityBuildingMgr: ComponentBase
         {
             return;
         }
-        int time = (int)(Game.GetServerTimeSeconds() / 1000);
+        int time = (int)(Game.GetServerTimeMs() / 1000);
         if (time - this.info.summary_time >= curLimiteTime_N)
         {
             cityTextObjMesh.InitBuildingState(true, this.info.type, this.info.id);
@@ -1158,7 +1158,7 @@ public class CityBuildingMgr: ComponentBase
         {
             return;
         }
-        int time = (int)(Game.GetServerTimeSeconds() / 1000);
+        int time = (int)(Game.GetServerTimeMs() / 1000);
         if (time - this.info.summary_time >= curLimiteTime_O)
         {
             cityTextObjMesh.InitBuildingState(true, this.info.type, this.info.id);
@@ -1178,7 +1178,7 @@ public class CityBuildingMgr: ComponentBase
         {
             return;
         }
-        int time = (int)(Game.GetServerTimeSeconds() / 1000);
+        int time = (int)(Game.GetServerTimeMs() / 1000);
         if (time - this.info.summary_time >= curLimiteTime_P)
         {
             cityTextObjMesh.InitBuildingState(true, this.info.type, this.info.id);

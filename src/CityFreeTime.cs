@@ -212,7 +212,7 @@ public class CityFreeTime : MonoBehaviour
             // Seconds left on the free queue: freenscount minus server time converted from
             // milliseconds. It is read once here, so the button mode stays fixed until the next
             // FreeInit, even after the time runs out.
-            StratTime = QueueTimeUI.Instance.freenscount - Game.GetServerTimeSeconds() / 1000L;
+            StratTime = QueueTimeUI.Instance.freenscount - Game.GetServerTimeMs() / 1000L;
             if (StratTime > 0)
             {
                 _BtnLab.text = ExlDataMgr.GetText(6002);
@@ -465,7 +465,7 @@ public class CityFreeTime : MonoBehaviour
                 // Recomputed every frame from server time, so the countdown stays correct
                 // regardless of frame rate. Example: freenscount 1000 with server time 940000 ms
                 // gives 60 s, minus the frame delta, truncated to int.
-                _BuildingText.text = "[7BCFFF]" + ExlDataMgr.GetText(6004) + @" [-]" + ((int)(QueueTimeUI.Instance.freenscount - Game.GetServerTimeSeconds() / 1000L - RealTime.deltaTime)).ToDayHourMinuteSecondString();
+                _BuildingText.text = "[7BCFFF]" + ExlDataMgr.GetText(6004) + @" [-]" + ((int)(QueueTimeUI.Instance.freenscount - Game.GetServerTimeMs() / 1000L - RealTime.deltaTime)).ToDayHourMinuteSecondString();
             }
         }
     }

@@ -39,7 +39,7 @@ public class CityTimeBtn : MonoBehaviour
         {
             return;
         }
-        long left = info.finalTime - Game.GetServerTimeSeconds() / 1000;
+        long left = info.finalTime - Game.GetServerTimeMs() / 1000;
         if (left < 0)
         {
             left = 0;

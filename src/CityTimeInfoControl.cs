@@ -350,7 +350,7 @@ public class CityTimeInfoControl : MonoBehaviour
             {
                 // Type 5 rows stay visible only while vip_expire_time is later than the server
                 // time in seconds (server milliseconds / 1000).
-                if (Game.Instance.ClientRoleInfo.vip_expire_time > (int)(Game.GetServerTimeSeconds() / 1000))
+                if (Game.Instance.ClientRoleInfo.vip_expire_time > (int)(Game.GetServerTimeMs() / 1000))
                 {
                     Task.Value.gameObject.SetActive(true);
                 }
@@ -446,7 +446,7 @@ public class CityTimeInfoControl : MonoBehaviour
     {
         // Server time is divided by 1000 to bring it onto the same scale as finalTime. For
         // example, finalTime 1000 at server time 900000 gives 100 remaining.
-        float NumTime = TimeInfo.finalTime - Game.GetServerTimeSeconds() / 1000;
+        float NumTime = TimeInfo.finalTime - Game.GetServerTimeMs() / 1000;
         return NumTime;
     }
 

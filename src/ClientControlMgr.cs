@@ -21,7 +21,7 @@ public class ClientControlMgr
     /// </summary>
     public void AddBuildingQueue(int seconds, int landId, int buildingType, int level)
     {
-        long now = Game.GetServerTimeSeconds() / 1000;
+        long now = Game.GetServerTimeMs() / 1000;
         PBQueueTimeInfo info = new PBQueueTimeInfo();
         info.type = (int)QueueTimeType.QUEUE_BUILDING;
         info.index = landId;

@@ -43,7 +43,7 @@ public class ComBuildingTimeList : MonoBehaviour
             return;
         }
         PBQueueTimeInfo info = TotalInfoList[0];
-        long now = Game.GetServerTimeSeconds() / 1000;
+        long now = Game.GetServerTimeMs() / 1000;
         long left = info.finalTime - now;
         if (left < 0)
         {

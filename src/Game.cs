@@ -519,7 +519,7 @@ public class Game : Singleton<Game>
     }
     #endregion
 
-    public static long GetServerTimeSeconds()
+    public static long GetServerTimeMs()
     {
         return (long)serverTimeMs;
     }

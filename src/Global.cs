@@ -45,7 +45,7 @@ public class Global : MonoBehaviour
     private int count;
     private bool isPausd = true;
     #endregion
-    private float time = Game.GetServerTimeSeconds();
+    private float time = Game.GetServerTimeMs();
 
     private static Global _instance;
 
@@ -150,7 +150,7 @@ public class Global : MonoBehaviour
             return;
         }
 
-        time = Game.GetServerTimeSeconds();
+        time = Game.GetServerTimeMs();
         Game.UpdateLocalServerTime(Time.deltaTime);
         Singleton<Game>.Instance.Update();
 

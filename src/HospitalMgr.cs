@@ -56,7 +56,7 @@ public class HospitalMgr
             return;
         }
         //毫秒时间戳转为秒的时间戳
-        CutDownTime = countdown - Game.GetServerTimeSeconds()/1000;
+        CutDownTime = countdown - Game.GetServerTimeMs()/1000;
     }
 
     public void Update()

@@ -52,9 +52,9 @@ public class MailPlayerInboxPlayerList : MonoBehaviour
         {
             NameLabel.gameObject.SetActive(false);
         }
-        // GetServerTimeSeconds is divided by 1000 here, so it is treated as milliseconds; a
+        // GetServerTimeMs is divided by 1000 here, so it is treated as milliseconds; a
         // message time in the future gives a negative age, shown as 0.
-        long timego = Game.GetServerTimeSeconds() / 1000 - mailInfo.time;
+        long timego = Game.GetServerTimeMs() / 1000 - mailInfo.time;
         TimeGone(timego);
     }
 

@@ -355,12 +355,12 @@ public class PayAcvitityList : MonoBehaviour
         return -100;
     }
     /// <summary>
-    /// Game.GetServerTimeSeconds appears to return milliseconds despite its name, because this
+    /// Game.GetServerTimeMs appears to return milliseconds despite its name, because this
     /// divides by 1000. For example, 1700000000123 gives "1700000000".
     /// </summary>
     public static string xDateSeconds()
     {
-        long num = Game.GetServerTimeSeconds();
+        long num = Game.GetServerTimeMs();
         long val = num / 1000;
         return val.ToString();
     }
@@ -379,10 +379,10 @@ public class PayAcvitityList : MonoBehaviour
         DateTime start = Convert.ToDateTime(time);
         //开始的时间戳
 
-        long sStartTimeS = Game.GetServerTimeSeconds();
+        long sStartTimeS = Game.GetServerTimeMs();
 
         //服务器当前日期
-        string dateString = Game.FormatTime(Game.GetServerTimeSeconds(), "yyyy/MM/dd HH:mm:ss");
+        string dateString = Game.FormatTime(Game.GetServerTimeMs(), "yyyy/MM/dd HH:mm:ss");
 
         DateTime dataTimeStart = Convert.ToDateTime(dateString);
 

@@ -40,18 +40,18 @@ public class PirateAnimationData
         if (Type == 1)
         {
             // Type 1: remaining time until endTime.
-            CountDown = info.endTime - (Game.GetServerTimeSeconds() / 1000);
+            CountDown = info.endTime - (Game.GetServerTimeMs() / 1000);
         }
         else if (Type == 2)
         {
             // Type 2: remaining part of the attack pause after endTime.
-            CountDown = AttactTime - (Game.GetServerTimeSeconds() / 1000 - info.endTime);
+            CountDown = AttactTime - (Game.GetServerTimeMs() / 1000 - info.endTime);
         }
         else if (Type == 3)
         {
             // Type 3: remaining attack pause, clamped to 0 when out of range; the return lasts as
             // long as the outward trip.
-            AttactCountDown = AttactTime - (Game.GetServerTimeSeconds() / 1000 - info.endTime);
+            AttactCountDown = AttactTime - (Game.GetServerTimeMs() / 1000 - info.endTime);
 
             if (AttactCountDown > AttactTime || AttactCountDown <= 0)
             {
@@ -59,10 +59,10 @@ public class PirateAnimationData
             }
 
             // E.g. start 100, end 160, now 170 gives 160+3+60-170 = 53 seconds.
-            CountDown = info.endTime + AttactTime + (info.endTime - info.startTime) - (Game.GetServerTimeSeconds() / 1000);
+            CountDown = info.endTime + AttactTime + (info.endTime - info.startTime) - (Game.GetServerTimeMs() / 1000);
         }
 
-        GameDebug.Log("倒计时为："+CountDown + " info.endTime " + info.endTime +" Start:"+info.startTime +" Time "+(Game.GetServerTimeSeconds() / 1000),"MyDebug=");
+        GameDebug.Log("倒计时为："+CountDown + " info.endTime " + info.endTime +" Start:"+info.startTime +" Time "+(Game.GetServerTimeMs() / 1000),"MyDebug=");
         
         
 
@@ -215,13 +215,13 @@ public class PirateAnimationData
         {
             // Progress 0..1 of the leg, used to place the fleet mid-way when the map is opened
             // late.
-            per = (float)(Game.GetServerTimeSeconds() / 1000 - PVEInfo.startTime) / (PVEInfo.endTime - PVEInfo.startTime);
+            per = (float)(Game.GetServerTimeMs() / 1000 - PVEInfo.startTime) / (PVEInfo.endTime - PVEInfo.startTime);
         }
         else if (Type == 3)
         {
-            per = (float)(Game.GetServerTimeSeconds() / 1000 - PVEInfo.endTime - AttactTime) / (PVEInfo.endTime - PVEInfo.startTime);
+            per = (float)(Game.GetServerTimeMs() / 1000 - PVEInfo.endTime - AttactTime) / (PVEInfo.endTime - PVEInfo.startTime);
         }
-        GameDebug.Log("当前进度"+per + "\n当前时间：" + Game.GetServerTimeSeconds()/1000 + "\n开始时间：" + PVEInfo.startTime + "\n结束时间：" + PVEInfo.endTime,"MyDebug=");
+        GameDebug.Log("当前进度"+per + "\n当前时间：" + Game.GetServerTimeMs()/1000 + "\n开始时间：" + PVEInfo.startTime + "\n结束时间：" + PVEInfo.endTime,"MyDebug=");
 
         float x = (end.x - start.x) * per + start.x;
         float y = (end.y - start.y) * per + start.y;

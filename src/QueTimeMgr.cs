@@ -111,7 +111,7 @@ public class QueTimeMgr
 
     public void Update()
     {
-        long now = Game.GetServerTimeSeconds() / 1000;
+        long now = Game.GetServerTimeMs() / 1000;
         List<PBQueueTimeInfo> ended = QueueTimeList.FindAll(q => q.finalTime > 0 && q.finalTime <= now);
         foreach (PBQueueTimeInfo info in ended)
         {

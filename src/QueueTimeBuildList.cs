@@ -64,7 +64,7 @@ public class QueueTimeBuildList : MonoBehaviour
             return;
         }
         PBQueueTimeInfo running = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)Info.type, Info.index);
-        long left = running == null ? 0 : running.finalTime - Game.GetServerTimeSeconds() / 1000;
+        long left = running == null ? 0 : running.finalTime - Game.GetServerTimeMs() / 1000;
         if (left <= 0)
         {
             Close();

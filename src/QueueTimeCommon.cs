@@ -73,7 +73,7 @@ public class QueueTimeCommon : MonoBehaviour
         {
             return 0;
         }
-        long left = info.finalTime - Game.GetServerTimeSeconds() / 1000;
+        long left = info.finalTime - Game.GetServerTimeMs() / 1000;
         return left < 0 ? 0 : left;
     }
 

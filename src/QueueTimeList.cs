@@ -46,7 +46,7 @@ public class QueueTimeList : MonoBehaviour
         {
             return 0;
         }
-        long left = Info.finalTime - Game.GetServerTimeSeconds() / 1000;
+        long left = Info.finalTime - Game.GetServerTimeMs() / 1000;
         return left < 0 ? 0 : (int)left;
     }
 

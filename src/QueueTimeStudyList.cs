@@ -32,7 +32,7 @@ public class QueueTimeStudyList : MonoBehaviour
     private void Show()
     {
         PBQueueTimeInfo info = Game.QueTimeMgr.GetQueueTimeInfo(queueType, -1);
-        long left = info == null ? 0 : info.finalTime - Game.GetServerTimeSeconds() / 1000;
+        long left = info == null ? 0 : info.finalTime - Game.GetServerTimeMs() / 1000;
         if (left <= 0)
         {
             queueType = QueueTimeType.QUEUE_NULL;

@@ -151,7 +151,7 @@ public class QueueTimeUI : MonoBehaviour
         {
             return (int)QueueTimeState.Idle;
         }
-        if (info.finalTime * 1000 > Game.GetServerTimeSeconds())
+        if (info.finalTime * 1000 > Game.GetServerTimeMs())
         {
             return (int)QueueTimeState.Running;
         }

@@ -14,7 +14,7 @@ public class TrafficItem : MonoBehaviour
     public void InitAllianceResourceHelp()
     {
         NGUITools.ClearChildren(RequestGrid.transform);
-        long now = Game.GetServerTimeSeconds() / 1000;
+        long now = Game.GetServerTimeMs() / 1000;
         foreach (PBAllianceResHelperOpt request in Game.AlliancesMgr.AllianceResOptInfoList)
         {
             GameObject row = NGUITools.AddChild(RequestGrid.gameObject, RowTemplate);

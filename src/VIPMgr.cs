@@ -9,7 +9,7 @@ public class VIPMgr
     private bool IsActive()
     {
         return Singleton<Game>.Instance.ClientRoleInfo != null
-            && Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time > Game.GetServerTimeSeconds() / 1000;
+            && Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time > Game.GetServerTimeMs() / 1000;
     }
 
     public bool GetifActive()
@@ -28,7 +28,7 @@ public class VIPMgr
             {
                 return 0;
             }
-            return Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time - Game.GetServerTimeSeconds() / 1000.0;
+            return Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time - Game.GetServerTimeMs() / 1000.0;
         }
     }
 

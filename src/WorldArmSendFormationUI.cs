@@ -58,7 +58,7 @@ public class WorldArmSendFormationUI : MonoBehaviour
             {
                 // The server time is divided by 1000 before comparing, so end_time is taken as
                 // seconds; protection holds only while the current time is strictly before it.
-                long t = Game.GetServerTimeSeconds() / 1000;
+                long t = Game.GetServerTimeMs() / 1000;
                 if (t < buff.end_time) return true;
             }
         }

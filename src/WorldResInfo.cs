@@ -1291,7 +1291,7 @@ public class WorldResInfo : MonoBehaviour
 				{
 					// Milliseconds are divided down to seconds before the subtraction; Abs keeps
 					// the value shown non-negative even once end_time has passed.
-					int countdown = (int)(Mathf.Abs((float)((float)(bufferData.end_time - Game.GetServerTimeSeconds() / 1000))));
+					int countdown = (int)(Mathf.Abs((float)((float)(bufferData.end_time - Game.GetServerTimeMs() / 1000))));
 					string desc =  DateTimeExtend.ToSmartTimeFormatString(countdown);
 					str = string.Format( str , desc);
 				}
@@ -1478,7 +1478,7 @@ public class WorldResInfo : MonoBehaviour
 				{
 					// Server time is in milliseconds and buff end_time is in seconds, so the time
 					// is divided by 1000 before comparing.
-					long now = Game.GetServerTimeSeconds() /1000;
+					long now = Game.GetServerTimeMs() /1000;
 					if (now < bufferdata.end_time)
 					{
 						//对方城市正在保护

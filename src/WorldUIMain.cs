@@ -197,7 +197,7 @@ public class WorldUIMain : MonoBehaviour
             nextServerTime = Time.realtimeSinceStartup + delayServerTime;
             if (ServerTimeLabel != null)
             {
-                ServerTimeLabel.text = Game.FormatTime(Game.GetServerTimeSeconds(), "HH:mm:ss");
+                ServerTimeLabel.text = Game.FormatTime(Game.GetServerTimeMs(), "HH:mm:ss");
             }
         }
     }
