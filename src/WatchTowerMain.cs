@@ -369,23 +369,7 @@ public class WatchTowerMain : MonoBehaviour
         }
 
 
-        NGUITools.ClearChildren(Grid.transform, false);
-        itemList.Clear();
-
-        int id = 0;
-        foreach (PirateAnimationData tempdata in Game.PirateMgr.GetPirateAttackList())
-        {
-            if (tempdata.GetType() == 1)
-            {
-                InitItem(tempdata, id);
-            }
-            id++;
-        }
-
-        foreach (S2CWatchInfo watch2 in Game.MyMarchListMgr.WatchTowerInfoList)
-        {
-            InitItem(watch2);
-        }
+        InitInifo();
 
         Grid.GetComponent<UITable>().Reposition();
         Grid.GetComponent<UITable>().RepositionLate();
