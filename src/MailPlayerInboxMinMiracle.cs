@@ -30,7 +30,6 @@ public class MailPlayerInboxMinMiracle : MonoBehaviour
     private int MailMark;
     private int MailChildType;
     private bool waitingReward;
-    private bool waitingDelete;
 
     private GameObject labelListPrefab;
     private int MinMiracleUnitX;
@@ -316,17 +315,12 @@ public class MailPlayerInboxMinMiracle : MonoBehaviour
         {
             MailGroupUI.Instance.DeleteClickAfter(curGroupId, curArgId);
         }
-        waitingDelete = true;
         Game.MailMgr.MailOnceDelete(MailId);
     }
 
     void S2CMailDeleteOnceSuccess(PBLongs ays)
     {
-        if (!waitingDelete)
-        {
-            return;
-        }
-        waitingDelete = false;
+        if (!ays.ids.Contains(MailId)) return;
         LittleLoading.Close();
         WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.NO_CLOSE_EFFECT);
     }
