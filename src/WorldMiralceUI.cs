@@ -541,11 +541,8 @@ public class WorldMiralceUI : MonoBehaviour
     {
         TweenScale Tween = UITweener.Begin<TweenScale>(gameObject);
         Tween.eventReceiver = gameObject;
-        // The callback name is cleared right after PlayForward, so the callback only works if
-        // UITweener reads it before this line.
         Tween.callWhenFinished = "OnColler2";
         Tween.PlayForward();
-        Tween.callWhenFinished = "";
     }
 
 

@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>
 /// The wonder: the world map's Wonder button brings the view to the wonder in the middle of the map; a
 /// click on its tile opens the wonder's window, filled from the server's tile change (its holder, its buttons),
-/// whose Rewards button opens the reward tiers with the player's score, and whose Titles button the honorary titles.
+/// whose Bookmark opens the bookmark window at its place, whose Rewards button opens the reward tiers with the player's score, and whose Titles button the honorary titles.
 /// </summary>
 [Collection("engine")]
 public class WonderTests : IDisposable
@@ -38,6 +38,12 @@ public class WonderTests : IDisposable
         Assert.Contains("Alliance \"(RFS)Reef Sentinels\"", wonder);
         Assert.Contains("Player \"Captain Ibarra\"", wonder);
         Assert.Contains("Name \"Attack\"", wonder);
+        // Bookmark opens the bookmark window at the wonder's place once the wonder window's tween ends.
+        Assert.True(player.Click(Wonder + "Info/Bookmark"));
+        player.Wait(2);
+        Assert.Contains("Position \"X:601 Y:601\"", player.Screen());
+        Assert.True(player.Click(Center + "WorldCollectEditUI(Clone)/CloseBtn"));
+        player.Wait(1);
         Assert.True(player.Click(Wonder + "Bt5/Slot2/MiracleBtInfo(Clone)"));
         player.Wait(2);
         string reward = player.Screen();
