@@ -573,12 +573,12 @@ public class CityBuildNeedChecker
             return false;
         }
 
-        int stoneCount = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
+        int stoneCount = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
         if (!CheckNeedResource(ResourceType.EStone, stoneCount))
         {
             return false;
         }
-        int woodCount = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
+        int woodCount = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
         if (!CheckNeedResource(ResourceType.EWood,woodCount))
         {
             return false;
@@ -625,8 +625,7 @@ public class CityBuildNeedChecker
         bool queueState = CheckNeedQueueTime();
 
         bool resourceState = true;
-        // In this method NeedNum_1 is read as wood and NeedNum_2 as stone. CheckNeeds reads them
-        // the other way round, so the two can disagree when those columns differ.
+        // NeedNum_1 is wood and NeedNum_2 stone, as in CheckNeeds.
         int woodCount = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
         if (!CheckNeedResource(ResourceType.EWood,woodCount))
         {
